@@ -1,0 +1,1 @@
+public delegate void AnimationParameterDelegateFloat(string param, float value);

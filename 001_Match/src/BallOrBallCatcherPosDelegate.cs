@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate Vector3 BallOrBallCatcherPosDelegate();

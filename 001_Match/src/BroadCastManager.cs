@@ -1,0 +1,72 @@
+/*
+ * Holds broadcast messages in one first-in, first-out queue and keeps a flag saying whether any
+ * are waiting, recomputed after every change. Initialize must run first, since the queue starts as
+ * null.
+ */
+using UnityEngine.Events;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+
+public class BroadCastManager : Singleton<BroadCastManager>
+{
+    private Queue<BroadCastBase> queDatas;
+
+    public BroadCastManager() : base()
+    {
+
+    }
+
+    public bool isUpdate { get; private set; }
+
+    public void Initialize()
+    {
+        queDatas = new Queue<BroadCastBase>();
+    }
+
+    public void Destroy()
+    {
+        queDatas.Clear();
+        RefreshState();
+        // After this, every call except Initialize and RegLoad fails until Initialize runs again.
+        queDatas = null;
+    }
+
+    public void CleanUp()
+    {
+        queDatas.Clear();
+        RefreshState();
+    }
+
+    public void RegLoad()
+    {
+    }
+
+    //============================================================
+    #region BroadCast
+
+    public void Push(BroadCastBase data)
+    {
+        queDatas.Enqueue(data);
+        RefreshState();
+    }
+
+    public BroadCastBase Pop()
+    {
+        // Dequeue throws InvalidOperationException on an empty queue, so callers should check
+        // isUpdate first.
+        var data = queDatas.Dequeue();
+        RefreshState();
+
+        return data;
+    }
+
+    #endregion
+
+    //===========================================================
+
+    private void RefreshState()
+    {
+        isUpdate = (0 < queDatas.Count) ? true : false;
+    }
+}

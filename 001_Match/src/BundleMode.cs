@@ -1,0 +1,6 @@
+public enum BundleMode
+{
+	full = 0,
+	patch = 1,
+	total = 2
+}

@@ -1,0 +1,9 @@
+public enum CONNECTION_STATUS
+{
+	eCS_WAIT = 0,
+	eCS_CONNECTING = 1,
+	eCS_CONNECTED = 2,
+	eCS_AUTH = 3,
+	eCS_DISCONNECTED = 4,
+	eCS_INVALID = 5
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChallengeContentHistoryUI : UIBase
+{
+    [SerializeField] private Text text_History = null;
+}

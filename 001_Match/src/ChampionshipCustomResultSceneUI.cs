@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class ChampionshipCustomResultSceneUI : UIBase
+{
+    public System.Action onReward { get; set; }
+}

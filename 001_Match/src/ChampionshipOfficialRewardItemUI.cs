@@ -1,0 +1,6 @@
+public class ChampionshipOfficialRewardItemUI : UIBase
+{
+	public void Apply()
+	{
+	}
+}

@@ -1,0 +1,4 @@
+public enum CommentarySoundType
+{
+	Max = 0
+}

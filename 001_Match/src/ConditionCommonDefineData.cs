@@ -1,0 +1,5 @@
+public enum ConditionCommonDefineData
+{
+	NeedUp = 0,
+	Max = 1
+}

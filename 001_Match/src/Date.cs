@@ -1,0 +1,8 @@
+public struct Date
+{
+	public int year;
+
+	public int month;
+
+	public int day;
+}

@@ -1,0 +1,28 @@
+public enum DefaultCommonData
+{
+	Stat_Max = 0,
+	Stat_Min = 1,
+	Pitching_Distance = 2,
+	Szone_Width = 3,
+	Szone_Height = 4,
+	Szone_YPos = 5,
+	Distance_Pull_Foul_Max = 6,
+	Distance_Pull_Foul_Min = 7,
+	Distance_Pull_Hit = 8,
+	Distance_Push_Hit = 9,
+	Distance_Push_Foul_Min = 10,
+	Distance_Push_Foul_Max = 11,
+	Ball_Distance_Area1 = 12,
+	Ball_Distance_Area2 = 13,
+	Ball_Distance_Area3 = 14,
+	Ball_Distance_Area4 = 15,
+	Ball_Area1_Decrease = 16,
+	Ball_Area2_Decrease = 17,
+	Ball_Area3_Decrease = 18,
+	Ball_Area4_Decrease = 19,
+	Ball_Area5_Decrease = 20,
+	Throw_Deceleration = 21,
+	Batting_Deceleration = 22,
+	DefaultShowRatio = 23,
+	Max = 24
+}

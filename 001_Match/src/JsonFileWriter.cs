@@ -1,0 +1,35 @@
+using UnityEngine;
+using System;
+using System.IO;
+using LitJson;
+
+public class JsonFileWriter
+{
+
+    public static bool Write<T>(T target, string path, string fileName)
+    {
+        if (null != target)
+        {
+            try
+            {
+                var json = JsonMapper.ToJson(target);
+
+                var dir = new DirectoryInfo(path);
+                if (null != dir)
+                {
+                    dir.Create();
+                }
+
+                var sr = new StreamWriter(string.Format("{0}/{1}", path, fileName), false);
+                sr.WriteLine(json);
+                sr.Close();
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        return true;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Match
+{
+	public class Ground
+	{
+		public Ground() { }
+	}
+}

@@ -1,0 +1,14 @@
+/*
+ * Collects the cards built during a card pack opening, in the order OnRecv_E_CARDPACK_OPEN
+ * received them.
+ */
+using System.Collections.Generic;
+
+namespace Net
+{
+    // 카드팩 오픈
+    public class CardPackOpen
+    {
+        public List<User.PlayerBase>    cardList        = new List<User.PlayerBase>();
+    }
+}

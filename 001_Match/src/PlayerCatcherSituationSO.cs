@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PlayerCatcherSituationSO : PlayerStateMachineBase
+{
+	//
+	// Constructor
+	//
+	public PlayerCatcherSituationSO() : base()
+	{
+		m_szHashPath = "DEFENDER.CATCHER.C_SITUATION.C_SO";
+		m_nStateMachineHash = Animator.StringToHash(m_szHashPath);		
+	}
+
+	//
+	// StateMachineBehaviour Override
+	//		
+	public override void OnStateMachineEnter(Animator animator , int stateMachinePathHash)
+	{	
+		if(m_Player == null)return;		
+	}	
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class PlayerDefenderStateLockRotation_Move : PlayerStateMachineBase
+{
+    public PlayerDefenderStateLockRotation_Move()
+    {
+        m_szHashPath = "DEFENDER.DEFENSE";
+        m_nStateMachineHash = Animator.StringToHash(m_szHashPath);
+    }
+
+    public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+    }
+
+    public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+    }
+
+    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+    }
+
+    public override void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        // 登録されていないプレイヤーの場合（Guideのみ）
+        if (m_Player == null)
+        {
+            animator.gameObject.transform.position = animator.rootPosition;
+            return;
+        }
+
+        m_Player.model.SetPosition(animator.rootPosition);
+    }
+
+    public override void OnStateMachineExit(Animator animator, int stateMachinePathHash)
+    {
+    }
+}

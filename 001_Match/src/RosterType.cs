@@ -1,0 +1,7 @@
+public enum RosterType
+{
+    Inven,
+    Lineup,
+    Storage,
+    Max
+}

@@ -1,0 +1,7 @@
+public enum RunnerBallJudgmentTiming
+{
+    OnHit,
+    OnBound,
+    OnCatch,
+    OnThrow
+}

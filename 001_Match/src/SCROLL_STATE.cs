@@ -1,0 +1,5 @@
+public enum SCROLL_STATE
+{
+    wait = 0,           // 대기
+    play,               // 작동
+}

@@ -1,0 +1,5 @@
+public static class SeasonAllStarDefine
+{
+    public static int aTeamTID;
+    public static int bTeamTID;
+}

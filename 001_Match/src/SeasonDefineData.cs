@@ -1,0 +1,8 @@
+public enum SeasonDefineData
+{
+    SeasonWinLoseExpMax,
+    SeasonPlayerExpPossibleGameCount,
+    SeasonHighlightStreakPlayMax,
+
+    Max
+}

@@ -1,0 +1,9 @@
+public enum ShopElementType
+{
+    None = 0,
+    Period,
+    PersnalLimit,
+    GlobalLimit,
+    Free,
+    Max,
+}

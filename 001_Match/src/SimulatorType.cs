@@ -1,0 +1,7 @@
+public enum SimulatorType
+{
+    Quick = 0,
+    Highlight = 1,
+    Replay = 2,
+    Max
+}

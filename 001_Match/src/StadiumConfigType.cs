@@ -1,0 +1,28 @@
+public enum StadiumConfigType
+{
+    DefaultTID_KBO = 0,
+    DefaultTID_MLB = 1,
+    DefaultTID_CPBL = 2,
+    BlendSpeed = 3,
+    EndInning = 4,
+    Day2NightInning = 5,
+    Blend_Top_1 = 6,
+    Blend_Bottom_1 = 7,
+    Blend_Top_2 = 8,
+    Blend_Bottom_2 = 9,
+    Blend_Top_3 = 10,
+    Blend_Bottom_3 = 11,
+    Blend_Top_4 = 12,
+    Blend_Bottom_4 = 13,
+    Blend_Top_5 = 14,
+    Blend_Bottom_5 = 15,
+    Blend_Top_6 = 16,
+    Blend_Bottom_6 = 17,
+    Blend_Top_7 = 18,
+    Blend_Bottom_7 = 19,
+    Blend_Top_8 = 20,
+    Blend_Bottom_8 = 21,
+    Blend_Top_9 = 22,
+    Blend_Bottom_9 = 23,
+    total = 24
+}

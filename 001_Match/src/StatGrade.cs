@@ -1,0 +1,10 @@
+public enum StatGrade
+{
+    S = 0,
+    A,
+    B,
+    C,
+    D,
+    E,
+    F
+};

@@ -1,0 +1,4 @@
+namespace TeamSelect
+{
+	public delegate void dgOnTeamSelect( TeamBase teamData );
+}

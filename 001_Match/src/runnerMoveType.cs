@@ -1,0 +1,6 @@
+public enum runnerMoveType
+{
+    linear = 0,
+    curve,
+    total
+}

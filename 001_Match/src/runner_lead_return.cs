@@ -1,0 +1,6 @@
+public enum runner_lead_return
+{
+    stand = 0,
+    sliding,
+    total,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace RaldaVo
+{
+	[Serializable]
+	public class ActionFlowList {
+		public List<ActionFlowModel> list = new List<ActionFlowModel>();
+	}
+}
