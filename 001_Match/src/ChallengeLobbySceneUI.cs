@@ -177,7 +177,7 @@ public class ChallengeLobbySceneUI : UIBase
         {
             get
             {
-                return null == weeklyBase ? 0 : Challenge.Utility.GetAchievementKind(weeklyBase.schedule.scheduleID, Achievement.AllUser);
+                return null == weeklyBase ? 0 : Challenge.Utility.GetAchievementKind(weeklyBase.schedule.scheduleID, Challenge.Achievement.AllUser);
             }
         }
 
@@ -185,7 +185,7 @@ public class ChallengeLobbySceneUI : UIBase
         {
             get
             {
-                return null == weeklyBase ? 0 : Challenge.Utility.GetAchievementKind(weeklyBase.schedule.scheduleID, Achievement.My);
+                return null == weeklyBase ? 0 : Challenge.Utility.GetAchievementKind(weeklyBase.schedule.scheduleID, Challenge.Achievement.My);
             }
         }
 
@@ -265,7 +265,7 @@ public class ChallengeLobbySceneUI : UIBase
         {
             get
             {
-                return null == weeklyBase ? null : Challenge.Utility.GetAchievementRewardList(Achievement.AllUser, weeklyBase.schedule.scheduleID);
+                return null == weeklyBase ? null : Challenge.Utility.GetAchievementRewardList(Challenge.Achievement.AllUser, weeklyBase.schedule.scheduleID);
             }
         }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lorrotix.UI;
 using Manage;
+using Utility = Manage.Utility;
 using Unit;
 
 public class ChampionshipCustomRoomSceneUI : UIBase

@@ -18,7 +18,6 @@ public enum Delay_Timing
 
 
 public delegate Vector3 BallOrBallCatcherPosDelegate();
-public delegate void AttachBallDelegate(Transform parent, Transform trans);
 
 public class DPlayer : MonoBehaviour
 {

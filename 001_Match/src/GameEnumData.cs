@@ -793,6 +793,11 @@ public enum E_DEF_ANIMATOR_TRIGGER
 	StartPitcherHold,
 	StartStealSituation,
 	CatcherSign,
+	tSituationP,
+	tSituationC,
+	tSituationNor,
+	tCatcherCatch,
+	tCatcherKnockdownReady,
 	Max,
 }
 public enum EquipType

@@ -5,6 +5,7 @@ using Lorrotix.UI;
 using Lorrotix.UI.TweenUIEffect;
 
 using Manage;
+using Utility = Manage.Utility;
 
 using UnityEngine.U2D;
 using Unit;

@@ -5,6 +5,7 @@ using Lorrotix.UI;
 using Unit;
 using Mission;
 using Manage;
+using Utility = Manage.Utility;
 
 public class GrowthMissionUI : MissionUI
 {

@@ -113,9 +113,9 @@ public class LeagueLineupUI : UIBase
 		var team = teamMgr.FindTeam(teamTID);
 		if (null == team)
 			return;
-		ApplyList(ref item_PitcherCards, team.teamRoster.GetPitchers(League.RosterType.Lineup), teamTID);
-		ApplyList(ref item_BatterCards, team.teamRoster.GetBatters(League.RosterType.Lineup), teamTID);
-		ApplyList(ref item_StorageCards, team.teamRoster.GetPlayers(League.RosterType.Storage), teamTID);
+		ApplyList(ref item_PitcherCards, team.teamRoster.GetPitchers(RosterType.Lineup), teamTID);
+		ApplyList(ref item_BatterCards, team.teamRoster.GetBatters(RosterType.Lineup), teamTID);
+		ApplyList(ref item_StorageCards, team.teamRoster.GetPlayers(RosterType.Storage), teamTID);
 	}
 	/// <summary>
 	/// 각각 적용.

@@ -3,6 +3,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Manage;
+using Utility = Manage.Utility;
 
 public class LoginSceneUI : UIManager
 {

@@ -420,25 +420,4 @@ public enum E_BOOL
     FALSE = 0,
     TRUE = 1
 }
-public enum E_PARAMETER_DEFENDER
-{
-    SituationType,
-    SituationDetailType,
-    CatcherCatchType,
-    CatcherCatchDetailType,
-    bPitcherThrow,
-    nPitcherThrowType,
-    bHit,
-    bCatcherCatch,
-    bCatcherCatchEnd,
-}
-public enum E_DEF_ANIMATOR_TRIGGER
-{
-    tSituationP,
-    tSituationC,
-    tSituationNor,
-    PitcherWait,
-    tCatcherCatch,
-    tCatcherKnockdownReady,
-}
 #endregion

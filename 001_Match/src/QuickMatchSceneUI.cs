@@ -7,8 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static Boxscore;
-using static Match;
-using static QuickMatch;
+using QuickMatch;
 using static UIUtil;
 
 public class QuickMatchSceneUI : UIManager

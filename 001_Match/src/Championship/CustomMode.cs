@@ -16,7 +16,7 @@ namespace Championship
 		{
 			base.Initialize();
 
-			matchMgr = new Championship.Match.DataManager(Championship.Match.GameMode.EventMatch,
+			matchMgr = new Match.DataManager(Match.GameMode.EventMatch,
 				Match.GameSubMode.EventMatch_Custom);
 			matchMgr.Initialize();
 		}

@@ -9,6 +9,7 @@ using League.Auto;
 
 namespace League
 {
+	using Config = League.Auto.Config;
 	// 리그 씬에서 자동으로 진행하는 기능
 	public class AutoPlayer : Singleton<AutoPlayer>
 	{

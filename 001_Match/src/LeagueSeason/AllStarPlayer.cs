@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using Manage;
-using Debug = UnityEngine.Debug;
 
 namespace LeagueSeason
 {

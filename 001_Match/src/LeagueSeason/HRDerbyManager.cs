@@ -96,7 +96,7 @@ namespace LeagueSeason
 
                 if (null == player)
                 {
-                    player = Manage.PlayerFactory.BuildNewCard(rec.cardTID);
+                    player = PlayerFactory.BuildNewCard(rec.cardTID);
                 }
 
                 ApplyRanker(player, idx++, rec.teamTID, rec.teamTID == userTeamTID);

@@ -21,11 +21,11 @@ namespace Match
                         return null;
                     }
 
-                    RunnerAI pBatter = gameMgr.runnerAIMgr.GetRunner(global::Match.runnerIndex.Batter);
+                    RunnerAI pBatter = gameMgr.runnerAIMgr.GetRunner(runnerIndex.Batter);
 
                     if (pBatter != null && pBatter.isOut == false)
                     {
-                        if (pBatter.runState == global::Match.runDirection.RunTo1B || pBatter.runState == global::Match.runDirection.OnBatterBox)
+                        if (pBatter.runState == runDirection.RunTo1B || pBatter.runState == runDirection.OnBatterBox)
                         {
                             result = pBatter;
                         }
@@ -64,7 +64,7 @@ namespace Match
             RunnerAI runner = GetBaseAheadRunner(gameMgr, TargetBase);
             if (runner != null && runner.player != null)
             {
-                if (runner.currState != global::Match.runnerState.reach)
+                if (runner.currState != runnerState.reach)
                 {
                     Instance.gameMgr.runnerAIMgr.SetEnableRun_Throw(runner.player.playerRole, (BaseType)TargetBase);
                     runner.motion.SetReachMotion_ThrowBase();

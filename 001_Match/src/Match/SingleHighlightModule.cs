@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using MATH = ActionMath;
-using MATCH = MatchUtility;
+using MATCH = Match.MatchUtility;
 
 namespace Match
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MATH = ActionMath;
-using MATCH = MatchUtility;
+using MATCH = Match.MatchUtility;
 
 namespace Match
 {

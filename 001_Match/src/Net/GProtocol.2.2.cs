@@ -15,6 +15,7 @@ namespace Net
 {
     using MyClub;
     using LeagueSeason;
+    using Utility = MyClub.Utility;
 
     public static partial class GProtocol
     {

@@ -164,7 +164,7 @@ namespace Net
 
                 // TOP5 유저 정보
 
-                Net.MainMenu.RankerEx rankers = manager.rankers;
+                MainMenu.RankerEx rankers = manager.rankers;
                 rankers.Clear();
 
                 byte top5Count = reader.ReadByte();
@@ -173,7 +173,7 @@ namespace Net
                     Challenge.RankerInfo user;
                     OnRead_A_CHALLENGE_USER_INFO(reader, out user);
 
-                    Net.MainMenu.Ranker ranker = new Net.MainMenu.Ranker();
+                    MainMenu.Ranker ranker = new MainMenu.Ranker();
                     ranker.accountID = user.accountID;
                     ranker.ranking = user.rank;
                     ranker.accountName = user.name;
@@ -182,7 +182,7 @@ namespace Net
 
                 for (int i = 0; i < 5 - top5Count; i++)
                 {
-                    Net.MainMenu.Ranker ranker = new Net.MainMenu.Ranker();
+                    MainMenu.Ranker ranker = new MainMenu.Ranker();
                     ranker.accountID = 0;
                     ranker.accountName = null;
                     ranker.ranking = top5Count + 1 + i;

@@ -10,6 +10,7 @@ using MyClub;
 using GameCommon;
 using System.Collections.Generic;
 using SimpleDebugLog;
+using Utility = MyClub.Utility;
 
 
 namespace Net

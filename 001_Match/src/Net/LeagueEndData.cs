@@ -1,8 +1,7 @@
 /*
  * Carries the series type and league level reported when a league ends.
  */
-using static LeagueSeason;
-using static User.Account;
+using LeagueSeason;
 
 
 namespace Net

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
-namespace TimerBox
-{
 	public enum MsgID
 	{
 		None = 0,	// 비어 있을 때
@@ -22,5 +20,3 @@ namespace TimerBox
 		OkAction
 	}
 
-	public delegate void dgMsgInvoke( MsgID selMsgID );
-}

@@ -14,7 +14,7 @@ using MelriBex;
 
 public class UHLog
 {
-    private static ILogger logger = Debug.unityLogger;
+    private static ILogger logger = UnityEngine.Debug.unityLogger;
     private static string kTAG = "JALVAVAN";
     
     private static bool showLog = false;

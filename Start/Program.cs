@@ -1,0 +1,92 @@
+// The host's part (Unity's player stand-in): creates the first scene's object, loads the first scene and runs frames,
+// reading host commands one a line from a script file or standard input.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string scene = "LogoScene";
+		TextReader commands = Console.In;
+		for (int i = 0; i + 1 < args.Length; i += 2)
+		{
+			if (args[i] == "--scene") scene = args[i + 1];
+			else if (args[i] == "--script") commands = new StreamReader(args[i + 1]);
+		}
+		Assembly.Load("Game");
+
+		// the object that the first scene holds; the host keeps it for the whole run
+		Type manager = Cloner.FindClass("g_AppManager");
+		if (manager != null) UnityEngine.Object.DontDestroyOnLoad(new GameObject("g_AppManager", manager));
+		SceneManager.LoadScene(scene);
+		Host.RunFrames(1);
+
+		string line;
+		while (!Host.quitRequested && (line = commands.ReadLine()) != null)
+		{
+			string[] word = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			if (word.Length == 0 || word[0].StartsWith("#")) continue;
+			try { Run(word); }
+			catch (Exception e) { Console.WriteLine("host: " + line + ": " + e.Message); }
+		}
+		return 0;
+	}
+
+	static void Run(string[] word)
+	{
+		switch (word[0])
+		{
+			case "frames": Host.RunFrames(int.Parse(word[1])); break;
+			case "wait": Host.RunFor(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
+			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); Host.RunFrames(1); break;
+			case "click": Invoke(Find("Button", word[1]), "onClick", "Invoke"); Host.RunFrames(1); break;
+			case "type": Set(Find("InputField", word[1]), "text", word.Length > 2 ? word[2] : ""); Host.RunFrames(1); break;
+			case "dump": foreach (GameObject root in Host.Roots()) Dump(root.transform, 0); break;
+			case "quit": Host.quitRequested = true; break;
+			default: Console.WriteLine("host: unknown command " + word[0]); break;
+		}
+	}
+
+	// The active component of that UI kind whose GameObject name or path ends with the given name.
+	static Component Find(string kind, string name)
+	{
+		Component found = Host.Roots().SelectMany(r => r.GetComponentsInChildren<Component>())
+			.FirstOrDefault(c => IsKind(c.GetType(), kind) && (c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/'))));
+		if (found == null) throw new InvalidOperationException("no active " + kind + " named " + name);
+		return found;
+	}
+
+	static bool IsKind(Type type, string kind)
+	{
+		for (Type t = type; t != null; t = t.BaseType) if (t.Name == kind && t.Namespace == "UnityEngine.UI") return true;
+		return false;
+	}
+
+	static string Path(Transform t) { return t.parent == null ? "/" + t.name : Path(t.parent) + "/" + t.name; }
+
+	static void Invoke(Component c, string member, string method)
+	{
+		object target = c.GetType().GetProperty(member)?.GetValue(c) ?? c.GetType().GetField(member)?.GetValue(c);
+		target.GetType().GetMethod(method, Type.EmptyTypes).Invoke(target, null);
+	}
+
+	static void Set(Component c, string member, string value) { c.GetType().GetProperty(member).SetValue(c, value); }
+
+	static void Dump(Transform t, int depth)
+	{
+		if (!t.gameObject.activeInHierarchy) return;
+		string text = string.Join(" ", t.gameObject.GetComponents<Component>()
+			.Where(c => IsKind(c.GetType(), "Text") || IsKind(c.GetType(), "InputField"))
+			.Select(c => "\"" + c.GetType().GetProperty("text").GetValue(c) + "\""));
+		string kinds = string.Join(",", t.gameObject.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name));
+		Console.WriteLine(new string(' ', depth * 2) + t.name + (kinds.Length > 0 ? " [" + kinds + "]" : "") + (text.Length > 0 ? " " + text : ""));
+		foreach (Transform child in t) Dump(child, depth + 1);
+	}
+}

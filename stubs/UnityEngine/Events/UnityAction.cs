@@ -1,0 +1,7 @@
+// Unity engine stand-in: UnityAction delegates (plain replacement; the engine is not rebuilt here).
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+}

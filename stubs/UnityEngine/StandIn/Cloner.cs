@@ -1,0 +1,221 @@
+// Unity engine stand-in: Instantiate's copying, prefab placeholders and asset files (plain replacement; the engine is not rebuilt here).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine.StandIn
+{
+	public static class Cloner
+	{
+		const int FillDepth = 4;
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
+		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.</summary>
+		internal static GameObject Prefab(string name)
+		{
+			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
+			prefab = new GameObject(name) { asset = true, placeholder = true };
+			Type type = FindClass(name);
+			if (type != null) prefab.AddComponent(type);
+			return prefabs[name] = prefab;
+		}
+
+		public static Type FindClass(string name)
+		{
+			return AppDomain.CurrentDomain.GetAssemblies()
+				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+				.Where(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+				.OrderBy(t => t.Namespace == null ? 0 : 1).FirstOrDefault();
+		}
+
+		internal static ScriptableObject Asset(Type type, string file, string name)
+		{
+			ScriptableObject asset = (ScriptableObject)Activator.CreateInstance(type, true);
+			asset.name = name;
+			if (file != null) FromJson(File.ReadAllText(file), asset);
+			return asset;
+		}
+
+		//---------------------------------------------------------------- Instantiate
+		internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
+		{
+			if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (original is Component comp)
+			{
+				GameObject go = (GameObject)Clone(comp.gameObject, parent, worldPositionStays);
+				return go.components[comp.gameObject.components.IndexOf(comp)];
+			}
+			if (!(original is GameObject source))
+			{
+				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
+				CopyFields(original, copy, new Dictionary<object, object>(), true);
+				copy.name = original.name + "(Clone)";
+				return copy;
+			}
+
+			Dictionary<object, object> map = new Dictionary<object, object>();
+			GameObject clone = Mirror(source, map);
+			clone.name = source.name + "(Clone)";
+			foreach (KeyValuePair<object, object> pair in map.ToArray())
+				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
+			if (source.placeholder)
+				foreach (Component c in clone.components.ToArray()) Fill(c, 1, new HashSet<Type> { c.GetType() });
+			clone.transform.SetParent(parent, worldPositionStays);
+			clone.constructing = false;
+			Host.RefreshActivation(clone);
+			return clone;
+		}
+
+		static GameObject Mirror(GameObject source, Dictionary<object, object> map)
+		{
+			GameObject go = new GameObject(source.name) { constructing = true, layer = source.layer, tag = source.tag };
+			if (!source.activeSelf) go.SetActive(false);
+			map[source] = go;
+			if (go.transform.GetType() != source.transform.GetType()) go.AddComponent(source.transform.GetType());
+			map[source.transform] = go.transform;
+			go.transform.localPosition = source.transform.localPosition;
+			go.transform.localRotation = source.transform.localRotation;
+			go.transform.localScale = source.transform.localScale;
+			foreach (Component c in source.components)
+				if (!(c is Transform) && !c.destroyed)
+				{
+					Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+					copy.Attach(go);
+					go.components.Add(copy);
+					map[c] = copy;
+				}
+			foreach (Transform child in source.transform.children)
+			{
+				GameObject childCopy = Mirror(child.gameObject, map);
+				childCopy.transform.SetParent(go.transform, false);
+				childCopy.constructing = false;
+			}
+			return go;
+		}
+
+		static readonly HashSet<Type> engineBases = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform) };
+
+		static IEnumerable<FieldInfo> Fields(Type type, bool all)
+		{
+			for (Type t = type; t != null && !engineBases.Contains(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (all ? !f.IsInitOnly : IsSerialized(f)) yield return f;
+		}
+
+		static bool IsSerialized(FieldInfo f)
+		{
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) return false;
+			return f.IsPublic || f.IsDefined(typeof(SerializeField));
+		}
+
+		static void CopyFields(object from, object to, Dictionary<object, object> map, bool all)
+		{
+			foreach (FieldInfo f in Fields(from.GetType(), all))
+				f.SetValue(to, Map(f.GetValue(from), map));
+		}
+
+		static object Map(object value, Dictionary<object, object> map)
+		{
+			if (value == null || value is string || value.GetType().IsValueType || value is Delegate) return value;
+			if (map.TryGetValue(value, out object mapped)) return mapped;
+			if (value is Object) return value;
+			if (value is Array array)
+			{
+				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
+				for (int i = 0; i < array.Length; i++) copy.SetValue(Map(array.GetValue(i), map), i);
+				return copy;
+			}
+			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList copy = (IList)Activator.CreateInstance(value.GetType());
+				foreach (object item in list) copy.Add(Map(item, map));
+				return copy;
+			}
+			if (value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().GetConstructor(Type.EmptyTypes) != null)
+			{
+				object copy = Activator.CreateInstance(value.GetType());
+				map[value] = copy;
+				CopyFields(value, copy, map, true);
+				return copy;
+			}
+			return value;
+		}
+
+		/// <summary>Gives each empty serialized object field a blank object of its declared type, on a child named after the field.</summary>
+		static void Fill(Component owner, int depth, HashSet<Type> chain)
+		{
+			foreach (FieldInfo f in Fields(owner.GetType(), false))
+			{
+				Type type = f.FieldType;
+				if (f.GetValue(owner) != null) continue;
+				if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType())) { f.SetValue(owner, Array.CreateInstance(type.GetElementType(), 0)); continue; }
+				if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract || chain.Contains(type)) continue;
+				if (type == typeof(GameObject)) { f.SetValue(owner, Child(owner, f.Name, null).gameObject); continue; }
+				if (typeof(Component).IsAssignableFrom(type))
+				{
+					if (depth > FillDepth) continue;
+					Transform child = Child(owner, f.Name, typeof(Transform).IsAssignableFrom(type) ? type : null);
+					Component c = typeof(Transform).IsAssignableFrom(type) ? child : child.gameObject.AddComponent(type);
+					f.SetValue(owner, c);
+					if (!(c is Transform)) Fill(c, depth + 1, new HashSet<Type>(chain) { type });
+					continue;
+				}
+				if (type.GetConstructor(Type.EmptyTypes) != null)
+				{
+					Object blank = (Object)Activator.CreateInstance(type);
+					blank.name = f.Name;
+					f.SetValue(owner, blank);
+				}
+			}
+		}
+
+		static Transform Child(Component owner, string name, Type transformType)
+		{
+			GameObject go = transformType == null ? new GameObject(name) : new GameObject(name, transformType);
+			go.constructing = true;
+			go.transform.SetParent(owner.transform, false);
+			go.constructing = false;
+			return go.transform;
+		}
+
+		//---------------------------------------------------------------- JSON into fields
+		public static void FromJson(string json, object target)
+		{
+			using (JsonDocument doc = JsonDocument.Parse(json)) Read(doc.RootElement, target);
+		}
+
+		static void Read(JsonElement element, object target)
+		{
+			foreach (FieldInfo f in Fields(target.GetType(), false))
+				if (element.TryGetProperty(f.Name, out JsonElement value))
+					f.SetValue(target, Value(value, f.FieldType));
+		}
+
+		static object Value(JsonElement e, Type type)
+		{
+			if (type.IsEnum) return e.ValueKind == JsonValueKind.String ? Enum.Parse(type, e.GetString()) : Enum.ToObject(type, e.GetInt32());
+			if (type.IsArray)
+			{
+				Type et = type.GetElementType();
+				Array array = Array.CreateInstance(et, e.GetArrayLength());
+				int i = 0;
+				foreach (JsonElement item in e.EnumerateArray()) array.SetValue(Value(item, et), i++);
+				return array;
+			}
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				IList list = (IList)Activator.CreateInstance(type);
+				foreach (JsonElement item in e.EnumerateArray()) list.Add(Value(item, type.GetGenericArguments()[0]));
+				return list;
+			}
+			if (type == typeof(string) || type.IsPrimitive) return e.Deserialize(type);
+			object obj = Activator.CreateInstance(type, true);
+			Read(e, obj);
+			return obj;
+		}
+	}
+}

@@ -1,0 +1,251 @@
+// Unity engine stand-in: the host's frame loop and object registry (plain replacement; the engine is not rebuilt here).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine.StandIn
+{
+	public static class Host
+	{
+		public enum Phase { Start, Update, EndOfFrame }
+
+		public class Invocation
+		{
+			public readonly string method;
+			public float at;
+			public readonly float repeat;
+			public Invocation(string method, float at, float repeat) { this.method = method; this.at = at; this.repeat = repeat; }
+		}
+
+		/// <summary>Length of one frame in seconds when frames run at a fixed step.</summary>
+		public static float frameStep = 1f / 30f;
+		/// <summary>Folder that Resources.Load reads, by default the Resources folder beside the program.</summary>
+		public static string resourcesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static bool quitRequested;
+		/// <summary>Exceptions that the engine caught from the game's callbacks (it logs them and goes on, as Unity does).</summary>
+		public static readonly List<Exception> exceptions = new List<Exception>();
+
+		static readonly List<GameObject> objects = new List<GameObject>();
+		static readonly List<(Object obj, float at)> delayedDestroy = new List<(Object, float)>();
+		static readonly List<Object> pendingDestroy = new List<Object>();
+		static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> pendingLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		static readonly Stopwatch clock = Stopwatch.StartNew();
+		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f, levelLoadTime;
+		internal static int frameCount;
+
+		public static void Reset()
+		{
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+			objects.Clear(); delayedDestroy.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); keysDown.Clear(); exceptions.Clear();
+			time = unscaledTime = deltaTime = unscaledDeltaTime = levelLoadTime = 0f; timeScale = 1f; frameCount = 0;
+			quitRequested = false;
+			SceneManager.active = new Scene("");
+		}
+
+		internal static void Register(GameObject go) { objects.Add(go); }
+		internal static IEnumerable<GameObject> Live() { return objects.Where(o => !o.destroyed && !o.asset).ToArray(); }
+		public static IEnumerable<GameObject> Roots() { return Live().Where(o => o.transform.parent == null); }
+
+		/// <summary>Raises one Input.GetKeyDown for the next frame.</summary>
+		public static void PressKey(KeyCode key) { keysDown.Add(key); }
+		internal static bool IsKeyDown(KeyCode key) { return keysDown.Contains(key); }
+
+		//---------------------------------------------------------------- frames
+		public static void RunFrames(int count) { for (int i = 0; i < count && !quitRequested; i++) Frame(frameStep); }
+
+		/// <summary>Runs frames at real speed for the given seconds, so that replies from the network arrive between frames.</summary>
+		public static void RunFor(float seconds)
+		{
+			double end = clock.Elapsed.TotalSeconds + seconds;
+			double last = clock.Elapsed.TotalSeconds;
+			while (!quitRequested && clock.Elapsed.TotalSeconds < end)
+			{
+				System.Threading.Thread.Sleep(15);
+				double now = clock.Elapsed.TotalSeconds;
+				Frame((float)(now - last));
+				last = now;
+			}
+		}
+
+		public static void Frame(float step)
+		{
+			LoadPendingScenes();
+			frameCount++;
+			unscaledDeltaTime = step;
+			deltaTime = step * timeScale;
+			unscaledTime += step;
+			time += deltaTime;
+
+			MonoBehaviour[] all = Behaviours();
+			foreach (MonoBehaviour mb in all)
+				if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed)
+				{
+					mb.started = true;
+					if (Call(mb, "Start", null) is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
+				}
+			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "FixedUpdate", null);
+			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "Update", null);
+			foreach (MonoBehaviour mb in all)
+			{
+				if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
+				RunInvokes(mb);
+				foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.Update);
+			}
+			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "LateUpdate", null);
+			foreach (MonoBehaviour mb in Behaviours())
+				if (!mb.destroyed && mb.gameObject.activeInHierarchy)
+					foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.EndOfFrame);
+
+			foreach ((Object obj, float at) d in delayedDestroy.ToArray())
+				if (time >= d.at) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
+			foreach (Object obj in pendingDestroy.ToArray()) DestroyNow(obj);
+			pendingDestroy.Clear();
+			keysDown.Clear();
+		}
+
+		static bool Alive(MonoBehaviour mb) { return !mb.destroyed && mb.isActiveAndEnabled; }
+		static MonoBehaviour[] Behaviours() { return Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => !m.destroyed).ToArray(); }
+
+		static void RunInvokes(MonoBehaviour mb)
+		{
+			foreach (Invocation inv in mb.invocations.ToArray())
+			{
+				if (time < inv.at || !mb.invocations.Contains(inv)) continue;
+				if (inv.repeat > 0f) inv.at += inv.repeat; else mb.invocations.Remove(inv);
+				Call(mb, inv.method, null);
+			}
+		}
+
+		//---------------------------------------------------------------- lifecycle
+		internal static void Added(Component c)
+		{
+			if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy) Notify(mb);
+		}
+
+		internal static void RefreshActivation(GameObject go)
+		{
+			foreach (Component c in go.components.ToArray())
+				if (c is MonoBehaviour mb && !mb.destroyed) Notify(mb);
+			foreach (Transform child in go.transform.children.ToArray()) RefreshActivation(child.gameObject);
+		}
+
+		static void Notify(MonoBehaviour mb)
+		{
+			if (!mb.awoken && mb.gameObject.activeInHierarchy)
+			{
+				mb.awoken = true;
+				Call(mb, "Awake", null);
+				if (mb.destroyed) return;
+			}
+			bool now = mb.isActiveAndEnabled;
+			if (now == mb.enabledNotified) return;
+			mb.enabledNotified = now;
+			if (!mb.gameObject.activeInHierarchy) mb.StopAllCoroutines();
+			Call(mb, now ? "OnEnable" : "OnDisable", null);
+		}
+
+		internal static void Destroy(Object obj, float t)
+		{
+			if (ReferenceEquals(obj, null) || obj.destroyed) return;
+			if (t > 0f) delayedDestroy.Add((obj, time + t));
+			else if (!obj.destroyPending) { obj.destroyPending = true; pendingDestroy.Add(obj); }
+		}
+
+		internal static void DestroyNow(Object obj)
+		{
+			if (ReferenceEquals(obj, null) || obj.destroyed) return;
+			if (obj is GameObject go)
+			{
+				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				foreach (Component c in go.components.ToArray()) DestroyComponent(c);
+				go.transform.parent?.children.Remove(go.transform);
+				go.destroyed = true;
+				objects.Remove(go);
+			}
+			else if (obj is Transform tr) DestroyNow(tr.gameObject);
+			else if (obj is Component c)
+			{
+				DestroyComponent(c);
+				c.gameObject.components.Remove(c);
+			}
+			else obj.destroyed = true;
+		}
+
+		static void DestroyComponent(Component c)
+		{
+			if (c is MonoBehaviour mb)
+			{
+				if (mb.enabledNotified) { mb.enabledNotified = false; Call(mb, "OnDisable", null); }
+				mb.coroutines.Clear();
+				mb.invocations.Clear();
+				if (mb.awoken) Call(mb, "OnDestroy", null);
+			}
+			c.destroyed = true;
+		}
+
+		/// <summary>Calls a message method by name, of any access, as the engine does; exceptions are logged.</summary>
+		internal static object Call(object target, string name, object arg)
+		{
+			MethodInfo m = Find(target.GetType(), name, arg == null ? 0 : 1) ?? (arg == null ? Find(target.GetType(), name, 1) : null);
+			if (m == null) return null;
+			try { return m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+			catch (TargetInvocationException e)
+			{
+				exceptions.Add(e.InnerException);
+				Debug.LogException(e.InnerException);
+				return null;
+			}
+		}
+
+		static MethodInfo Find(Type type, string name, int args)
+		{
+			if (methods.TryGetValue((type, name, args), out MethodInfo found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args && !m.IsGenericMethodDefinition);
+			methods[(type, name, args)] = found;
+			return found;
+		}
+
+		//---------------------------------------------------------------- scenes
+		internal static void QueueLoad(string name, LoadSceneMode mode, AsyncOperation op) { pendingLoads.Add((name, mode, op)); }
+
+		/// <summary>Loads the queued scenes now: a scene named N holds one GameObject N carrying the MonoBehaviour class named N.</summary>
+		public static void LoadPendingScenes()
+		{
+			foreach ((string name, LoadSceneMode mode, AsyncOperation op) load in pendingLoads.ToArray())
+			{
+				pendingLoads.Remove(load);
+				Scene scene = new Scene(load.name);
+				if (load.mode == LoadSceneMode.Single)
+				{
+					foreach (GameObject go in Roots().ToArray())
+						if (go.scene != Scene.DontDestroyOnLoad) DestroyNow(go);
+					SceneManager.active = scene;
+					levelLoadTime = time;
+				}
+				Type type = Cloner.FindClass(load.name);
+				GameObject root = new GameObject(load.name);
+				root.scene = scene;
+				if (type != null) root.AddComponent(type);
+				else Debug.LogWarning("Scene '" + load.name + "' has no class of that name; it holds an empty object.");
+				SceneManager.RaiseLoaded(scene, load.mode);
+				load.op?.Complete();
+			}
+		}
+
+		internal static void UnloadScene(string name)
+		{
+			foreach (GameObject go in Roots().ToArray())
+				if (go.scene.name == name) DestroyNow(go);
+		}
+
+
+		internal static float RealTime() { return (float)clock.Elapsed.TotalSeconds; }
+	}
+}
