@@ -25,6 +25,8 @@ namespace UnityEngine.StandIn
 		/// <summary>Folder that Resources.Load reads, by default the Resources folder beside the program.</summary>
 		public static string resourcesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static bool quitRequested;
+		/// <summary>Engine parts that advance each frame after Update (animators, tweens, players), as the engine's own systems do.</summary>
+		public static event Action onEngineUpdate;
 		/// <summary>Exceptions that the engine caught from the game's callbacks (it logs them and goes on, as Unity does).</summary>
 		public static readonly List<Exception> exceptions = new List<Exception>();
 
@@ -90,6 +92,7 @@ namespace UnityEngine.StandIn
 				}
 			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "FixedUpdate", null);
 			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "Update", null);
+			onEngineUpdate?.Invoke();
 			foreach (MonoBehaviour mb in all)
 			{
 				if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
