@@ -6,7 +6,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using UnityEngine.StandIn;
 
 public static class Program
@@ -46,8 +48,8 @@ public static class Program
 			case "frames": Host.RunFrames(int.Parse(word[1])); break;
 			case "wait": Host.RunFor(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); Host.RunFrames(1); break;
-			case "click": Invoke(Find("Button", word[1]), "onClick", "Invoke"); Host.RunFrames(1); break;
-			case "type": Set(Find("InputField", word[1]), "text", word.Length > 2 ? word[2] : ""); Host.RunFrames(1); break;
+			case "click": Find<Button>(word[1]).OnPointerClick(new PointerEventData(EventSystem.current)); Host.RunFrames(1); break;
+			case "type": Find<InputField>(word[1]).text = word.Length > 2 ? word[2] : ""; Host.RunFrames(1); break;
 			case "dump": foreach (GameObject root in Host.Roots()) Dump(root.transform, 0); break;
 			case "quit": Host.quitRequested = true; break;
 			default: Console.WriteLine("host: unknown command " + word[0]); break;
@@ -55,36 +57,21 @@ public static class Program
 	}
 
 	// The active component of that UI kind whose GameObject name or path ends with the given name.
-	static Component Find(string kind, string name)
+	static T Find<T>(string name) where T : Component
 	{
-		Component found = Host.Roots().SelectMany(r => r.GetComponentsInChildren<Component>())
-			.FirstOrDefault(c => IsKind(c.GetType(), kind) && (c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/'))));
-		if (found == null) throw new InvalidOperationException("no active " + kind + " named " + name);
+		T found = Host.Roots().SelectMany(r => r.GetComponentsInChildren<T>())
+			.FirstOrDefault(c => c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/')));
+		if (found == null) throw new InvalidOperationException("no active " + typeof(T).Name + " named " + name);
 		return found;
-	}
-
-	static bool IsKind(Type type, string kind)
-	{
-		for (Type t = type; t != null; t = t.BaseType) if (t.Name == kind && t.Namespace == "UnityEngine.UI") return true;
-		return false;
 	}
 
 	static string Path(Transform t) { return t.parent == null ? "/" + t.name : Path(t.parent) + "/" + t.name; }
 
-	static void Invoke(Component c, string member, string method)
-	{
-		object target = c.GetType().GetProperty(member)?.GetValue(c) ?? c.GetType().GetField(member)?.GetValue(c);
-		target.GetType().GetMethod(method, Type.EmptyTypes).Invoke(target, null);
-	}
-
-	static void Set(Component c, string member, string value) { c.GetType().GetProperty(member).SetValue(c, value); }
-
 	static void Dump(Transform t, int depth)
 	{
 		if (!t.gameObject.activeInHierarchy) return;
-		string text = string.Join(" ", t.gameObject.GetComponents<Component>()
-			.Where(c => IsKind(c.GetType(), "Text") || IsKind(c.GetType(), "InputField"))
-			.Select(c => "\"" + c.GetType().GetProperty("text").GetValue(c) + "\""));
+		string text = string.Join(" ", t.gameObject.GetComponents<Text>().Select(c => "\"" + c.text + "\"")
+			.Concat(t.gameObject.GetComponents<InputField>().Select(c => "\"" + c.text + "\"")));
 		string kinds = string.Join(",", t.gameObject.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name));
 		Console.WriteLine(new string(' ', depth * 2) + t.name + (kinds.Length > 0 ? " [" + kinds + "]" : "") + (text.Length > 0 ? " " + text : ""));
 		foreach (Transform child in t) Dump(child, depth + 1);

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal SceneManagement.Scene scene;
-		bool active = true;
+		bool selfActive = true;
 		internal bool asset, placeholder, constructing;
 
 		public GameObject() : this("New Game Object") { }
@@ -31,14 +31,15 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
-		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && !asset && !constructing && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeSelf { get { return selfActive; } }
+		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool activeInHierarchy { get { return selfActive && !asset && !constructing && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
-			if (active == value) return;
-			active = value;
+			if (selfActive == value) return;
+			selfActive = value;
 			Host.RefreshActivation(this);
 		}
 

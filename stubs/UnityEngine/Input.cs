@@ -18,5 +18,11 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static void ResetInputAxes() { }
+
+		// The desktop player has no touch screen, gyroscope or orientation sensor.
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { throw new System.ArgumentException("Index out of bounds."); }
+		public static Gyroscope gyro { get; } = new Gyroscope();
+		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
 	}
 }

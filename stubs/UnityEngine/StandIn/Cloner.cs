@@ -18,7 +18,7 @@ namespace UnityEngine.StandIn
 		internal static GameObject Prefab(string name)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
-			prefab = new GameObject(name) { asset = true, placeholder = true };
+			prefab = new GameObject(name, typeof(RectTransform)) { asset = true, placeholder = true };
 			Type type = FindClass(name);
 			if (type != null) prefab.AddComponent(type);
 			return prefabs[name] = prefab;
@@ -145,37 +145,45 @@ namespace UnityEngine.StandIn
 			return value;
 		}
 
-		/// <summary>Gives each empty serialized object field a blank object of its declared type, on a child named after the field.</summary>
+		/// <summary>Gives each empty serialized object field a blank object of its declared type, on a child named after the field;
+		/// an array of objects gets two blank elements.</summary>
 		static void Fill(Component owner, int depth, HashSet<Type> chain)
 		{
 			foreach (FieldInfo f in Fields(owner.GetType(), false))
 			{
-				Type type = f.FieldType;
 				if (f.GetValue(owner) != null) continue;
-				if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType())) { f.SetValue(owner, Array.CreateInstance(type.GetElementType(), 0)); continue; }
-				if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract || chain.Contains(type)) continue;
-				if (type == typeof(GameObject)) { f.SetValue(owner, Child(owner, f.Name, null).gameObject); continue; }
-				if (typeof(Component).IsAssignableFrom(type))
+				Type type = f.FieldType;
+				if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
 				{
-					if (depth > FillDepth) continue;
-					Transform child = Child(owner, f.Name, typeof(Transform).IsAssignableFrom(type) ? type : null);
-					Component c = typeof(Transform).IsAssignableFrom(type) ? child : child.gameObject.AddComponent(type);
-					f.SetValue(owner, c);
-					if (!(c is Transform)) Fill(c, depth + 1, new HashSet<Type>(chain) { type });
-					continue;
+					Array array = Array.CreateInstance(type.GetElementType(), 2);
+					for (int i = 0; i < array.Length; i++) array.SetValue(Blank(owner, type.GetElementType(), f.Name + i, depth, chain), i);
+					f.SetValue(owner, array);
 				}
-				if (type.GetConstructor(Type.EmptyTypes) != null)
-				{
-					Object blank = (Object)Activator.CreateInstance(type);
-					blank.name = f.Name;
-					f.SetValue(owner, blank);
-				}
+				else if (typeof(Object).IsAssignableFrom(type)) f.SetValue(owner, Blank(owner, type, f.Name, depth, chain));
 			}
+		}
+
+		static Object Blank(Component owner, Type type, string name, int depth, HashSet<Type> chain)
+		{
+			if (type.IsAbstract || chain.Contains(type)) return null;
+			if (type == typeof(GameObject)) return Child(owner, name, null).gameObject;
+			if (typeof(Transform).IsAssignableFrom(type)) return Child(owner, name, type);
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				if (depth > FillDepth) return null;
+				Component c = Child(owner, name, null).gameObject.AddComponent(type);
+				Fill(c, depth + 1, new HashSet<Type>(chain) { type });
+				return c;
+			}
+			if (type.GetConstructor(Type.EmptyTypes) == null) return null;
+			Object blank = (Object)Activator.CreateInstance(type);
+			blank.name = name;
+			return blank;
 		}
 
 		static Transform Child(Component owner, string name, Type transformType)
 		{
-			GameObject go = transformType == null ? new GameObject(name) : new GameObject(name, transformType);
+			GameObject go = new GameObject(name, transformType ?? owner.transform.GetType());
 			go.constructing = true;
 			go.transform.SetParent(owner.transform, false);
 			go.constructing = false;
