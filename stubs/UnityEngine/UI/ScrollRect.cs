@@ -50,6 +50,7 @@ namespace UnityEngine.UI
 			set { SetNormalizedPosition(value.x, 0); SetNormalizedPosition(value.y, 1); }
 		}
 		public float horizontalNormalizedPosition { get { return GetNormalizedPosition(0); } set { SetNormalizedPosition(value, 0); } }
+		public float verticalNormalizedPosition { get { return GetNormalizedPosition(1); } set { SetNormalizedPosition(value, 1); } }
 
 		float GetNormalizedPosition(int axis)
 		{
