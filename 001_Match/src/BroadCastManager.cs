@@ -10,6 +10,16 @@ using System.Collections.Generic;
 
 public class BroadCastManager : Singleton<BroadCastManager>
 {
+    // broadcast types, the ids of CommonBroadCastTBL
+    public enum eBroadCaseType
+    {
+        DOUBLE_EVENT_ON = 1,
+        TRIPLE_EVENT_ON,
+        TRIGGER_EVENT_ON,
+        PERFECTIONIST_BONUS,
+        TROPHY_ON,
+    }
+
     private Queue<BroadCastBase> queDatas;
 
     public BroadCastManager() : base()

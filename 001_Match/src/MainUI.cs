@@ -127,16 +127,16 @@ public static class MainUI
             AlarmBoxUI.instance = UIManager.uiMainMgr.AddByMake<AlarmBoxUI>(1000, (int)UI.AlarmBoxUI, new UIResc("In_Common", "AlarmBoxUI"));
 
         if (null == TimerBoxUI.main)
-            TimerBoxUI.main = UIManager.uiMainMgr.AddByMake<TimerBoxUI>(1000, (int)UI.TimerBoxUI, new UIResc("In_Common", "BoxUI", "TimerBoxUI"));
+            TimerBoxUI.main = UIManager.uiMainMgr.AddByMake<TimerBoxUI>(1000, (int)UI.TimerBox, new UIResc("In_Common", "BoxUI", "TimerBoxUI"));
 
         if (null == MessageBoxUI.main)
-            MessageBoxUI.main = UIManager.uiMainMgr.AddByMake<MessageBoxUI>(1000, (int)UI.MessageBoxUI, new UIResc("In_Common", "BoxUI", "MessageBoxUI"));
+            MessageBoxUI.main = UIManager.uiMainMgr.AddByMake<MessageBoxUI>(1000, (int)UI.MessageBox, new UIResc("In_Common", "BoxUI", "MessageBoxUI"));
 
         if (null == WaitingUI.main)
-            WaitingUI.main = UIManager.uiMainMgr.AddByMake<WaitingUI>(1000, (int)UI.WaitingUI, new UIResc("In_Common", "WaitingUI"));
+            WaitingUI.main = UIManager.uiMainMgr.AddByMake<WaitingUI>(1000, (int)UI.Waiting, new UIResc("In_Common", "WaitingUI"));
             
         if (null == LongTouchUI.instance)
-            LongTouchUI.instance = UIManager.uiMainMgr.AddByMake<LongTouchUI>(1100, (int)UI.LongTouchUI, new UIResc("In_Common", "LongTouchUI"), null, true, true);
+            LongTouchUI.instance = UIManager.uiMainMgr.AddByMake<LongTouchUI>(1100, (int)UI.LongTouch, new UIResc("In_Common", "LongTouchUI"), null, true, true);
 
         if (null == MissionGuideUI.instance)
             MissionGuideUI.instance = UIManager.uiMainMgr.AddByMake<MissionGuideUI>(920, (int)UI.MissionGuideUI, new UIResc("In_Common", "MissionGuideUI"));

@@ -10,9 +10,9 @@ public class ShaderProperty
 
     public ShaderProperty()
     {
-        texture = new bool[(int)shaderTexture.Max];
-        color = new bool[(int)shaderColor.Max];
-        floatValue = new bool[(int)shaderFloatValue.Max];
+        texture = new bool[(int)shaderTexture.total];
+        color = new bool[(int)shaderColor.total];
+        floatValue = new bool[(int)shaderFloatValue.total];
     }
     public bool IsContainTexture(shaderTexture type) { return texture[(int)type]; }
     public bool IsContainColor(shaderColor type) { return color[(int)type]; }
@@ -52,17 +52,17 @@ public class ShaderPropertyTBL : Singleton<ShaderPropertyTBL>, ITable
             ShaderProperty data = new ShaderProperty();
             data.name = buffer[index++];
 
-            for (int i = 0; i < (int)shaderTexture.Max; i++)
+            for (int i = 0; i < (int)shaderTexture.total; i++)
             {
                 data.texture[i] = (int.Parse(buffer[index++]) == 1) ? true : false;
             }
 
-            for (int i = 0; i < (int)shaderColor.Max; i++)
+            for (int i = 0; i < (int)shaderColor.total; i++)
             {
                 data.color[i] = (int.Parse(buffer[index++]) == 1) ? true : false;
             }
 
-            for (int i = 0; i < (int)shaderFloatValue.Max; i++)
+            for (int i = 0; i < (int)shaderFloatValue.total; i++)
             {
                 data.floatValue[i] = (int.Parse(buffer[index++]) == 1) ? true : false;
             }

@@ -50,7 +50,7 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL>, ITable
 
     public float GetBlendingInningData(int inning, Match.InningType type)
     {
-        StadiumConfigType blendingType = type == Match.InningType.TOP ? StadiumConfigType.TopBlendingTime1 : StadiumConfigType.BotBlendingTime1;
+        StadiumConfigType blendingType = type == Match.InningType.Top ? StadiumConfigType.Blend_Top_1 : StadiumConfigType.Blend_Bottom_1;
 
         blendingType = blendingType + ((inning - 1) * 2);
         return listConfig[(int)blendingType];

@@ -42,8 +42,8 @@ public class StadiumEmissionData
 
     public StadiumEmissionData()
     {
-        emission = new List<EmissionData>[(int)Match.InningType.TOP_START];
-        for ( int i = 0; i < (int)Match.InningType.TOP_START; i ++ )
+        emission = new List<EmissionData>[(int)Match.InningType.Max];
+        for ( int i = 0; i < (int)Match.InningType.Max; i ++ )
         {
             emission[i] = new List<EmissionData>();
         }
@@ -79,7 +79,7 @@ public class StadiumEmissionData
             weather = data.weather;
             time = data.time;
         }
-        for (int i = 0; i < (int)Match.InningType.TOP_START; i++)
+        for (int i = 0; i < (int)Match.InningType.Max; i++)
         {
             emission[i].Clear();
 

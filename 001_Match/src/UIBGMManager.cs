@@ -115,7 +115,7 @@ public class UIBGMManager : TSoundManager<BGMSoundType>
 
         if (false == IsPlaying(cType))
         {
-            base.Play(cType, loop: false, fadeInSec: 0.5f, startSec: 0.0f);
+            base.Play(cType, fadeTime: 0.5f, delayTime: 0.0f);
         }
     }
 

@@ -63,7 +63,7 @@ namespace UnityEngine.StandIn
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
 			if (source.placeholder)
-				foreach (Component c in clone.components.ToArray()) Fill(c, 1, new HashSet<Type> { c.GetType() });
+				foreach (Component c in clone.components.ToArray()) Fill(c, c, 1, new HashSet<Type> { c.GetType() });
 			clone.transform.SetParent(parent, worldPositionStays);
 			clone.constructing = false;
 			Host.RefreshActivation(clone);
@@ -145,22 +145,37 @@ namespace UnityEngine.StandIn
 			return value;
 		}
 
-		/// <summary>Gives each empty serialized object field a blank object of its declared type, on a child named after the field;
-		/// an array of objects gets two blank elements.</summary>
-		static void Fill(Component owner, int depth, HashSet<Type> chain)
+		/// <summary>Gives each empty serialized object field of the target a blank object of its declared type, on a child of the host
+		/// named after the field; a [Serializable] class field gets a new instance filled the same way, as Unity deserializes it;
+		/// an array of either gets two blank elements.</summary>
+		static void Fill(object target, Component host, int depth, HashSet<Type> chain)
 		{
-			foreach (FieldInfo f in Fields(owner.GetType(), false))
+			foreach (FieldInfo f in Fields(target.GetType(), false))
 			{
-				if (f.GetValue(owner) != null) continue;
+				if (f.GetValue(target) != null) continue;
 				Type type = f.FieldType;
-				if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+				if (type.IsArray && (typeof(Object).IsAssignableFrom(type.GetElementType()) || IsPlainSerializable(type.GetElementType())))
 				{
 					Array array = Array.CreateInstance(type.GetElementType(), 2);
-					for (int i = 0; i < array.Length; i++) array.SetValue(Blank(owner, type.GetElementType(), f.Name + i, depth, chain), i);
-					f.SetValue(owner, array);
+					for (int i = 0; i < array.Length; i++) array.SetValue(Element(host, type.GetElementType(), f.Name + i, depth, chain), i);
+					f.SetValue(target, array);
 				}
-				else if (typeof(Object).IsAssignableFrom(type)) f.SetValue(owner, Blank(owner, type, f.Name, depth, chain));
+				else if (typeof(Object).IsAssignableFrom(type) || IsPlainSerializable(type)) f.SetValue(target, Element(host, type, f.Name, depth, chain));
 			}
+		}
+
+		static bool IsPlainSerializable(Type type)
+		{
+			return type.IsClass && !type.IsAbstract && !typeof(Object).IsAssignableFrom(type) && type != typeof(string)
+				&& type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null;
+		}
+
+		static object Element(Component host, Type type, string name, int depth, HashSet<Type> chain)
+		{
+			if (!IsPlainSerializable(type)) return Blank(host, type, name, depth, chain);
+			object value = Activator.CreateInstance(type);
+			if (depth <= FillDepth && !chain.Contains(type)) Fill(value, Child(host, name, null), depth + 1, new HashSet<Type>(chain) { type });
+			return value;
 		}
 
 		static Object Blank(Component owner, Type type, string name, int depth, HashSet<Type> chain)
@@ -172,7 +187,7 @@ namespace UnityEngine.StandIn
 			{
 				if (depth > FillDepth) return null;
 				Component c = Child(owner, name, null).gameObject.AddComponent(type);
-				Fill(c, depth + 1, new HashSet<Type>(chain) { type });
+				Fill(c, c, depth + 1, new HashSet<Type>(chain) { type });
 				return c;
 			}
 			if (type.GetConstructor(Type.EmptyTypes) == null) return null;

@@ -1,0 +1,13 @@
+using System;
+
+//-- Desc : what the app does with an exception that a scene caught: log it with its stack, so that the crash is reported
+public static class AppCrash
+{
+	public static void CrashProcess(Exception e)
+	{
+		if (null == e)
+			return;
+
+		UnityEngine.Debug.LogErrorFormat("[CRASH] {0}: {1}\n{2}", e.GetType().Name, e.Message, e.StackTrace);
+	}
+}

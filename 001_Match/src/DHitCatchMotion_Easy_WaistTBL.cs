@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+//-- Desc : the catch-motion conditions for easy catches at waist height (rows: see DHitCatchCondition)
+public class DHitCatchMotion_Easy_WaistTBL : Singleton<DHitCatchMotion_Easy_WaistTBL>, ITable
+{
+	private List<DHitCatchCondition> listData = new List<DHitCatchCondition>();
+
+	public override string ToString()
+	{
+		return string.Format("DHitCatchMotion_Easy_WaistTBL({0})", this.listData.Count);
+	}
+
+	public bool Initialize()
+	{
+		return DHitCatchCondition.Load("TBL", "DHitCatchMotion_Easy_Waist", this.listData);
+	}
+
+	public void Destroy()
+	{
+		this.listData.Clear();
+	}
+
+	public static List<DHitCatchCondition> GetData()
+	{
+		return Singleton<DHitCatchMotion_Easy_WaistTBL>.Inst.listData;
+	}
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+//-- Desc : the catch-motion conditions for tough catches of a ground ball (rows: see DHitCatchCondition)
+public class DHitCatchMotion_Tough_GroundTBL : Singleton<DHitCatchMotion_Tough_GroundTBL>, ITable
+{
+	private List<DHitCatchCondition> listData = new List<DHitCatchCondition>();
+
+	public override string ToString()
+	{
+		return string.Format("DHitCatchMotion_Tough_GroundTBL({0})", this.listData.Count);
+	}
+
+	public bool Initialize()
+	{
+		return DHitCatchCondition.Load("TBL", "DHitCatchMotion_Tough_Ground", this.listData);
+	}
+
+	public void Destroy()
+	{
+		this.listData.Clear();
+	}
+
+	public static List<DHitCatchCondition> GetData()
+	{
+		return Singleton<DHitCatchMotion_Tough_GroundTBL>.Inst.listData;
+	}
+}

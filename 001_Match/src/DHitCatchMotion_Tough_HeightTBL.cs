@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+//-- Desc : the catch-motion conditions for tough catches above the waist (rows: see DHitCatchCondition)
+public class DHitCatchMotion_Tough_HeightTBL : Singleton<DHitCatchMotion_Tough_HeightTBL>, ITable
+{
+	private List<DHitCatchCondition> listData = new List<DHitCatchCondition>();
+
+	public override string ToString()
+	{
+		return string.Format("DHitCatchMotion_Tough_HeightTBL({0})", this.listData.Count);
+	}
+
+	public bool Initialize()
+	{
+		return DHitCatchCondition.Load("TBL", "DHitCatchMotion_Tough_Height", this.listData);
+	}
+
+	public void Destroy()
+	{
+		this.listData.Clear();
+	}
+
+	public static List<DHitCatchCondition> GetData()
+	{
+		return Singleton<DHitCatchMotion_Tough_HeightTBL>.Inst.listData;
+	}
+}

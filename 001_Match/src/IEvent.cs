@@ -1,0 +1,4 @@
+//-- Desc : an event that reports its end through dgEventFinish
+public interface IEvent
+{
+}
