@@ -38,6 +38,7 @@ public static class Program
 			try { Run(word); }
 			catch (Exception e) { Console.WriteLine("host: " + line + ": " + e.Message); }
 		}
+		Host.ApplicationQuit();
 		return 0;
 	}
 

@@ -24,6 +24,7 @@ public static class AppData
 		Singleton<BroadCastManager>.Inst.Initialize();
 		Singleton<EventTimer>.Inst.Initialize();
 		Singleton<ConditionTimer>.Inst.Initialize();
+		RaldaVo.UHMainManager.Get.init();
 
 		isValid = true;
 		return true;

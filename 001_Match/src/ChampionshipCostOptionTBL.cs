@@ -20,65 +20,40 @@ namespace Championship
 //============================================================================
 public class ChampionshipCostOptionTBL : Singleton<ChampionshipCostOptionTBL>, ITable
 {
-	private Dictionary<int, ChampionshipCostOptionData> dicData;
+	private KeyedList<ChampionshipCostOptionData> options = new KeyedList<ChampionshipCostOptionData>("ChampionshipCostOptionTBL", ParseRow);
 
-	public List<ChampionshipCostOptionData> lst { get; private set; }
-
-	public ChampionshipCostOptionTBL()
-	{
-		this.dicData = new Dictionary<int, ChampionshipCostOptionData>();
-		this.lst = new List<ChampionshipCostOptionData>();
-	}
+	public List<ChampionshipCostOptionData> lst { get { return this.options.List; } }
 
 	public override string ToString()
 	{
-		return string.Format("ChampionshipCostOptionTBL({0})", this.lst.Count);
+		return this.options.ToString();
 	}
 
 	public bool Initialize()
 	{
-		return this.LoadData("TBL", "ChampionshipCostOption");
+		return this.options.Load("TBL", "ChampionshipCostOption");
 	}
 
 	public void Destroy()
 	{
-		this.dicData.Clear();
-		this.lst.Clear();
+		this.options.Clear();
 	}
 
-	private bool LoadData(string path, string file)
+	private static ChampionshipCostOptionData ParseRow(string[] row, out int TID)
 	{
-		this.Destroy();
-
-		TableReader tr = new TableReader();
-		if (!tr.Open(path, file)) {
-			return false;
-		}
-		int version;
-		tr.ReadVersion(out version);
-
-		string[] row;
-		while (tr.ReadLine(out row)) {
-			ChampionshipCostOptionData data = new ChampionshipCostOptionData();
-			int index = 0;
-			data.TID = int.Parse(row[index++]);		// 0
-			data.align = int.Parse(row[index++]);		// 1
-			data.guestCostType = int.Parse(row[index++]);		// 2
-			data.guestCost = int.Parse(row[index++]);		// 3
-			this.dicData[data.TID] = data;
-			this.lst.Add(data);
-		}
-		tr.Close();
-		return true;
+		ChampionshipCostOptionData data = new ChampionshipCostOptionData();
+		int index = 0;
+		data.TID = int.Parse(row[index++]);		// 0
+		data.align = int.Parse(row[index++]);		// 1
+		data.guestCostType = int.Parse(row[index++]);		// 2
+		data.guestCost = int.Parse(row[index++]);		// 3
+		TID = data.TID;
+		return data;
 	}
 
 	/// <summary> TID 로 검색 </summary>
 	public static ChampionshipCostOptionData GetData(int TID)
 	{
-		ChampionshipCostOptionData data = null;
-		if (!Singleton<ChampionshipCostOptionTBL>.Inst.dicData.TryGetValue(TID, out data)) {
-			Debug.LogErrorFormat("[TBL] {0} : option({1}) is not exists!", Singleton<ChampionshipCostOptionTBL>.Inst.ToString(), TID);
-		}
-		return data;
+		return Singleton<ChampionshipCostOptionTBL>.Inst.options.Get(TID, "option");
 	}
 }

@@ -21,66 +21,41 @@ namespace Championship
 //============================================================================
 public class ChampionshipEntryOptionTBL : Singleton<ChampionshipEntryOptionTBL>, ITable
 {
-	private Dictionary<int, ChampionshipEntryOptionData> dicData;
+	private KeyedList<ChampionshipEntryOptionData> options = new KeyedList<ChampionshipEntryOptionData>("ChampionshipEntryOptionTBL", ParseRow);
 
-	public List<ChampionshipEntryOptionData> lst { get; private set; }
-
-	public ChampionshipEntryOptionTBL()
-	{
-		this.dicData = new Dictionary<int, ChampionshipEntryOptionData>();
-		this.lst = new List<ChampionshipEntryOptionData>();
-	}
+	public List<ChampionshipEntryOptionData> lst { get { return this.options.List; } }
 
 	public override string ToString()
 	{
-		return string.Format("ChampionshipEntryOptionTBL({0})", this.lst.Count);
+		return this.options.ToString();
 	}
 
 	public bool Initialize()
 	{
-		return this.LoadData("TBL", "ChampionshipEntryOption");
+		return this.options.Load("TBL", "ChampionshipEntryOption");
 	}
 
 	public void Destroy()
 	{
-		this.dicData.Clear();
-		this.lst.Clear();
+		this.options.Clear();
 	}
 
-	private bool LoadData(string path, string file)
+	private static ChampionshipEntryOptionData ParseRow(string[] row, out int TID)
 	{
-		this.Destroy();
-
-		TableReader tr = new TableReader();
-		if (!tr.Open(path, file)) {
-			return false;
-		}
-		int version;
-		tr.ReadVersion(out version);
-
-		string[] row;
-		while (tr.ReadLine(out row)) {
-			ChampionshipEntryOptionData data = new ChampionshipEntryOptionData();
-			int index = 0;
-			data.TID = int.Parse(row[index++]);		// 0
-			data.align = int.Parse(row[index++]);		// 1
-			data.entryMin = int.Parse(row[index++]);		// 2
-			data.entryMax = int.Parse(row[index++]);		// 3
-			data.maxRound = int.Parse(row[index++]);		// 4
-			this.dicData[data.TID] = data;
-			this.lst.Add(data);
-		}
-		tr.Close();
-		return true;
+		ChampionshipEntryOptionData data = new ChampionshipEntryOptionData();
+		int index = 0;
+		data.TID = int.Parse(row[index++]);		// 0
+		data.align = int.Parse(row[index++]);		// 1
+		data.entryMin = int.Parse(row[index++]);		// 2
+		data.entryMax = int.Parse(row[index++]);		// 3
+		data.maxRound = int.Parse(row[index++]);		// 4
+		TID = data.TID;
+		return data;
 	}
 
 	/// <summary> TID 로 검색 </summary>
 	public static ChampionshipEntryOptionData GetData(int TID)
 	{
-		ChampionshipEntryOptionData data = null;
-		if (!Singleton<ChampionshipEntryOptionTBL>.Inst.dicData.TryGetValue(TID, out data)) {
-			Debug.LogErrorFormat("[TBL] {0} : option({1}) is not exists!", Singleton<ChampionshipEntryOptionTBL>.Inst.ToString(), TID);
-		}
-		return data;
+		return Singleton<ChampionshipEntryOptionTBL>.Inst.options.Get(TID, "option");
 	}
 }

@@ -20,74 +20,48 @@ public class ChampionshipInningOptionData
 //============================================================================
 public class ChampionshipInningOptionTBL : Singleton<ChampionshipInningOptionTBL>, ITable
 {
-	private Dictionary<int, ChampionshipInningOptionData> dicData;
-	private List<ChampionshipInningOptionData> listData;
-
-	public ChampionshipInningOptionTBL()
-	{
-		this.dicData = new Dictionary<int, ChampionshipInningOptionData>();
-		this.listData = new List<ChampionshipInningOptionData>();
-	}
+	private KeyedList<ChampionshipInningOptionData> options = new KeyedList<ChampionshipInningOptionData>("ChampionshipInningOptionTBL", ParseRow);
 
 	public override string ToString()
 	{
-		return string.Format("ChampionshipInningOptionTBL({0})", this.listData.Count);
+		return this.options.ToString();
 	}
 
 	public bool Initialize()
 	{
-		return this.LoadData("TBL", "ChampionshipInningOption");
+		return this.options.Load("TBL", "ChampionshipInningOption");
 	}
 
 	public void Destroy()
 	{
-		this.dicData.Clear();
-		this.listData.Clear();
+		this.options.Clear();
 	}
 
-	private bool LoadData(string path, string file)
+	private static ChampionshipInningOptionData ParseRow(string[] row, out int TID)
 	{
-		this.Destroy();
-
-		TableReader tr = new TableReader();
-		if (!tr.Open(path, file)) {
-			return false;
-		}
-		int version;
-		tr.ReadVersion(out version);
-
-		string[] row;
-		while (tr.ReadLine(out row)) {
-			ChampionshipInningOptionData data = new ChampionshipInningOptionData();
-			int index = 0;
-			data.TID = int.Parse(row[index++]);				// 0
-			data.align = int.Parse(row[index++]);				// 1
-			data.inning = int.Parse(row[index++]);				// 2
-			data.versusKind = int.Parse(row[index++]);			// 3
-			data.inningStringID = int.Parse(row[index++]);		// 4
-			data.intervalTime = int.Parse(row[index++]);		// 5
-			data.shutdownTime = int.Parse(row[index++]);		// 6
-			data.singlePlayTime = int.Parse(row[index++]);		// 7
-			this.dicData[data.TID] = data;
-			this.listData.Add(data);
-		}
-		tr.Close();
-		return true;
+		ChampionshipInningOptionData data = new ChampionshipInningOptionData();
+		int index = 0;
+		data.TID = int.Parse(row[index++]);			// 0
+		data.align = int.Parse(row[index++]);			// 1
+		data.inning = int.Parse(row[index++]);			// 2
+		data.versusKind = int.Parse(row[index++]);		// 3
+		data.inningStringID = int.Parse(row[index++]);		// 4
+		data.intervalTime = int.Parse(row[index++]);		// 5
+		data.shutdownTime = int.Parse(row[index++]);		// 6
+		data.singlePlayTime = int.Parse(row[index++]);		// 7
+		TID = data.TID;
+		return data;
 	}
 
 	/// <summary> TID 로 검색 </summary>
 	public static ChampionshipInningOptionData GetData(int TID)
 	{
-		ChampionshipInningOptionData data = null;
-		if (!Singleton<ChampionshipInningOptionTBL>.Inst.dicData.TryGetValue(TID, out data)) {
-			Debug.LogErrorFormat("[TBL] {0} : option({1}) is not exists!", Singleton<ChampionshipInningOptionTBL>.Inst.ToString(), TID);
-		}
-		return data;
+		return Singleton<ChampionshipInningOptionTBL>.Inst.options.Get(TID, "option");
 	}
 
 	/// <summary> 이닝 옵션 목록 (file order) </summary>
 	public static List<ChampionshipInningOptionData> GetInningList()
 	{
-		return Singleton<ChampionshipInningOptionTBL>.Inst.listData;
+		return Singleton<ChampionshipInningOptionTBL>.Inst.options.List;
 	}
 }

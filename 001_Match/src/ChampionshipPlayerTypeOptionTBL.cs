@@ -20,65 +20,40 @@ namespace Championship
 //============================================================================
 public class ChampionshipPlayerTypeOptionTBL : Singleton<ChampionshipPlayerTypeOptionTBL>, ITable
 {
-	private Dictionary<int, ChampionshipPlayerTypeOptionData> dicData;
+	private KeyedList<ChampionshipPlayerTypeOptionData> options = new KeyedList<ChampionshipPlayerTypeOptionData>("ChampionshipPlayerTypeOptionTBL", ParseRow);
 
-	public List<ChampionshipPlayerTypeOptionData> lst { get; private set; }
-
-	public ChampionshipPlayerTypeOptionTBL()
-	{
-		this.dicData = new Dictionary<int, ChampionshipPlayerTypeOptionData>();
-		this.lst = new List<ChampionshipPlayerTypeOptionData>();
-	}
+	public List<ChampionshipPlayerTypeOptionData> lst { get { return this.options.List; } }
 
 	public override string ToString()
 	{
-		return string.Format("ChampionshipPlayerTypeOptionTBL({0})", this.lst.Count);
+		return this.options.ToString();
 	}
 
 	public bool Initialize()
 	{
-		return this.LoadData("TBL", "ChampionshipPlayerTypeOption");
+		return this.options.Load("TBL", "ChampionshipPlayerTypeOption");
 	}
 
 	public void Destroy()
 	{
-		this.dicData.Clear();
-		this.lst.Clear();
+		this.options.Clear();
 	}
 
-	private bool LoadData(string path, string file)
+	private static ChampionshipPlayerTypeOptionData ParseRow(string[] row, out int TID)
 	{
-		this.Destroy();
-
-		TableReader tr = new TableReader();
-		if (!tr.Open(path, file)) {
-			return false;
-		}
-		int version;
-		tr.ReadVersion(out version);
-
-		string[] row;
-		while (tr.ReadLine(out row)) {
-			ChampionshipPlayerTypeOptionData data = new ChampionshipPlayerTypeOptionData();
-			int index = 0;
-			data.TID = int.Parse(row[index++]);		// 0
-			data.align = int.Parse(row[index++]);		// 1
-			data.playerType = int.Parse(row[index++]);		// 2
-			data.playerTypeStringID = int.Parse(row[index++]);		// 3
-			this.dicData[data.TID] = data;
-			this.lst.Add(data);
-		}
-		tr.Close();
-		return true;
+		ChampionshipPlayerTypeOptionData data = new ChampionshipPlayerTypeOptionData();
+		int index = 0;
+		data.TID = int.Parse(row[index++]);		// 0
+		data.align = int.Parse(row[index++]);		// 1
+		data.playerType = int.Parse(row[index++]);		// 2
+		data.playerTypeStringID = int.Parse(row[index++]);		// 3
+		TID = data.TID;
+		return data;
 	}
 
 	/// <summary> TID 로 검색 </summary>
 	public static ChampionshipPlayerTypeOptionData GetData(int TID)
 	{
-		ChampionshipPlayerTypeOptionData data = null;
-		if (!Singleton<ChampionshipPlayerTypeOptionTBL>.Inst.dicData.TryGetValue(TID, out data)) {
-			Debug.LogErrorFormat("[TBL] {0} : option({1}) is not exists!", Singleton<ChampionshipPlayerTypeOptionTBL>.Inst.ToString(), TID);
-		}
-		return data;
+		return Singleton<ChampionshipPlayerTypeOptionTBL>.Inst.options.Get(TID, "option");
 	}
 }

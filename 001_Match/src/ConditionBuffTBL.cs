@@ -1,79 +1,26 @@
-using UnityEngine;
-
 //-- Desc : the stat change of a player's condition (best .. worst) for pitcher control/breaking and batter eye/contact.
 //          One value per ConditionBuffData: rows "id,value", id = the enum's numeric value; every id must be present once.
 public class ConditionBuffTBL : Singleton<ConditionBuffTBL>, ITable
 {
-    float[] data = null;
-    int rowCount = 0;
-
-    public ConditionBuffTBL()
-    {
-        data = new float[(int)ConditionBuffData.Max];
-    }
+    EnumValueList data = new EnumValueList("ConditionBuffTBL", (int)ConditionBuffData.Max);
 
     public override string ToString()
     {
-        return string.Format("ConditionBuffTBL({0})", rowCount);
+        return data.ToString();
     }
 
     public bool Initialize()
     {
-        return LoadData("TBL", "ConditionBuff");
+        return data.Load("TBL", "ConditionBuff");
     }
 
     public void Destroy()
     {
-        System.Array.Clear(data, 0, data.Length);
-        rowCount = 0;
-    }
-
-    bool LoadData(string path, string file)
-    {
-        Destroy();
-
-        TableReader reader = new TableReader();
-        if (!reader.Open(path, file, false))
-            return false;
-
-        int version;
-        reader.ReadVersion(out version);
-
-        bool[] loaded = new bool[data.Length];
-        string[] words;
-        while (reader.ReadLine(out words))
-        {
-            int id = int.Parse(words[0]);
-            if (id < 0 || data.Length <= id || loaded[id])
-            {
-                Debug.LogErrorFormat("[TBL] {0} : row({1}) is out of range or repeated!", ToString(), id);
-                reader.Close();
-                Destroy();
-                return false;
-            }
-            data[id] = float.Parse(words[1]);
-            loaded[id] = true;
-            rowCount++;
-        }
-
-        reader.Close();
-
-        if (rowCount != data.Length)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : {1} rows, {2} expected!", ToString(), rowCount, data.Length);
-            Destroy();
-            return false;
-        }
-        return true;
+        data.Clear();
     }
 
     public static float GetData(ConditionBuffData type)
     {
-        if ((int)type < 0 || Singleton<ConditionBuffTBL>.Inst.data.Length <= (int)type)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : type({1}) find failed!", Singleton<ConditionBuffTBL>.Inst.ToString(), type);
-            return 0;
-        }
-        return Singleton<ConditionBuffTBL>.Inst.data[(int)type];
+        return Singleton<ConditionBuffTBL>.Inst.data.GetValue((int)type, type);
     }
 }

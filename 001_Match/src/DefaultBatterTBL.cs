@@ -1,82 +1,29 @@
-using UnityEngine;
-
 namespace Match
 {
     //-- Desc : the batter defaults of the match engine (guess range, hit zones, hit power and angles, hot/cold colours).
     //          One value per DefaultBatterData: rows "id,value", id = the enum's numeric value; every id must be present once.
     public class DefaultBatterTBL : Singleton<DefaultBatterTBL>, ITable
     {
-        float[] data = null;
-        int rowCount = 0;
-
-        public DefaultBatterTBL()
-        {
-            data = new float[(int)DefaultBatterData.Max];
-        }
+        EnumValueList data = new EnumValueList("DefaultBatterTBL", (int)DefaultBatterData.Max);
 
         public override string ToString()
         {
-            return string.Format("DefaultBatterTBL({0})", rowCount);
+            return data.ToString();
         }
 
         public bool Initialize()
         {
-            return LoadData("TBL", "DefaultBatter");
+            return data.Load("TBL", "DefaultBatter");
         }
 
         public void Destroy()
         {
-            System.Array.Clear(data, 0, data.Length);
-            rowCount = 0;
-        }
-
-        bool LoadData(string path, string file)
-        {
-            Destroy();
-
-            TableReader reader = new TableReader();
-            if (!reader.Open(path, file, false))
-                return false;
-
-            int version;
-            reader.ReadVersion(out version);
-
-            bool[] loaded = new bool[data.Length];
-            string[] words;
-            while (reader.ReadLine(out words))
-            {
-                int id = int.Parse(words[0]);
-                if (id < 0 || data.Length <= id || loaded[id])
-                {
-                    Debug.LogErrorFormat("[TBL] {0} : row({1}) is out of range or repeated!", ToString(), id);
-                    reader.Close();
-                    Destroy();
-                    return false;
-                }
-                data[id] = float.Parse(words[1]);
-                loaded[id] = true;
-                rowCount++;
-            }
-
-            reader.Close();
-
-            if (rowCount != data.Length)
-            {
-                Debug.LogErrorFormat("[TBL] {0} : {1} rows, {2} expected!", ToString(), rowCount, data.Length);
-                Destroy();
-                return false;
-            }
-            return true;
+            data.Clear();
         }
 
         public static float GetData(DefaultBatterData type)
         {
-            if ((int)type < 0 || Singleton<DefaultBatterTBL>.Inst.data.Length <= (int)type)
-            {
-                Debug.LogErrorFormat("[TBL] {0} : type({1}) find failed!", Singleton<DefaultBatterTBL>.Inst.ToString(), type);
-                return 0;
-            }
-            return Singleton<DefaultBatterTBL>.Inst.data[(int)type];
+            return Singleton<DefaultBatterTBL>.Inst.data.GetValue((int)type, type);
         }
     }
 }

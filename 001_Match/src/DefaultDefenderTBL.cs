@@ -1,79 +1,26 @@
-using UnityEngine;
-
 //-- Desc : the fielder defaults of the match engine (catch chances, speeds, throws, position penalties).
 //          One value per DefaultDefenderData: rows "id,value", id = the enum's numeric value; every id must be present once.
 public class DefaultDefenderTBL : Singleton<DefaultDefenderTBL>, ITable
 {
-    float[] data = null;
-    int rowCount = 0;
-
-    public DefaultDefenderTBL()
-    {
-        data = new float[(int)DefaultDefenderData.Max];
-    }
+    EnumValueList data = new EnumValueList("DefaultDefenderTBL", (int)DefaultDefenderData.Max);
 
     public override string ToString()
     {
-        return string.Format("DefaultDefenderTBL({0})", rowCount);
+        return data.ToString();
     }
 
     public bool Initialize()
     {
-        return LoadData("TBL", "DefaultDefender");
+        return data.Load("TBL", "DefaultDefender");
     }
 
     public void Destroy()
     {
-        System.Array.Clear(data, 0, data.Length);
-        rowCount = 0;
-    }
-
-    bool LoadData(string path, string file)
-    {
-        Destroy();
-
-        TableReader reader = new TableReader();
-        if (!reader.Open(path, file, false))
-            return false;
-
-        int version;
-        reader.ReadVersion(out version);
-
-        bool[] loaded = new bool[data.Length];
-        string[] words;
-        while (reader.ReadLine(out words))
-        {
-            int id = int.Parse(words[0]);
-            if (id < 0 || data.Length <= id || loaded[id])
-            {
-                Debug.LogErrorFormat("[TBL] {0} : row({1}) is out of range or repeated!", ToString(), id);
-                reader.Close();
-                Destroy();
-                return false;
-            }
-            data[id] = float.Parse(words[1]);
-            loaded[id] = true;
-            rowCount++;
-        }
-
-        reader.Close();
-
-        if (rowCount != data.Length)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : {1} rows, {2} expected!", ToString(), rowCount, data.Length);
-            Destroy();
-            return false;
-        }
-        return true;
+        data.Clear();
     }
 
     public static float GetData(DefaultDefenderData type)
     {
-        if ((int)type < 0 || Singleton<DefaultDefenderTBL>.Inst.data.Length <= (int)type)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : type({1}) find failed!", Singleton<DefaultDefenderTBL>.Inst.ToString(), type);
-            return 0;
-        }
-        return Singleton<DefaultDefenderTBL>.Inst.data[(int)type];
+        return Singleton<DefaultDefenderTBL>.Inst.data.GetValue((int)type, type);
     }
 }

@@ -1,82 +1,29 @@
-using UnityEngine;
-
 namespace Match
 {
     //-- Desc : the pitcher defaults of the match engine (control, tension, careless pitches, stamina and fatigue).
     //          One value per DefaultPitcherData: rows "id,value", id = the enum's numeric value; every id must be present once.
     public class DefaultPitcherTBL : Singleton<DefaultPitcherTBL>, ITable
     {
-        float[] data = null;
-        int rowCount = 0;
-
-        public DefaultPitcherTBL()
-        {
-            data = new float[(int)DefaultPitcherData.Max];
-        }
+        EnumValueList data = new EnumValueList("DefaultPitcherTBL", (int)DefaultPitcherData.Max);
 
         public override string ToString()
         {
-            return string.Format("DefaultPitcherTBL({0})", rowCount);
+            return data.ToString();
         }
 
         public bool Initialize()
         {
-            return LoadData("TBL", "DefaultPitcher");
+            return data.Load("TBL", "DefaultPitcher");
         }
 
         public void Destroy()
         {
-            System.Array.Clear(data, 0, data.Length);
-            rowCount = 0;
-        }
-
-        bool LoadData(string path, string file)
-        {
-            Destroy();
-
-            TableReader reader = new TableReader();
-            if (!reader.Open(path, file, false))
-                return false;
-
-            int version;
-            reader.ReadVersion(out version);
-
-            bool[] loaded = new bool[data.Length];
-            string[] words;
-            while (reader.ReadLine(out words))
-            {
-                int id = int.Parse(words[0]);
-                if (id < 0 || data.Length <= id || loaded[id])
-                {
-                    Debug.LogErrorFormat("[TBL] {0} : row({1}) is out of range or repeated!", ToString(), id);
-                    reader.Close();
-                    Destroy();
-                    return false;
-                }
-                data[id] = float.Parse(words[1]);
-                loaded[id] = true;
-                rowCount++;
-            }
-
-            reader.Close();
-
-            if (rowCount != data.Length)
-            {
-                Debug.LogErrorFormat("[TBL] {0} : {1} rows, {2} expected!", ToString(), rowCount, data.Length);
-                Destroy();
-                return false;
-            }
-            return true;
+            data.Clear();
         }
 
         public static float GetData(DefaultPitcherData type)
         {
-            if ((int)type < 0 || Singleton<DefaultPitcherTBL>.Inst.data.Length <= (int)type)
-            {
-                Debug.LogErrorFormat("[TBL] {0} : type({1}) find failed!", Singleton<DefaultPitcherTBL>.Inst.ToString(), type);
-                return 0;
-            }
-            return Singleton<DefaultPitcherTBL>.Inst.data[(int)type];
+            return Singleton<DefaultPitcherTBL>.Inst.data.GetValue((int)type, type);
         }
     }
 }

@@ -10,67 +10,34 @@ public class LeagueFarmPlayerData
 // 리그 팀 2군 선수 TBL : teamTID, cardTID
 public class LeagueFarmPlayerTBL : Singleton<LeagueFarmPlayerTBL>, ITable
 {
-    private Dictionary<int, List<LeagueFarmPlayerData>> dicData;
-    private int rowCount;
+    private GroupList<LeagueFarmPlayerData> lstData = new GroupList<LeagueFarmPlayerData>("LeagueFarmPlayerTBL", ParseRow);
 
-    public LeagueFarmPlayerTBL()
-    {
-        dicData = new Dictionary<int, List<LeagueFarmPlayerData>>();
-        rowCount = 0;
-    }
-
-    public override string ToString() { return string.Format("LeagueFarmPlayerTBL({0})", rowCount); }
+    public override string ToString() { return lstData.ToString(); }
 
     public bool Initialize()
     {
-        return (LoadData("TBL", "LeagueFarmPlayer"));
+        return lstData.Load("TBL", "LeagueFarmPlayer");
     }
 
     public void Destroy()
     {
-        dicData.Clear();
-        rowCount = 0;
+        lstData.Clear();
     }
 
-    private bool LoadData(string path, string file)
+    private static LeagueFarmPlayerData ParseRow(string[] buffer, out int teamTID)
     {
-        TableReader tr = new TableReader();
-        if (!tr.Open(path, file)) { return false; }
+        LeagueFarmPlayerData data = new LeagueFarmPlayerData();
 
-        int version;
-        tr.ReadVersion(out version);
+        int index = 0;
+        data.teamTID = int.Parse(buffer[index++]);
+        data.cardTID = int.Parse(buffer[index++]);
 
-        string[] buffer;
-        while (tr.ReadLine(out buffer))
-        {
-            LeagueFarmPlayerData data = new LeagueFarmPlayerData();
-
-            int index = 0;
-            data.teamTID = int.Parse(buffer[index++]);
-            data.cardTID = int.Parse(buffer[index++]);
-
-            List<LeagueFarmPlayerData> lst = null;
-            if (dicData.TryGetValue(data.teamTID, out lst) == false)
-            {
-                lst = new List<LeagueFarmPlayerData>();
-                dicData.Add(data.teamTID, lst);
-            }
-            lst.Add(data);
-            rowCount++;
-        }
-
-        tr.Close();
-
-        return true;
+        teamTID = data.teamTID;
+        return data;
     }
 
     public static List<LeagueFarmPlayerData> GetData(int teamTID)
     {
-        List<LeagueFarmPlayerData> lst = null;
-        if (Inst.dicData.TryGetValue(teamTID, out lst) == false)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : team({1}) is not exists!", Inst.ToString(), teamTID);
-        }
-        return lst;
+        return Inst.lstData.GetList(teamTID, "team");
     }
 }

@@ -12,69 +12,36 @@ public class LeagueLineupData
 // 리그 팀 라인업 TBL : teamTID, cardTID, lineupIndex, position
 public class LeagueLineupTBL : Singleton<LeagueLineupTBL>, ITable
 {
-    private Dictionary<int, List<LeagueLineupData>> dicData;
-    private int rowCount;
+    private GroupList<LeagueLineupData> lstData = new GroupList<LeagueLineupData>("LeagueLineupTBL", ParseRow);
 
-    public LeagueLineupTBL()
-    {
-        dicData = new Dictionary<int, List<LeagueLineupData>>();
-        rowCount = 0;
-    }
-
-    public override string ToString() { return string.Format("LeagueLineupTBL({0})", rowCount); }
+    public override string ToString() { return lstData.ToString(); }
 
     public bool Initialize()
     {
-        return (LoadData("TBL", "LeagueLineup"));
+        return lstData.Load("TBL", "LeagueLineup");
     }
 
     public void Destroy()
     {
-        dicData.Clear();
-        rowCount = 0;
+        lstData.Clear();
     }
 
-    private bool LoadData(string path, string file)
+    private static LeagueLineupData ParseRow(string[] buffer, out int teamTID)
     {
-        TableReader tr = new TableReader();
-        if (!tr.Open(path, file)) { return false; }
+        LeagueLineupData data = new LeagueLineupData();
 
-        int version;
-        tr.ReadVersion(out version);
+        int index = 0;
+        data.teamTID = int.Parse(buffer[index++]);
+        data.cardTID = int.Parse(buffer[index++]);
+        data.lineupIndex = int.Parse(buffer[index++]);
+        data.position = int.Parse(buffer[index++]);
 
-        string[] buffer;
-        while (tr.ReadLine(out buffer))
-        {
-            LeagueLineupData data = new LeagueLineupData();
-
-            int index = 0;
-            data.teamTID = int.Parse(buffer[index++]);
-            data.cardTID = int.Parse(buffer[index++]);
-            data.lineupIndex = int.Parse(buffer[index++]);
-            data.position = int.Parse(buffer[index++]);
-
-            List<LeagueLineupData> lst = null;
-            if (dicData.TryGetValue(data.teamTID, out lst) == false)
-            {
-                lst = new List<LeagueLineupData>();
-                dicData.Add(data.teamTID, lst);
-            }
-            lst.Add(data);
-            rowCount++;
-        }
-
-        tr.Close();
-
-        return true;
+        teamTID = data.teamTID;
+        return data;
     }
 
     public static List<LeagueLineupData> GetData(int teamTID)
     {
-        List<LeagueLineupData> lst = null;
-        if (Inst.dicData.TryGetValue(teamTID, out lst) == false)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : team({1}) is not exists!", Inst.ToString(), teamTID);
-        }
-        return lst;
+        return Inst.lstData.GetList(teamTID, "team");
     }
 }

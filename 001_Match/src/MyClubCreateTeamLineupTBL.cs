@@ -12,69 +12,36 @@ public class MyClubCreateTeamLineupData
 // 마이클럽 팀 생성 라인업 TBL : teamTID, cardTID, lineupIndex, position
 public class MyClubCreateTeamLineupTBL : Singleton<MyClubCreateTeamLineupTBL>, ITable
 {
-    private Dictionary<int, List<MyClubCreateTeamLineupData>> dicData;
-    private int rowCount;
+    private GroupList<MyClubCreateTeamLineupData> lstData = new GroupList<MyClubCreateTeamLineupData>("MyClubCreateTeamLineupTBL", ParseRow);
 
-    public MyClubCreateTeamLineupTBL()
-    {
-        dicData = new Dictionary<int, List<MyClubCreateTeamLineupData>>();
-        rowCount = 0;
-    }
-
-    public override string ToString() { return string.Format("MyClubCreateTeamLineupTBL({0})", rowCount); }
+    public override string ToString() { return lstData.ToString(); }
 
     public bool Initialize()
     {
-        return (LoadData("TBL", "MyClubCreateTeamLineup"));
+        return lstData.Load("TBL", "MyClubCreateTeamLineup");
     }
 
     public void Destroy()
     {
-        dicData.Clear();
-        rowCount = 0;
+        lstData.Clear();
     }
 
-    private bool LoadData(string path, string file)
+    private static MyClubCreateTeamLineupData ParseRow(string[] buffer, out int teamTID)
     {
-        TableReader tr = new TableReader();
-        if (!tr.Open(path, file)) { return false; }
+        MyClubCreateTeamLineupData data = new MyClubCreateTeamLineupData();
 
-        int version;
-        tr.ReadVersion(out version);
+        int index = 0;
+        data.teamTID = int.Parse(buffer[index++]);
+        data.cardTID = int.Parse(buffer[index++]);
+        data.lineupIndex = int.Parse(buffer[index++]);
+        data.position = int.Parse(buffer[index++]);
 
-        string[] buffer;
-        while (tr.ReadLine(out buffer))
-        {
-            MyClubCreateTeamLineupData data = new MyClubCreateTeamLineupData();
-
-            int index = 0;
-            data.teamTID = int.Parse(buffer[index++]);
-            data.cardTID = int.Parse(buffer[index++]);
-            data.lineupIndex = int.Parse(buffer[index++]);
-            data.position = int.Parse(buffer[index++]);
-
-            List<MyClubCreateTeamLineupData> lst = null;
-            if (dicData.TryGetValue(data.teamTID, out lst) == false)
-            {
-                lst = new List<MyClubCreateTeamLineupData>();
-                dicData.Add(data.teamTID, lst);
-            }
-            lst.Add(data);
-            rowCount++;
-        }
-
-        tr.Close();
-
-        return true;
+        teamTID = data.teamTID;
+        return data;
     }
 
     public static List<MyClubCreateTeamLineupData> GetData(int teamTID)
     {
-        List<MyClubCreateTeamLineupData> lst = null;
-        if (Inst.dicData.TryGetValue(teamTID, out lst) == false)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : team({1}) is not exists!", Inst.ToString(), teamTID);
-        }
-        return lst;
+        return Inst.lstData.GetList(teamTID, "team");
     }
 }

@@ -10,67 +10,34 @@ public class MyClubPlacementMatchTeamData
 // 마이클럽 배치 경기 상대 팀 TBL : round, teamTID
 public class MyClubPlacementMatchTeamTBL : Singleton<MyClubPlacementMatchTeamTBL>, ITable
 {
-    private Dictionary<int, List<MyClubPlacementMatchTeamData>> dicData;
-    private int rowCount;
+    private GroupList<MyClubPlacementMatchTeamData> lstData = new GroupList<MyClubPlacementMatchTeamData>("MyClubPlacementMatchTeamTBL", ParseRow);
 
-    public MyClubPlacementMatchTeamTBL()
-    {
-        dicData = new Dictionary<int, List<MyClubPlacementMatchTeamData>>();
-        rowCount = 0;
-    }
-
-    public override string ToString() { return string.Format("MyClubPlacementMatchTeamTBL({0})", rowCount); }
+    public override string ToString() { return lstData.ToString(); }
 
     public bool Initialize()
     {
-        return (LoadData("TBL", "MyClubPlacementMatchTeam"));
+        return lstData.Load("TBL", "MyClubPlacementMatchTeam");
     }
 
     public void Destroy()
     {
-        dicData.Clear();
-        rowCount = 0;
+        lstData.Clear();
     }
 
-    private bool LoadData(string path, string file)
+    private static MyClubPlacementMatchTeamData ParseRow(string[] buffer, out int round)
     {
-        TableReader tr = new TableReader();
-        if (!tr.Open(path, file)) { return false; }
+        MyClubPlacementMatchTeamData data = new MyClubPlacementMatchTeamData();
 
-        int version;
-        tr.ReadVersion(out version);
+        int index = 0;
+        data.round = int.Parse(buffer[index++]);
+        data.teamTID = int.Parse(buffer[index++]);
 
-        string[] buffer;
-        while (tr.ReadLine(out buffer))
-        {
-            MyClubPlacementMatchTeamData data = new MyClubPlacementMatchTeamData();
-
-            int index = 0;
-            data.round = int.Parse(buffer[index++]);
-            data.teamTID = int.Parse(buffer[index++]);
-
-            List<MyClubPlacementMatchTeamData> lst = null;
-            if (dicData.TryGetValue(data.round, out lst) == false)
-            {
-                lst = new List<MyClubPlacementMatchTeamData>();
-                dicData.Add(data.round, lst);
-            }
-            lst.Add(data);
-            rowCount++;
-        }
-
-        tr.Close();
-
-        return true;
+        round = data.round;
+        return data;
     }
 
     public static List<MyClubPlacementMatchTeamData> GetList(int round)
     {
-        List<MyClubPlacementMatchTeamData> lst = null;
-        if (Inst.dicData.TryGetValue(round, out lst) == false)
-        {
-            Debug.LogErrorFormat("[TBL] {0} : round({1}) is not exists!", Inst.ToString(), round);
-        }
-        return lst;
+        return Inst.lstData.GetList(round, "round");
     }
 }

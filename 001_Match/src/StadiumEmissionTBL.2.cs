@@ -30,7 +30,7 @@ public class StadiumEmissionTBL : Singleton<StadiumEmissionTBL>, ITable
 	/// <summary> </summary>
 	public void Destroy()
 	{
-
+		this.listData.Clear();
 	}
 
 	/// <summary> </summary>

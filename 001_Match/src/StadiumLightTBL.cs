@@ -176,7 +176,7 @@ public class StadiumLightTBL : Singleton<StadiumLightTBL>, ITable
 	/// <summary> </summary>
 	public void Destroy()
 	{
-
+		this.listData.Clear();
 	}
 
 	/// <summary> </summary>

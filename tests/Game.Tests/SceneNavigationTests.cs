@@ -71,4 +71,25 @@ public class SceneNavigationTests
 		Assert.True(mgr.Change(SceneType.LeagueScene, true));
 		Assert.Equal(new[] { "League.Enter", "League.Exit", "League.Enter" }, log);
 	}
+
+	[Fact]
+	public void AppSceneLoadsTheSceneNamedAfterTheTypeAndTellsTheSubScene()
+	{
+		UnityEngine.StandIn.Host.Reset();
+		var heard = new List<string>();
+		AppScene.OnChangeScene((type, sub) => heard.Add(type + ":" + sub));
+
+		AppScene.Load(SceneType.MainMenuScene, true);
+		AppScene.Change(2);
+		AppScene.Load(SceneType.LeagueScene, 1, true);
+		UnityEngine.StandIn.Host.RunFrames(1);
+
+		Assert.Equal(SceneType.LeagueScene, AppScene.sceneType);
+		Assert.Equal(1, AppScene.Inst.subSceneType);
+		Assert.Equal("LeagueScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.NotNull(UnityEngine.GameObject.Find("LeagueScene"));
+		Assert.Null(UnityEngine.GameObject.Find("MainMenuScene"));
+		Assert.Equal(new[] { "MainMenuScene:0", "MainMenuScene:2", "LeagueScene:1" }, heard);
+		AppScene.OnChangeScene(null);
+	}
 }

@@ -17,8 +17,10 @@ public class TableLoadingTests
 		Assert.Equal(980301, ItemTBL.GetData(40000001).nameStringTID);
 		Assert.Contains(QuickMatchTeamTBL.GetDataList(), t => t.teamTID == 201802 && t.teamGroupTID == 2);
 
-		AppTables.Destroy();
+		AppTables.Destroy();                              // F2 reloads the tables this way
 		Assert.False(AppTables.isValid);
+		AppTables.Initialize();
+		Assert.True(AppTables.isValid);
 	}
 
 	[Fact]

@@ -132,7 +132,7 @@ namespace RaldaVo
 
         public ActionFlowModel GetIOSNativeCrashModel()
         {
-            var model = new ActionFlowModel((int)ActionType.ACTION_CRASH_EXCEPTION, iosCrash.mEventTime, iosCrash.GetJsonObject());
+            var model = new ActionFlowModel((int)ActionType.ACTION_META_CRASH_FIRE, iosCrash.mEventTime, iosCrash.GetJsonObject());
             UHLog.Log("[Resend] GetIOSNativeCrashModel : {0}", model.ToString());
             return model;
         }
@@ -278,6 +278,7 @@ namespace RaldaVo
 
             if (configSO != null)
             {
+                configSO.ApplyGatewayHost();
                 configSO.ToString();
             }
         }
@@ -345,20 +346,20 @@ namespace RaldaVo
                 action = key,
                 contentName = content
             };
-            UHGameDataSO.Get.AddActionData(new ActionFlowModel((int)ActionType.ACTION_CONTENT_CHANGED, UHTimeSystem.PassedTime, model.GetJsonObject()));
+            UHGameDataSO.Get.AddActionData(new ActionFlowModel((int)ActionType.ACTION_META_CONTENT_TRACKING, UHTimeSystem.PassedTime, model.GetJsonObject()));
         }
 
 
         public void SetSessionStart()
         {
-            UHGameDataSO.Get.AddActionData(new ActionFlowModel((int)ActionType.ACTION_SESSION_START, UHTimeSystem.PassedTime));
+            UHGameDataSO.Get.AddActionData(new ActionFlowModel((int)ActionType.ACTION_SCREEN_SESSION_START, UHTimeSystem.PassedTime));
         }
 
         public void SetSessionClose()
         {
             var lastAction = UHGameDataSO.Get.GetLastActionData();
-            if (lastAction.type != (int)ActionType.ACTION_SESSION_END)
-                UHGameDataSO.Get.AddActionData(new ActionFlowModel((int)ActionType.ACTION_SESSION_END, UHTimeSystem.PassedTime));
+            if (lastAction.type != (int)ActionType.ACTION_SCREEN_SESSION_QUIT)
+                UHGameDataSO.Get.AddActionData(new ActionFlowModel((int)ActionType.ACTION_SCREEN_SESSION_QUIT, UHTimeSystem.PassedTime));
         }
 
 
@@ -492,7 +493,7 @@ namespace RaldaVo
         {
             data.mEventTime = UHTimeSystem.PassedTime;
             UHGameDataSO.Get.AddActionData(
-                new ActionFlowModel((int)ActionType.ACTION_CRASH_EXCEPTION, data.mEventTime, data.GetJsonObject()));
+                new ActionFlowModel((int)ActionType.ACTION_META_CRASH_FIRE, data.mEventTime, data.GetJsonObject()));
         }
 
 

@@ -68,6 +68,12 @@ namespace RaldaVo
         ACTION_SCREEN_MENU_START = ACTION_SCREEN_SCREEN_START + 2,
         ACTION_SCREEN_MENU_QUIT = ACTION_SCREEN_SUB_SCREEN_START + 2,
         ACTION_SCREEN_BACKGROUND_MOVE = ACTION_SCREEN_SESSION_START +   0x100 * 2 , // 4608
+        /// <summary>
+        /// Base of the screen codes, 4096 + 256 = 4352: UHDataManager.SetScreenInfo records a
+        /// screen as ACTION_SYSTEM + 1, which is ACTION_SCREEN_SCREEN_START (0x1101), the code
+        /// UHGameDataSO.AddActionData expects right after the session start.
+        /// </summary>
+        ACTION_SYSTEM = ACTION_SCREEN_SESSION_START + 0x100,
 
         ACTION_INTERACTION_TYPE  = 2,
         ACTION_INTERACTION_TAP = 2 << ACTION_TYPE_SHIFT_VALUE , // 8192

@@ -111,6 +111,12 @@ namespace UnityEngine.StandIn
 			keysDown.Clear();
 		}
 
+		/// <summary>Ends the run as the player does on quit: every behaviour hears OnApplicationQuit.</summary>
+		public static void ApplicationQuit()
+		{
+			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "OnApplicationQuit", null);
+		}
+
 		static bool Alive(MonoBehaviour mb) { return !mb.destroyed && mb.isActiveAndEnabled; }
 		static MonoBehaviour[] Behaviours() { return Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => !m.destroyed).ToArray(); }
 

@@ -1,0 +1,202 @@
+// Game-server stand-in (plain, not the real server) on 127.0.0.1: it answers a request R_X with the reply A_X of the same name
+// (return code 0, then the payload of replies/A_X.txt, else zero bytes), pushes the three login loads after A_ACCOUNT_LOGIN,
+// and gives no reply to notifications (N_). Frames as the game's Net/PacketWriter.cs describes (Net.PacketFrame, shared).
+using Net;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace GameServerStandIn
+{
+	public class GameServer : IDisposable
+	{
+		/// <summary>A packet as the stand-in read it (the body decrypted).</summary>
+		public class Received
+		{
+			public int protocol;
+			public string name;
+			public byte encrypt;
+			public byte[] body;
+		}
+
+		/// <summary>What follows A_ACCOUNT_LOGIN: the loads the login waits for.</summary>
+		public static readonly string[] LoginPushes = { "E_LOAD_GAMEINFO", "E_LOAD_ITEMINFO", "E_LOAD_MISSION_GROW" };
+
+		public readonly string repliesDir;
+		public int port { get; private set; }
+		public readonly ConcurrentQueue<Received> received = new ConcurrentQueue<Received>();
+		public event Action<Received> onReceive;
+		public Action<string> log = Console.WriteLine;
+
+		TcpListener listener;
+		Thread acceptThread;
+		readonly List<TcpClient> clients = new List<TcpClient>();
+		volatile bool running;
+
+		public GameServer(int port, string repliesDir)
+		{
+			this.port = port;
+			this.repliesDir = repliesDir;
+		}
+
+		/// <summary>Listens on 127.0.0.1 (port 0 takes a free one; see port).</summary>
+		public void Start()
+		{
+			listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			running = true;
+			acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer accept" };
+			acceptThread.Start();
+			Log("listening on 127.0.0.1:{0}, replies from {1}", port, repliesDir);
+		}
+
+		public void Stop()
+		{
+			running = false;
+			try { listener?.Stop(); } catch { }
+			lock (clients)
+			{
+				foreach (TcpClient c in clients) try { c.Close(); } catch { }
+				clients.Clear();
+			}
+		}
+
+		public void Dispose() { Stop(); }
+
+		void AcceptLoop()
+		{
+			while (running)
+			{
+				TcpClient client;
+				try { client = listener.AcceptTcpClient(); }
+				catch { break; }
+				client.NoDelay = true;
+				lock (clients) clients.Add(client);
+				new Thread(() => ClientLoop(client)) { IsBackground = true, Name = "GameServer client" }.Start();
+			}
+		}
+
+		void ClientLoop(TcpClient client)
+		{
+			string who = client.Client.RemoteEndPoint?.ToString();
+			Log("client {0} connected", who);
+			NetworkStream stream = client.GetStream();
+			try
+			{
+				int protocol; byte encrypt; byte[] body;
+				while (PacketFrame.Read(stream, out protocol, out encrypt, out body))
+				{
+					Received r = new Received { protocol = protocol, name = NameOf(protocol), encrypt = encrypt, body = body };
+					received.Enqueue(r);
+					onReceive?.Invoke(r);
+					Log("< {0} ({1}{2} bytes){3}", r.name, encrypt == (byte)PACKET_ENCRYPT_TYPE.pET_AES ? "AES, " : "", body.Length,
+						body.Length > 0 && body.Length <= 64 ? ": " + BitConverter.ToString(body) : "");
+					Answer(stream, r);
+				}
+			}
+			catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidDataException || e is SocketException)
+			{
+				if (running) Log("client {0}: {1}", who, e.Message);
+			}
+			lock (clients) clients.Remove(client);
+			client.Close();
+			Log("client {0} disconnected", who);
+		}
+
+		void Answer(NetworkStream stream, Received r)
+		{
+			if (r.name.StartsWith("N_"))
+				return;
+			if (!r.name.StartsWith("R_"))
+			{
+				Log("  {0} is not a request: no answer", r.name);
+				return;
+			}
+
+			string replyName = "A_" + r.name.Substring(2);
+			int replyId;
+			if (!IdOf(r.protocol, replyName, out replyId))
+			{
+				Log("  no {0} in the protocol: no answer", replyName);
+				return;
+			}
+			ReplyFile reply = LoadReply(replyName);
+			byte[] body = new byte[2 + reply.payload.Length];
+			body[0] = (byte)reply.result;
+			body[1] = (byte)(reply.result >> 8);
+			Buffer.BlockCopy(reply.payload, 0, body, 2, reply.payload.Length);
+			Send(stream, replyId, body, replyName, reply.result);
+
+			if (replyName == "A_ACCOUNT_LOGIN" && reply.result == 0)
+			{
+				foreach (string push in LoginPushes)
+				{
+					int pushId;
+					if (IdOf(r.protocol, push, out pushId))
+						Send(stream, pushId, LoadReply(push).payload, push, 0);
+				}
+			}
+		}
+
+		void Send(NetworkStream stream, int protocol, byte[] body, string name, ushort result)
+		{
+			byte[] frame = PacketFrame.Build(protocol, (byte)PACKET_ENCRYPT_TYPE.pET_NONE, body);
+			lock (stream)
+			{
+				stream.Write(frame, 0, frame.Length);
+				stream.Flush();
+			}
+			Log("> {0}{1} ({2} bytes)", name, result != 0 ? " result " + result : "", body.Length);
+		}
+
+		/// <summary>The reply or push of this name: replies/NAME.txt, else zeros.</summary>
+		public ReplyFile LoadReply(string name)
+		{
+			string path = repliesDir == null ? null : Path.Combine(repliesDir, name + ".txt");
+			if (path != null && File.Exists(path))
+				return ReplyFile.Load(path);
+			return ReplyFile.Zero();
+		}
+
+		public static string NameOf(int protocol)
+		{
+			switch (PacketFrame.FamilyOf(protocol))
+			{
+				case PacketFrame.Family.Game: return ((PROTOCOL_TYPE)protocol).ToString();
+				case PacketFrame.Family.Match: return ((PROTOCOL_TYPE_AX)protocol).ToString();
+				case PacketFrame.Family.Client: return ((PROTOCOL_TYPE_CX)protocol).ToString();
+				case PacketFrame.Family.Champ: return ((PROTOCOL_TYPE_CHX)protocol).ToString();
+				default: return protocol.ToString();
+			}
+		}
+
+		/// <summary>The id of a name in the family of another id (A_X beside R_X).</summary>
+		static bool IdOf(int sameFamily, string name, out int id)
+		{
+			id = 0;
+			Type type;
+			switch (PacketFrame.FamilyOf(sameFamily))
+			{
+				case PacketFrame.Family.Game: type = typeof(PROTOCOL_TYPE); break;
+				case PacketFrame.Family.Match: type = typeof(PROTOCOL_TYPE_AX); break;
+				case PacketFrame.Family.Client: type = typeof(PROTOCOL_TYPE_CX); break;
+				case PacketFrame.Family.Champ: type = typeof(PROTOCOL_TYPE_CHX); break;
+				default: return false;
+			}
+			if (!Enum.IsDefined(type, name))
+				return false;
+			id = Convert.ToInt32(Enum.Parse(type, name));
+			return true;
+		}
+
+		void Log(string format, params object[] args)
+		{
+			log?.Invoke("[GameServer] " + string.Format(format, args));
+		}
+	}
+}
