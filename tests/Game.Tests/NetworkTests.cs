@@ -1,0 +1,246 @@
+extern alias StandIn;
+
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Net;
+using UnityEngine.StandIn;
+using Xunit;
+using GameServer = StandIn::GameServerStandIn.GameServer;
+
+// The network layer against the game-server stand-in, started in-process on a free loopback port. The stand-in compiles the
+// game's protocol ids, framing and cipher itself, so it is referenced under the alias StandIn.
+public class NetworkTests : IDisposable
+{
+	readonly int mainThread = Thread.CurrentThread.ManagedThreadId;
+	readonly string replies = Path.Combine(Path.GetTempPath(), "net-tests-" + Guid.NewGuid().ToString("N"));
+	readonly ConcurrentQueue<string> serverLog = new ConcurrentQueue<string>();
+	readonly List<string> got = new List<string>();
+	GameServer server;
+	NetworkManager net;
+	NetworkCallBack.OnRecvMessage onRecv;
+	bool offMainThread;
+
+	public NetworkTests()
+	{
+		Directory.CreateDirectory(replies);
+		foreach (string f in Directory.GetFiles(StandInReplies(), "*.txt"))
+			File.Copy(f, Path.Combine(replies, Path.GetFileName(f)));
+	}
+
+	public void Dispose()
+	{
+		if (net != null)
+		{
+			net.Disconnect(SERVER_TYPE.GSERVER);
+			net.RegistRecvCallback((NetworkCallBack.OnRecvMessage)null);
+		}
+		PacketChecker.UnlockAll();
+		server?.Stop();
+		try { Directory.Delete(replies, true); } catch (IOException) { }
+	}
+
+	//-- the stand-in's own replies folder: copied beside the tests, else in the source tree
+	static string StandInReplies()
+	{
+		string beside = Path.Combine(AppContext.BaseDirectory, "replies");
+		if (File.Exists(Path.Combine(beside, "E_LOAD_GAMEINFO.txt")))
+			return beside;
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		{
+			string src = Path.Combine(d.FullName, "stubs", "GameServer", "replies");
+			if (File.Exists(Path.Combine(src, "E_LOAD_GAMEINFO.txt")))
+				return src;
+		}
+		throw new DirectoryNotFoundException("stubs/GameServer/replies");
+	}
+
+	//-- the server on a free port, the game connected to it with onRecv as its receiver (as a scene's protocol registers)
+	void Connect()
+	{
+		Host.Reset();
+		server = new GameServer(0, replies);
+		server.log = line => serverLog.Enqueue(line);
+		server.Start();
+
+		net = Singleton<NetworkManager>.Inst;
+		net.Initialize();
+		PacketChecker.UnlockAll();
+		net.RegistRecvCallback((type, reader) =>
+		{
+			if (Thread.CurrentThread.ManagedThreadId != mainThread)
+				offMainThread = true;
+			got.Add(type.ToString());
+			onRecv?.Invoke(type, reader);
+		});
+		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)server.port);
+
+		NetworkResult connected = null;
+		bool connectOnMain = false;
+		net.ConnectToServerEx(r => { connected = r; connectOnMain = Thread.CurrentThread.ManagedThreadId == mainThread; }, SERVER_TYPE.GSERVER);
+		Assert.True(RunUntil(() => connected != null), "no connect result");
+		Assert.True(connected.bResult, connected.ToString());
+		Assert.True(connectOnMain);
+		Assert.True(net.IsConnected(SERVER_TYPE.GSERVER));
+	}
+
+	//-- frames at real speed until done, at most the given seconds
+	static bool RunUntil(Func<bool> done, float seconds = 5f)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.Elapsed.TotalSeconds < seconds)
+			Host.RunFor(0.02f);
+		return done();
+	}
+
+	//-- as GProtocol.OnSend_R_ACCOUNT_LOGIN does (GProtocol is not in the build yet)
+	Result SendLogin(string deviceID)
+	{
+		if (!Packet.Lock(PROTOCOL_TYPE.R_ACCOUNT_LOGIN))
+			return Result.Locked;
+		PacketWriter writer = net.PacketEx(PROTOCOL_TYPE.R_ACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_NONE);
+		writer.SerializeA(deviceID);
+		return !writer.SendPacketEx(false) ? Result.Failed : Result.OK;
+	}
+
+	string Log() { return string.Join("\n", serverLog); }
+
+	static string ReplyValue(string file, string type, int nth = 0)
+	{
+		return File.ReadAllLines(file, Encoding.UTF8).Select(l => l.Trim())
+			.Where(l => l.StartsWith(type + " ")).Skip(nth).First().Substring(type.Length + 1);
+	}
+
+	[Fact]
+	public void LoginRepliesThenPushesTheThreeLoadsInOrderOnTheMainThreadWithTheReplyFileValues()
+	{
+		string gameInfo = Path.Combine(replies, "E_LOAD_GAMEINFO.txt");
+		string expectName = ReplyValue(gameInfo, "str");
+		long expectGold = long.Parse(ReplyValue(gameInfo, "i64", 0));
+		long expectCash = long.Parse(ReplyValue(gameInfo, "i64", 1));
+		Result login = null;
+		string name = null;
+		long gold = -1, cash = -1;
+		byte isNew = 9, isUpdate = 9;
+		bool overflow = true;
+		onRecv = (type, reader) =>
+		{
+			if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_ACCOUNT_LOGIN);
+				login = new Result(reader);
+				isNew = reader.ReadByte();
+				isUpdate = reader.ReadByte();
+				overflow = reader.isOverflow;
+			}
+			else if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO)
+			{
+				reader.ReadInt32();
+				name = reader.ReadString();
+				reader.ReadInt32();
+				gold = reader.ReadInt64();
+				cash = reader.ReadInt64();
+			}
+		};
+		Connect();
+
+		Assert.True(SendLogin("guest-0001").isOK);
+		Assert.True(RunUntil(() => got.Count >= 4), "got " + string.Join(",", got) + "\n" + Log());
+
+		Assert.Equal(new[] { "A_ACCOUNT_LOGIN", "E_LOAD_GAMEINFO", "E_LOAD_ITEMINFO", "E_LOAD_MISSION_GROW" }, got);
+		Assert.False(offMainThread);
+		Assert.True(login.isOK, login.GetMessage());
+		Assert.Equal((0, 0, false), (isNew, isUpdate, overflow));		// A_ACCOUNT_LOGIN.txt: two bytes 0, nothing more read
+		Assert.False(Packet.IsLocked(PROTOCOL_TYPE.R_ACCOUNT_LOGIN));
+		Assert.Equal(expectName, name);
+		Assert.Equal(expectGold, gold);
+		Assert.Equal(expectCash, cash);
+		GameServer.Received sent = server.received.Single();
+		Assert.Equal((int)PROTOCOL_TYPE.R_ACCOUNT_LOGIN, sent.protocol);
+		Assert.Equal(new byte[] { 10, 0 }.Concat(Encoding.ASCII.GetBytes("guest-0001")), sent.body);
+	}
+
+	[Fact]
+	public void ASecondRequestWhileOneIsPendingIsLockedUntilTheReplyComes()
+	{
+		onRecv = (type, reader) => { if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN) Packet.Unlock(PROTOCOL_TYPE.R_ACCOUNT_LOGIN); };
+		Connect();
+
+		Assert.True(SendLogin("guest-0001").isOK);
+		Result second = SendLogin("guest-0001");
+		Assert.False(second.isOK);
+		Assert.Equal((ushort)ClientResult.LOCKED, second.client);
+
+		Assert.True(RunUntil(() => got.Contains("A_ACCOUNT_LOGIN")), Log());
+		Assert.True(RunUntil(() => got.Count >= 4), string.Join(",", got));
+		Assert.Single(server.received);								// the locked one was not sent
+		Assert.True(SendLogin("guest-0001").isOK);					// the reply gave the lock back
+		Assert.True(RunUntil(() => got.Count(n => n == "A_ACCOUNT_LOGIN") == 2), Log());
+	}
+
+	[Fact]
+	public void AReplyWithAnErrorCodeReachesTheFailureBranchWithThatCode()
+	{
+		File.WriteAllText(Path.Combine(replies, "A_ACCOUNT_NAMECHECK.txt"), "result " + (int)ReturnCode.E_STRING_IS_SAME_NAME + "\n");
+		Result failed = null;
+		bool okBranch = false;
+		onRecv = (type, reader) =>
+		{
+			if (type != PROTOCOL_TYPE.A_ACCOUNT_NAMECHECK)
+				return;
+			Packet.Unlock(PROTOCOL_TYPE.R_ACCOUNT_NAMECHECK);
+			Result result = new Result(reader);
+			if (result.isOK)
+				okBranch = true;
+			else
+				failed = result;
+		};
+		Connect();
+
+		Assert.True(Packet.Lock(PROTOCOL_TYPE.R_ACCOUNT_NAMECHECK));
+		PacketWriter writer = net.PacketEx(PROTOCOL_TYPE.R_ACCOUNT_NAMECHECK, PACKET_ENCRYPT_TYPE.pET_NONE);
+		writer.Serialize("홍길동");
+		Assert.True(writer.SendPacketEx(false));
+		Assert.True(RunUntil(() => failed != null || okBranch), Log());
+
+		Assert.False(okBranch);
+		Assert.False(failed.isServerOK);
+		Assert.Equal(ReturnCode.E_STRING_IS_SAME_NAME, failed.returnCode);
+		Assert.Equal((ushort)ReturnCode.E_STRING_IS_SAME_NAME, failed.server);
+		Assert.Contains("E_STRING_IS_SAME_NAME", failed.GetMessage());
+		Assert.False(Packet.IsLocked(PROTOCOL_TYPE.R_ACCOUNT_NAMECHECK));
+	}
+
+	[Fact]
+	public void AnAesPacketIsReadBackByTheStandInToTheSameFields()
+	{
+		Connect();
+
+		PacketWriter writer = net.PacketEx(PROTOCOL_TYPE.R_LEAGUE_MATCH_END, PACKET_ENCRYPT_TYPE.pET_AES);
+		writer.Serialize(7);
+		writer.Serialize("홈런");
+		writer.Serialize((long)99);
+		writer.Serialize(true);
+		writer.Serialize(1.5f);
+		Assert.True(writer.SendPacketEx());
+		Assert.True(RunUntil(() => got.Contains("A_LEAGUE_MATCH_END")), Log());
+
+		GameServer.Received r = server.received.Single();
+		Assert.Equal((int)PROTOCOL_TYPE.R_LEAGUE_MATCH_END, r.protocol);
+		Assert.Equal((byte)PACKET_ENCRYPT_TYPE.pET_AES, r.encrypt);
+		Assert.Contains(serverLog, line => line.Contains("R_LEAGUE_MATCH_END (AES, 23 bytes)"));
+
+		BinaryReader body = new BinaryReader(new MemoryStream(r.body));		// the format of Net/PacketWriter.cs
+		Assert.Equal(7, body.ReadInt32());
+		Assert.Equal("홈런", Encoding.Unicode.GetString(body.ReadBytes(body.ReadUInt16() * 2)));
+		Assert.Equal(99L, body.ReadInt64());
+		Assert.Equal(1, body.ReadByte());
+		Assert.Equal(1.5f, body.ReadSingle());
+		Assert.Equal(r.body.Length, body.BaseStream.Position);
+	}
+}
