@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using Manage.Patch;
 
 public class PatchAnalisysManager
 {
