@@ -3,7 +3,7 @@
 // Coffee.UIEffects.UITransitionEffectParam (League/LeagueResultBoxUI.cs), SRDebugger (ItemManager.cs), Soomla.Store (gameGlobal.cs),
 // Utage (OffenceCatchState.cs), UnityEngine.Assertions (Match/DCoreFunc.cs), Sqlite (Net/GProtocol_MyClub.cs, Net/GProtocol_MyClubAuction.cs),
 // ClientCommon (AlarmBox/Box_Alarm.cs, Match/Box_MatchFramework_Def.cs …), UDT and InGameCamera (Match/Box_Joystick.cs, Match/Box_MatchFramework_Def.cs),
-// DATA (PlayerExpTBL.cs, PlayerDefinePositionIdTBL.cs, LeagueSeason/SeriesType.cs …).
+// DATA (PlayerExpTBL.cs, PlayerDefinePositionIdTBL.cs, LeagueSeason/SeriesType.cs …), GameDataEnum (DefenseConst_No_TBL.cs, DefenseValueContainer.cs, Match/AI/AIHeadLookAt.cs).
 namespace Battlehub.RTHandles { }
 namespace Cysharp.Text { }
 namespace NaughtyAttributes { }
@@ -17,3 +17,4 @@ namespace ClientCommon { }
 namespace UDT { }
 namespace InGameCamera { }
 namespace DATA { }
+namespace GameDataEnum { }
