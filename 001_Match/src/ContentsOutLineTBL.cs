@@ -14,55 +14,35 @@ public class ContentsOutLineData
 //==================================================================================================
 public class ContentsOutLineTBL : Singleton<ContentsOutLineTBL>, ITable
 {
-    private Dictionary<int, ContentsOutLineData> dicData;
-
-    public ContentsOutLineTBL()
-    {
-        dicData = new Dictionary<int, ContentsOutLineData>();
-    }
+    private KeyedList<ContentsOutLineData> effects = new KeyedList<ContentsOutLineData>("ContentsOutLineTBL", ParseRow, true);
 
     override public string ToString()
     {
-        return string.Format("ContentsOutLineTBL({0})", dicData.Count);
+        return effects.ToString();
     }
 
     public bool Initialize() // database preprocess
     {
-        return LoadData("TBL", "ContentsOutLine");
+        return effects.Load("TBL", "ContentsOutLine");
     }
 
     public void Destroy()
     {
-        dicData.Clear();
+        effects.Clear();
     }
 
-    private bool LoadData(string path, string file)
+    private static ContentsOutLineData ParseRow(string[] buffer, out int TID)
     {
-        TableReader reader = new TableReader();
+        ContentsOutLineData data = new ContentsOutLineData();
 
-        if (false == reader.Open(path, file, false))
-        {
-            return false;
-        }
+        int i = 0;
 
-        string[] buffer;
+        data.TID = int.Parse(buffer[i++]);
+        data.colorTID = int.Parse(buffer[i++]);
+        data.distance = new Vector2Int(int.Parse(buffer[i++]), int.Parse(buffer[i++]));
 
-        while (reader.ReadLine(out buffer))
-        {
-            ContentsOutLineData data = new ContentsOutLineData();
-
-            int i = 0;
-
-            data.TID = int.Parse(buffer[i++]);
-            data.colorTID = int.Parse(buffer[i++]);
-            data.distance = new Vector2Int(int.Parse(buffer[i++]), int.Parse(buffer[i++]));
-
-            dicData.Add(data.TID, data);
-        }
-
-        reader.Close();
-
-        return true;
+        TID = data.TID;
+        return data;
     }
 
     static public ContentsOutLineData GetData(int TID)
@@ -72,13 +52,6 @@ public class ContentsOutLineTBL : Singleton<ContentsOutLineTBL>, ITable
             return null;   // 0 : 효과 없음
         }
 
-        ContentsOutLineData data = null;
-
-        if (false == Inst.dicData.TryGetValue(TID, out data))
-        {
-            Debug.LogErrorFormat("[TBL] {0} : TID({1}) is not exists!", Inst.ToString(), TID);
-        }
-
-        return data;
+        return Inst.effects.Get(TID, "TID");
     }
 }

@@ -14,55 +14,35 @@ public class ContentsShadowData
 //==================================================================================================
 public class ContentsShadowTBL : Singleton<ContentsShadowTBL>, ITable
 {
-    private Dictionary<int, ContentsShadowData> dicData;
-
-    public ContentsShadowTBL()
-    {
-        dicData = new Dictionary<int, ContentsShadowData>();
-    }
+    private KeyedList<ContentsShadowData> effects = new KeyedList<ContentsShadowData>("ContentsShadowTBL", ParseRow, true);
 
     override public string ToString()
     {
-        return string.Format("ContentsShadowTBL({0})", dicData.Count);
+        return effects.ToString();
     }
 
     public bool Initialize() // database preprocess
     {
-        return LoadData("TBL", "ContentsShadow");
+        return effects.Load("TBL", "ContentsShadow");
     }
 
     public void Destroy()
     {
-        dicData.Clear();
+        effects.Clear();
     }
 
-    private bool LoadData(string path, string file)
+    private static ContentsShadowData ParseRow(string[] buffer, out int TID)
     {
-        TableReader reader = new TableReader();
+        ContentsShadowData data = new ContentsShadowData();
 
-        if (false == reader.Open(path, file, false))
-        {
-            return false;
-        }
+        int i = 0;
 
-        string[] buffer;
+        data.TID = int.Parse(buffer[i++]);
+        data.colorTID = int.Parse(buffer[i++]);
+        data.distance = new Vector2Int(int.Parse(buffer[i++]), int.Parse(buffer[i++]));
 
-        while (reader.ReadLine(out buffer))
-        {
-            ContentsShadowData data = new ContentsShadowData();
-
-            int i = 0;
-
-            data.TID = int.Parse(buffer[i++]);
-            data.colorTID = int.Parse(buffer[i++]);
-            data.distance = new Vector2Int(int.Parse(buffer[i++]), int.Parse(buffer[i++]));
-
-            dicData.Add(data.TID, data);
-        }
-
-        reader.Close();
-
-        return true;
+        TID = data.TID;
+        return data;
     }
 
     static public ContentsShadowData GetData(int TID)
@@ -72,13 +52,6 @@ public class ContentsShadowTBL : Singleton<ContentsShadowTBL>, ITable
             return null;   // 0 : 효과 없음
         }
 
-        ContentsShadowData data = null;
-
-        if (false == Inst.dicData.TryGetValue(TID, out data))
-        {
-            Debug.LogErrorFormat("[TBL] {0} : TID({1}) is not exists!", Inst.ToString(), TID);
-        }
-
-        return data;
+        return Inst.effects.Get(TID, "TID");
     }
 }

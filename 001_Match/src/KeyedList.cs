@@ -3,7 +3,8 @@ using UnityEngine;
 
 // 키 리스트 : the rows of one table read by TableReader, by key and in file order (optional first line "Ver.N")
 // The table's parser makes a row's data and names its key; a repeated key replaces the earlier data in the
-// lookup but both stay in the list. Load starts from empty. ToString gives "name(rows)".
+// lookup but both stay in the list; with unique, a repeated key throws, as Dictionary.Add does.
+// Load starts from empty. ToString gives "name(rows)".
 //==================================================================================================
 public class KeyedList<T> where T : class
 {
@@ -11,13 +12,15 @@ public class KeyedList<T> where T : class
 
 	private string name;
 	private RowParser parser;
+	private bool unique;
 	private Dictionary<int, T> dicData = new Dictionary<int, T>();
 	private List<T> lstData = new List<T>();
 
-	public KeyedList(string name, RowParser parser)
+	public KeyedList(string name, RowParser parser, bool unique = false)
 	{
 		this.name = name;
 		this.parser = parser;
+		this.unique = unique;
 	}
 
 	//-- every row in file order
@@ -53,7 +56,10 @@ public class KeyedList<T> where T : class
 		{
 			int key;
 			T data = parser(row, out key);
-			dicData[key] = data;
+			if (unique)
+				dicData.Add(key, data);
+			else
+				dicData[key] = data;
 			lstData.Add(data);
 		}
 

@@ -13,57 +13,36 @@ public class TimeSettingData
 //          Row: tID,nameTID,timeType
 public class TimeSettingTBL : Singleton<TimeSettingTBL>, ITable
 {
-	private Dictionary<int, TimeSettingData> dicData = new Dictionary<int, TimeSettingData>();
+	private KeyedList<TimeSettingData> settings = new KeyedList<TimeSettingData>("TimeSettingTBL", ParseRow, true);
 
 	public override string ToString()
 	{
-		return string.Format("TimeSettingTBL({0})", this.dicData.Count);
+		return this.settings.ToString();
 	}
 
 	public bool Initialize()
 	{
-		return this.LoadData("TBL", "TimeSetting");
+		return this.settings.Load("TBL", "TimeSetting");
 	}
 
 	public void Destroy()
 	{
-		this.dicData.Clear();
+		this.settings.Clear();
 	}
 
-	private bool LoadData(string path, string file)
+	private static TimeSettingData ParseRow(string[] words, out int tID)
 	{
-		Destroy();
-
-		TableReader reader = new TableReader();
-		if (!reader.Open(path, file, false))
-			return false;
-
-		int version;
-		reader.ReadVersion(out version);
-
-		string[] words;
-		while (reader.ReadLine(out words))
-		{
-			int index = 0;
-			TimeSettingData data = new TimeSettingData();
-			data.tID = int.Parse(words[index++]);
-			data.nameTID = int.Parse(words[index++]);
-			data.timeType = (TimeType)int.Parse(words[index++]);
-
-			this.dicData.Add(data.tID, data);
-		}
-
-		reader.Close();
-		return true;
+		int index = 0;
+		TimeSettingData data = new TimeSettingData();
+		data.tID = int.Parse(words[index++]);
+		data.nameTID = int.Parse(words[index++]);
+		data.timeType = (TimeType)int.Parse(words[index++]);
+		tID = data.tID;
+		return data;
 	}
 
 	public static TimeSettingData GetData(int tID)
 	{
-		TimeSettingData data = null;
-		if (!Singleton<TimeSettingTBL>.Inst.dicData.TryGetValue(tID, out data))
-		{
-			Debug.LogErrorFormat("[TBL] {0} : time({1}) is not exists!", Singleton<TimeSettingTBL>.Inst.ToString(), tID);
-		}
-		return data;
+		return Singleton<TimeSettingTBL>.Inst.settings.Get(tID, "time");
 	}
 }

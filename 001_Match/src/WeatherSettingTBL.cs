@@ -13,57 +13,36 @@ public class WeatherSettingData
 //          Row: tID,nameTID,weatherType
 public class WeatherSettingTBL : Singleton<WeatherSettingTBL>, ITable
 {
-	private Dictionary<int, WeatherSettingData> dicData = new Dictionary<int, WeatherSettingData>();
+	private KeyedList<WeatherSettingData> settings = new KeyedList<WeatherSettingData>("WeatherSettingTBL", ParseRow, true);
 
 	public override string ToString()
 	{
-		return string.Format("WeatherSettingTBL({0})", this.dicData.Count);
+		return this.settings.ToString();
 	}
 
 	public bool Initialize()
 	{
-		return this.LoadData("TBL", "WeatherSetting");
+		return this.settings.Load("TBL", "WeatherSetting");
 	}
 
 	public void Destroy()
 	{
-		this.dicData.Clear();
+		this.settings.Clear();
 	}
 
-	private bool LoadData(string path, string file)
+	private static WeatherSettingData ParseRow(string[] words, out int tID)
 	{
-		Destroy();
-
-		TableReader reader = new TableReader();
-		if (!reader.Open(path, file, false))
-			return false;
-
-		int version;
-		reader.ReadVersion(out version);
-
-		string[] words;
-		while (reader.ReadLine(out words))
-		{
-			int index = 0;
-			WeatherSettingData data = new WeatherSettingData();
-			data.tID = int.Parse(words[index++]);
-			data.nameTID = int.Parse(words[index++]);
-			data.weatherType = (WeatherType)int.Parse(words[index++]);
-
-			this.dicData.Add(data.tID, data);
-		}
-
-		reader.Close();
-		return true;
+		int index = 0;
+		WeatherSettingData data = new WeatherSettingData();
+		data.tID = int.Parse(words[index++]);
+		data.nameTID = int.Parse(words[index++]);
+		data.weatherType = (WeatherType)int.Parse(words[index++]);
+		tID = data.tID;
+		return data;
 	}
 
 	public static WeatherSettingData GetData(int tID)
 	{
-		WeatherSettingData data = null;
-		if (!Singleton<WeatherSettingTBL>.Inst.dicData.TryGetValue(tID, out data))
-		{
-			Debug.LogErrorFormat("[TBL] {0} : weather({1}) is not exists!", Singleton<WeatherSettingTBL>.Inst.ToString(), tID);
-		}
-		return data;
+		return Singleton<WeatherSettingTBL>.Inst.settings.Get(tID, "weather");
 	}
 }
