@@ -104,7 +104,7 @@ public class AppScene : Singleton<AppScene>
 
 	//---------------------------------------------------------
 	// 씬을 로드,로드+파라메터 ,뒤로가기	
-	public static void Load(SceneType type, bool force) { Inst.OnNextScene(scene as MonoBehaviour, type, 0, force); }
+	public static void Load(SceneType type, bool force = false) { Inst.OnNextScene(scene as MonoBehaviour, type, 0, force); }
 	/// <summary>
 	/// The two shorter overloads leave the popup arguments at -1, so a forward load without popup
 	/// data stores -1 in all three popup fields, unlike the 0 that a fresh SceneInfo starts with.

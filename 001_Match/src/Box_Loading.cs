@@ -23,6 +23,8 @@ public enum shaderFloatValue
     , _VarCont6
     , _VarCont7
     , _VarCont8
+    , backnumber_01
+    , backnumber_00
     , total
 };
 

@@ -44,7 +44,7 @@ public class CameraSetting : MonoBehaviour
 	/// </summary>
 	public bool isValid
 	{
-		get { return cameraValue.type == CameraType.Idle ? false : true; }
+		get { return cameraValue.type == CameraType.None ? false : true; }
 	}
 
 	public void Import(CameraData camData)

@@ -165,5 +165,7 @@ public enum CameraType
 	Pitcher_ZoomInCam_R = 162,
 	Pitcher_ZoomInCam_L = 163,
 	Pitcher_Release_Cam = 164,
-	Max = 165
+	HighlightLeftHandCamera = 165,
+	HighlightRightHandCamera = 166,
+	Max = 167
 }

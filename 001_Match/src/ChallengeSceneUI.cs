@@ -41,7 +41,7 @@ public class ChallengeSceneUI : UIManager
 
     public void InactiveSubSceneUI<T>(UIType type) where T : UIBase
     {
-        var obj = this.GetUI<T>((int)type);
+        var obj = this.At<T>((int)type);
         if (null != obj)
         {
             obj.SetActive(false);

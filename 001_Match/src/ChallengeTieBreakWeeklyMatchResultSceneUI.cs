@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lorrotix.UI;
 
-using BaseData = GameInfo.BaseData;
 
 public class ChallengeTieBreakWeeklyMatchResultSceneUI : UIBase
 {

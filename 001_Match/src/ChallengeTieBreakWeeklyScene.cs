@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using BaseData = GameInfo.BaseData;
 
 public class ChallengeTieBreakWeeklyScene : ChallengeSubScene, IScene
 {
@@ -66,7 +65,7 @@ public class ChallengeTieBreakWeeklyScene : ChallengeSubScene, IScene
 		subSceneUI.Clear();
 		subSceneUI = null;
 		
-		sceneUI.InactiveSubSceneUI<MyClubAuctionRecruitSceneUI>(ChallengeSceneUI.UIType.TieBreakWeeklySceneUI);
+		sceneUI.InactiveSubSceneUI<ChallengeTieBreakWeeklySceneUI>(ChallengeSceneUI.UIType.TieBreakWeeklySceneUI);
 
 		base.Exit();
 	}

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Lorrotix.UI;
 
-using BaseData = GameInfo.BaseData;
 
 public class ChallengeTieBreakWeeklySceneUI : UIBase
 {

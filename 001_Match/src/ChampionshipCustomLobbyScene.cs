@@ -124,7 +124,7 @@ public class ChampionshipCustomLobbyScene : ChampionshipSubScene, IScene
 		}
 
 		if (roomInfo.isSecret) {
-			RoomPasswordInput.SetInfo setInfo = ChampionshipCustomRoomPasswordInputBoxUI.GetSetInfo();
+			Championship.RoomPasswordInput.SetInfo setInfo = ChampionshipCustomRoomPasswordInputBoxUI.GetSetInfo();
 			setInfo.roomID = roomInfo.roomID;
 			setInfo.password = roomInfo.password;
 			setInfo.onEnterSecretRoom = OnEnterSecretRoom;

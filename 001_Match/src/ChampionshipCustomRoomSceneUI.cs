@@ -508,4 +508,14 @@ public class ChampionshipCustomRoomSceneUI : UIBase
 		if (onCheatTool != null)
 			onCheatTool();
 	}
+
+	//-- the strings of unit_Strings, by the state of a member slot
+	public enum Slot
+	{
+		EmptyUser,		//!< 빈 슬롯
+		LeaderUser,		//!< 방장
+		InviteUser,		//!< 초대하기
+		ObserverUser,	//!< 관전자
+		ReadyUser,		//!< 레디
+	}
 }

@@ -36,13 +36,13 @@ public class ChampionshipOfficialMatchStartSceneUI : UIBase
 			TeamInfo homeTeam = matchMgr.teamMgr.homeTeam;
 			setInfo.topDataTitle = Manage.Utility.GetString(950058);
 			setInfo.botDataTitle = Manage.Utility.GetString(950059);
-			int lineupTotalOverall = awayTeam.GetLineupTotalOverall(isInclude: true);
-			int lineupTotalOverall2 = awayTeam.GetLineupTotalOverall(isInclude: false);
+			int lineupTotalOverall = awayTeam.GetLineupTotalOverall(bPitcher: true);
+			int lineupTotalOverall2 = awayTeam.GetLineupTotalOverall(bPitcher: false);
 			setInfo.awayEmblem = Manage.Emblem.Utility.GetUserEmblem(awayTeam.userEmblemTID);
 			setInfo.awayTopData = lineupTotalOverall.ToString();
 			setInfo.awayBotData = lineupTotalOverall2.ToString();
-			lineupTotalOverall = homeTeam.GetLineupTotalOverall(isInclude: true);
-			lineupTotalOverall2 = homeTeam.GetLineupTotalOverall(isInclude: false);
+			lineupTotalOverall = homeTeam.GetLineupTotalOverall(bPitcher: true);
+			lineupTotalOverall2 = homeTeam.GetLineupTotalOverall(bPitcher: false);
 			setInfo.homeEmblem = Manage.Emblem.Utility.GetUserEmblem(homeTeam.userEmblemTID);
 			setInfo.homeTopData = lineupTotalOverall.ToString();
 			setInfo.homeBotData = lineupTotalOverall2.ToString();

@@ -863,7 +863,7 @@ public class ChampionshipSceneProtocol : IProtocol
 
     private void OnRecv_A_USER_JOIN_CHAMPMATCH(PacketRead reader)
     {
-        Packet.Unlock(Net.PROTOCOL_TYPE_AX.R_USER_JOIN);
+        Net.Packet.Unlock(Net.PROTOCOL_TYPE_AX.R_USER_JOIN);
         WaitingUI.Active(false);
 
         Net.Result result = new Net.Result(reader);

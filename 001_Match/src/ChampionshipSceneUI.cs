@@ -49,7 +49,7 @@ public class ChampionshipSceneUI : UIManager
     public void InactiveSubSceneUI<T>(UIType type)
         where T : UIBase
     {
-        T ui = GetUI<T>( (int)type );
+        T ui = At<T>( (int)type );
         if( null != ui )
         {
             ui.SetActive( false );

@@ -6,5 +6,7 @@ public enum CheerSoundType
 	Hit_Away = 4,
 	Homerun_Away = 5,
 	StrikeOut_Away = 6,
-	Max = 7
+	Coach_Attack = 7,
+	Coach_Defense = 8,
+	Max = 9
 }

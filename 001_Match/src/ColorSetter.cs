@@ -12,6 +12,12 @@ public class ColorSetter : MonoBehaviour
 		Custom0,
 		Custom1,
 		Custom2,
+		Custom3,
+		SELECT,
+		WHITE,
+		BLACK,
+		PARAMETER_BACK_STATIC,
+		PARAMETER_BACK_BRIGHTER,
 	}
 
 	[Serializable]
@@ -19,10 +25,43 @@ public class ColorSetter : MonoBehaviour
 	{
 		public State state;
 		public Color color = Color.white;
+		public int colorID;								// the color id the color came from (0 : set directly)
+		public bool isRegisterColor;					// true : SetColor(id) takes the color registered for the id
+		[SerializeField] private Graphic[] graphics;	// the graphics this unit colors by itself (Apply)
 
 		public void SetColor(Color value)
 		{
 			color = value;
+		}
+
+		//-- the color of a color id: the registered color (ColorRegister) when isRegisterColor and colors are registered,
+		//   else the team color of that TID (TeamColorTBL); an unknown id leaves the color as it is
+		public void SetColor(int id)
+		{
+			colorID = id;
+
+			if (isRegisterColor && 0 < ColorRegister.colorSize)
+			{
+				color = ColorRegister.GetColor(id);
+				return;
+			}
+
+			TeamColorData data = TeamColorTBL.GetData(id);
+			if (null != data)
+				color = data.color;
+		}
+
+		//-- gives the unit's own graphics its color
+		public void Apply()
+		{
+			if (null == graphics)
+				return;
+
+			for (int i = 0; i < graphics.Length; ++i)
+			{
+				if (null != graphics[i])
+					graphics[i].color = color;
+			}
 		}
 	}
 
@@ -37,6 +76,13 @@ public class ColorSetter : MonoBehaviour
 				return units[i];
 		}
 		return null;
+	}
+
+	//-- every unit of the state (null when none)
+	public List<ColorUnit> FindUnits(State state)
+	{
+		List<ColorUnit> list = units.FindAll(u => null != u && u.state == state);
+		return (0 < list.Count) ? list : null;
 	}
 
 	public void SetColor(State state)

@@ -4,6 +4,7 @@
  * target; bOldVersion picks which. Past EndTime it ends the act and disables both components.
  */
 using UnityEngine;
+using Match.AI;
 
 public class DActHeadLook : DAct {
 	public bool bOldVersion;

@@ -771,7 +771,7 @@ public class DActManager
 					nextTime = coreManager.THROW_MANAGER.Player.FootStepPos;
 				}
 			}
-			else if( coreManager.BallHavePlayer != E_FIELD_ROLE.E_FR_NONE )
+			else if( coreManager.BallHavePlayer != E_PLAYER_POSITION.ePP_NONE )
 			{
 				// 캐치가 끝나고 주자 배터일 경우
 				DPlayer mplayer = coreManager.GetPlayer( coreManager.BallHavePlayer ); 
@@ -836,7 +836,7 @@ public class DActManager
 					dstPos = coreManager.THROW_MANAGER.Player.FootStepPos;
 				}
 			}
-			else if( coreManager.BallHavePlayer != E_FIELD_ROLE.E_FR_NONE )
+			else if( coreManager.BallHavePlayer != E_PLAYER_POSITION.ePP_NONE )
 			{
 				// 캐치가 끝나고 주자 배터일 경우 이동해서 볼 트랙킹...
 				DPlayer bplayer = coreManager.GetPlayer( coreManager.BallHavePlayer ); 

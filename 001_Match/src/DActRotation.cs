@@ -82,7 +82,7 @@ public class DActRotation : DAct {
     /// Stores absolute points. When Update resolves them, SetRotate adds fStart to fTime, so fTime
     /// acts as a duration. For example, fStart 2 and fTime 0.5 turn until 2.5.
     /// </summary>
-    public void ReserveRotate(Vector3 orig, Vector3 end, float fTime, float fStart, bool bThrow, bool bThrowLeft, bool bForceOrigPos)
+    public void ReserveRotate(Vector3 orig, Vector3 end, float fTime, float fStart, bool bThrow, bool bThrowLeft, bool bForceOrigPos = false)
     {
         Reserve = true;
         ReserveThrow = bThrow;

@@ -46,7 +46,7 @@ public class DCatchIdleManager {
         LastCheckTime = coreManager.CurTime;
 
 		// 進塁しているランナーを取得する。
-		for (DEFENSE_ACTION_BASE i = DEFENSE_ACTION_BASE.Base1; i <= DEFENSE_ACTION_BASE.Home; ++i)
+		for (DEFENSE_ACTION_BASE i = DEFENSE_ACTION_BASE.Base1; i <= DEFENSE_ACTION_BASE.BaseH; ++i)
         {
             RunnerAI ai = coreManager.GetBaseAheadRunner(i, false);
             if (ai != null && ai.player != null && !ai.isOut && !ai.isScore && !ai.isBaseReach)
@@ -62,7 +62,7 @@ public class DCatchIdleManager {
     /// </summary>
     private bool Check()
     {
-        for (DEFENSE_ACTION_BASE i = DEFENSE_ACTION_BASE.Base1; i <= DEFENSE_ACTION_BASE.Home; ++i)
+        for (DEFENSE_ACTION_BASE i = DEFENSE_ACTION_BASE.Base1; i <= DEFENSE_ACTION_BASE.BaseH; ++i)
         {
             RunnerAI ai = null;
             runDirection st = runDirection.None;

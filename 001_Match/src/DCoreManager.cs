@@ -328,7 +328,7 @@ public class DCoreManager
     }
     public DPlayer GetPlayer(E_PLAYER_POSITION player)
 	{
-        if (player <= E_PLAYER_POSITION.ePP_NONE || player > E_PLAYER_POSITION.ePP_OUTFIELDER_RIGHT)
+        if (player <= E_PLAYER_POSITION.ePP_NONE || player > E_PLAYER_POSITION.ePP_RF)
             return null;
         return GetPlayer((int)player-1);
     }
@@ -905,7 +905,7 @@ public class DCoreManager
         }
         else
         {
-            THROW_MANAGER.CalcDetail(THROW_CATCH_MANAGER.Info.ReachTime - CurTime, THROW_MANAGER.Player.ThrowHandPos, THROW_MANAGER.TargetPos, (int)THROW_MANAGER.Player.DefenseRole >= (int)E_PLAYER_POSITION.ePP_OUTFIELDER_LEFT, THROW_CATCH_MANAGER.Base);
+            THROW_MANAGER.CalcDetail(THROW_CATCH_MANAGER.Info.ReachTime - CurTime, THROW_MANAGER.Player.ThrowHandPos, THROW_MANAGER.TargetPos, (int)THROW_MANAGER.Player.DefenseRole >= (int)E_PLAYER_POSITION.ePP_LF, THROW_CATCH_MANAGER.Base);
         }
 
         Vector3 dir = THROW_MANAGER.TargetPos - THROW_MANAGER.Player.ThrowHandPos;
@@ -1332,15 +1332,15 @@ public class DCoreManager
     }
     public RunnerAI GetBaseAheadRunner(DEFENSE_ACTION_BASE TargetBase, bool bJudge = false)
     {
-        return DCoreFunc.GetBaseAheadRunner(gameMgr, TargetBase, bJudge);
+        return Match.DCoreFunc.GetBaseAheadRunner(gameMgr, TargetBase, bJudge);
     }
     public float GetRunnerRemainTime(DEFENSE_ACTION_BASE TargetBase)
     {
-        return DCoreFunc.GetRunnerRemainTime(gameMgr, TargetBase);
+        return Match.DCoreFunc.GetRunnerRemainTime(gameMgr, TargetBase);
     }
 
     public void SetRunnerReachMotion(DEFENSE_ACTION_BASE TargetBase)
     {
-        DCoreFunc.SetRunnerReachMotion(gameMgr, TargetBase);
+        Match.DCoreFunc.SetRunnerReachMotion(gameMgr, TargetBase);
     }
 }

@@ -528,7 +528,7 @@ public class DHitCatchManager
                 if (time > Info.Time && Target.y < 1.0f)
                 {
                     Vector3 Target_ = new Vector3(Target.x, 0, Target.z);
-                    float reachTime = Info.Player.Catch_Reach_Time(Info.Player.FootStepPos, Target_, catchCheck: true, isWaitCatch: false, isFly: false);
+                    float reachTime = Info.Player.Catch_Reach_Time(Info.Player.FootStepPos, Target_, true, false, false);
                     // The fielder needs at least 0.4 of spare time. Example: a reach of 1.2
                     // against a ball time of 1.8 passes because 1.6 < 1.8, and a reach of 1.5
                     // fails.

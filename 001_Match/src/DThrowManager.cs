@@ -67,7 +67,7 @@ public class DThrowManager
 		Info.bOnBaseCatch = bOnBaseCatch;
 		// For a catch on the base aimed at a base up to Third in enum order, the ball goes to the
 		// base itself rather than to the receiver's feet.
-		if ( Info.bOnBaseCatch && DefenseInfo.Base <= DEFENSE_ACTION_BASE.Third )
+		if ( Info.bOnBaseCatch && DefenseInfo.Base <= DEFENSE_ACTION_BASE.Base3 )
 		{
 			targetPos = Match.MatchUtility.GetBasePos(DefenseInfo.Base);
 		}
@@ -108,7 +108,7 @@ public class DThrowManager
 		// This must follow CalcSpeed because it reads Info.RealReachTime, and it aims at
 		// Info.TargetPos as set above.
 		CalcDetail( Info.RealReachTime, DefenseInfo.Player.FootStepPos, targetPos,
-			DefenseInfo.Player.DefenseRole >= E_PLAYER_POSITION.LEFT_FIELDER,
+			DefenseInfo.Player.DefenseRole >= E_PLAYER_POSITION.ePP_LF,
 			DefenseInfo.Base );
 
 		Info.MotionInfo = DThrowFunc.SelectMotion( Info, CurTime, 0f < DefenseInfo.TimeDiff );

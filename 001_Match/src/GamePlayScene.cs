@@ -255,7 +255,7 @@ public class GamePlayScene : MonoBehaviour, IScene
                         break;
                     case Match.GameMode.Challenge:
                         Net.GProtocol.OnSend_N_CHALLENGE_FORCE_QIUT();
-                        AppScene.Load(SceneType.ChallengeScene, (int)ChallengeScene.Type.Lobby, false);
+                        AppScene.Load(SceneType.ChallengeScene, (int)ChallengeSubScene.Type.Lobby, false);
                         break;
                     case Match.GameMode.Tutorial:
                         SceneManager.UnloadSceneAsync(SceneType.GamePlayScene.ToString());
@@ -309,7 +309,7 @@ public class GamePlayScene : MonoBehaviour, IScene
                 break;
             case Match.GameMode.League:
                 Singleton<LeagueManager>.Inst.OnMatchState(LeagueSeason.MatchState.Finish);
-                AppScene.Load(SceneType.LeagueScene, (int)LeagueSubScene.Type.Season, false);
+                AppScene.Load(SceneType.LeagueScene, (int)LeagueSubScene.Type.MatchFinish, false);
                 break;
             case Match.GameMode.EventMatch:
                 if (gameSubMode == Match.GameSubMode.EventMatch_Custom)
@@ -322,8 +322,8 @@ public class GamePlayScene : MonoBehaviour, IScene
                 {
                     case Match.GameSubMode.Challenge_Daily_HomerunRace: break;
                     case Match.GameSubMode.Challenge_Weekly_HomerunRace: break;
-                    case Match.GameSubMode.Challenge_Daily_ExInning: AppScene.Load(SceneType.ChallengeScene, (int)ChallengeScene.Type.DailyResult, false); break;
-                    case Match.GameSubMode.Challenge_Weekly_ExInning: AppScene.Load(SceneType.ChallengeScene, (int)ChallengeScene.Type.WeeklyResult, false); break;
+                    case Match.GameSubMode.Challenge_Daily_ExInning: AppScene.Load(SceneType.ChallengeScene, (int)ChallengeSubScene.Type.TieBreakDailyMatchResult, false); break;
+                    case Match.GameSubMode.Challenge_Weekly_ExInning: AppScene.Load(SceneType.ChallengeScene, (int)ChallengeSubScene.Type.TieBreakWeeklyMatchResult, false); break;
                 }
                 break;
             case Match.GameMode.Tutorial:
@@ -367,7 +367,7 @@ public class GamePlayScene : MonoBehaviour, IScene
         FieldType awayFieldType;
         FieldType homeFieldType;
 
-        if (gameMgr.gameInfo.inningType == InningType.Top)
+        if (gameMgr.gameInfo.inningType == Match.InningType.Top)
         {
             awayFieldType = isBatting == true ? FieldType.Away : FieldType.Home;
             homeFieldType = isBatting == false ? FieldType.Away : FieldType.Home;

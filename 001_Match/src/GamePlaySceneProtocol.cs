@@ -99,7 +99,7 @@ public class GamePlaySceneProtocol : IProtocol
             uint packetKey = reader.ReadUInt32();
             uint netLatency = reader.ReadUInt32();
 
-            if(Match.Instance.MatchInfo.gameState != Match.GameStateType.WaitStart)
+            if(Match.Instance.MatchInfo.gameState != Match.GameStateType.StartWait)
             {
                 if(netLatency > IngameCommonTBL.GetData(IngameCommonData.NetworkLaytencyTime_ForceMovePing))
                 {

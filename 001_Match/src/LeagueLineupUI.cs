@@ -64,7 +64,7 @@ public class LeagueLineupUI : UIBase
 	/// <summary>
 	/// 팀 매니저.
 	/// </summary>
-	public TeamManager teamMgr
+	public LeagueSeason.TeamManager teamMgr
 	{
 		get { return leagueMgr.teamMgr; }
 	}
@@ -123,7 +123,7 @@ public class LeagueLineupUI : UIBase
 	/// <param name="arrItems"></param>
 	/// <param name="list"></param>
 	/// <param name="teamTID"></param>
-	private void ApplyList(ref LeagueLineupCardItemUI[] arrItems, List<League.PlayerBase> list, int teamTID)
+	private void ApplyList(ref LeagueLineupCardItemUI[] arrItems, List<PlayerBase> list, int teamTID)
 	{
 		if (null == list || null == arrItems)
 			return;

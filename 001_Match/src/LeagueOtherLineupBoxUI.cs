@@ -76,7 +76,7 @@ public class LeagueOtherLineupBoxUI : UIManager
 	/// <summary>
 	/// 팀 매니저.
 	/// </summary>
-	private TeamManager teamMgr
+	private LeagueSeason.TeamManager teamMgr
 	{
 		get { return leagueMgr.teamMgr; }
 	}

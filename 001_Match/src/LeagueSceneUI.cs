@@ -56,7 +56,7 @@ public class LeagueSceneUI : UIManager
 
     public void InactiveSubSceneUI<T>(UIType type) where T : UIBase
     {
-        var ui = GetUI<T>((int)type);
+        var ui = At<T>((int)type);
         if (null != ui)
         {
             ui.SetActive(false);

@@ -1,6 +1,7 @@
 using Lorrotix.Platform;
 using Manage;
 using Manage.Patch;
+using Patch = Manage.Patch;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,5 @@
 using System;
+using Manage.Patch;
 using UnityEngine;
 
 public class LoginSeq_OptionalPatch : LoginSceneSequenceState

@@ -1,3 +1,4 @@
+using Manage.Patch;
 using UnityEngine;
 
 public class LoginSeq_Patch : LoginSceneSequenceState

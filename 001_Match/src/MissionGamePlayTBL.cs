@@ -3,9 +3,7 @@ using UnityEngine;
 
 public class MissionGamePlayData
 {
-	// The numeric value of Match.InGameMission.TermType (8001 = GAMEPLAY_ATTACK_HIT ...). Kept as int
-	// while Match/InGameMission.cs is outside the build; it becomes that enum when the file joins.
-	public int type;
+	public Match.InGameMission.TermType type;	//!< 8001 = GAMEPLAY_ATTACK_HIT ...
 	public int count;
 }
 
@@ -54,7 +52,7 @@ public class MissionGamePlayTBL : Singleton<MissionGamePlayTBL>, ITable
 			MissionGamePlayData data = new MissionGamePlayData();
 			int index = 0;
 			int uID = int.Parse(row[index++]);				// 0
-			data.type = int.Parse(row[index++]);			// 1
+			data.type = (Match.InGameMission.TermType)int.Parse(row[index++]);			// 1
 			data.count = int.Parse(row[index++]);			// 2
 			this.dicData[uID] = data;
 		}

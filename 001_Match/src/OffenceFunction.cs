@@ -343,7 +343,7 @@ public class OffenceFunction
         BaseType onBaseIndex = targetBase - 1;
 
         E_PLAYER_POSITION runnerPosition = runnerAIMgr.GetRunnerAheadToBase(onBaseIndex);
-        if (runnerPosition == E_PLAYER_POSITION.ePP_Destroy)
+        if (runnerPosition == E_PLAYER_POSITION.ePP_NONE)
         {
             runnerPosition = runnerAIMgr.GetOnBaseRunner(onBaseIndex);
         }
@@ -565,7 +565,7 @@ public class OffenceFunction
                 if (targetBase < BaseType.Base_H)
                 {
                     var playerPosition = runnerAIMgr.GetRunnerAheadToBase(targetBase);
-                    if (playerPosition != E_PLAYER_POSITION.ePP_Destroy &&
+                    if (playerPosition != E_PLAYER_POSITION.ePP_NONE &&
                         playerPosition != runner.player.playerRole)
                     {
                         var playerRunner = runnerAIMgr.GetRunner(playerPosition);
@@ -624,7 +624,7 @@ public class OffenceFunction
                         return false;
                     }
                 }
-                else if (playerPosition != E_PLAYER_POSITION.ePP_Destroy && 
+                else if (playerPosition != E_PLAYER_POSITION.ePP_NONE && 
                          playerPosition != runner.player.playerRole)
                 {
                     return false;
@@ -813,7 +813,7 @@ public class OffenceFunction
                 return true;
             }
             else
-            if (hitResult == HitResult.Hit || hitResult == HitResult.Strike || hitResult == HitResult.Ball)
+            if (hitResult == HitResult.None || hitResult == HitResult.Strike || hitResult == HitResult.Ball)
             {
                 if (!gameMgr.gameInfo.wildPitch)
                 {
@@ -835,7 +835,7 @@ public class OffenceFunction
     {
         if (isForce)
         {
-            for (runnerIndex index = runnerIndex.Batter; index < runnerIndex.IndexCount; ++index)
+            for (runnerIndex index = runnerIndex.Batter; index < runnerIndex.Total; ++index)
             {
                 RunnerAI runner = runnerAIMgr.GetRunner(index);
                 if (runner != null)
@@ -848,7 +848,7 @@ public class OffenceFunction
 
     public void Verify_CompleteRunner()
     {
-        for (runnerIndex index = runnerIndex.Runner1B; index < runnerIndex.IndexCount; ++index)
+        for (runnerIndex index = runnerIndex.Runner1B; index < runnerIndex.Total; ++index)
         {
             RunnerAI runner = runnerAIMgr.GetRunner(runnerAIMgr.GetJudgewaitScoreRunner((int)index));
             if (runner != null)
@@ -951,8 +951,8 @@ public class OffenceFunction
     public void RefreshForcePlayer()
     {
         var baseState = runnerAIMgr.GetBaseRunnerState();
-        bool[] force = new bool[(int)runnerIndex.IndexCount];
-        Array.Clear(force, 0, (int)runnerIndex.IndexCount);
+        bool[] force = new bool[(int)runnerIndex.Total];
+        Array.Clear(force, 0, (int)runnerIndex.Total);
         force[(int)runnerIndex.Batter] = true;  //타자
         force[(int)runnerIndex.Runner1B] = true;  //1루
 
@@ -966,7 +966,7 @@ public class OffenceFunction
             force[(int)runnerIndex.Runner3B] = true; //3루
         }
 
-        for (runnerIndex index = runnerIndex.Batter; index < runnerIndex.IndexCount; ++index)
+        for (runnerIndex index = runnerIndex.Batter; index < runnerIndex.Total; ++index)
         {
             RunnerAI runner = runnerAIMgr.GetRunner(index);
             if (runner != null)
@@ -1002,7 +1002,7 @@ public class OffenceFunction
                 }
             }
 
-            for (runnerIndex i = index + 1; i < runnerIndex.IndexCount; ++i)
+            for (runnerIndex i = index + 1; i < runnerIndex.Total; ++i)
             {
                 RunnerAI nextRunner = runnerAIMgr.GetRunner(i);
                 if (nextRunner != null)
@@ -1177,7 +1177,7 @@ public class OffenceFunction
 
     public runnerIndex ConvertType2Index(E_PLAYER_POSITION ePosition)
     {
-        if (ePosition == E_PLAYER_POSITION.ePP_Destroy)
+        if (ePosition == E_PLAYER_POSITION.ePP_NONE)
         {
             return runnerIndex.Destroy;
         }

@@ -85,9 +85,9 @@ public class OffenceGameState
             RunnerAI runner = runnerAIMgr.GetRunner(index);
             if (runner == null) continue;
 
-            runner.SetScore(runner.startBase + 2 >= Match.BaseType.Total);
+            runner.SetScore(runner.startBase + 2 >= Match.BaseType.Max);
             runner.SetRunDirection(runner.isScore ? runDirection.RunToH : (runDirection)((int)runDirection.RunTo2B + (int)index));
-            runner.SetTargetBase(runner.isScore ? Match.BaseType.Total : (runner.startBase + 2), true);
+            runner.SetTargetBase(runner.isScore ? Match.BaseType.Max : (runner.startBase + 2), true);
         }
     }
 

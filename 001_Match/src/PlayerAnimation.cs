@@ -210,8 +210,8 @@ public class PlayerAnimation
         parameter.SetInt(atk_common.nEventType.ToString(), (int)BatterEventType.None);
         parameter.SetInt(atk_common.nEventDetailType.ToString(), (int)BatterEventDetailType.None);
         parameter.SetInt(atk_batter.nHitStep.ToString(), (int)batter_hitstep.wait);
-        parameter.SetInt(atk_batter.nStrikeZone.ToString(), (int)StrikeZone.Plate);
-        parameter.SetInt(atk_batter.nSwing.ToString(), (int)SwingType.None);
+        parameter.SetInt(atk_batter.nStrikeZone.ToString(), (int)strikezoneArea.none);
+        parameter.SetInt(atk_batter.nSwing.ToString(), (int)batter_swing.none);
         parameter.SetInt(atk_batter.nBatterValue.ToString(), ((int)batter_status.nor));
         parameter.SetInt(atk_runner.nRunStep.ToString(), (int)runner_runstep.wait);
         parameter.SetInt(atk_runner.nRunnerValue.ToString(), (int)runner_action.normal);

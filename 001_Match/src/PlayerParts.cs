@@ -285,7 +285,7 @@ public class PlayerParts {
         ActiveParts(partsType.b_footGuardR, player.isLeftHand);
 
         //ズボン着せ替え
-        if (pantsType.both == playerParts.type_pants) {
+        if (pantsType.normal == playerParts.type_pants) {
             pantsVar type = pantsVar.off;
             if (player.isLeftHand) {
                 if (null != FindParts(partsRole.batter, partsType.b_footGuardR)) {
@@ -312,7 +312,7 @@ public class PlayerParts {
         ActiveParts(partsType.r_runnerGloveR, !active);
 
         //ズボン
-        if (pantsType.both == playerParts.type_pants) {
+        if (pantsType.normal == playerParts.type_pants) {
             SwitchPants(pantsVar.off);
         }
     }
@@ -325,7 +325,7 @@ public class PlayerParts {
         ActiveParts(partsType.handR, !player.playerBase.isLeftThrowHand);
 
         //ズボン
-        if (pantsType.both == playerParts.type_pants) {
+        if (pantsType.normal == playerParts.type_pants) {
             SwitchPants(pantsVar.off);
         }
 

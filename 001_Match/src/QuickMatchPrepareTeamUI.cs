@@ -238,7 +238,7 @@ public class QuickMatchPrepareTeamUI : UIBase {
 
         UIUtil.SetActive(image_Change, isMyTeam || playMode == QuickMatch.Mode.vsCom);
 
-        if (fieldType == FieldType.Upper)
+        if (fieldType == FieldType.Away)
         {
             UIUtil.SetActive(go_RandomMatching, quickMatchMgr.state == QuickMatch.State.Random_Search);
 

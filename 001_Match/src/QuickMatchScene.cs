@@ -125,7 +125,7 @@ public class QuickMatchScene : MonoBehaviour, IScene
 
 		if (null == sceneUI)   
 		{
-			sceneUI = MainUI.ActiveUI<QuickMatchSceneUI>(UI.QuickMatchScene, new UIResc("QuickMatch", "QuickMatchSceneUI"));
+			sceneUI = MainUI.ActiveUI<QuickMatchSceneUI>(UI.QuickMatchScene, new UIResc("QuickMatch", "QuickMatchSceneUI"), 1, true);
 		}
 
 		if (sceneUI != null) {

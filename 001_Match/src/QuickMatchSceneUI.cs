@@ -42,7 +42,7 @@ public class QuickMatchSceneUI : UIManager
 		}
 	}
 
-	private DataManager matchDataMgr
+	private Match.DataManager matchDataMgr
 	{
 		get
 		{
@@ -171,7 +171,7 @@ public class QuickMatchSceneUI : UIManager
 		}
 		for (int i = 0; i < 11; i++)
 		{
-			RemoveUI(i);
+			Remove(i);
 		}
 		base.Clear();
 		MainTopUI.Hide();
@@ -203,7 +203,7 @@ public class QuickMatchSceneUI : UIManager
 
 	private QuickMatchTeamSelectUI ActiveQuickMatchTeamSelectUI()
 	{
-		QuickMatchTeamSelectUI quickMatchTeamSelectUI = this.AddByMake<QuickMatchTeamSelectUI>(5, new UIResc("QuickMatch", "QuickMatchTeamSelectUI"), base.gameObject);
+		QuickMatchTeamSelectUI quickMatchTeamSelectUI = this.AddByMake<QuickMatchTeamSelectUI>(0, 5, new UIResc("QuickMatch", "QuickMatchTeamSelectUI"), base.gameObject);
 		if (quickMatchTeamSelectUI == null)
 		{
 			Debug.LogErrorFormat("[QUICK_MATCH] QuickMatchTeamSelectUI active is failed!");
@@ -218,7 +218,7 @@ public class QuickMatchSceneUI : UIManager
 
 	private QuickMatchModeSelectUI ActiveQuickMatchModeSelectUI()
 	{
-		QuickMatchModeSelectUI quickMatchModeSelectUI = this.AddByMake<QuickMatchModeSelectUI>(0, new UIResc("QuickMatch", "QuickMatchModeSelectUI"), base.gameObject);
+		QuickMatchModeSelectUI quickMatchModeSelectUI = this.AddByMake<QuickMatchModeSelectUI>(0, 0, new UIResc("QuickMatch", "QuickMatchModeSelectUI"), base.gameObject);
 		if (quickMatchModeSelectUI == null)
 		{
 			Debug.LogErrorFormat("[QUICK_MATCH] QuickMatchModeSelectUI active is failed!");
@@ -233,7 +233,7 @@ public class QuickMatchSceneUI : UIManager
 
 	private QuickMatchPrepareUI ActiveQuickMatchPrepareUI()
 	{
-		QuickMatchPrepareUI quickMatchPrepareUI = this.AddByMake<QuickMatchPrepareUI>(1, new UIResc("QuickMatch", "QuickMatchPrepareUI"), base.gameObject);
+		QuickMatchPrepareUI quickMatchPrepareUI = this.AddByMake<QuickMatchPrepareUI>(0, 1, new UIResc("QuickMatch", "QuickMatchPrepareUI"), base.gameObject);
 		if (quickMatchPrepareUI == null)
 		{
 			Debug.LogErrorFormat("[QUICK_MATCH] QuickMatchPrepareUI active is failed!");
@@ -308,7 +308,7 @@ public class QuickMatchSceneUI : UIManager
 
 	private QuickMatchResultUI ActiveMatchResultUI()
 	{
-		QuickMatchResultUI quickMatchResultUI = this.AddByMake<QuickMatchResultUI>(8, new UIResc("QuickMatch", "QuickMatchResultUI"), base.gameObject);
+		QuickMatchResultUI quickMatchResultUI = this.AddByMake<QuickMatchResultUI>(0, 8, new UIResc("QuickMatch", "QuickMatchResultUI"), base.gameObject);
 		if (quickMatchResultUI == null)
 		{
 			Debug.LogErrorFormat("[QUICK_MATCH] MatchResultUI active is failed!");
@@ -323,7 +323,7 @@ public class QuickMatchSceneUI : UIManager
 
 	private QuickMatchSelectSPUI ActiveQuickMatchSelectSPUI()
 	{
-		QuickMatchSelectSPUI quickMatchSelectSPUI = this.AddByMake<QuickMatchSelectSPUI>(10, new UIResc("QuickMatch", "QuickMatchSelectSPUI"), base.gameObject);
+		QuickMatchSelectSPUI quickMatchSelectSPUI = this.AddByMake<QuickMatchSelectSPUI>(0, 10, new UIResc("QuickMatch", "QuickMatchSelectSPUI"), base.gameObject);
 		if (quickMatchSelectSPUI == null)
 		{
 			Debug.LogErrorFormat("[QUICK_MATCH] QuickMatchSelectSPUI active is failed!");
@@ -343,12 +343,12 @@ public class QuickMatchSceneUI : UIManager
 		{
 		case UIType.ModeSelect:
 			SetActiveAll(isActive: false);
-			UIUtil.SetActive(quickMatchModeSelectUI, isActive: true);
+			UIUtil.SetActive(quickMatchModeSelectUI, value: true);
 			MainTopUI.Active(920002, null, null);
 			break;
 		case UIType.Prepare:
 			SetActiveAll(isActive: false, quickMatchPrepareUI);
-			UIUtil.SetActive(quickMatchPrepareUI, isActive: true);
+			UIUtil.SetActive(quickMatchPrepareUI, value: true);
 			RefreshPrepareUI();
 			switch (quickMatchMgr.PlayMode)
 			{
@@ -365,12 +365,12 @@ public class QuickMatchSceneUI : UIManager
 			break;
 		case UIType.TeamChoose:
 			SetActiveAll(isActive: false);
-			UIUtil.SetActive(quickMatchTeamSelectUI, isActive: true);
+			UIUtil.SetActive(quickMatchTeamSelectUI, value: true);
 			MainTopUI.Active(920004, null, null);
 			break;
 		case UIType.MatchResult:
 			SetActiveAll(isActive: false);
-			UIUtil.SetActive(matchResultUI, isActive: true);
+			UIUtil.SetActive(matchResultUI, value: true);
 			switch (quickMatchMgr.PlayMode)
 			{
 			case Mode.vsCom:
@@ -408,7 +408,7 @@ public class QuickMatchSceneUI : UIManager
 
 	public void OnClickSubSceneUI(QuickMatchSubScene.Type subSceneType)
 	{
-		scene.OnMove((int)subSceneType);
+		scene.OnMove((int)subSceneType, 0);
 	}
 
 	public void OnClickStatistics()
@@ -431,7 +431,7 @@ public class QuickMatchSceneUI : UIManager
 
 	public void OnClickUniform()
 	{
-		UIUtil.SetActive(quickMatchUniformUI, isActive: true);
+		UIUtil.SetActive(quickMatchUniformUI, value: true);
 	}
 
 	public void OnApplyRecord()
@@ -475,7 +475,7 @@ public class QuickMatchSceneUI : UIManager
 		}
 		else
 		{
-			UIUtil.SetActive(quickMatchSettingUI, isActive: true);
+			UIUtil.SetActive(quickMatchSettingUI, value: true);
 		}
 	}
 
@@ -557,7 +557,7 @@ public class QuickMatchSceneUI : UIManager
 	public void OnOpenSelectSP_A()
 	{
 		bMyTeamChoose = (quickMatchMgr.MyTeamField == FieldType.Away);
-		UIUtil.SetActive(selectSPUI, isActive: true);
+		UIUtil.SetActive(selectSPUI, value: true);
 		selectSPUI.Apply(new LineupManageUI.SetInfo
 		{
 			teamRoster = quickMatchMgr.AwayTeam.roster,
@@ -571,7 +571,7 @@ public class QuickMatchSceneUI : UIManager
 	public void OnOpenSelectSP_H()
 	{
 		bMyTeamChoose = (quickMatchMgr.MyTeamField == FieldType.Home);
-		UIUtil.SetActive(selectSPUI, isActive: true);
+		UIUtil.SetActive(selectSPUI, value: true);
 		selectSPUI.Apply(new LineupManageUI.SetInfo
 		{
 			teamRoster = quickMatchMgr.HomeTeam.roster,
@@ -888,7 +888,7 @@ public class QuickMatchSceneUI : UIManager
 		{
 			return false;
 		}
-		GameResult gameResult = Singleton<QuickMatchManager>.Inst.matchDataMgr.gameResult;
+		Match.GameResult gameResult = Singleton<QuickMatchManager>.Inst.matchDataMgr.gameResult;
 		if (gameResult == null || gameResult.gameScore == null)
 		{
 			Debug.LogError(" 결과 에러 : 스코어 정보가 없습니다. ");

@@ -37,7 +37,7 @@ public class QuickMatchUniformItemUI : UIBase
 
     public void OnToggle(bool isOn)
     {
-        colorSetter.SetColor(isOn ? ColorSetter.State.SELECT : ColorSetter.State.NORMAL);
+        colorSetter.SetColor(isOn ? ColorSetter.State.SELECT : ColorSetter.State.Normal);
 
         if (isOn)
         {

@@ -136,7 +136,7 @@ public class ReplayExporter
     {
         switch(gameInfo.hitResult) {
         case Match.HitResult.Strike:
-            return Replay.ClipType.miss | (!gameInfo.isSwing ? Replay.ClipType.swing : Replay.ClipType.None);
+            return gameInfo.isSwing ? Replay.ClipType.miss_swing : Replay.ClipType.strike;
         case Match.HitResult.Ball:
             return Replay.ClipType.ball;
         }

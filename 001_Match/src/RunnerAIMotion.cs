@@ -688,7 +688,7 @@ public class RunnerAIMotion : runner_ref
 			return batter_swing.bunt_foul;
 		}
 
-		return batter_swing.hit_foul;
+		return batter_swing.foul;
 	}
 
 	/// <summary>
@@ -707,7 +707,7 @@ public class RunnerAIMotion : runner_ref
 		{
 			if( true == isBunt )
 			{
-				return ( false == gameMgr.gameInfo.isHit ) ? batter_swing.bunt_miss_out : batter_swing.bunt_foul;
+				return ( false == gameMgr.gameInfo.isHit ) ? batter_swing.bunt_out : batter_swing.bunt_foul;
 			}
 
 			if( false == gameMgr.gameInfo.isFoul ) { return batter_swing.miss_out; }

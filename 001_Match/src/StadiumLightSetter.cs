@@ -49,7 +49,7 @@ public class StadiumLightSetter
 	public void Set(int inning, int transDay2Night)
 	{
 		TimeType beforeType = mgr.currTime;
-		mgr.currTime = (inning < transDay2Night) ? TimeType.DAY : TimeType.NIGHT;
+		mgr.currTime = (inning < transDay2Night) ? TimeType.Day : TimeType.Night;
 		if(beforeType != mgr.currTime)
 			Set_Scene(inning, true);
 		Set(inning, false);
@@ -195,7 +195,7 @@ public class StadiumLightSetter
         if (bInit)
         {
             Material skyBoxMt = mgr.resourceMgr.FindMaterial("SkyMat");
-            Texture skyBoxTex = mgr.resourceMgr.FindTexture((mgr.currTime == TimeType.DAY) ? lightData.scene[inning].dayTex : lightData.scene[inning].nightTex);
+            Texture skyBoxTex = mgr.resourceMgr.FindTexture((mgr.currTime == TimeType.Day) ? lightData.scene[inning].dayTex : lightData.scene[inning].nightTex);
             if (null != skyBoxTex && null != skyBoxMt)
             {
                 skyBoxMt.SetTexture("_Tex", skyBoxTex);

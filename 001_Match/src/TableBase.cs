@@ -2,6 +2,7 @@ using LitJson;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Match.AI;
 
 
 public class StatUnit

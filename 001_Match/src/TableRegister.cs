@@ -11,6 +11,7 @@ public static class TableRegister
 		Register(Singleton<Match.BallDataTBL>.Inst);
 		Register(Singleton<IngameDirectionInfoTBL>.Inst);
 		Register(Singleton<HitCameraMovementTBL>.Inst);
+		Register(Singleton<CameraDataTBL>.Inst);
 		Register(Singleton<ConditionBuffTBL>.Inst);
 		Register(Singleton<IngameCommonTBL>.Inst);
 		Register(Singleton<CorrectionStatValueTBL>.Inst);
@@ -83,6 +84,7 @@ public static class TableRegister
 		Register(Singleton<PlayerDefineKindTBL>.Inst);
 		Register(Singleton<PlayerDefinePitchTBL>.Inst);
 		Register(Singleton<PlayerDefinePositionGradeTBL>.Inst);
+		Register(Singleton<PlayerDefinePositionIdTBL>.Inst);
 		Register(Singleton<PlayerBallStatTBL>.Inst);
 		Register(Singleton<PlayerCardEffectTBL>.Inst);
 		Register(Singleton<PlayerCardResouceTBL>.Inst);
@@ -156,6 +158,7 @@ public static class TableRegister
 		Register(Singleton<MyClubHeadCoachCardResouceTBL>.Inst);
 		Register(Singleton<MyClubHeadCoachKindTBL>.Inst);
 		Register(Singleton<MyClubPlacementMatchTeamTBL>.Inst);
+		Register(Singleton<MyClubPlayerSkillListTBL>.Inst);
 		Register(Singleton<MyClubPlayerPromteDefineTBL>.Inst);
 		Register(Singleton<PlayerMyClubTBL>.Inst);
 		Register(Singleton<SeasonLineupTBL>.Inst);

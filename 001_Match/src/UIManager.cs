@@ -101,6 +101,12 @@ public class UIManager : UIBase
 		return Make<T>(depth, index, resc, parent, _active, _addComponent);
 	}
 
+	//-- the same for a UI of this manager's own slots (made under parent, else under this manager)
+	public T Active<T>(int index, UIResc resc, GameObject parent, bool _active = true, bool _addComponent = false) where T : UIBase
+	{
+		return Active<T>(0, index, resc, parent, _active, _addComponent);
+	}
+
 	//-- makes the UI of the slot from resc
 	public T AddByMake<T>(int depth, int index, UIResc resc, GameObject parent = null, bool _active = false, bool _addComponent = false) where T : UIBase
 	{

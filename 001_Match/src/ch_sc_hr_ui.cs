@@ -8,6 +8,10 @@ public class ChallengeHomerunRaceScene : ChallengeSubScene, IScene
     }
     #endregion
 
+    public bool OnBack() { return Back(); }
+
+    public bool OnMove(int subScene, int subTab = 0) { return false; }
+
     public ChallengeHomerunRaceSceneUI subSceneUI { get; private set; }
 
     #region Override SubScene

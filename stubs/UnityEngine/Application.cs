@@ -30,7 +30,8 @@ namespace UnityEngine
 			get { Directory.CreateDirectory(persistent); return persistent; }
 			set { persistent = Path.GetFullPath(value); }
 		}
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		//-- a player's data folder (<product>_Data beside the program); the stand-in keeps nothing in it
+		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Game_Data"); } }
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }

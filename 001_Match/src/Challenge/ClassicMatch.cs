@@ -1,7 +1,6 @@
 /*
  * Defines a class with an empty constructor and no members, so its instances carry no data.
  */
-using Manage.Text;
 
 namespace Challenge
 {

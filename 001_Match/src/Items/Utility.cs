@@ -27,6 +27,22 @@ namespace Items
 			return icon;
 		}
 
+		//-- the one reward of a reply that names each kind apart: the item when there is one, else the first money given
+		//   (cash, gold, then coins as mileage); an empty unit when nothing is given
+		public static ItemUnitEx GetReward(long coin, long gold, long cash, int itemTID, int itemCount)
+		{
+			if (0 < itemTID && 0 < itemCount)
+				return new ItemUnitEx(itemTID, itemCount);
+			if (0 < cash)
+				return new ItemUnitEx(ItemTBL.cashTID, cash);
+			if (0 < gold)
+				return new ItemUnitEx(ItemTBL.goldTID, gold);
+			if (0 < coin)
+				return new ItemUnitEx(ItemTBL.mileageTID, coin);
+
+			return new ItemUnitEx();
+		}
+
 		//-- the count of an item as its name shows it (x1,234)
 		public static string GetItemCountByEffectType(int itemTID, long itemCount)
 		{

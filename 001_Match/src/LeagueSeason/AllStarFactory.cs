@@ -119,7 +119,7 @@ namespace LeagueSeason
             matchMgr.Destroy();
             matchMgr.Initialize();
 
-            SetInfo setInfo  = matchMgr.setInfo;
+            Match.SetInfo setInfo  = matchMgr.setInfo;
             setInfo.gameNo = scheduleMgr.GetMatchPlayNo();
 
             Roster userRoster = scheduleMgr.userTeam.teamRoster;

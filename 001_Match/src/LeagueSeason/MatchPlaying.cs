@@ -106,7 +106,7 @@ namespace LeagueSeason
                 return false;
             if ( IsPlayAllStar(asIndex) )
             {
-                MatchInfo newInfo = new MatchInfo(round, 1, LeagueAllStarDefine.aTeamTID, LeagueAllStarDefine.bTeamTID, true, GetHRDerby(), GetAllStar());
+                MatchInfo newInfo = new MatchInfo(round, 1, SeasonAllStarDefine.aTeamTID, SeasonAllStarDefine.bTeamTID, true, GetHRDerby(), GetAllStar());
                 isAllStar = true;
                 roundMatches.Clear();
                 roundMatches.Add(new MatchPlay(newInfo, isAllStar));

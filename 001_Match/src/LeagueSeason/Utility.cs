@@ -7,7 +7,6 @@ using System;
 using UserHabit;
 using Match;
 using League;
-using Graphic;
 using UnityEngine;
 
 namespace LeagueSeason

@@ -979,7 +979,7 @@ namespace Match
 					}
 
 
-					if (MatchUtility.DistanceFromFenseToPosition(ballMgr.ballPhysics.GetImpactPosition()) < IngameCommonTBL.GetData(IngameCommonData.Longhit_Checker))
+					if (MatchUtility.DistanceFromFenseToPosition(ballMgr.ballPhysics.GetImpactPosition(0)) < IngameCommonTBL.GetData(IngameCommonData.Longhit_Checker))
 						GameSetting.PlayVibrate();
 
 
@@ -1457,7 +1457,7 @@ namespace Match
 
 			runnerAIMgr.gameState.OnHomerun();
 			dCoreManager.SetFormationShift((int)AIDefenseConstTBL.GetData(AIDefenseConstantsType.HomeRun_Formation_ID));
-			for (E_PLAYER_POSITION position = E_PLAYER_POSITION.ePP_P; position <= E_PLAYER_POSITION.ePP_MAX; ++position)
+			for (E_PLAYER_POSITION position = E_PLAYER_POSITION.ePP_P; position <= E_PLAYER_POSITION.ePP_DEF_MAX; ++position)
 			{
 				DPlayer player = dCoreManager.GetPlayer(position);
 
@@ -1728,7 +1728,7 @@ namespace Match
 
 		private void OnRecording_Defender()
 		{
-			for (E_PLAYER_POSITION position = E_PLAYER_POSITION.ePP_P; position <= E_PLAYER_POSITION.ePP_MAX; ++position)
+			for (E_PLAYER_POSITION position = E_PLAYER_POSITION.ePP_P; position <= E_PLAYER_POSITION.ePP_DEF_MAX; ++position)
 			{
 			}
 		}
@@ -1740,7 +1740,7 @@ namespace Match
 			bAdvance = false;
 			runnerOutCount = 0;
 			score = runnerAIMgr.GetRunnerCount(runnerCountType.score);
-			for (runnerIndex runner_index = runnerIndex.Runner1B; runner_index < runnerIndex.Max; ++runner_index)
+			for (runnerIndex runner_index = runnerIndex.Runner1B; runner_index < runnerIndex.Total; ++runner_index)
 			{
 				RunnerAI runner = runnerAIMgr.GetRunner(runner_index);
 				if (null != runner)
@@ -1850,7 +1850,7 @@ namespace Match
 							case BaseType.Base_H:
 								GameRecorder.OnHomeRun(attackTeam.curBatter);
 								GameRecorder.OnSituation(GameSituationType.HR, attackTeam.curBatter, score + 1);
-								replayExport.SetClipType((Replay.ClipType)((int)Replay.ClipType.homerun1 + score));
+								replayExport.SetClipType((Replay.ClipType)((int)Replay.ClipType.hr + score));
 								break;
 							default:
 								{
@@ -1876,7 +1876,7 @@ namespace Match
 					{
 						GameRecorder.OnHomeRun(attackTeam.curBatter);
 						GameRecorder.OnSituation(GameSituationType.HR, attackTeam.curBatter, score);
-						replayExport.SetClipType((Replay.ClipType)((int)Replay.ClipType.homerun1 + (score -1)));
+						replayExport.SetClipType((Replay.ClipType)((int)Replay.ClipType.hr + (score -1)));
 					}
 					// 출루 계산
 					else if (gameInfo.hitResult == HitResult.Balls)

@@ -20,6 +20,7 @@ namespace Match
         Normal,
         Good,
         Perfect,
+        Feint,
         Max,
     }
 

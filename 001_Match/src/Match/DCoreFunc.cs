@@ -54,7 +54,7 @@ namespace Match
                 return -1;
 
             float distance = Vector3.Distance(MatchUtility.GetBasePos(TargetBase), runner.player.model.GetFootStepPos_YZero());
-            float d = distance / gameMgr.runnerAIMgr.func.CalcRunnerSpeed(runner);
+            float d = distance / gameMgr.runnerAIMgr.func.CalcRunnerSpeed(runner, true);
 
             return d;
         }

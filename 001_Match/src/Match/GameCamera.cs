@@ -355,8 +355,8 @@ namespace Match
         /// </summary>
         public void SetupWildPitchCam()
         {
-            Vector3 impactPos = this.gameMgr.ballMgr.ballPhysics.GetImpactPosition();
-            float ImpactTIme = this.gameMgr.ballMgr.ballPhysics.GetImpactTime();
+            Vector3 impactPos = this.gameMgr.ballMgr.ballPhysics.GetImpactPosition(0);
+            float ImpactTIme = this.gameMgr.ballMgr.ballPhysics.GetImpactTime(0);
 
             if( true == this.gameMgr.defenseCoreMgr.LOSE_BALL_CATCH_MANAGER.SetupDone )             
             {
@@ -381,8 +381,8 @@ namespace Match
         /// </summary>
         public void SetupHitBallCam()
         {
-            Vector3 impactPos = gameMgr.ballMgr.ballPhysics.GetImpactPosition();
-            float ImpactTIme = gameMgr.ballMgr.ballPhysics.GetImpactTime();
+            Vector3 impactPos = gameMgr.ballMgr.ballPhysics.GetImpactPosition(0);
+            float ImpactTIme = gameMgr.ballMgr.ballPhysics.GetImpactTime(0);
 
             // The catch point replaces the landing point only when a catch is planned and the hit
             // is neither a home run nor a ground-rule double; its time is the mean of the catch
@@ -828,7 +828,7 @@ namespace Match
 
                     if (gameMgr.gameInfo.hitResult == HitResult.Homerun || gameMgr.gameInfo.hitResult == HitResult.GroundDouble)
                     {
-                        posEnd = gameMgr.ballMgr.ballPhysics.GetImpactPosition();
+                        posEnd = gameMgr.ballMgr.ballPhysics.GetImpactPosition(0);
                     }
                     else
                     {
@@ -978,14 +978,14 @@ namespace Match
             /// </summary>
             public void LoadCameraData()
             {
-                camData = new ICameraData[ (int)CameraType.Count ];
+                camData = new ICameraData[ (int)CameraType.Max ];
                 autoCamData = new List<ICameraData>();
 
                 List<CameraData> lstCamData = new List<CameraData>();
-                for( int i=0; i<(int)CameraType.Count; ++i )
+                for( int i=0; i<(int)CameraType.Max; ++i )
                 {
                     if( CameraDataTBL.GatherFromTBL( (CameraType)i, camLevel, lstCamData ) == false ){ continue; }
-                    if((int)CameraType.AutoPlayCamera_01 <= i && i <= (int)CameraType.AutoPlayCamera_11)
+                    if((int)CameraType.AutoPlayCamera_01 <= i && i <= (int)CameraType.AutoPlayCamera_10)
                     {
                         if( 1 < lstCamData.Count )
                         {

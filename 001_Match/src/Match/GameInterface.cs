@@ -514,7 +514,7 @@ namespace Match
         /// </summary>
         public void OnBunt(bool force = false)
         {
-            if (ballMgr.ballType != BallType.Normal)
+            if (ballMgr.ballType != BallType.PitchBall)
                 return;
 
             if (!force && gameInfo.isSwing) //에러계산에 영향을 미침 
@@ -618,7 +618,7 @@ namespace Match
         /// </summary>
         public void OnSwing(bool force = false)
         {
-            if (ballMgr.ballType != BallType.Normal)
+            if (ballMgr.ballType != BallType.PitchBall)
                 return;
 
             if (gameInfo.hitResult == HitResult.Balls)

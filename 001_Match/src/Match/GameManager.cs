@@ -941,7 +941,7 @@ namespace Match
 						// The call sound is chosen before the ball is counted. Example: with
 						// ballCount at 2 the sound is CallBall1 + 2, and only then does the count
 						// become 3.
-						gameSound.PlaySound((EffectSoundType)(EffectSoundType.CallBall1 + gameInfo.ballCount));
+						gameSound.PlaySound((EffectSoundType)(EffectSoundType.CallBall + gameInfo.ballCount));
 
                         gameInfo.IncBallCount();
                         gameInfo.turnResult = TurnResult.Ball;
@@ -1262,7 +1262,7 @@ namespace Match
                             {
                                 if (gameInfo.awayScore < gameInfo.homeScore + runnerAIMgr.GetRunnerCount(runnerCountType.score))
                                 {
-                                    if (attackTeam.curBatter.aiRunner.currentBase == BaseType.BatterBox)
+                                    if (attackTeam.curBatter.aiRunner.currentBase == BaseType.None)
                                         attackTeam.curBatter.aiRunner.SetCurrentBase(BaseType.Base_1);
                                     SetGameState(GameStateType.Score, true);
                                 }
@@ -1347,7 +1347,7 @@ namespace Match
                 gameInfo.turnResult = TurnResult.Out;
                 gameInterface.OnTurnResult(gameInfo.turnResult, null);
 
-                gameSound.PlaySound(runner.targetBase == BaseType.Base_H ? EffectSoundType.RunnerTagOut : EffectSoundType.RunnerBaseOut);
+                gameSound.PlaySound(runner.targetBase == BaseType.Base_H ? EffectSoundType.CallHomeOut : EffectSoundType.CallOut);
 
                 // Counted after SetOut, so the runner just put out is included.
                 int nDeadCount = runnerAIMgr.GetRunnerCount(runnerCountType.dead);
@@ -1408,7 +1408,7 @@ namespace Match
 
                 gameInterface.OnTurnResult(gameInfo.turnResult, stealPlayer);
 
-                gameSound.PlaySound(runner.targetBase == BaseType.Base_H ? EffectSoundType.RunnerTagSafe : EffectSoundType.RunnerBaseSafe);
+                gameSound.PlaySound(runner.targetBase == BaseType.Base_H ? EffectSoundType.CallHomeSafe : EffectSoundType.CallSafe);
             }
 
             judgeMgr.JudgeRunnerOut(isOut, runner.targetBase);
@@ -1618,8 +1618,8 @@ namespace Match
                     {
                         if(state == GameStateType.None)
                         {
-                            if(homeTeam.matchPlayerState == MatchPlayerState.Not || 
-                               awayTeam.matchPlayerState == MatchPlayerState.Not)
+                            if(homeTeam.matchPlayerState == MatchPlayerStatus.Disconnect || 
+                               awayTeam.matchPlayerState == MatchPlayerStatus.Disconnect)
                             {
                                 matchProtocol.OnSend_N_MATCH_STATUS(MatchStatus.InPlayEnd);
                             }

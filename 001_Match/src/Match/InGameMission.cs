@@ -418,7 +418,7 @@ namespace Match
 					return;
 
 				ClearCount();
-				for( runnerIndex runnerIdx = runnerIndex.Runner1B; runnerIdx < runnerIndex.Max; ++runnerIdx )
+				for( runnerIndex runnerIdx = runnerIndex.Runner1B; runnerIdx < runnerIndex.Total; ++runnerIdx )
 				{
 					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( runnerIdx );
 					if( runner != null )
@@ -695,7 +695,7 @@ namespace Match
 					case HITBALL_CATCH_TYPE.EasyInfieldGround:
 					case HITBALL_CATCH_TYPE.HardInfieldGround:
 						bool addFlag = false;
-						for( runnerIndex i = runnerIndex.Batter; i < runnerIndex.Max; ++i )
+						for( runnerIndex i = runnerIndex.Batter; i < runnerIndex.Total; ++i )
 						{
 							RunnerAI runner = gMgr.runnerAIMgr.GetRunner( i );
 							if( runner != null && runner.isOut )
@@ -775,7 +775,7 @@ namespace Match
 
 				for( int i = 0; i < 3; i++ )
 				{
-					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( E_PLAYER_POSITION.RUNNER_1B + i );
+					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( E_PLAYER_POSITION.ePP_RUNNER_1B + i );
 					if( runner == null )
 						continue;
 					if( false == gMgr.gameInfo.isHit && gMgr.gameInfo.hitResult != HitResult.HitByPitch )
@@ -798,7 +798,7 @@ namespace Match
 
 				for( int i = 0; i < 3; i++ )
 				{
-					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( E_PLAYER_POSITION.RUNNER_1B + i );
+					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( E_PLAYER_POSITION.ePP_RUNNER_1B + i );
 					if( runner == null )
 						continue;
 					if( runner.isOut && gMgr.gameInfo.holdBase == BaseType.Max )
@@ -816,7 +816,7 @@ namespace Match
 
 				for( int i = 0; i < 3; i++ )
 				{
-					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( E_PLAYER_POSITION.RUNNER_1B + i );
+					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( E_PLAYER_POSITION.ePP_RUNNER_1B + i );
 					if( runner == null )
 						continue;
 					if( runner.isOut )

@@ -259,7 +259,7 @@ namespace Match
 				{
 					this.gameInfo.mainClient = true;
 				}
-				if (this.gameMgr.homeTeam.isMyTeam && this.gameMgr.GetGameState() == GameStateType.Intro)
+				if (this.gameMgr.homeTeam.isMyTeam && this.gameMgr.GetGameState() == GameStateType.StartWait)
 				{
 					this.gameMgr.SetGameState(GameStateType.Wait, true);
 				}
@@ -297,7 +297,7 @@ namespace Match
 				{
 					this.gameInfo.mainClient = true;
 				}
-				if (this.gameMgr.awayTeam.isMyTeam && this.gameMgr.GetGameState() == GameStateType.Intro)
+				if (this.gameMgr.awayTeam.isMyTeam && this.gameMgr.GetGameState() == GameStateType.StartWait)
 				{
 					this.gameMgr.SetGameState(GameStateType.Wait, true);
 				}
@@ -860,7 +860,7 @@ namespace Match
 				return;
 			}
 			PacketWriter packetWriter = this.netMgr.PacketEx(Net.PROTOCOL_TYPE_AX.N_MATCH_ATTACKER_BASE_REACH, PACKET_ENCRYPT_TYPE.pET_NONE);
-			packetWriter.Serialize((byte)(player.playerRole - E_PLAYER_POSITION.ePP_RUNNER_1));
+			packetWriter.Serialize((byte)(player.playerRole - E_PLAYER_POSITION.ePP_BATTER));
 			packetWriter.Serialize((byte)player.aiRunner.runState);
 			packetWriter.Serialize((byte)player.aiRunner.currentBase);
 			packetWriter.SendPacketAx(false);
@@ -873,7 +873,7 @@ namespace Match
 				this.gameMgr.SetGameState(GameStateType.Control, true);
 			}
 			byte b = reader.ReadByte();
-			E_PLAYER_POSITION role = (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1 + (int)b);
+			E_PLAYER_POSITION role = (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_BATTER + (int)b);
 			runDirection runDirection = (runDirection)reader.ReadByte();
 			Player player = this.gameMgr.playerMgr.GetPlayer(role);
 			BaseType baseType = BaseType.None;
@@ -923,7 +923,7 @@ namespace Match
 				return;
 			}
 			PacketWriter packetWriter = this.netMgr.PacketEx(Net.PROTOCOL_TYPE_AX.N_MATCH_ATTACKER_CHANGE_TOBASE, PACKET_ENCRYPT_TYPE.pET_NONE);
-			packetWriter.Serialize((byte)(role - E_PLAYER_POSITION.ePP_RUNNER_1));
+			packetWriter.Serialize((byte)(role - E_PLAYER_POSITION.ePP_BATTER));
 			packetWriter.Serialize((byte)runState);
 			Player player = this.playerMgr.GetPlayer(role);
 			Vector3 position = player.model.GetPosition();
@@ -941,7 +941,7 @@ namespace Match
 				this.gameMgr.SetGameState(GameStateType.Control, true);
 			}
 			byte b = reader.ReadByte();
-			E_PLAYER_POSITION role = (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1 + (int)b);
+			E_PLAYER_POSITION role = (E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_BATTER + (int)b);
 			runDirection runDirection = (runDirection)reader.ReadByte();
 			float x = reader.ReadFloat();
 			float y = reader.ReadFloat();
@@ -1133,7 +1133,7 @@ namespace Match
 				return;
 			}
 			PacketWriter packetWriter = this.netMgr.PacketEx(Net.PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_REACH, PACKET_ENCRYPT_TYPE.pET_NONE);
-			packetWriter.Serialize((byte)(role - E_PLAYER_POSITION.ePP_RUNNER_1));
+			packetWriter.Serialize((byte)(role - E_PLAYER_POSITION.ePP_BATTER));
 			packetWriter.Serialize((byte)throwErrorPlayer);
 			packetWriter.Serialize(bOut);
 			packetWriter.SendPacketAx(false);
@@ -1151,10 +1151,10 @@ namespace Match
 				return;
 			}
 			byte pos1 = reader.ReadByte();
-			E_PLAYER_POSITION runnerRole = E_PLAYER_POSITION.ePP_RUNNER_1 + (int)pos1;
+			E_PLAYER_POSITION runnerRole = E_PLAYER_POSITION.ePP_BATTER + (int)pos1;
 			E_PLAYER_POSITION throwErrorPlayer = (E_PLAYER_POSITION)reader.ReadByte();
 			bool bOut = reader.ReadBoolean();
-			if (runnerRole >= E_PLAYER_POSITION.ePP_RUNNER_1 && runnerRole <= E_PLAYER_POSITION.ePP_RUNNER_H)
+			if (runnerRole >= E_PLAYER_POSITION.ePP_BATTER && runnerRole <= E_PLAYER_POSITION.ePP_RUNNER_3B)
 			{
 				this.gameMgr.OnJudgeRunnerOut(runnerRole, bOut);
 			}
@@ -1172,7 +1172,7 @@ namespace Match
 				return;
 			}
 			PacketWriter packetWriter = this.netMgr.PacketEx(Net.PROTOCOL_TYPE_AX.N_MATCH_DEFENDER_BASE_TAG, PACKET_ENCRYPT_TYPE.pET_NONE);
-			packetWriter.Serialize((byte)(role - E_PLAYER_POSITION.ePP_RUNNER_1));
+			packetWriter.Serialize((byte)(role - E_PLAYER_POSITION.ePP_BATTER));
 			packetWriter.Serialize((byte)throwErrorPlayer);
 			packetWriter.Serialize(bOut);
 			packetWriter.SendPacketAx(false);
@@ -1190,10 +1190,10 @@ namespace Match
 				return;
 			}
 			byte pos1 = reader.ReadByte();
-			E_PLAYER_POSITION runnerRole = E_PLAYER_POSITION.ePP_RUNNER_1 + (int)pos1;
+			E_PLAYER_POSITION runnerRole = E_PLAYER_POSITION.ePP_BATTER + (int)pos1;
 			E_PLAYER_POSITION throwErrorPlayer = (E_PLAYER_POSITION)reader.ReadByte();
 			bool bOut = reader.ReadBoolean();
-			if (runnerRole >= E_PLAYER_POSITION.ePP_RUNNER_1 && runnerRole <= E_PLAYER_POSITION.ePP_RUNNER_H)
+			if (runnerRole >= E_PLAYER_POSITION.ePP_BATTER && runnerRole <= E_PLAYER_POSITION.ePP_RUNNER_3B)
 			{
 				this.gameMgr.OnJudgeRunnerOut(runnerRole, bOut);
 			}
@@ -1308,7 +1308,7 @@ namespace Match
             byte changeType = reader.ReadByte();
             bool teamFlag = reader.ReadBoolean();
             Team team = !teamFlag ? gameMgr.homeTeam : gameMgr.awayTeam;
-            FieldType fieldType = (!teamFlag ? FieldType.eFT_Home : FieldType.eFT_Away);
+            FieldType fieldType = (!teamFlag ? FieldType.Home : FieldType.Away);
             if (changeType == 0)
             {
                 int[] runnerCardTIDs = new int[3];
@@ -1318,7 +1318,7 @@ namespace Match
                     player = null;
                     for (int i = 0; i < 3; i++)
                     {
-                        E_PLAYER_POSITION runnerRole = E_PLAYER_POSITION.ePP_RUNNER_1 + 1 + i;
+                        E_PLAYER_POSITION runnerRole = E_PLAYER_POSITION.ePP_BATTER + 1 + i;
                         player = gameMgr.playerMgr.GetPlayer(runnerRole);
                         if (player != null)
                         {
@@ -1341,7 +1341,7 @@ namespace Match
                 gameMgr.ChangePlayer(fieldType, datas, runnerCardTIDs);
                 if (team.isControl || team.isAI)
                 {
-                    gameMgr.matchProtocol.OnSend_N_MATCH_PAUSE(false, gameMgr.awayTeam == team, false);
+                    Instance.matchProtocol.OnSend_N_MATCH_PAUSE(false, gameMgr.awayTeam == team, false);
                 }
             }
             else if (changeType == 1)
@@ -1375,7 +1375,7 @@ namespace Match
             {
                 if (changeType != 2 && (team.isControl || team.isAI))
                 {
-                    gameMgr.matchProtocol.OnSend_N_MATCH_PAUSE(false, gameMgr.awayTeam == team, false);
+                    Instance.matchProtocol.OnSend_N_MATCH_PAUSE(false, gameMgr.awayTeam == team, false);
                 }
             }
         }

@@ -895,7 +895,7 @@ namespace Match
                 case runDirection.RunTo3B:
                     return (bReturn) ? runDirection.Return2B : runDirection.RunToH;
                 case runDirection.RunToH:
-                    return (bReturn) ? runDirection.Return3B : runDirection.OnBase;
+                    return (bReturn) ? runDirection.Return3B : runDirection.OnBaseH;
 
                 case runDirection.Return1B:
                     return (bReturn) ? runDirection.RunTo2B : runDirection.RunTo1B;

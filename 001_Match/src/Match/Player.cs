@@ -476,7 +476,7 @@ namespace Match
             if (model == null)
                 model = new PlayerObject(this);
 
-            model.Initialize(goPlayer);
+            model.Initialize(goPlayer, false);
 
             if (animator == null)
                 animator = new PlayerAnimation(this);
@@ -664,7 +664,7 @@ namespace Match
         /// <returns></returns>
         public Vector3 GetPitchHandPos()
         {
-            int pitcherType = animator.parameter.GetInt(PlayerTrigger.nPitcherThrowType.ToString());
+            int pitcherType = animator.parameter.GetInt(E_PARAMETER_DEFENDER.nPitcherThrowType.ToString());
             // 기본타입
             if (pitcherType == 1)
             {

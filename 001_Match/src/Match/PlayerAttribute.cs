@@ -329,7 +329,7 @@ namespace Match
             float minAdd = AddBatterTBL.GetData(AddBatterData.Add_ChaseAccelRate_Min);
 
             float add = MatchUtility.LerpByStat(minAdd, maxAdd, stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Bat_ChaseSpeedAccelRate] = baseAccelRate + add;
+            AttributeValue[(int)PlayerAttributeType.B_ChaseAccelRate] = baseAccelRate + add;
         }
 
         public void RefreshAttributes_Runner()
@@ -339,64 +339,64 @@ namespace Match
             float stat_Steal = GetStat(PlayerDetailStat.R_StealSense);
 
 
-            AttributeValue[(int)PlayerAttributeType.Base_Speed] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_Default_Speed] = MatchUtility.LerpByStat(
                 DefaultRunnerConstTBL.GetData(DefaultRunnerConstType.BaseSpeedMPS_MIN),
                 DefaultRunnerConstTBL.GetData(DefaultRunnerConstType.BaseSpeedMPS_MAX), stat_Speed);
-            AttributeValue[(int)PlayerAttributeType.Base_SlidingJudge] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_Default_SlidingJudge] = MatchUtility.LerpByStat(
                 DefaultRunnerConstTBL.GetData(DefaultRunnerConstType.BaseRun_SlidingJudge_MIN),
                 DefaultRunnerConstTBL.GetData(DefaultRunnerConstType.BaseRun_SlidingJudge_MAX), stat_Speed);
-            AttributeValue[(int)PlayerAttributeType.Steal_SlidingJudge] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_Default_StealBase_SlidingJudge] = MatchUtility.LerpByStat(
                 DefaultRunnerConstTBL.GetData(DefaultRunnerConstType.StealBase_SlidingJudge_MIN),
                 DefaultRunnerConstTBL.GetData(DefaultRunnerConstType.StealBase_SlidingJudge_MAX), stat_Speed);
 
-            AttributeValue[(int)PlayerAttributeType.Base_Add_Spurt] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddRun_Spurt] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunMPS_Spurt_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunMPS_Spurt_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_Normal] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddRun_Normal] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunMPS_Normal_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunMPS_Normal_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_GiveUp] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddRun_Giveup] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunMPS_GiveUp_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunMPS_GiveUp_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_AdvJudgeTimeGroundBall] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddTime_Groundball] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_AdvCheckTimeGroundBall_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_AdvCheckTimeGroundBall_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_AdvJudgeTimeFlyBall] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddTime_Flyball] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_AdvCheckTimeFlyBall_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_AdvCheckTimeFlyBall_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_HalfWay] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddDist_Halfway] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_HalfwayDistance_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_HalfwayDistance_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_LeadOffDistance] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddDist_Lead] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_LeadOffDistance_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_LeadOffDistance_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_CurvedRadio] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddRatio_CurvedMove] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRun_CurvedRatio_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRun_CurvedRatio_MAX), stat_Sense);
-            AttributeValue[(int)PlayerAttributeType.Base_Add_Trigger] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_RunSense] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunSense_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_BaseRunSense_MAX), stat_Sense);
 
-            AttributeValue[(int)PlayerAttributeType.Steal_JudgeTime] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_Steal_Judge_Delay] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Judgement_Delay_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Judgement_Delay_MAX), stat_Steal);
-            AttributeValue[(int)PlayerAttributeType.Steal_Protage] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_Steal_Return_Protage] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Return_Protage_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Return_Protage_MAX), stat_Steal);
 
-            AttributeValue[(int)PlayerAttributeType.Steal_Return_Reverse] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_Steal_ReverseReturn_Delay] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_ReverseReturn_Delay_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_ReverseReturn_Delay_MAX), stat_Steal);
 
-            AttributeValue[(int)PlayerAttributeType.Steal_Return] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_Steal_Return_Delay] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Return_Delay_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Return_Delay_MAX), stat_Steal);
 
-            AttributeValue[(int)PlayerAttributeType.Steal_Acceleration] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_Steal_Accel_Length] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Acceleration_Length_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_Acceleration_Length_MAX), stat_Steal);
 
-            AttributeValue[(int)PlayerAttributeType.Steal_DelayTime] = MatchUtility.LerpByStat(
+            AttributeValue[(int)PlayerAttributeType.R_AddStat_Steal_DelayTime] = MatchUtility.LerpByStat(
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_DelayTime_MIN),
                 AddRunnerConstTBL.GetData(AddRunnerConstType.ADD_Steal_DelayTime_MAX), stat_Steal);
         }
@@ -416,7 +416,7 @@ namespace Match
         public void RefreshAttributes_Defenser()
         {
             float stat = player.playerBase.GetPositionStat(player.position);
-            AttributeValue[(int)PlayerAttributeType.Position] = stat;
+            AttributeValue[(int)PlayerAttributeType.D_Position] = stat;
         }
     }
 }

@@ -203,9 +203,9 @@ namespace Match
 			{
 				for (int i = 0; i < 3; ++i)
 				{
-					if (playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.FIRST_BASE + i)) == batter)
+					if (playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i)) == batter)
 					{
-						runnerAIMgr.DestroyRunner((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.FIRST_BASE + i));
+						runnerAIMgr.DestroyRunner((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i));
 						Debug.LogError("하이라이트 타자 이상 현상.");
 					}
 				}
@@ -380,7 +380,7 @@ namespace Match
 
 				for (int i = 0; i < 3; ++i)
 				{
-					RunnerAI	runnerAI	= runnerAIMgr.GetRunner((runnerIndex)((int)runnerIndex.first + i));
+					RunnerAI	runnerAI	= runnerAIMgr.GetRunner((runnerIndex)((int)runnerIndex.Runner1B + i));
 					if (null == runnerAI)
 						continue;
 
@@ -477,7 +477,7 @@ namespace Match
 				situation,
 				attackTeam.curBatter.playerBase.name,
 				gameInfo.inning,
-				(GameInfo.InningType.Top == gameInfo.inningType ? "초" : "말"),
+				(InningType.Top == gameInfo.inningType ? "초" : "말"),
 				gameInfo.strikeCount, gameInfo.ballCount, gameInfo.outCount,
 				gameInfo.awayScore, gameInfo.homeScore);
 			Debug.LogWarning( str );

@@ -397,7 +397,7 @@ namespace MyClub
             Match.DataManager dataMgr = myClubMgr.versus.matchDataMgr;
             dataMgr.Destroy();
             dataMgr.ApplyGameMode(Match.GameMode.MyClub, Match.GameSubMode.MyClub_Versus);      //마이클럽리그경기로 설정
-            dataMgr.SetModuleType(matchInfo.versusType == VersusType.Action ? Match.PlayModuleType.LeagueGame : Match.PlayModuleType.LeagueContext);
+            dataMgr.SetModuleType(matchInfo.versusType == VersusType.Action ? Match.PlayModuleType.SinglePlay : Match.PlayModuleType.SingleHighlight);
             Match.DataLoader loadData = new Match.DataLoader();
             Match.GameLoader gameData = new Match.GameLoader();
 
@@ -428,7 +428,7 @@ namespace MyClub
             gameData.awayTeamInfo.pitchCount = homeTeam.pitchCount;           //게임의 팀데이터 또한 입력 (홈)
             gameData.homeTeamInfo.pitchCount = awayTeam.pitchCount;           //게임의 팀데이터 또한 입력 (어웨이)
             gameData.isNetMode = false;
-            gameData.playType = matchInfo.versusType == VersusType.Action ? Match.PlayType.LeagueGame : Match.PlayType.LeagueContext;      //플레이타입 대입
+            gameData.playType = matchInfo.versusType == VersusType.Action ? Match.PlayType.Play : Match.PlayType.Highlight;      //플레이타입 대입
             gameData.playTypeBegin = gameData.playType;
             dataMgr.ApplyGameLoader(gameData);
 

@@ -31,6 +31,7 @@ namespace MyClub
         public PlayerMyClubData         data { get; private set; }
         public PlayerExpData            expData { get; private set; }
         public enum                     State { None, ExpUp, Training, Upgarade };
+        public enum                     Type { Count = PlayerDetailStat.Max };                  //!< 훈련 플래그 수 (세부 능력치마다 하나)
 
         public Training(int cardTID, int cardKindTID)
         {

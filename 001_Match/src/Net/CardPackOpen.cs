@@ -9,6 +9,6 @@ namespace Net
     // 카드팩 오픈
     public class CardPackOpen
     {
-        public List<User.PlayerBase>    cardList        = new List<User.PlayerBase>();
+        public List<PlayerBase>    cardList        = new List<PlayerBase>();
     }
 }

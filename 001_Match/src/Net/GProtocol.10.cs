@@ -256,7 +256,7 @@ namespace Net
 
                     // addPower is applied as the condition value for the current
                     // Utility.dayOfWeek, with 0 as the second argument.
-                    goodsInfo.playerBase.ApplyCondition(addPower, 0, Utility.dayOfWeek);
+                    goodsInfo.playerBase.ApplyCondition(addPower, 0, Manage.Utility.dayOfWeek);
                 }
 
                 // The remaining fields are read so that the whole reply is consumed in order; none
@@ -338,7 +338,7 @@ namespace Net
                         out waitSec);
 
                     goods.Build(
-                        cardUID, cardTID,
+                        cardTID, cardUID,
                         forceChangePos, addPower,
                         trainingArray, attributeArray
                     );

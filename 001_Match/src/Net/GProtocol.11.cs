@@ -1063,7 +1063,7 @@ namespace Net
                     {
                         // The runner positions are consecutive enum values from RUNNER_01, so
                         // adding i to RUNNER_01 gives first, second and third base in turn.
-                        Match.Player runner = Match.Instance.gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.RUNNER_01 + i));
+                        Match.Player runner = Match.Instance.gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)((int)E_PLAYER_POSITION.ePP_RUNNER_1B + i));
                         if (runner != null)
                             runnerCardTIDs[i] = runner.cardTID;
                     }

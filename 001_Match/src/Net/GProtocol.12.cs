@@ -40,7 +40,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             // The packet is unencrypted, and the server reads its fields strictly in the order
             // they are serialized below, so any reordering changes the meaning of every later
@@ -240,7 +240,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_USER_LINEUP,
@@ -434,7 +434,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_USER_TOP_RANK,
@@ -532,7 +532,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_PLAYER_PITCHER_TOP_RANK,
@@ -609,7 +609,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_PLAYER_BATTER_TOP_RANK,
@@ -774,7 +774,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_PLACEMENT_MATCH_START,
@@ -822,7 +822,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_PLACEMENT_PLAYER_CHANGE,
@@ -907,7 +907,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var write = netMgr.PacketEx(
                 PROTOCOL_TYPE.R_VERSUS_PLACEMENT_MATCH_END,

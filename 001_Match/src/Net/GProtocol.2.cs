@@ -52,7 +52,7 @@ namespace Net
             {
                 return Result.Locked;
             }
-            WaitingUI.Active();
+            WaitingUI.Active(true);
             var packetWriter = netMgr.PacketEx(PROTOCOL_TYPE.R_ACCOUNT_MASTERY_LEVELUP, PACKET_ENCRYPT_TYPE.pET_NONE);
             packetWriter.Serialize(gameIndex);
             packetWriter.Serialize(masterySkillTID);
@@ -95,7 +95,7 @@ namespace Net
             {
                 return Result.Locked;
             }
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packetWriter = netMgr.PacketEx(PROTOCOL_TYPE.R_MASTERY_PAGE_RESET);
             packetWriter.Serialize(masteryPage);
@@ -131,7 +131,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var packetWriter = netMgr.PacketEx(PROTOCOL_TYPE.R_CHALLENGE_MAIN_ENTER);
 
@@ -205,7 +205,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var packetWriter = netMgr.PacketEx(PROTOCOL_TYPE.R_CHALLENGE_LOBBY_ENTER);
 
@@ -325,7 +325,7 @@ namespace Net
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             var packetWriter = netMgr.PacketEx(PROTOCOL_TYPE.R_CHALLENGE_WEEKLY_USER_RANK);
             packetWriter.Serialize(curPage);

@@ -595,7 +595,7 @@ namespace Net
             {
                 QuickMatchManager manager = Singleton<QuickMatchManager>.Inst;
                 if (manager == null) return;
-                if (id == AlarmBox.ButtonID.OK)
+                if (id == AlarmBox.ButtonID.Ok)
                 {
                     OnSend_N_CHAMP_INVITE_ANSWER();
                     GProtocol.OnSend_R_CHAMP_JOININFO(ChampInfo.roomID, ChampInfo.password);

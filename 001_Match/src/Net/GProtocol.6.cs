@@ -16,10 +16,8 @@ using UnityEngine;
 
 using Global;
 using Lightbox;
-using WebReq = Net.Web.Request;
 using Net.Db;
 using Browser;
-using Net.Packet;
 
 #region Dev protocol
 namespace Net
@@ -885,7 +883,7 @@ namespace Net
                 }
 
                 // 인덱스 조정.
-                if ((int)seriesType < (int)LeagueSeason.SeriesType.PS4)
+                if ((int)seriesType < (int)LeagueSeason.SeriesType.PostSeason_S)
                 {
                     // The series type steps back up by one unless it is already PS4 or later. For
                     // a reported k, Next gets k again when k-1 is below PS4; otherwise it stays at

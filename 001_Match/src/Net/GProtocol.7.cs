@@ -460,7 +460,7 @@ namespace Net
 
                 // Training types are read in index order from 0 up to Training.Type.Count - 1.
                 // Each enable byte is stored through SetAddStat under the given statKey.
-                for(byte active = 0; active < (byte) Training.Type.Count; ++active)
+                for(byte active = 0; active < (byte) MyClub.Training.Type.Count; ++active)
                 {
                     byte addStat = active;
                     byte enable = reader.ReadByte();
@@ -536,7 +536,7 @@ namespace Net
                 data.batter_pos = reader.ReadByte();
                 data.batter_idx = reader.ReadByte();
 
-                for (byte active = 0; active < (byte)Training.Type.Count; ++active)
+                for (byte active = 0; active < (byte)MyClub.Training.Type.Count; ++active)
                 {
                     byte enable = reader.ReadByte();
 
@@ -894,7 +894,7 @@ namespace Net
 
                     for(int i=0; i<3; i++)
                     {
-                        player = Instance.gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ROUTINE_COUNT_1 + i));
+                        player = Instance.gameMgr.playerMgr.GetPlayer((E_PLAYER_POSITION)(E_PLAYER_POSITION.ePP_RUNNER_1B + i));
                         if(player != null)
                         {
                             count1Ids[i] = player.cardTID;
@@ -1007,7 +1007,7 @@ namespace Net
         private static Result OnSend_N_INGAME_HOLDCONDITION(PROTOCOL_TYPE protocol, FieldType fieldType)
         {
             PacketWriter pw = netMgr.PacketEx(protocol, PACKET_ENCRYPT_TYPE.pET_NONE);
-            int sendHoldCondition = fieldType == FieldType.AWAY ? Instance.gameMgr.gameRecorder.awayTeam.holdCondition : Instance.gameMgr.gameRecorder.homeTeam.holdCondition;
+            int sendHoldCondition = fieldType == FieldType.Away ? Instance.gameMgr.gameRecorder.awayTeam.holdCondition : Instance.gameMgr.gameRecorder.homeTeam.holdCondition;
 
             pw.Serialize((byte)fieldType);
             pw.Serialize(sendHoldCondition);

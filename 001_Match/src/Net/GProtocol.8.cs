@@ -179,7 +179,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_DAILY_INFO, PACKET_ENCRYPT_TYPE.pET_NONE);
             return packet.SendPacketEx(false) == false ? Result.Failed : Result.OK;
@@ -228,7 +228,7 @@ namespace Net {
             if (Packet.Lock(PROTOCOL_TYPE.R_MISSION_DAILY_RECV_REWARD) == false) {
                 return Result.Locked;
             }
-            WaitingUI.Active();
+            WaitingUI.Active(true);
             PacketWriter pw = netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_DAILY_RECV_REWARD, PACKET_ENCRYPT_TYPE.pET_NONE);
             int count = lst.Count;
             pw.Serialize((byte)count);
@@ -290,7 +290,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_DAILY_RECV_RESET, PACKET_ENCRYPT_TYPE.pET_NONE);
             return packet.SendPacketEx(false) == false ? Result.Failed : Result.OK;
@@ -367,7 +367,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_GROW_REWARD, PACKET_ENCRYPT_TYPE.pET_NONE);
             packet.Serialize(seasonTID);
@@ -437,7 +437,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_INFO, PACKET_ENCRYPT_TYPE.pET_NONE);
             return packet.SendPacketEx(false) == false ? Result.Failed : Result.OK;
@@ -481,7 +481,7 @@ namespace Net {
                 return Result.Failed;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_REWARD, PACKET_ENCRYPT_TYPE.pET_NONE);
             // The count is written from the same list that the loop walks, so the count and the
@@ -621,7 +621,7 @@ namespace Net {
                     if (stat.addStatData == null) {
                         continue;
                     }
-                    if (stat.addStatData.statType < PlayerSkillStat.None) {
+                    if (stat.addStatData.statType < PlayerDetailStat.None) {
                         continue;
                     }
                     if (stat.addStatData.statValue < 0) {
@@ -642,7 +642,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MYCLUB_INFO, PACKET_ENCRYPT_TYPE.pET_NONE);
             return packet.SendPacketEx(false) == false ? Result.Failed : Result.OK;
@@ -737,7 +737,7 @@ namespace Net {
                     }
                     #endregion
 
-                    Net.PlayerBase player = myClubMgr.roster.BuildToInven(index, masterTID);
+                    PlayerBase player = myClubMgr.roster.BuildToInven(index, masterTID);
                     if (player != null) {
                         player.useStamina = useStamina;
                         player.fatigue = fatigue;
@@ -913,7 +913,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MYCLUB_CREATE, PACKET_ENCRYPT_TYPE.pET_NONE);
             // The team group goes out as a single byte, which is the whole request body.
@@ -948,7 +948,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MYCLUB_FARM_EXTEND, PACKET_ENCRYPT_TYPE.pET_NONE);
             packet.Serialize(currentStorageSize);
@@ -991,7 +991,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MYCLUB_INVENTORY_EXTEND, PACKET_ENCRYPT_TYPE.pET_NONE);
             packet.Serialize(currentInvenSize);
@@ -1028,7 +1028,7 @@ namespace Net {
                 return Result.Locked;
             }
 
-            WaitingUI.Active();
+            WaitingUI.Active(true);
 
             PacketWriter packet = netMgr.PacketEx(PROTOCOL_TYPE.R_MYCLUB_FARM_REGIST, PACKET_ENCRYPT_TYPE.pET_NONE);
             packet.Serialize((byte)lst.Count);

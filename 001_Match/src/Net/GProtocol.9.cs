@@ -1103,7 +1103,7 @@ public static partial class GProtocol {
 				card.MyClubAddStat(MyClub.PlayerStatus.Attribute, card.myClubInfo.attribute.GetStat());
 
 				// Condition is applied for the current day of the week from Utility.dayOfWeek.
-				card.ApplyCondition(carCondition, 0, Utility.dayOfWeek);
+				card.ApplyCondition(carCondition, 0, Manage.Utility.dayOfWeek);
 			}
 
 			// These two fields lie between the card data and the balances and must be read before

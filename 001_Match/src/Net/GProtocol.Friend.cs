@@ -1032,7 +1032,7 @@ namespace Net
 
 				// A weather icon of 0 or less gives MATCH_START, anything above gives PLAY; for
 				// example, icon 2 gives PLAY.
-				LeagueSeason.MatchState mOldState = 0 >= curWeatherIcon ? LeagueSeason.MatchState.MATCH_START : LeagueSeason.MatchState.PLAY;
+				LeagueSeason.MatchState mOldState = 0 >= curWeatherIcon ? LeagueSeason.MatchState.Waiting : LeagueSeason.MatchState.Playing;
 				leagueSchedule.Start (leagueMgr.leagueInfo.leagueTeamTID, leagueMgr.leagueInfo.leagueLevel);
 				leagueSchedule.Reset (type, seriesRound, mOldState);
 				leagueSchedule.Result (earlyFinish, week, isPlayoffProgress);

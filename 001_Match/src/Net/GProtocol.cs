@@ -217,8 +217,8 @@ namespace Net
             GameSetting.UpdateSetting(SettingType.SkinTime, (int) Manage.Skin.Utility.GetCurrentSkinTime());
             // Any nonzero byte means created: 0 gives CreateState.None, while 1 or 2 give Created.
             // The league flag on the next line follows the same rule.
-            myClubMgr.SetCreate((myClubCreated <= 0) ? MyClub.CreateState.None : MyClub.CreateState.Created);
-            leagueMgr.OnCreateState((leagueCreated <= 0) ? League.CreateState.None : League.CreateState.Created);
+            myClubMgr.SetCreate((myClubCreated <= 0) ? MyClub.CreateState.NotCreate : MyClub.CreateState.WasCreated);
+            leagueMgr.OnCreateState((leagueCreated <= 0) ? League.CreateState.NotCreate : League.CreateState.WasCreated);
             champMgr.customMode.JoinRoom(customRoomID);
             Manage.Utility.dayOfWeek = dayOfWeek;
             // The timer is started with the server's remaining seconds before the MyClub condition

@@ -12,10 +12,8 @@ using Manager.Data;
 using Manage.Listener;
 using Manage.Notification;
 using Manage.Account;
-using Manage.Net;
 using Manage.Security;
 using Manage.Web;
-using Manage.Utility;
 using Manage.FBInvite;
 using Manage.Tips;
 

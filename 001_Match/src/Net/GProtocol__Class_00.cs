@@ -78,7 +78,7 @@ namespace Net
             for( var i = 0; i < pitcherRecordCnt; i++ )
             {
                 writer.Serialize( myTeamRecord.pitcherRecords[i].cardTID );
-                for( var j = 0; j < (int)PitcherRecord.Type.Max; j++ )
+                for( var j = 0; j < (int)PitcherRecord.Type.RecordMax; j++ )
                 {
                     writer.Serialize( (short)myTeamRecord.pitcherRecords[i].record[j] );
                 }
@@ -897,11 +897,11 @@ namespace Net
             statistic.pitcherRec.SetTeamTID(statistic.teamTID);
             statistic.batterRec.SetTeamTID(statistic.teamTID);
 
-            int pitcherCount = (int)PitcherRecord.Type.Max;
+            int pitcherCount = (int)PitcherRecord.Type.RecordMax;
             for( var i = 0; i < pitcherCount; ++i )
             {
                 var pitcherRecordCount = reader.ReadInt32();
-                if( i < (int)PitcherRecord.Type.Max ) statistic.pitcherRec.SetRecord( (PitcherRecord.Type)i, pitcherRecordCount );
+                if( i < (int)PitcherRecord.Type.RecordMax ) statistic.pitcherRec.SetRecord( (PitcherRecord.Type)i, pitcherRecordCount );
             }
 
             int batterCount = 18;

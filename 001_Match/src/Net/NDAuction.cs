@@ -11,7 +11,7 @@ namespace Net
     public class AuctionGoodsInfo
     {
         public long tradeNo;
-        public User.PlayerBase playerBase;
+        public PlayerBase playerBase;
 
         public long minPrice;
         public long maxPrice;

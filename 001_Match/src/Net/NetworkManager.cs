@@ -11,6 +11,9 @@ using UnityEngine;
 //          receiver registered for their family: PROTOCOL_TYPE, PROTOCOL_TYPE_AX or PROTOCOL_TYPE_CHX. Connect results come the same way.
 public class NetworkManager
 {
+	//-- the one manager (Singleton<NetworkManager>.Inst)
+	public static NetworkManager Inst { get { return Singleton<NetworkManager>.Inst; } }
+
 	class Connection
 	{
 		public Connection(SERVER_TYPE type)

@@ -7,7 +7,8 @@ namespace QuickMatch
 {
 	public enum Mode
 	{
-		vsCom = 0,
+		Practice = 0,
+		vsCom,
 		vsUser,
 		vsFriend,
 		Max
@@ -24,6 +25,10 @@ namespace QuickMatch
 		Random,
 
 		Random_Search,
+
+		Random_Waiting,
+
+		Random_RequestCancel,
 
 		Random_ChangeLineup,
 

@@ -19,6 +19,8 @@ namespace Unit
 			set { uiScrollRect = value; isInit = false; }
 		}
 
+		public ScrollRect scrollRect { get { return uiScrollRect; } }
+
 		public int count { get { return items.Count; } }
 
 		public void Init()
@@ -52,6 +54,26 @@ namespace Unit
 				item = go.AddComponent<T>();
 
 			return item;
+		}
+
+		//-- the item at index (in the order they were added); null when out of range
+		public T FindItem<T>(int index) where T : Component
+		{
+			if (index < 0 || items.Count <= index || null == items[index])
+				return null;
+
+			return items[index].GetComponent<T>();
+		}
+
+		//-- back to the start of the content (top / left)
+		public void ResetPosition()
+		{
+			if (null == uiScrollRect)
+				return;
+
+			uiScrollRect.velocity = Vector2.zero;
+			uiScrollRect.verticalNormalizedPosition = 1f;
+			uiScrollRect.horizontalNormalizedPosition = 0f;
 		}
 
 		public void RemoveAll()

@@ -6,6 +6,7 @@ namespace User
 	public class EmblemManager
 	{
 		private List<EmblemBase> lstEmblem = new List<EmblemBase>();
+		private int currentTID;
 
 		//-- an emblem the server lists; a second entry of the same TID replaces the first
 		public void Add(EmblemBase emblem)
@@ -18,6 +19,40 @@ namespace User
 				lstEmblem[index] = emblem;
 			else
 				lstEmblem.Add(emblem);
+		}
+
+		public bool isContain(int tid)
+		{
+			return lstEmblem.Exists(e => e.TID == tid);
+		}
+
+		//-- the emblem in use (the load's emblem TID)
+		public void SetCurrent(int tid)
+		{
+			currentTID = tid;
+		}
+
+		public int GetCurrentTID()
+		{
+			return currentTID;
+		}
+
+		//-- the reply to an equip request: the emblem's new state and time; an equipped emblem becomes the one in use
+		public void Equip(int tid, bool equip, short remainTime, int updateTime)
+		{
+			EmblemBase old = lstEmblem.Find(e => e.TID == tid);
+			Add(new EmblemBase(tid, equip, (null != old) && old.isGrade, remainTime, updateTime));
+
+			if (!equip)
+				return;
+
+			for (int i = 0; i < lstEmblem.Count; ++i)
+			{
+				EmblemBase other = lstEmblem[i];
+				if (other.TID != tid && other.isEquip)
+					lstEmblem[i] = new EmblemBase(other.TID, false, other.isGrade, other.remainTime, other.updateTime);
+			}
+			SetCurrent(tid);
 		}
 
 		//-- drops the emblems whose time has run out (called on every scene change); returns how many went

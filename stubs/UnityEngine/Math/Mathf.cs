@@ -28,6 +28,7 @@ namespace UnityEngine
 
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
+		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 
 		public static float Clamp(float value, float min, float max)
 		{

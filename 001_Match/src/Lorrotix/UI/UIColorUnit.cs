@@ -21,6 +21,8 @@ namespace Lorrotix.UI
 			Custom7,
 			Custom8,
 			Custom9,
+			GREEN,
+			WHITE,
 		}
 		[SerializeField, HideInInspector] State mState;    // 選択状態
 		[SerializeField, HideInInspector] int mID;         // IDテーブルの参照

@@ -1,0 +1,4 @@
+//-- Desc : imported with "using static" by QuickMatchSceneUI; nothing of it is used
+public static class Boxscore
+{
+}

@@ -1,0 +1,4 @@
+//-- Desc : a state of the login sequence, driven by TStateManager<LoginSequence>
+public interface ILoginSequence : IState
+{
+}

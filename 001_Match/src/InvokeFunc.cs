@@ -1,0 +1,4 @@
+/// <summary>
+/// Delayed callback run by DInvoke / DInvokeManager.
+/// </summary>
+public delegate void InvokeFunc();

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+
+namespace League
+{
+	//-- Desc : helpers of the league mode: the league's teams and rosters, the match preparation and the derby bracket
+	public static class Utility
+	{
+		const int KBO_TEAM_TID_BASE		= 201800;	//!< 리그 팀 TID = BASE + 번호(1부터).
+		const int KBO_TEAM_COUNT		= 10;		//!< 리그 팀 수.
+		const int HR_DERBY_ENTRANT_COUNT	= 8;	//!< 홈런더비 참가 수.
+
+		static LeagueManager leagueMgr { get { return Singleton<LeagueManager>.Inst; } }
+
+		//-- a league team with the table lineup of teamTID; it joins the league's teams (null: no lineup)
+		public static LeagueSeason.Team BuildKBOLeagueTeam(int teamTID, bool isUser)
+		{
+			Roster roster = BuildLeagueRoster(teamTID);
+			if (null == roster)
+			{
+				return null;
+			}
+
+			LeagueSeason.Team team = new LeagueSeason.Team(teamTID, 0, 0, isUser);
+			team.SetTeamRoster(roster);
+			leagueMgr.teamMgr.AddTeam(team);
+			return team;
+		}
+
+		//-- every other league team (with a table lineup) as an AI team; false when one fails to build
+		public static bool BuildKBOLeagueAITeam(int userTeamTID)
+		{
+			for (int i = 1; i <= KBO_TEAM_COUNT; i++)
+			{
+				int teamTID = KBO_TEAM_TID_BASE + i;
+				if (teamTID == userTeamTID || null == LeagueLineupTBL.GetData(teamTID))
+				{
+					continue;
+				}
+
+				if (null == BuildKBOLeagueTeam(teamTID, false))
+				{
+					return false;
+				}
+			}
+
+			return true;
+		}
+
+		//-- the table roster of a league team (lineup and farm players)
+		public static Roster BuildLeagueRoster(int teamTID)
+		{
+			return RosterFactory.BuildRoster_LeagueTeam(teamTID);
+		}
+
+		//-- the user's streak records of a league match: the user's team must be in the match
+		public static bool BuildUserStreakRecords(Match.DataManager matchDataMgr)
+		{
+			return null != matchDataMgr && null != matchDataMgr.teamMgr.GetUserTeam();
+		}
+
+		//-- the league records of one side's players: the side and its league team must be known
+		public static bool BuildLeaguePlayerRecords(Match.DataManager matchDataMgr, FieldType fieldType)
+		{
+			if (null == matchDataMgr)
+			{
+				return false;
+			}
+
+			Match.TeamInfo teamInfo = matchDataMgr.teamMgr.GetTeam(fieldType);
+			if (null == teamInfo)
+			{
+				return false;
+			}
+
+			return null != leagueMgr.teamMgr.FindTeam(teamInfo.teamTID);
+		}
+
+		//-- the play module of a league match's play type (quick/none: no module)
+		public static Match.PlayModuleType GetModuleType(Match.PlayType playType)
+		{
+			switch (playType)
+			{
+				case Match.PlayType.Play:		return Match.PlayModuleType.SinglePlay;
+				case Match.PlayType.View:		return Match.PlayModuleType.SingleView;
+				case Match.PlayType.Highlight:	return Match.PlayModuleType.SingleHighlight;
+				default:						return Match.PlayModuleType.None;
+			}
+		}
+
+		//-- the derby bracket: the first round pairs the entrants by seed (1-8, 4-5, 2-7, 3-6)
+		public static List<LeagueHomerunTournament> GetHomerunTournamentList()
+		{
+			List<LeagueHomerunTournament> list = new List<LeagueHomerunTournament>();
+			int[] seeds = { 1, 4, 2, 3 };
+			for (int i = 0; i < seeds.Length; i++)
+			{
+				list.Add(new LeagueHomerunTournament(1, i + 1, seeds[i], HR_DERBY_ENTRANT_COUNT + 1 - seeds[i]));
+			}
+
+			return list;
+		}
+	}
+}

@@ -1,0 +1,251 @@
+using UnityEngine;
+
+namespace LeagueSeason
+{
+	/// <summary>
+	/// 시즌 일정 진행 : 페넌트레이스, 포스트시즌, 경기 시작/결과와 플레이 방식.
+	/// 리그와 마이클럽 시즌이 함께 쓴다.
+	/// </summary>
+	public class ScheduleManager
+	{
+		public ScheduleManager() : this(new TeamManager())
+		{
+		}
+
+		public ScheduleManager(TeamManager teamMgr, Match.GameMode gameMode = Match.GameMode.League)
+		{
+			this.teamMgr = teamMgr;
+			matchDataMgr = new Match.DataManager(gameMode);
+			scheduleInfo = new ScheduleInfo();
+			pennantRace = new PennantRace();
+			postSeason = new PostSeason();
+			teamRanking = new TeamRankingEx();
+			playType = Match.PlayType.Play;
+			playTypeBegin = Match.PlayType.Play;
+			playStyle = Match.PlayStyle.All;
+			playInning = 9;
+		}
+
+		public TeamManager teamMgr { get; private set; }
+		public Match.DataManager matchDataMgr { get; private set; }
+		public ScheduleInfo scheduleInfo { get; private set; }
+		public PennantRace pennantRace { get; private set; }
+		public PostSeason postSeason { get; private set; }
+		public TeamRankingEx teamRanking { get; private set; }
+		public PlayerAwardManager playerAwardMgr { get; private set; } = new PlayerAwardManager();	//!< 선수 수상 내역
+		public IScheduler scheduleMaker { get; private set; }				//!< 일정 생성기.
+		public IPosPointCalculator posPointCalculator { get; private set; }	//!< 포지션 포인트 계산기.
+
+		public bool isValid { get; private set; }
+		public bool isQuickPlay { get; private set; }
+		public MatchState matchState { get; private set; }
+
+		public Match.PlayType playTypeBegin { get; private set; }
+		public Match.PlayType playType { get; private set; }
+		public Match.PlayStyle playStyle { get; private set; }
+		public int playInning { get; private set; }		//!< PlayTypeSettingTBL TID.
+		public int passInning { get; private set; }		//!< 건너뛴 이닝 수.
+
+		public SeriesType seriesType { get { return scheduleInfo.seriesType; } }
+		public int roundNumber { get { return scheduleInfo.roundNumber; } }
+		public int level { get { return scheduleInfo.level; } }
+		public int userTeamTID { get { return scheduleInfo.userTeamTID; } }
+		public Team userTeam { get { return teamMgr.FindTeam(userTeamTID); } }
+		public int maxTeamCount { get { return teamMgr.teamCount; } }
+		public bool isPennantRace
+		{
+			get { return SeriesType.PennantRace == seriesType || SeriesType.PennantResult == seriesType; }
+		}
+
+		MatchPlaying matchPlaying
+		{
+			get { return isPennantRace ? pennantRace.matchPlaying : postSeason.matchPlaying; }
+		}
+
+		//////////////////////////////////////////////////////////////////////////
+		// 시즌 진행
+
+		public void Start(int userTeamTID, int level, bool isQuickPlay = false)
+		{
+			scheduleInfo.Clear();
+			scheduleInfo.Start(userTeamTID, level);
+			pennantRace.Clear();
+			postSeason.Clear();
+			this.isQuickPlay = isQuickPlay;
+			matchState = MatchState.Waiting;
+			isValid = true;
+		}
+
+		public void Set(SeriesType type, int level, int round)
+		{
+			scheduleInfo.SetLevel(level);
+			scheduleInfo.Reset(type, round);
+		}
+
+		public void Reset(SeriesType type, int round = 1, MatchState state = MatchState.Waiting)
+		{
+			scheduleInfo.Reset(type, round);
+			matchState = state;
+			if (SeriesType.PennantRace == type && !pennantRace.isValid && null != scheduleMaker)
+			{
+				if (!pennantRace.Initialize(this))
+					Debug.LogError("[LeagueSeason::ScheduleManager] pennant-race initialize failed!");
+			}
+		}
+
+		//!< 다음 진행(시리즈, 라운드). 결과 대기가 아니면 바로 넘어간다.
+		public void Next(SeriesType type, int round, bool isResult = false)
+		{
+			scheduleInfo.SetNext(type, round);
+			if (!isResult)
+				Reset(type, round);
+		}
+
+		public void Result(int matchResult)
+		{
+			scheduleInfo.SetResult(matchResult);
+		}
+
+		public void Result(int matchResult, int round, bool isPostSeason)
+		{
+			scheduleInfo.SetResult(matchResult, isPostSeason);
+			if (0 < round)
+				scheduleInfo.SetNext(scheduleInfo.nextSeriesType, round);
+		}
+
+		public void SetHRDerby(int index)
+		{
+			scheduleInfo.SetHRDerby(index);
+		}
+
+		public void SetAllStar(int index)
+		{
+			scheduleInfo.SetAllStar(index);
+		}
+
+		public void SetUserAllStarTeamID(int teamTID)
+		{
+			scheduleInfo.SetUserAllStarTeamID(teamTID);
+		}
+
+		public bool IsUserTeam(int teamTID)
+		{
+			return scheduleInfo.IsUserTeam(teamTID);
+		}
+
+		//!< 팀 기록을 비우고 순위표를 다시 만든다. (팀 정보를 받은 뒤)
+		public void InitSeasonTeamRecords()
+		{
+			teamRanking.Clear();
+			foreach (Team team in teamMgr.teams)
+			{
+				team.recordInfo.Reset();
+				team.recordInfoPS.Reset();
+				teamRanking.Add(team.rankInfo);
+			}
+			teamRanking.ApplyRanking();
+		}
+
+		public bool RefreshAwardPlayers(bool isForce)
+		{
+			if (!isValid)
+				return false;
+			if (isForce)
+				teamRanking.ApplyRanking();
+			return true;
+		}
+
+		//////////////////////////////////////////////////////////////////////////
+		// 라운드 / 시리즈
+
+		public bool ApplyNextRound()
+		{
+			if (isPennantRace)
+				return pennantRace.isValid && pennantRace.ApplyNextRound(this);
+			return postSeason.isValid && postSeason.ApplyNextRound(seriesType, roundNumber);
+		}
+
+		public bool ApplyPostSeason()
+		{
+			if (!postSeason.Initialize(this))
+				return false;
+			return postSeason.ApplyNextSeries(this, SeriesType.PostSeason_C);
+		}
+
+		public bool ApplyNextSeries(SeriesType type)
+		{
+			return postSeason.ApplyNextSeries(this, type);
+		}
+
+		public MatchSchedule GetMatchSchedule(SeriesType type, int index)
+		{
+			if (SeriesType.PennantRace == type || SeriesType.PennantResult == type)
+				return pennantRace.matchSchedule;
+			return postSeason.GetMatchSchedule(type, index);
+		}
+
+		public MatchPlay GetUserMatchPlay()
+		{
+			MatchPlaying playing = matchPlaying;
+			if (null == playing || null == playing.roundMatches)
+				return null;
+			MatchPlay play = playing.FindMatchPlayByTeamID(userTeamTID);
+			if (null == play && 0 < scheduleInfo.userAllStarTeamTID)
+				play = playing.FindMatchPlayByTeamID(scheduleInfo.userAllStarTeamTID);
+			return play;
+		}
+
+		public int GetMatchNo()
+		{
+			MatchPlay play = GetUserMatchPlay();
+			return (null != play) ? play.gameNo : 0;
+		}
+
+		public int GetMatchPlayNo()
+		{
+			return pennantRace.isValid ? pennantRace.GetMatchPlayNo(userTeamTID) : 0;
+		}
+
+		//////////////////////////////////////////////////////////////////////////
+		// 경기
+
+		public void ApplyPlayType(Match.PlayType begin, Match.PlayType type, Match.PlayStyle style = Match.PlayStyle.All)
+		{
+			playTypeBegin = begin;
+			playType = type;
+			playStyle = style;
+			isQuickPlay = (Match.PlayType.Quick == type);
+			// 시작과 다른 방식으로 바뀌었으면 마지막 4이닝만 진행한다.
+			playInning = (begin == type) ? 9 : 4;
+			passInning = (begin == type) ? 0 : 5;
+		}
+
+		//!< 경기 상태 : Playing 경기 시작, Finish 경기 결과, Result 라운드 결과.
+		public void OnMatchState(MatchState state)
+		{
+			matchState = state;
+			MatchPlaying playing = matchPlaying;
+			if (null == playing || null == playing.roundMatches)
+				return;
+
+			switch (state)
+			{
+				case MatchState.Playing:
+					if (!playing.IsRoundEnd())
+						playing.ApplyMatchStart(matchDataMgr, scheduleInfo, teamMgr);
+					break;
+				case MatchState.Finish:
+					playing.ApplyMatchResult(matchDataMgr, isPennantRace, posPointCalculator);
+					break;
+				case MatchState.Result:
+					if (playing.IsRoundEnd())
+					{
+						playing.ApplyRoundResult(teamMgr, isPennantRace);
+						if (isPennantRace)
+							playing.ApplyRoundRanking(teamRanking);
+					}
+					break;
+			}
+		}
+	}
+}

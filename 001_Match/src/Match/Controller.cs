@@ -1,0 +1,7 @@
+namespace Match
+{
+	//-- Desc : one input controller of the match (GameController holds them)
+	public class Controller
+	{
+	}
+}

@@ -1,0 +1,72 @@
+namespace Match
+{
+	//-- Desc : holds the play module of the match and switches it (e.g. play → highlight at the next inning)
+	public class GameModule
+	{
+		private GameManager gameMgr;
+		private Module module;
+		private PlayModuleType nextInningModuleType = PlayModuleType.None;
+
+		public PlayModuleType moduleType { get; private set; }
+		public PlayModuleType nextModuleType { get; private set; }	//!< None : no change queued
+
+		public GameModule(GameManager gm)
+		{
+			gameMgr = gm;
+			moduleType = PlayModuleType.None;
+			nextModuleType = PlayModuleType.None;
+		}
+
+		public void Change(PlayModuleType type, bool force, GameStateType state)
+		{
+			if (!force && module != null && type == moduleType) return;
+			if (module != null) module.Destroy();
+
+			module = Create(type);
+			if (module != null) module.Initialize(gameMgr);
+			moduleType = type;
+			nextModuleType = type;
+			nextInningModuleType = PlayModuleType.None;
+		}
+
+		public void SetNextModule(PlayModuleType type) { nextModuleType = type; }
+		public void SetNextInningModule(PlayModuleType type) { nextInningModuleType = type; }
+
+		//-- Desc : the module queued for the next inning becomes the next module
+		public void OnChangeInning()
+		{
+			if (nextInningModuleType != PlayModuleType.None)
+				nextModuleType = nextInningModuleType;
+		}
+
+		//-- Desc : at the end of a turn the queued module takes over
+		public void OnChange()
+		{
+			if (nextModuleType != PlayModuleType.None && nextModuleType != moduleType)
+				Change(nextModuleType, false, gameMgr.GetGameState());
+		}
+
+		public void Enter(GameStateType state) { if (module != null) module.OnEnter(state); }
+		public void Update(GameStateType state) { if (module != null) module.OnUpdate(state); }
+		public void Exit(GameStateType state) { if (module != null) module.OnExit(state); }
+
+		private static Module Create(PlayModuleType type)
+		{
+			switch (type)
+			{
+				case PlayModuleType.SinglePlay: return new SinglePlayModule();
+				case PlayModuleType.SingleView: return new SingleViewModule();
+				case PlayModuleType.SingleHighlight: return new SingleHighlightModule();
+				case PlayModuleType.NetPlay: return new NetPlayModule();
+				case PlayModuleType.NetView: return new NetViewModule();
+				case PlayModuleType.NetHighlight: return new NetHighlightModule();
+				case PlayModuleType.SingleDailyHomerunRace:
+				case PlayModuleType.SingleWeeklyHomerunRace: return new SingleDailyHomerunraceModule();
+				case PlayModuleType.SingleDailyExInning:
+				case PlayModuleType.SingleWeeklyExInning: return new SingleDailyExInningModule();
+				case PlayModuleType.SingleTutorial: return new SingleTutorialModule();
+			}
+			return null;
+		}
+	}
+}

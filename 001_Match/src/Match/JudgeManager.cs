@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Match
+{
+	//-- Desc : the four umpires (home plate, 1B, 2B, 3B): created with the match, updated each fixed step, signal the calls
+	public class JudgeManager
+	{
+		private static readonly E_PLAYER_POSITION[] roles =
+		{
+			E_PLAYER_POSITION.ePP_JUDGE_H, E_PLAYER_POSITION.ePP_JUDGE_1B, E_PLAYER_POSITION.ePP_JUDGE_2B, E_PLAYER_POSITION.ePP_JUDGE_3B,
+		};
+
+		private GameManager gameMgr;
+		private Dictionary<E_PLAYER_POSITION, Judge> judges = new Dictionary<E_PLAYER_POSITION, Judge>();
+
+		public JudgeManager(GameManager gm)
+		{
+			gameMgr = gm;
+		}
+
+		//-- Desc : a simulated match has no umpires on the field
+		public bool Initialize(bool simulator)
+		{
+			judges.Clear();
+			if (simulator) return true;
+
+			foreach (E_PLAYER_POSITION role in roles)
+			{
+				Judge judge = new Judge(gameMgr);
+				if (judge.Initialize(role, CreateObject(role)))
+					judges[role] = judge;
+			}
+			return true;
+		}
+
+		public Judge GetJudge(E_PLAYER_POSITION role)
+		{
+			Judge judge;
+			return judges.TryGetValue(role, out judge) ? judge : null;
+		}
+
+		public void Update()
+		{
+			foreach (Judge judge in judges.Values) judge.Update();
+		}
+
+		public void Pause()
+		{
+			foreach (Judge judge in judges.Values) judge.Pause();
+		}
+
+		public void UnPause()
+		{
+			foreach (Judge judge in judges.Values) judge.UnPause();
+		}
+
+		public void Reset()
+		{
+			foreach (Judge judge in judges.Values) judge.Reset();
+		}
+
+		//-- Desc : the umpire of the base the runner was going to signals out or safe
+		public void JudgeRunnerOut(bool isOut, BaseType targetBase)
+		{
+			Judge judge = GetJudge(GetBaseJudgeRole(targetBase));
+			if (judge != null) judge.SetOut(isOut);
+		}
+
+		private static E_PLAYER_POSITION GetBaseJudgeRole(BaseType targetBase)
+		{
+			switch (targetBase)
+			{
+				case BaseType.Base_1: return E_PLAYER_POSITION.ePP_JUDGE_1B;
+				case BaseType.Base_2: return E_PLAYER_POSITION.ePP_JUDGE_2B;
+				case BaseType.Base_3: return E_PLAYER_POSITION.ePP_JUDGE_3B;
+				default: return E_PLAYER_POSITION.ePP_JUDGE_H;
+			}
+		}
+
+		//-- Desc : the umpire's object: an animator with the umpire controller and the Root_Dummy bone Judge looks for
+		private GameObject CreateObject(E_PLAYER_POSITION role)
+		{
+			GameObject go = new GameObject(role.ToString());
+			Animator animator = go.AddComponent<Animator>();
+			if (gameMgr.resourceCacheMgr != null)
+				animator.runtimeAnimatorController = gameMgr.resourceCacheMgr.FindSrcAnimator(role, false) as RuntimeAnimatorController;
+			GameObject root = new GameObject("Root_Dummy");
+			root.transform.SetParent(go.transform);
+			return go;
+		}
+	}
+}

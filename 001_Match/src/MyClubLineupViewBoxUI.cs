@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 마이클럽 라인업 보기 박스 : 다른 유저의 팀 (이름, 팀, 라인업) 과 대전 전적 (액션 / 하이라이트).
+/// </summary>
+public class MyClubLineupViewBoxUI : UIBase
+{
+	[SerializeField] Text		txtUserName;		//!< 유저 이름.
+	[SerializeField] Text		txtTeamName;		//!< 팀 이름.
+	[SerializeField] Text[]		txtActionRec;		//!< 액션 전적 (Lineup.MyClubVersusRec 순서).
+	[SerializeField] Text[]		txtHighlightRec;	//!< 하이라이트 전적 (Lineup.MyClubVersusRec 순서).
+
+	private static Lineup.VersusViewSetInfo shared = new Lineup.VersusViewSetInfo();
+
+	public Lineup.VersusViewSetInfo setInfo { get; private set; }
+
+	#region OPEN/CLOSE
+	/// <summary>
+	/// 채워서 Open 에 넘기는 공용 정보.
+	/// </summary>
+	public static Lineup.VersusViewSetInfo GetSetInfo()
+	{
+		return shared;
+	}
+
+	public static MyClubLineupViewBoxUI Open(Lineup.VersusViewSetInfo setInfo)
+	{
+		MyClubLineupViewBoxUI instance = MainUI.ActiveUI<MyClubLineupViewBoxUI>(UI.MyClubLineupViewBoxUI, new UIResc("MyClub", "MyClubLineupViewBoxUI"), 920);
+		if (null != instance)
+		{
+			instance.Init();
+			instance.Apply(setInfo ?? shared);
+			instance.SetActive(true);
+		}
+		return instance;
+	}
+
+	public static void Close()
+	{
+		MyClubLineupViewBoxUI instance = MainUI.GetUI<MyClubLineupViewBoxUI>(UI.MyClubLineupViewBoxUI);
+		if (null != instance)
+			instance.SetActive(false);
+	}
+	#endregion
+
+	public override bool Shuts()
+	{
+		OnClickClose();
+		return true;
+	}
+
+	public void Apply(Lineup.VersusViewSetInfo info)
+	{
+		setInfo = info;
+		if (null != txtUserName) txtUserName.text = (info.account != null) ? info.account.accountName : string.Empty;
+		if (null != txtTeamName) txtTeamName.text = Manage.Utility.GetTeamNameFromTeamTID(info.manageInfo.teamTID);
+		ApplyRecord(txtActionRec, info.actionRec);
+		ApplyRecord(txtHighlightRec, info.highlightRec);
+	}
+
+	static void ApplyRecord(Text[] texts, float[] rec)
+	{
+		if (texts == null)
+			return;
+		for (int i = 0; i < texts.Length; i++)
+		{
+			if (texts[i] == null)
+				continue;
+			if (rec == null || rec.Length <= i)
+				texts[i].text = string.Empty;
+			else if (i == (int)Lineup.MyClubVersusRec.WinRate)
+				texts[i].text = string.Format("{0:0.0}%", rec[i]);
+			else
+				texts[i].text = ((int)rec[i]).ToString();
+		}
+	}
+
+	/// <summary>
+	/// (버튼) 닫기.
+	/// </summary>
+	public void OnClickClose()
+	{
+		SetActive(false);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Net
+{
+	public static partial class GProtocol
+	{
+		static System.Comparison<Match.xChangeData> kj;		// xChangeData.Compare
+	}
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Match;
+
+/// <summary>
+/// 구장 전광판 : 스타디움 오브젝트에 붙는 전광판 (이닝, 점수, 볼/스트라이크/아웃, 타자 이름).
+/// The display prefab comes from StadiumData.display.displayPath; it shows the state of the match on every state.
+/// </summary>
+public class StadiumDisplay : UIBase, IGameStateUI
+{
+	[SerializeField] Text inningText;			//!< inning and top/bottom
+	[SerializeField] Text awayScoreText;
+	[SerializeField] Text homeScoreText;
+	[SerializeField] Text ballCountText;
+	[SerializeField] Text strikeCountText;
+	[SerializeField] Text outCountText;
+	[SerializeField] Text batterNameText;		//!< the batter at bat
+
+	void Refresh()
+	{
+		GameManager gameMgr = Match.Instance.gameMgr;
+		if (null == gameMgr || null == gameMgr.gameInfo)
+			return;
+
+		GameInfo info = gameMgr.gameInfo;
+		SetText(inningText, string.Format("{0}{1}", info.inning, info.inningType == InningType.Top ? "▲" : "▼"));
+		SetText(awayScoreText, info.awayScore.ToString());
+		SetText(homeScoreText, info.homeScore.ToString());
+		SetText(ballCountText, info.ballCount.ToString());
+		SetText(strikeCountText, info.strikeCount.ToString());
+		SetText(outCountText, info.outCount.ToString());
+
+		Match.Team attackTeam = gameMgr.attackTeam;
+		Match.Player batter = (null == attackTeam) ? null : attackTeam.curBatter;
+		SetText(batterNameText, (null == batter) ? string.Empty : batter.name);
+	}
+
+	static void SetText(Text text, string value)
+	{
+		if (null != text)
+			text.text = value;
+	}
+
+	//------------------------------------------------------------------------
+	#region IGameStateUI
+
+	public void OnEnter(GameStateType state)
+	{
+		Refresh();
+	}
+
+	public void OnUpdate(GameStateType state)
+	{
+		Refresh();
+	}
+
+	public void OnExit(GameStateType state)
+	{
+	}
+
+	#endregion
+}

@@ -1,0 +1,5 @@
+//-- Desc : batter's strike zone animation value (nStrikeZone); 0: the plate
+public enum StrikeZone
+{
+	Plate = 0,
+}

@@ -1,0 +1,5 @@
+//-- Desc : batter swing animation (nSwing); 0: none
+public enum SwingType
+{
+	None = 0,
+}
