@@ -36,7 +36,7 @@ public static class Program
 			string[] word = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (word.Length == 0 || word[0].StartsWith("#")) continue;
 			try { Run(word); }
-			catch (Exception e) { Console.WriteLine("host: " + line + ": " + e.Message); }
+			catch (Exception e) { Console.WriteLine("host: " + line + ": " + e); }
 		}
 		Host.ApplicationQuit();
 		return 0;

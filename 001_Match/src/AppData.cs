@@ -1,6 +1,7 @@
 using UnityEngine;
 
-//-- Desc : the app's data: the tables and strings, the sounds, the broadcast queue, and the timers that run while the app runs
+//-- Desc : the app's data: the tables and strings, the sounds, the broadcast queue, the timers that run while the app runs,
+//          and the user's data managers that the login's loads fill
 public static class AppData
 {
 	public static bool isValid { get; private set; }
@@ -24,6 +25,14 @@ public static class AppData
 		Singleton<BroadCastManager>.Inst.Initialize();
 		Singleton<EventTimer>.Inst.Initialize();
 		Singleton<ConditionTimer>.Inst.Initialize();
+
+		Singleton<ItemManager>.Inst.Initialize();
+		Singleton<MissionManager>.Inst.Initialize();
+		Singleton<MyClubManager>.Inst.Initialize();
+		Singleton<QuickMatchManager>.Inst.Initialize();
+		Singleton<ChallengeManager>.Inst.Initialize();
+		Singleton<EventModeManager>.Inst.Initialize();
+		Singleton<ChampionshipManager>.Inst.Initialize();
 		RaldaVo.UHMainManager.Get.init();
 
 		isValid = true;
@@ -45,6 +54,10 @@ public static class AppData
 		if (false == isValid)
 			return;
 
+		Singleton<ChallengeManager>.Inst.Destroy();
+		Singleton<MyClubManager>.Inst.Destroy();
+		Singleton<MissionManager>.Inst.Destroy();
+		Singleton<ItemManager>.Inst.Destroy();
 		Singleton<ConditionTimer>.Inst.Destroy();
 		Singleton<EventTimer>.Inst.Destroy();
 		Singleton<BroadCastManager>.Inst.Destroy();

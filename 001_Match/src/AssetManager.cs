@@ -58,6 +58,10 @@ public class AssetManager : Singleton<AssetManager>
 	{
 		if (mode != BundleMode.patch)
 		{
+			//-- without patching the game servers come from the local Resources/server_config.json
+			if (PatchState.AnalisysPatchList == state)
+				Config.LoadServerConfig();
+
 			isDownloading = false;
 			if (null != onComplete)
 				onComplete();

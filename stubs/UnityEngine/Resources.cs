@@ -43,7 +43,7 @@ namespace UnityEngine
 			if (type == typeof(TextAsset) || (type == typeof(Object) && file != null))
 				return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = name };
 			if (type == typeof(GameObject))
-				return Cloner.Prefab(name);
+				return Cloner.Prefab(name, file);
 			if (typeof(ScriptableObject).IsAssignableFrom(type))
 				return Cloner.Asset(type, file, name);
 			// missing art (sprites, textures, clips, materials, meshes, audio, video) is a blank placeholder

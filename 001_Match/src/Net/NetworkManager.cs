@@ -352,7 +352,7 @@ public class NetworkManager
 			}
 			catch (Exception e)
 			{
-				Debug.LogException(e);
+				UnityEngine.Debug.LogException(e);		// as the engine reports an exception thrown by a script
 			}
 		}
 	}

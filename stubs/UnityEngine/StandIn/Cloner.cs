@@ -14,14 +14,33 @@ namespace UnityEngine.StandIn
 		const int FillDepth = 4;
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
-		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.</summary>
-		internal static GameObject Prefab(string name)
+		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
+
+		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the prefab's script).</summary>
+		internal static GameObject Prefab(string name, string file = null)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
 			prefab = new GameObject(name, typeof(RectTransform)) { asset = true, placeholder = true };
 			Type type = FindClass(name);
 			if (type != null) prefab.AddComponent(type);
+			if (file != null && file.EndsWith(".prefab")) onClickCalls[prefab] = File.ReadAllLines(file);
 			return prefabs[name] = prefab;
+		}
+
+		static void WireOnClick(GameObject clone, string[] lines)
+		{
+			foreach (string line in lines)
+			{
+				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				if (word.Length != 2 || word[0].StartsWith("#")) continue;
+				Transform target = clone.transform.Find(word[0]);
+				Component script = clone.components.FirstOrDefault(c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null);
+				if (target == null || script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[0] + " or " + word[1]);
+				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
+				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
+				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+			}
 		}
 
 		public static Type FindClass(string name)
@@ -64,6 +83,7 @@ namespace UnityEngine.StandIn
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
 			if (source.placeholder)
 				foreach (Component c in clone.components.ToArray()) Fill(c, c, 1, new HashSet<Type> { c.GetType() });
+			if (onClickCalls.TryGetValue(source, out string[] calls)) WireOnClick(clone, calls);
 			clone.transform.SetParent(parent, worldPositionStays);
 			clone.constructing = false;
 			Host.RefreshActivation(clone);
