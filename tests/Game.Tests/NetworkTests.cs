@@ -98,14 +98,9 @@ public class NetworkTests : IDisposable
 		return done();
 	}
 
-	//-- as GProtocol.OnSend_R_ACCOUNT_LOGIN does (GProtocol is not in the build yet)
 	Result SendLogin(string deviceID)
 	{
-		if (!Packet.Lock(PROTOCOL_TYPE.R_ACCOUNT_LOGIN))
-			return Result.Locked;
-		PacketWriter writer = net.PacketEx(PROTOCOL_TYPE.R_ACCOUNT_LOGIN, PACKET_ENCRYPT_TYPE.pET_NONE);
-		writer.SerializeA(deviceID);
-		return !writer.SendPacketEx(false) ? Result.Failed : Result.OK;
+		return GProtocol.OnSend_R_ACCOUNT_LOGIN(deviceID);
 	}
 
 	string Log() { return string.Join("\n", serverLog); }
@@ -117,52 +112,47 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
-	public void LoginRepliesThenPushesTheThreeLoadsInOrderOnTheMainThreadWithTheReplyFileValues()
+	public void TheLoginSceneLogsAGuestInWithThePushedLoadsAndAsksForTheMainMenu()
 	{
 		string gameInfo = Path.Combine(replies, "E_LOAD_GAMEINFO.txt");
 		string expectName = ReplyValue(gameInfo, "str");
 		long expectGold = long.Parse(ReplyValue(gameInfo, "i64", 0));
 		long expectCash = long.Parse(ReplyValue(gameInfo, "i64", 1));
-		Result login = null;
-		string name = null;
-		long gold = -1, cash = -1;
-		byte isNew = 9, isUpdate = 9;
-		bool overflow = true;
-		onRecv = (type, reader) =>
-		{
-			if (type == PROTOCOL_TYPE.A_ACCOUNT_LOGIN)
-			{
-				Packet.Unlock(PROTOCOL_TYPE.R_ACCOUNT_LOGIN);
-				login = new Result(reader);
-				isNew = reader.ReadByte();
-				isUpdate = reader.ReadByte();
-				overflow = reader.isOverflow;
-			}
-			else if (type == PROTOCOL_TYPE.E_LOAD_GAMEINFO)
-			{
-				reader.ReadInt32();
-				name = reader.ReadString();
-				reader.ReadInt32();
-				gold = reader.ReadInt64();
-				cash = reader.ReadInt64();
-			}
-		};
-		Connect();
+		Host.Reset();
+		UnityEngine.Application.persistentDataPath = Path.Combine(replies, "persistent");		// no user on this device yet
+		server = new GameServer(0, replies);
+		server.log = line => serverLog.Enqueue(line);
+		server.Start();
+		net = Singleton<NetworkManager>.Inst;
 
-		Assert.True(SendLogin("guest-0001").isOK);
-		Assert.True(RunUntil(() => got.Count >= 4), "got " + string.Join(",", got) + "\n" + Log());
+		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it
+		UnityEngine.SceneManagement.SceneManager.LoadScene("LoginScene");
+		Host.RunFrames(60);																		// patch-complete, then the connect step waits for a sign-in
+		Config.LoadServerConfig("{\"selectedConfig\":\"LOCAL\",\"serverList\":[{\"type\":\"LOCAL\",\"serverAddress\":\"127.0.0.1\",\"serverPort\":\"" + server.port + "\"}]}");
+		LoginScene scene = UnityEngine.Object.FindObjectOfType<LoginScene>();
+		scene.sceneUI.OnClickGuest();
+		MessageBoxUI.main.OnOk();																// "play as a guest?"
 
-		Assert.Equal(new[] { "A_ACCOUNT_LOGIN", "E_LOAD_GAMEINFO", "E_LOAD_ITEMINFO", "E_LOAD_MISSION_GROW" }, got);
-		Assert.False(offMainThread);
-		Assert.True(login.isOK, login.GetMessage());
-		Assert.Equal((0, 0, false), (isNew, isUpdate, overflow));		// A_ACCOUNT_LOGIN.txt: two bytes 0, nothing more read
+		Assert.True(RunUntil(() => Singleton<UserInfo>.Inst.accountName == expectName), Log());
+		Assert.Equal(expectGold, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
+		Assert.Equal(expectCash, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Cash));
+		Assert.True(RunUntil(() => scene.isLoadComplete), Log());								// the three loads
 		Assert.False(Packet.IsLocked(PROTOCOL_TYPE.R_ACCOUNT_LOGIN));
-		Assert.Equal(expectName, name);
-		Assert.Equal(expectGold, gold);
-		Assert.Equal(expectCash, cash);
 		GameServer.Received sent = server.received.Single();
 		Assert.Equal((int)PROTOCOL_TYPE.R_ACCOUNT_LOGIN, sent.protocol);
-		Assert.Equal(new byte[] { 10, 0 }.Concat(Encoding.ASCII.GetBytes("guest-0001")), sent.body);
+		Assert.Equal(Lorrotix.Platform.GPSDK.getUser().platformUID, Encoding.ASCII.GetString(sent.body, 2, sent.body.Length - 2));
+
+		Host.PressKey(UnityEngine.KeyCode.Escape);												// after the login, back asks to quit
+		Host.RunFrames(2);
+		Assert.True(MessageBoxUI.main.gameObject.activeInHierarchy);
+		Assert.Contains(MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == Manage.Utility.GetString(900080));
+		MessageBoxUI.main.OnCancel();
+		Assert.False(UnityEngine.StandIn.Host.quitRequested);
+
+		scene.sceneUI.OnClickTouch();
+		Host.RunFrames(5);
+		Assert.Equal(SceneType.MainMenuScene, AppScene.sceneType);
+		Assert.Empty(Host.exceptions);
 	}
 
 	[Fact]
