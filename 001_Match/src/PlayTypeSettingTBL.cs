@@ -27,7 +27,7 @@ public class PlayTypeSettingTBL : Singleton<PlayTypeSettingTBL>, ITable
 
     }
 
-    public new string ToString() { return string.Format("PlayTypeSettingTBL({0})", dicData.Count); }
+    public override string ToString() { return string.Format("PlayTypeSettingTBL({0})", dicData.Count); }
 
     public bool Initialize()
     {

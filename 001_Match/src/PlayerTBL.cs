@@ -20,7 +20,7 @@ public class PlayerTBL : Singleton<PlayerTBL> , ITable
     //------------------------------------------------------------------------------------------
     //기능 함수
     //------------------------------------------------------------------------------------------
-    public new string ToString() { return string.Format("PlayerTBL({0})", dicData.Count); }
+    public override string ToString() { return string.Format("PlayerTBL({0})", dicData.Count); }
 
     public bool Initialize()
     {

@@ -25,7 +25,7 @@ public class QuickMatchStatisticsTBL : Singleton<QuickMatchStatisticsTBL>, ITabl
         displayMaxCount = 0;
     }
 
-    public new string ToString() { return string.Format("QuickMatchStatisticsTBL({0})", dicData.Count); }
+    public override string ToString() { return string.Format("QuickMatchStatisticsTBL({0})", dicData.Count); }
 
     public bool Initialize()
     {

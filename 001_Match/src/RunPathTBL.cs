@@ -38,7 +38,18 @@ public class RunPathTBL : Singleton<RunPathTBL>, ITable
         set;
     }
 
-    public new string ToString() { return string.Format("RunPathTBL({0})", hashData.Count); }
+    public override string ToString()
+    {
+        int count = 0;
+        foreach (Dictionary<int, List<RunPathData>> hashTypeTBL in hashData.Values)
+        {
+            foreach (List<RunPathData> data_list in hashTypeTBL.Values)
+            {
+                count += data_list.Count;
+            }
+        }
+        return string.Format("RunPathTBL({0})", count);
+    }
 
     public bool Initialize()
     {

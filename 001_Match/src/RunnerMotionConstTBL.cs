@@ -9,7 +9,7 @@ public class RunnerMotionConstTBL : Singleton<RunnerMotionConstTBL>, ITable
         data = new float[(int)RunnerMotionConstType.Max];
     }
 
-    public new string ToString() { return string.Format("RunnerMotionConstTBL({0})", data.Length); }
+    public override string ToString() { return string.Format("RunnerMotionConstTBL({0})", data.Length); }
 
     public bool Initialize()
     {

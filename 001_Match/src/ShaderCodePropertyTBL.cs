@@ -12,7 +12,7 @@ public class ShaderCodePropertyTBL : Singleton<ShaderCodePropertyTBL>, ITable
         listPropertyCount = new List<int>();
     }
 
-    public new string ToString() { return string.Format("ShaderCodePropertyTBL(1)"); }
+    public override string ToString() { return string.Format("ShaderCodePropertyTBL({0})", listPropertyCount.Count); }
 
     public bool Initialize()
     {

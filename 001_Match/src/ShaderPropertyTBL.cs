@@ -28,7 +28,7 @@ public class ShaderPropertyTBL : Singleton<ShaderPropertyTBL>, ITable
         dicData = new Dictionary<string, ShaderProperty>();
     }
 
-    public new string ToString() { return string.Format("ShaderPropertyTBL({0})", dicData.Count); }
+    public override string ToString() { return string.Format("ShaderPropertyTBL({0})", dicData.Count); }
 
     public bool Initialize()
     {

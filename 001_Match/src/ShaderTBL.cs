@@ -24,7 +24,7 @@ public class ShaderTBL : Singleton<ShaderTBL>, ITable
         dicData = new Dictionary<string, ShaderData>();
     }
 
-    public new string ToString() { return string.Format("ShaderTBL({0})", dicData.Count); }
+    public override string ToString() { return string.Format("ShaderTBL({0})", dicData.Count); }
 
     public bool Initialize()
     {

@@ -9,7 +9,7 @@ public class SliceBattedBallTBL : Singleton<SliceBattedBallTBL>, ITable
         data = new float[(int)SliceBattedBallData.Max];
     }
 
-    public new string ToString() { return string.Format("SliceBattedBallTBL({0})", data.Length); }
+    public override string ToString() { return string.Format("SliceBattedBallTBL({0})", data.Length); }
 
     public bool Initialize()
     {

@@ -18,7 +18,7 @@ public class SoundGroupTBL : Singleton<SoundGroupTBL>, ITable
     //------------------------------------------------------------------------------------------
     //기능 함수
     //------------------------------------------------------------------------------------------
-    public new string ToString() { return string.Format("SoundGroupTBL({0})", dicData.Count); }
+    public override string ToString() { return string.Format("SoundGroupTBL({0})", dicData.Count); }
 
     public bool Initialize()
     {

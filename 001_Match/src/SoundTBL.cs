@@ -25,7 +25,7 @@ public class SoundListTBL : Singleton<SoundListTBL>, ITable
     {
     }
 
-    public new string ToString() { return lstSound.ToString(); }
+    public override string ToString() { return lstSound.ToString(); }
 
     public bool Initialize()
     {

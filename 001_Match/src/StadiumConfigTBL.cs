@@ -10,7 +10,7 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL>, ITable
         listConfig = new List<float>();
     }
 
-    public new string ToString() { return string.Format("StadiumConfigTBL({0})", listConfig.Count); }
+    public override string ToString() { return string.Format("StadiumConfigTBL({0})", listConfig.Count); }
 
     public bool Initialize()
     {

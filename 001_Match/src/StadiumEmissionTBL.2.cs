@@ -18,7 +18,7 @@ public class StadiumEmissionTBL : Singleton<StadiumEmissionTBL>, ITable
 	/// <summary> </summary>
 	public override string ToString()
 	{
-		return string.Format("StadiumEmissionTBL({0})", string.Empty);
+		return string.Format("StadiumEmissionTBL({0})", this.listData.Count);
 	}
 
 	/// <summary> </summary>

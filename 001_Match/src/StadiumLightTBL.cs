@@ -164,7 +164,7 @@ public class StadiumLightTBL : Singleton<StadiumLightTBL>, ITable
 	/// <summary> </summary>
 	public override string ToString()
 	{
-		return string.Format("StadiumLightTBL({0})", string.Empty);
+		return string.Format("StadiumLightTBL({0})", this.listData.Count);
 	}
 
 	/// <summary> </summary>

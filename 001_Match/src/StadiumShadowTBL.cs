@@ -83,7 +83,7 @@ public class StadiumShadowTBL : Singleton<StadiumShadowTBL>, ITable
 	/// <summary> </summary>
 	public override string ToString()
 	{
-		return string.Format("StadiumShadowTBL({0})", string.Empty);
+		return string.Format("StadiumShadowTBL({0})", this.listData.Count);
 	}
 
 	/// <summary> </summary>
