@@ -52,6 +52,13 @@ public static class AppMaster
 	public static void ForceQuit()
 	{
 		Debug.Log("[APP] quit");
+
+		// a running analytics session is closed first; the SDK quits the app when the close is sent (or kept for resending)
+		if (RaldaVo.SDK_STATUS.PLAYING == RaldaVo.Constants.SdkStatus)
+		{
+			RaldaVo.UHMainManager.Get.Quit();
+			return;
+		}
 		Application.Quit();
 	}
 }
