@@ -1,96 +1,15 @@
 using UnityEngine;
-using Match;
 
 /// <summary>
-/// 투수 컨트롤 UI (편의성 개선 버전) : 투구 지점, 스트라이크 존, 투수 정보.
+/// 투수 컨트롤 UI (편의성 개선 버전) : 투구 지점, 스트라이크 존, 투수 정보. As MatchPitcherUI, and hides the pitcher control on release.
 /// </summary>
-public class MatchPitcherUI_v2 : UIBase, IGameStateUI
+public class MatchPitcherUI_v2 : MatchPitcherUI
 {
-	[SerializeField]
-	private StrikeZoneUI		uiStrikeZone;		//!< 스트라이크 존.
-	[SerializeField]
-	private PitchPointUI		uiPitchPoint;		//!< 투구 지점.
-	[SerializeField]
-	private PitcherControlUI	uiPitcherControl;	//!< 투수 정보.
-
-	public StrikeZoneUI		strikeZoneUI		{ get { return uiStrikeZone; } }
-	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
-	public PitcherControlUI	pitcherControlUI	{ get { return uiPitcherControl; } }
-
-	/// <summary>
-	/// 유저가 조작하는 팀이 defenseTeam 이고 조작 상태일 때만 보임.
-	/// </summary>
-	bool IsControlState(GameStateType state)
-	{
-		if (null == Match.Instance.gameMgr)
-		{
-			return false;
-		}
-
-		Match.Team team = Match.Instance.defenseTeam;
-		if (null == team || false == team.isControl)
-		{
-			return false;
-		}
-
-		switch (state)
-		{
-			case GameStateType.Ready2Hit:
-			case GameStateType.ThrowRelease:
-			case GameStateType.ThrowWait:
-			case GameStateType.ThrowStart:
-			case GameStateType.Throw:
-				return true;
-		}
-
-		return false;
-	}
-
-	/// <summary>
-	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
-	/// </summary>
-	public void OnCamChange(object[] args)
-	{
-		UIUtil.SetActive(uiStrikeZone, isActive);
-	}
-
-	/// <summary>
-	/// (OnPitch) 던지고 나면 투구 지점을 숨김.
-	/// </summary>
-	public void OnPitch(object[] args)
-	{
-		UIUtil.SetActive(uiPitchPoint, false);
-	}
-
 	/// <summary>
 	/// (OnPitchRelease) 공을 놓으면 투수 컨트롤을 숨김.
 	/// </summary>
 	public void OnPitchRelease(object[] args)
 	{
-		UIUtil.SetActive(uiPitcherControl, false);
+		UIUtil.SetActive(pitcherControlUI, false);
 	}
-
-	//------------------------------------------------------------------------
-	#region IGameStateUI
-
-	public void OnEnter(GameStateType state)
-	{
-		SetActive(IsControlState(state));
-
-		if (isActive && GameStateType.Ready2Hit == state)
-		{	// 새 투구 : 숨겼던 것을 다시 보임.
-			UIUtil.SetActive(uiPitchPoint, true);
-			UIUtil.SetActive(uiPitcherControl, true);
-		}
-	}
-
-	public void OnUpdate(GameStateType state)
-	{
-	}
-
-	public void OnExit(GameStateType state)
-	{
-	}
-
-	#endregion
 }
