@@ -45,7 +45,7 @@ public class TeamListTBL : Singleton<TeamListTBL>, ITable
 	/// <summary> </summary>
 	public bool Initialize()
 	{
-		return this.LoadData();
+		return this.LoadData("TBL", "TeamList");
 	}
 
 	/// <summary> </summary>
@@ -55,14 +55,40 @@ public class TeamListTBL : Singleton<TeamListTBL>, ITable
 	}
 
 	/// <summary> </summary>
-	private bool LoadData()
+	private bool LoadData(string path, string file)
 	{
+		TableReader tr = new TableReader();
+		if (!tr.Open(path, file)) {
+			return false;
+		}
+		string[] row;
+		while (tr.ReadLine(out row)) {
+			TeamListData data = new TeamListData();
+			int index = 0;
+			data.teamTID = int.Parse(row[index++]);
+			data.teamGroupTID = int.Parse(row[index++]);
+			data.foundationYear = int.Parse(row[index++]);
+			data.championshipCount = int.Parse(row[index++]);
+			data.teamUniform = int.Parse(row[index++]);
+			data.teamGround = int.Parse(row[index++]);
+			data.acePitcherTID = int.Parse(row[index++]);
+			data.aceBatterTID = int.Parse(row[index++]);
+			data.awayFlag = row[index++];
+			data.homeFlag = row[index++];
+			this.AddData(data);
+		}
+		tr.Close();
 		return true;
 	}
 
 	private void AddData(TeamListData data)
 	{
 		this.dicData.Add(data.teamTID, data);
+	}
+
+	public static Dictionary<int, TeamListData> GetDicData()
+	{
+		return Singleton<TeamListTBL>.Inst.dicData;
 	}
 
 	/// <summary> TID 로 검색 </summary>

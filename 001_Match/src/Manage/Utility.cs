@@ -173,36 +173,6 @@ namespace Manage
 		#endregion
 
 		#region Team
-		//-- teamTID -> (teamGroupTID, stadium TID) of the TeamList table's rows, read once
-		private static Dictionary<int, int[]> teamIndex = null;
-
-		private static Dictionary<int, int[]> TeamIndex()
-		{
-			if (null != teamIndex)
-				return teamIndex;
-
-			teamIndex = new Dictionary<int, int[]>();
-			TableReader reader = new TableReader();
-			if (false == reader.Open("TBL", "TeamList", false))
-				return teamIndex;
-
-			// Row: teamTID,teamGroupTID,foundationYear,championshipCount,teamUniform,teamGround(stadium TID),...
-			string[] row;
-			while (reader.ReadLine(out row))
-			{
-				int teamTID, groupTID, stadiumTID;
-				if (null == row || row.Length < 6 || false == int.TryParse(row[0], out teamTID))
-					continue;
-
-				int.TryParse(row[1], out groupTID);
-				int.TryParse(row[5], out stadiumTID);
-				teamIndex[teamTID] = new int[] { groupTID, stadiumTID };
-			}
-			reader.Close();
-
-			return teamIndex;
-		}
-
 		public static TeamListData GetTeamListData(int teamTID)
 		{
 			return TeamListTBL.GetData(teamTID);
@@ -210,17 +180,17 @@ namespace Manage
 
 		public static int GetTeamGroupTIDFromTeamTID(int teamTID)
 		{
-			int[] team;
-			return TeamIndex().TryGetValue(teamTID, out team) ? team[0] : 0;
+			TeamListData team;
+			return TeamListTBL.GetDicData().TryGetValue(teamTID, out team) ? team.teamGroupTID : 0;
 		}
 
 		//-- the team of a team group (the first in the table; 0 : none)
 		public static int GetTeamTIDFromTeamGroupTID(int teamGroupTID)
 		{
 			int found = 0;
-			foreach (KeyValuePair<int, int[]> pair in TeamIndex())
+			foreach (KeyValuePair<int, TeamListData> pair in TeamListTBL.GetDicData())
 			{
-				if (pair.Value[0] == teamGroupTID && (0 == found || pair.Key < found))
+				if (pair.Value.teamGroupTID == teamGroupTID && (0 == found || pair.Key < found))
 					found = pair.Key;
 			}
 			return found;
@@ -229,8 +199,8 @@ namespace Manage
 		//-- the home stadium of a team (0 : none)
 		public static int GetStadiumTIDFromTeamTID(int teamTID)
 		{
-			int[] team;
-			return TeamIndex().TryGetValue(teamTID, out team) ? team[1] : 0;
+			TeamListData team;
+			return TeamListTBL.GetDicData().TryGetValue(teamTID, out team) ? team.teamGround : 0;
 		}
 
 		public static StadiumData GetStadiumData(int stadiumTID)
