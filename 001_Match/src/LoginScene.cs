@@ -180,6 +180,8 @@ public class LoginScene : MonoBehaviour, IScene
     {
         if (result.bResult == true)
             sequenceMgr.ChangeState(LoginSequence.SEQ_LOGIN);
+        else
+            LoginFailed();
     }
 
     #endregion

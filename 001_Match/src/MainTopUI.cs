@@ -12,6 +12,7 @@ public class MainTopUI : UIBase
 	[SerializeField] private Button button_Back;
 	[SerializeField] private Button button_Home;
 	[SerializeField] private GameObject go_UserInfo;
+	[SerializeField] private Text text_AccountName;
 	[SerializeField] private Text text_Gold;
 	[SerializeField] private Text text_Cash;
 	[SerializeField] private Text text_Mileage;
@@ -96,6 +97,7 @@ public class MainTopUI : UIBase
 		UIUtil.SetActive(button_Back, true);
 		UIUtil.SetActive(button_Home, true);
 		UIUtil.SetActive(go_UserInfo, true);
+		UIUtil.SetText(text_AccountName, Singleton<UserInfo>.Inst.accountName);
 		RefreshMoney();
 
 		SetActive(true);

@@ -233,4 +233,50 @@ public class NetworkTests : IDisposable
 		Assert.Equal(1.5f, body.ReadSingle());
 		Assert.Equal(r.body.Length, body.BaseStream.Position);
 	}
+
+	[Fact]
+	public void TheMainMenuShowsTheMoneyFillsAPlayBoardFromAReplyOfTwoRecordsAndBackAsksToQuit()
+	{
+		string board = Path.Combine(replies, "A_ACCOUNT_PLAYBOARD_QUICKMATCH.txt");
+		Assert.Equal("2", ReplyValue(board, "byte"));											// the record count
+		string vsComWin = ReplyValue(board, "i32", 1), vsRandomLose = ReplyValue(board, "i32", 6);
+		Connect();
+		Singleton<UserInfo>.Inst.SetMoneyWithoutSave(MoneyType.Gold, 1234567);					// as the login's load leaves it
+		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));
+		AppScene.Load(SceneType.MainMenuScene, true);
+
+		Func<string, string> text = path => UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>()
+			.SingleOrDefault(t => (t.transform.parent.name + "/" + t.name) == path)?.text;
+		Assert.True(RunUntil(() => text("vsRandomUI/txtLose") == vsRandomLose), Log());
+		Assert.Equal(vsComWin, text("vsComUI/txtWin"));
+		Assert.Equal("0", text("vsFriendUI/txtWin"));
+		Assert.Equal(Manage.Utility.GetNumberString(1234567), text("MainTopUI(Clone)/text_Gold"));
+		Assert.True(RunUntil(() => !Packet.IsLocked(PROTOCOL_TYPE.R_ACCOUNT_PLAYBOARD_LEAGUE)), Log());
+
+		Host.RunFrames(20);																		// g_AppManager takes a back key each half second
+		Host.PressKey(UnityEngine.KeyCode.Escape);
+		Host.RunFrames(2);
+		Assert.True(MessageBoxUI.main.gameObject.activeInHierarchy);
+		Assert.Contains(MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == Manage.Utility.GetString(900080));
+		Assert.Empty(Host.exceptions);
+	}
+
+	[Fact]
+	public void AStoppedServerLeadsTheLoginToItsFailureMessage()
+	{
+		Host.Reset();
+		UnityEngine.Application.persistentDataPath = Path.Combine(replies, "persistent");
+		System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		closed.Start();
+		int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+		closed.Stop();																			// nothing listens there now
+		UnityEngine.SceneManagement.SceneManager.LoadScene("LoginScene");
+		Host.RunFrames(60);
+		Config.LoadServerConfig("{\"selectedConfig\":\"LOCAL\",\"serverList\":[{\"type\":\"LOCAL\",\"serverAddress\":\"127.0.0.1\",\"serverPort\":\"" + port + "\"}]}");
+		UnityEngine.Object.FindObjectOfType<LoginScene>().sceneUI.OnClickGuest();
+		MessageBoxUI.main.OnOk();
+
+		Assert.True(RunUntil(() => MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == Manage.Utility.GetString(999029))));
+		Assert.False(Singleton<NetworkManager>.Inst.IsConnected(SERVER_TYPE.GSERVER));
+	}
 }

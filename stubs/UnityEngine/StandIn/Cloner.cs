@@ -17,7 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the prefab's script).</summary>
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
@@ -35,7 +35,8 @@ namespace UnityEngine.StandIn
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				if (word.Length != 2 || word[0].StartsWith("#")) continue;
 				Transform target = clone.transform.Find(word[0]);
-				Component script = clone.components.FirstOrDefault(c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null);
+				Component script = (target == null ? null : target.gameObject.components.FirstOrDefault(c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null))
+					?? clone.components.FirstOrDefault(c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null);
 				if (target == null || script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[0] + " or " + word[1]);
 				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
 				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);

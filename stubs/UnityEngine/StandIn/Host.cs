@@ -235,6 +235,9 @@ namespace UnityEngine.StandIn
 				{
 					foreach (GameObject go in Roots().ToArray())
 						if (go.scene != Scene.DontDestroyOnLoad) DestroyNow(go);
+					// what the old scene's OnDestroy destroys is gone before the new scene starts, as in the engine
+					foreach (Object obj in pendingDestroy.ToArray()) DestroyNow(obj);
+					pendingDestroy.Clear();
 					SceneManager.active = scene;
 					levelLoadTime = time;
 				}
