@@ -33,7 +33,6 @@ public static class AppData
 		Singleton<ChallengeManager>.Inst.Initialize();
 		Singleton<EventModeManager>.Inst.Initialize();
 		Singleton<ChampionshipManager>.Inst.Initialize();
-		RaldaVo.UHMainManager.Get.init();
 
 		isValid = true;
 		return true;

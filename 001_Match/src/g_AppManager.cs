@@ -8,7 +8,10 @@ public class g_AppManager : MonoBehaviour
 
 	//-- Desc : This function is called after object become activated by user.
 	private void Start()
-	{}
+	{
+		// the analytics SDK starts with the app, before the first screen shows
+		RaldaVo.UHMainManager.Get.init();
+	}
 
 
 	//-- Desc : This function is called once per frame before Render

@@ -201,4 +201,27 @@ public class AnalyticsTests : IDisposable
 		}
 		Assert.Empty(Host.exceptions);
 	}
+
+	[Fact]
+	public void TheGamesScreensAreRecordedAsItsScenesChangeAndTheHostsQuitSendsTheClose()
+	{
+		foreach (string file in new[] { "UI/In_Common/MainUI.prefab", "server_config.json" })		// the UI root carries the SDK's UGUI part
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Host.resourcesPath, file)));
+			File.Copy(Path.Combine(savedResources, file), Path.Combine(Host.resourcesPath, file));
+		}
+		gateway.Start();
+		UnityEngine.Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it: the SDK starts with it
+		SceneManager.LoadScene("LogoScene");
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.LoginScene, 15));
+		Host.RunFrames(60);
+
+		Host.ApplicationQuit();
+		string flow = Assert.Single(Got("session-close")).Unpacked;
+		Assert.Contains("\"a\":\"LogoScene\"", flow);
+		Assert.Contains("\"a\":\"LoginScene\"", flow);
+		Assert.Equal((int)ActionType.ACTION_SCREEN_SESSION_QUIT, Codes(flow).Last());
+		Assert.Empty(Host.exceptions);
+		UnityEngine.Object.DestroyImmediate(UIManager.uiMainMgr.gameObject);		// the screens close while the SDK's object lives (EndApp)
+	}
 }

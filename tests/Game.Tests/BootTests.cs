@@ -9,6 +9,7 @@ public class BootTests
 	public void TheLogoSceneShowsItsClipsThenTheAppArrivesInTheLoginScene()
 	{
 		Host.Reset();
+		Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));		// as the start creates it
 		SceneManager.LoadScene("LogoScene");
 		Host.RunFrames(2);
 		Assert.NotNull(Object.FindObjectOfType<LogoSceneUI>());

@@ -17,14 +17,20 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script).</summary>
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
+		/// and <c>+CLASS</c> for another MonoBehaviour the prefab's root carries.</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
 			prefab = new GameObject(name, typeof(RectTransform)) { asset = true, placeholder = true };
 			Type type = FindClass(name);
 			if (type != null) prefab.AddComponent(type);
-			if (file != null && file.EndsWith(".prefab")) onClickCalls[prefab] = File.ReadAllLines(file);
+			if (file != null && file.EndsWith(".prefab"))
+			{
+				onClickCalls[prefab] = File.ReadAllLines(file);
+				foreach (string line in onClickCalls[prefab])
+					if (line.StartsWith("+")) prefab.AddComponent(FindClass(line.Substring(1).Trim()) ?? throw new InvalidOperationException("prefab " + name + ": no class " + line));
+			}
 			return prefabs[name] = prefab;
 		}
 

@@ -42,7 +42,12 @@ namespace UnityEngine.StandIn
 
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+			// an object made while the others go (a singleton asked for in OnDisable) goes too
+			for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
+			{
+				foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+				objects.RemoveAll(o => o.destroyed);
+			}
 			objects.Clear(); delayedDestroy.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); keysDown.Clear(); exceptions.Clear();
 			time = unscaledTime = deltaTime = unscaledDeltaTime = levelLoadTime = 0f; timeScale = 1f; frameCount = 0;
 			quitRequested = false;
@@ -111,9 +116,16 @@ namespace UnityEngine.StandIn
 			keysDown.Clear();
 		}
 
-		/// <summary>Ends the run as the player does on quit: every behaviour hears OnApplicationQuit.</summary>
+		/// <summary>Ends the run as a phone's player does when the user leaves the app: every behaviour hears OnApplicationPause(true),
+		/// the frames go on for a second and while web requests are in flight (at most 5 s), then every behaviour hears OnApplicationQuit.</summary>
 		public static void ApplicationQuit()
 		{
+			quitRequested = false;
+			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "OnApplicationPause", true);
+			RunFor(1f);
+			double end = clock.Elapsed.TotalSeconds + 4;
+			while (Networking.Transfer.inFlight > 0 && !quitRequested && clock.Elapsed.TotalSeconds < end) RunFor(0.05f);
+			quitRequested = true;
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "OnApplicationQuit", null);
 		}
 
