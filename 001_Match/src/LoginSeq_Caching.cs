@@ -17,6 +17,7 @@ public class LoginSeq_Caching : LoginSceneSequenceState
         MainUI.SettingUI();
 
         Singleton<AssetManager>.Inst.onCachedAssetLoading = OnCachedAssetLoading;
+        Singleton<AssetManager>.Inst.onDownLoadAgreementPopup = OnDownloadAgreementPopup;
         Singleton<AssetManager>.Inst.ExecutePatch(
             PatchState.CachingPatch,
             PatchComplete);

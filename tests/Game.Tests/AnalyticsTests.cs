@@ -211,15 +211,17 @@ public class AnalyticsTests : IDisposable
 			File.Copy(Path.Combine(savedResources, file), Path.Combine(Host.resourcesPath, file));
 		}
 		gateway.Start();
+		typeof(Singleton<AppScene>).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);	// a new app's scenes
 		UnityEngine.Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it: the SDK starts with it
+		Assert.True(RunUntil(() => Constants.SdkStatus == SDK_STATUS.PLAYING));
 		SceneManager.LoadScene("LogoScene");
-		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.LoginScene, 15));
-		Host.RunFrames(60);
+		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene", 15));
+		Host.RunFor(2f);
 
 		Host.ApplicationQuit();
 		string flow = Assert.Single(Got("session-close")).Unpacked;
 		Assert.Contains("\"a\":\"LogoScene\"", flow);
-		Assert.Contains("\"a\":\"LoginScene\"", flow);
+		Assert.True(flow.Contains("\"a\":\"LoginScene\""), flow);
 		Assert.Equal((int)ActionType.ACTION_SCREEN_SESSION_QUIT, Codes(flow).Last());
 		Assert.Empty(Host.exceptions);
 		UnityEngine.Object.DestroyImmediate(UIManager.uiMainMgr.gameObject);		// the screens close while the SDK's object lives (EndApp)
