@@ -45,6 +45,7 @@ public class PatchTests : IDisposable
 		config.bundleMode = savedMode;
 		config.patchURL = savedURL;
 		config.patchProtocol = savedProtocol;
+		config.patchUser = config.patchPassword = string.Empty;
 		typeof(Singleton<AssetManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Host.Reset();
 		Application.persistentDataPath = savedPersistent;
@@ -117,5 +118,23 @@ public class PatchTests : IDisposable
 		AssetManager third = Start();
 		Assert.Equal(new[] { "/bundles/tbl" }, Downloaded());
 		Assert.Equal("STR_CHANGED,1,2\n", third.LoadAssetRes<TextAsset>(RESOURCE_TYPE.TBL, string.Empty, "AppStringTBL").text);
+	}
+
+	[Fact]
+	public void TheFtpPathDownloadsTheSameListWithTheAccountOfTheSetting()
+	{
+		PatchList(Bundle("tbl", "AppStringTBL.txt", "STR_PATCHED,1,2\n", "Essential"), Bundle("ui_in_common", "placeholder.txt", "base", "Base"),
+			Bundle("sound", "placeholder.txt", "optional", "Optional"));
+		using (FtpServer ftp = new FtpServer(0, server.Folder, "patcher", "secret") { Log = line => requests.Enqueue(line) })
+		{
+			ftp.Start();
+			config.patchProtocol = "FTP";
+			config.patchURL = ftp.BaseURL;
+			config.patchUser = "patcher";
+			config.patchPassword = "secret";
+			Start();
+		}
+		Assert.Equal(new[] { "/bundles/sound", "/bundles/tbl", "/bundles/ui_in_common" }, Downloaded().OrderBy(p => p));	// the whole list, as AssetBundle_FTP fetches it
+		Assert.DoesNotContain(requests, l => l.Contains("refused"));
 	}
 }

@@ -117,13 +117,13 @@ namespace UnityEngine.StandIn
 		}
 
 		/// <summary>Ends the run as a phone's player does when the user leaves the app: every behaviour hears OnApplicationPause(true),
-		/// the frames go on for a second and while web requests are in flight (at most 5 s), then every behaviour hears OnApplicationQuit.</summary>
+		/// the frames go on for two seconds and while web requests are in flight (at most 5 s), then every behaviour hears OnApplicationQuit.</summary>
 		public static void ApplicationQuit()
 		{
 			quitRequested = false;
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "OnApplicationPause", true);
-			RunFor(1f);
-			double end = clock.Elapsed.TotalSeconds + 4;
+			RunFor(2f);
+			double end = clock.Elapsed.TotalSeconds + 3;
 			while (Networking.Transfer.inFlight > 0 && !quitRequested && clock.Elapsed.TotalSeconds < end) RunFor(0.05f);
 			quitRequested = true;
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "OnApplicationQuit", null);
