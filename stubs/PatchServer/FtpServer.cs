@@ -11,7 +11,7 @@ namespace PatchServer
 {
 	public sealed class FtpServer : IDisposable
 	{
-		readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		readonly TcpListener listener;
 		readonly string user, password;
 
 		public string Folder { get; }

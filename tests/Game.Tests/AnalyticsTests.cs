@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using AnalyticsGateway;
@@ -25,7 +23,7 @@ public class AnalyticsTests : IDisposable
 	public AnalyticsTests()
 	{
 		EndApp();
-		int port = FreePort();
+		int port = TestApp.FreePort();
 		string res = Path.Combine(root, "Resources");
 		Directory.CreateDirectory(res);
 		string shipped = File.ReadAllText(Path.Combine(savedResources, "UHConfig.json"));
@@ -57,15 +55,6 @@ public class AnalyticsTests : IDisposable
 		FilePath.CURRENT_REQUEST_FILE_PATH = dir + "/" + FilePath.CURRENT_REQUEST_FILE_NAME;
 		FilePath.CAPTURE_DIR = dir + "/" + FilePath.CAPTURE_FOLDER_NAME + "/";
 		FilePath.SESSION_INFO_PATH = dir + "/" + FilePath.SESSION_INFO_NAME;
-	}
-
-	static int FreePort()
-	{
-		var l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
 	}
 
 	//-- the app ends: its scene (the canvases) closes while the SDK's object lives, as a scene change does, then the engine is reset and
@@ -211,7 +200,7 @@ public class AnalyticsTests : IDisposable
 			File.Copy(Path.Combine(savedResources, file), Path.Combine(Host.resourcesPath, file));
 		}
 		gateway.Start();
-		typeof(Singleton<AppScene>).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);	// a new app's scenes
+		TestApp.NewSingleton<AppScene>();	// a new app's scenes
 		UnityEngine.Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it: the SDK starts with it
 		Assert.True(RunUntil(() => Constants.SdkStatus == SDK_STATUS.PLAYING));
 		SceneManager.LoadScene("LogoScene");

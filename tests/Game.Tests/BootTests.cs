@@ -9,7 +9,7 @@ public class BootTests
 	public void TheLogoSceneShowsItsClipsThenTheAppArrivesInTheLoginScene()
 	{
 		Host.Reset();
-		typeof(Singleton<AppScene>).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);	// a new app's scenes
+		TestApp.NewSingleton<AppScene>();	// a new app's scenes
 		Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));		// as the start creates it
 		SceneManager.LoadScene("LogoScene");
 		Host.RunFrames(2);

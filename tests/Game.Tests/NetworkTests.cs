@@ -98,6 +98,12 @@ public class NetworkTests : IDisposable
 		return done();
 	}
 
+	//-- the game servers' config pointing the game server at this port
+	static void UseServer(int port)
+	{
+		Config.LoadServerConfig("{\"selectedConfig\":\"LOCAL\",\"serverList\":[{\"type\":\"LOCAL\",\"serverAddress\":\"127.0.0.1\",\"serverPort\":\"" + port + "\"}]}");
+	}
+
 	Result SendLogin(string deviceID)
 	{
 		return GProtocol.OnSend_R_ACCOUNT_LOGIN(deviceID);
@@ -128,7 +134,7 @@ public class NetworkTests : IDisposable
 		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it
 		UnityEngine.SceneManagement.SceneManager.LoadScene("LoginScene");
 		Host.RunFrames(60);																		// patch-complete, then the connect step waits for a sign-in
-		Config.LoadServerConfig("{\"selectedConfig\":\"LOCAL\",\"serverList\":[{\"type\":\"LOCAL\",\"serverAddress\":\"127.0.0.1\",\"serverPort\":\"" + server.port + "\"}]}");
+		UseServer(server.port);
 		LoginScene scene = UnityEngine.Object.FindObjectOfType<LoginScene>();
 		scene.sceneUI.OnClickGuest();
 		MessageBoxUI.main.OnOk();																// "play as a guest?"
@@ -266,13 +272,10 @@ public class NetworkTests : IDisposable
 	{
 		Host.Reset();
 		UnityEngine.Application.persistentDataPath = Path.Combine(replies, "persistent");
-		System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		closed.Start();
-		int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
-		closed.Stop();																			// nothing listens there now
+		int port = TestApp.FreePort();																// nothing listens there
 		UnityEngine.SceneManagement.SceneManager.LoadScene("LoginScene");
 		Host.RunFrames(60);
-		Config.LoadServerConfig("{\"selectedConfig\":\"LOCAL\",\"serverList\":[{\"type\":\"LOCAL\",\"serverAddress\":\"127.0.0.1\",\"serverPort\":\"" + port + "\"}]}");
+		UseServer(port);
 		UnityEngine.Object.FindObjectOfType<LoginScene>().sceneUI.OnClickGuest();
 		MessageBoxUI.main.OnOk();
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using Manage.Patch;
@@ -46,7 +45,7 @@ public class PatchTests : IDisposable
 		config.patchURL = savedURL;
 		config.patchProtocol = savedProtocol;
 		config.patchUser = config.patchPassword = string.Empty;
-		typeof(Singleton<AssetManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		TestApp.NewSingleton<AssetManager>();
 		Host.Reset();
 		Application.persistentDataPath = savedPersistent;
 		try { Directory.Delete(root, true); } catch (IOException) { }
@@ -72,7 +71,7 @@ public class PatchTests : IDisposable
 	//-- one start of the app: the patch steps of the login's states, on a new AssetManager
 	AssetManager Start()
 	{
-		typeof(Singleton<AssetManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		TestApp.NewSingleton<AssetManager>();
 		Host.Reset();
 		AssetManager mgr = Singleton<AssetManager>.Inst;
 		Step(mgr, PatchState.AnalisysPatchList, PatchPhase.Essential);

@@ -41,8 +41,8 @@ namespace UnityEngine.StandIn
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				if (word.Length != 2 || word[0].StartsWith("#")) continue;
 				Transform target = clone.transform.Find(word[0]);
-				Component script = (target == null ? null : target.gameObject.components.FirstOrDefault(c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null))
-					?? clone.components.FirstOrDefault(c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null);
+				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
+				Component script = (target == null ? null : target.gameObject.components.FirstOrDefault(hasMethod)) ?? clone.components.FirstOrDefault(hasMethod);
 				if (target == null || script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[0] + " or " + word[1]);
 				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
 				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
