@@ -107,7 +107,8 @@ public class UIManager : UIBase
 		return Active<T>(0, index, resc, parent, _active, _addComponent);
 	}
 
-	//-- makes the UI of the slot from resc
+	//-- makes the UI of the slot from resc; on the UI root these are the fixed overlays (MainUI.SettingUI), which stay
+	//   when a scene cleans its screens (MainUI.CleanUIs)
 	public T AddByMake<T>(int depth, int index, UIResc resc, GameObject parent = null, bool _active = false, bool _addComponent = false) where T : UIBase
 	{
 		if (false == IsValidIndex(index))
@@ -116,7 +117,11 @@ public class UIManager : UIBase
 		if (null != uiBases[index])
 			Remove(index);
 
-		return Make<T>(depth, index, resc, parent, _active, _addComponent);
+		T ui = Make<T>(depth, index, resc, parent, _active, _addComponent);
+		if (null != ui && this == uiMainMgr)
+			ui.SetStatic(true);
+
+		return ui;
 	}
 
 	public T Inactive<T>(int index) where T : UIBase

@@ -18,7 +18,7 @@ namespace UnityEngine.StandIn
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
 		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
-		/// and <c>+CLASS</c> for another MonoBehaviour the prefab's root carries.</summary>
+		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
@@ -39,7 +39,7 @@ namespace UnityEngine.StandIn
 			foreach (string line in lines)
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (word.Length != 2 || word[0].StartsWith("#")) continue;
+				if (word.Length != 2 || word[0].StartsWith("#") || word[1].StartsWith("+")) continue;
 				Transform target = clone.transform.Find(word[0]);
 				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
 				Component script = (target == null ? null : target.gameObject.components.FirstOrDefault(hasMethod)) ?? clone.components.FirstOrDefault(hasMethod);
@@ -88,9 +88,13 @@ namespace UnityEngine.StandIn
 			clone.name = source.name + "(Clone)";
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
+			onClickCalls.TryGetValue(source, out string[] calls);
 			if (source.placeholder)
-				foreach (Component c in clone.components.ToArray()) Fill(c, c, 1, new HashSet<Type> { c.GetType() });
-			if (onClickCalls.TryGetValue(source, out string[] calls)) WireOnClick(clone, calls);
+			{
+				Shape shape = new Shape(calls);
+				foreach (Component c in clone.components.ToArray()) Fill(c, c, "", shape, 1, new HashSet<Type> { c.GetType() });
+			}
+			if (calls != null) WireOnClick(clone, calls);
 			clone.transform.SetParent(parent, worldPositionStays);
 			clone.constructing = false;
 			Host.RefreshActivation(clone);
@@ -172,23 +176,77 @@ namespace UnityEngine.StandIn
 			return value;
 		}
 
-		/// <summary>Gives each empty serialized object field of the target a blank object of its declared type, on a child of the host
-		/// named after the field; a [Serializable] class field gets a new instance filled the same way, as Unity deserializes it;
-		/// an array of either gets two blank elements.</summary>
-		static void Fill(object target, Component host, int depth, HashSet<Type> chain)
+		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
+		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
+		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
+		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
+		class Shape
+		{
+			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
+			public readonly Dictionary<string, List<Type>> extra = new Dictionary<string, List<Type>>();
+			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
+
+			public Shape(string[] lines)
+			{
+				foreach (string line in lines ?? new string[0])
+				{
+					string[] word = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+")) continue;
+					int open = word[0].IndexOf('[');
+					if (word.Length == 1 && open > 0 && word[0].EndsWith("]")) size[word[0].Substring(0, open)] = int.Parse(word[0].Substring(open + 1, word[0].Length - open - 2));
+					else if (word.Length == 2 && word[1].StartsWith("+"))
+					{
+						if (!extra.ContainsKey(word[0])) extra[word[0]] = new List<Type>();
+						extra[word[0]].Add(FindClass(word[1].Substring(1).Trim()) ?? throw new InvalidOperationException("prefab shape: no class " + word[1]));
+					}
+					else if (word.Length == 2 && word[1].StartsWith("=")) values[word[0]] = word[1].Substring(1).Trim();
+				}
+			}
+		}
+
+		/// <summary>Gives each empty serialized field of the target what Unity deserializes for it: an object field a blank object of
+		/// its declared type, on a child of the host named after the field; a [Serializable] class field a new instance filled the
+		/// same way; an array of either two blank elements (or the prefab's size); any other array or list an empty one; and the
+		/// values and components the prefab's shape gives.</summary>
+		static void Fill(object target, Component host, string path, Shape shape, int depth, HashSet<Type> chain)
 		{
 			foreach (FieldInfo f in Fields(target.GetType(), false))
 			{
-				if (f.GetValue(target) != null) continue;
+				string key = path.Length == 0 ? f.Name : path + "/" + f.Name;
 				Type type = f.FieldType;
-				if (type.IsArray && (typeof(Object).IsAssignableFrom(type.GetElementType()) || IsPlainSerializable(type.GetElementType())))
+				bool isList = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+				Type element = type.IsArray ? type.GetElementType() : isList ? type.GetGenericArguments()[0] : null;
+				if (shape.values.TryGetValue(key, out string text))
 				{
-					Array array = Array.CreateInstance(type.GetElementType(), 2);
-					for (int i = 0; i < array.Length; i++) array.SetValue(Element(host, type.GetElementType(), f.Name + i, depth, chain), i);
-					f.SetValue(target, array);
+					f.SetValue(target, Parse(text, type, element, isList));
+					continue;
 				}
-				else if (typeof(Object).IsAssignableFrom(type) || IsPlainSerializable(type)) f.SetValue(target, Element(host, type, f.Name, depth, chain));
+				if (f.GetValue(target) != null && !(shape.size.ContainsKey(key) && f.GetValue(target) is IList current && current.Count == 0)) continue;
+				if (element != null)
+				{
+					bool blanks = typeof(Object).IsAssignableFrom(element) || IsPlainSerializable(element);
+					int count = shape.size.TryGetValue(key, out int n) ? n : blanks && !isList ? 2 : 0;
+					IList items = isList ? (IList)Activator.CreateInstance(type) : Array.CreateInstance(element, count);
+					for (int i = 0; i < count; i++)
+					{
+						object item = blanks ? Element(host, element, f.Name + i, key, shape, depth, chain) : element.IsValueType ? Activator.CreateInstance(element) : null;
+						if (isList) items.Add(item); else items[i] = item;
+					}
+					f.SetValue(target, items);
+				}
+				else if (typeof(Object).IsAssignableFrom(type) || IsPlainSerializable(type)) f.SetValue(target, Element(host, type, f.Name, key, shape, depth, chain));
 			}
+		}
+
+		static object Parse(string text, Type type, Type element, bool isList)
+		{
+			Func<string, Type, object> one = (s, t) => t.IsEnum ? Enum.Parse(t, s.Trim()) : t == typeof(string) ? s.Trim() : Convert.ChangeType(s.Trim(), t, System.Globalization.CultureInfo.InvariantCulture);
+			if (element == null) return one(text, type);
+			string[] parts = text.Length == 0 ? new string[0] : text.Split(',');
+			IList items = isList ? (IList)Activator.CreateInstance(type) : Array.CreateInstance(element, parts.Length);
+			for (int i = 0; i < parts.Length; i++)
+				if (isList) items.Add(one(parts[i], element)); else items[i] = one(parts[i], element);
+			return items;
 		}
 
 		static bool IsPlainSerializable(Type type)
@@ -197,15 +255,22 @@ namespace UnityEngine.StandIn
 				&& type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null;
 		}
 
-		static object Element(Component host, Type type, string name, int depth, HashSet<Type> chain)
+		static object Element(Component host, Type type, string name, string key, Shape shape, int depth, HashSet<Type> chain)
 		{
-			if (!IsPlainSerializable(type)) return Blank(host, type, name, depth, chain);
+			if (!IsPlainSerializable(type))
+			{
+				Object blank = Blank(host, type, name, key, shape, depth, chain);
+				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
+				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
+					foreach (Type t in extra) if (go.GetComponent(t) == null) go.AddComponent(t);
+				return blank;
+			}
 			object value = Activator.CreateInstance(type);
-			if (depth <= FillDepth && !chain.Contains(type)) Fill(value, Child(host, name, null), depth + 1, new HashSet<Type>(chain) { type });
+			if (depth <= FillDepth && !chain.Contains(type)) Fill(value, Child(host, name, null), key, shape, depth + 1, new HashSet<Type>(chain) { type });
 			return value;
 		}
 
-		static Object Blank(Component owner, Type type, string name, int depth, HashSet<Type> chain)
+		static Object Blank(Component owner, Type type, string name, string key, Shape shape, int depth, HashSet<Type> chain)
 		{
 			if (type.IsAbstract || chain.Contains(type)) return null;
 			if (type == typeof(GameObject)) return Child(owner, name, null).gameObject;
@@ -214,7 +279,7 @@ namespace UnityEngine.StandIn
 			{
 				if (depth > FillDepth) return null;
 				Component c = Child(owner, name, null).gameObject.AddComponent(type);
-				Fill(c, c, depth + 1, new HashSet<Type>(chain) { type });
+				Fill(c, c, key, shape, depth + 1, new HashSet<Type>(chain) { type });
 				return c;
 			}
 			if (type.GetConstructor(Type.EmptyTypes) == null) return null;
