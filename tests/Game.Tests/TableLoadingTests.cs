@@ -59,7 +59,7 @@ public class TableLoadingTests
 		AppTables.Initialize();
 		Assert.True(AppString.Initialize());
 
-		Assert.Equal("STR_934010", AppString.GetString(934010));
+		Assert.Equal("STR_934010 {0}", AppString.GetString(934010));
 		Assert.Null(StringTBL.GetString(999059));
 		Assert.Equal("STR_999059", AppString.GetString(999059));
 		Assert.Null(AppString.GetString(1));
