@@ -2,7 +2,7 @@ using Net;
 using UnityEngine;
 
 //-- Desc : what no scene takes: the receivers a scene's protocol gives back on Destroy, and its switch's default.
-//          The server's pushes that can come in any scene (broadcasts, notifications, auction results) are applied here;
+//          The server's pushes that can come in any scene (broadcasts, notifications, auction results, a match found) are applied here;
 //          anything else is logged and dropped, with the lock of its request released so that the request can be sent again.
 public static class GlobalProtocol
 {
@@ -16,6 +16,7 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_AUCTION_SOLD_FAIL:			GProtocol.OnRecv_E_AUCTION_SOLD_FAIL(reader); break;
 			case PROTOCOL_TYPE.E_AUCTION_BID_SUCCESSFUL:	GProtocol.OnRecv_E_AUCTION_BID_SUCCESSFUL(reader); break;
 			case PROTOCOL_TYPE.E_AUCTION_BID_FAIL:			GProtocol.OnRecv_E_AUCTION_BID_FAIL(reader); break;
+			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
 			default:
 				Unhandled(type.ToString());
 				UnlockRequest(typeof(PROTOCOL_TYPE), type.ToString());

@@ -1,6 +1,8 @@
 // Game-server stand-in (plain, not the real server) on 127.0.0.1: it answers a request R_X with the reply A_X of the same name
-// (return code 0, then the payload of replies/A_X.txt, else zero bytes), pushes the three login loads after A_ACCOUNT_LOGIN,
-// and gives no reply to notifications (N_). Frames as the game's Net/PacketWriter.cs describes (Net.PacketFrame, shared).
+// (return code 0, then the payload of replies/A_X.txt, else zero bytes), sends the pushes a reply file names right after that
+// reply (Push sends one to every client), and gives no reply to notifications (N_). Any protocol family is answered, so another
+// instance with its own replies folder plays the match server or the championship server. Frames as the game's
+// Net/PacketWriter.cs describes (Net.PacketFrame, shared).
 using Net;
 using System;
 using System.Collections.Concurrent;
@@ -23,9 +25,6 @@ namespace GameServerStandIn
 			public byte[] body;
 		}
 
-		/// <summary>What follows A_ACCOUNT_LOGIN: the loads the login waits for.</summary>
-		public static readonly string[] LoginPushes = { "E_LOAD_GAMEINFO", "E_LOAD_ITEMINFO", "E_LOAD_MISSION_GROW" };
-
 		public readonly string repliesDir;
 		public int port { get; private set; }
 		public readonly ConcurrentQueue<Received> received = new ConcurrentQueue<Received>();
@@ -34,7 +33,7 @@ namespace GameServerStandIn
 
 		TcpListener listener;
 		Thread acceptThread;
-		readonly List<TcpClient> clients = new List<TcpClient>();
+		readonly Dictionary<TcpClient, int> clients = new Dictionary<TcpClient, int>();	// each client and the id of its last packet (its family)
 		volatile bool running;
 
 		public GameServer(int port, string repliesDir)
@@ -61,7 +60,7 @@ namespace GameServerStandIn
 			try { listener?.Stop(); } catch { }
 			lock (clients)
 			{
-				foreach (TcpClient c in clients) try { c.Close(); } catch { }
+				foreach (TcpClient c in clients.Keys) try { c.Close(); } catch { }
 				clients.Clear();
 			}
 		}
@@ -76,7 +75,7 @@ namespace GameServerStandIn
 				try { client = listener.AcceptTcpClient(); }
 				catch { break; }
 				client.NoDelay = true;
-				lock (clients) clients.Add(client);
+				lock (clients) clients[client] = 0;
 				new Thread(() => ClientLoop(client)) { IsBackground = true, Name = "GameServer client" }.Start();
 			}
 		}
@@ -92,6 +91,7 @@ namespace GameServerStandIn
 				while (PacketFrame.Read(stream, out protocol, out encrypt, out body))
 				{
 					Received r = new Received { protocol = protocol, name = NameOf(protocol), encrypt = encrypt, body = body };
+					lock (clients) clients[client] = protocol;
 					received.Enqueue(r);
 					onReceive?.Invoke(r);
 					Log("< {0} ({1}{2} bytes){3}", r.name, encrypt == (byte)PACKET_ENCRYPT_TYPE.pET_AES ? "AES, " : "", body.Length,
@@ -132,15 +132,30 @@ namespace GameServerStandIn
 			Buffer.BlockCopy(reply.payload, 0, body, 2, reply.payload.Length);
 			Send(stream, replyId, body, replyName, reply.result);
 
-			if (replyName == "A_ACCOUNT_LOGIN" && reply.result == 0)
-			{
-				foreach (string push in LoginPushes)
-				{
-					int pushId;
-					if (IdOf(r.protocol, push, out pushId))
-						Send(stream, pushId, LoadReply(push).payload, push, 0);
-				}
-			}
+			foreach (string push in reply.pushes)
+				SendPush(stream, r.protocol, push);
+		}
+
+		/// <summary>Sends the push NAME (payload replies/NAME.txt) to every connected client, as the server does unasked.</summary>
+		public void Push(string name)
+		{
+			KeyValuePair<TcpClient, int>[] all;
+			lock (clients) all = new List<KeyValuePair<TcpClient, int>>(clients).ToArray();
+			if (all.Length == 0)
+				Log("push {0}: no client connected", name);
+			foreach (KeyValuePair<TcpClient, int> c in all)
+				try { SendPush(c.Key.GetStream(), c.Value, name); }
+				catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { Log("push {0}: {1}", name, e.Message); }
+		}
+
+		//-- a push of the client's family, else of the family that names it
+		void SendPush(NetworkStream stream, int sameFamily, string name)
+		{
+			int id;
+			if (IdOf(sameFamily, name, out id) || IdOf(1000, name, out id) || IdOf(10000, name, out id) || IdOf(12000, name, out id))
+				Send(stream, id, LoadReply(name).payload, name, 0);
+			else
+				Log("  no {0} in the protocol: not pushed", name);
 		}
 
 		void Send(NetworkStream stream, int protocol, byte[] body, string name, ushort result)

@@ -1,5 +1,6 @@
 // Game-server stand-in (plain, not the real server): `dotnet run --project stubs/GameServer -- [PORT] [--replies DIR]`.
 // PORT defaults to the port of 001_Match/Resources/server_config.json; replies default to replies/ beside the program.
+// A line `push NAME` on standard input sends the packet NAME (payload replies/NAME.txt) to every connected client.
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -25,6 +26,16 @@ namespace GameServerStandIn
 			server.Start();
 			ManualResetEvent quit = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
+			new Thread(() =>
+			{
+				string line;
+				while ((line = Console.ReadLine()) != null)
+				{
+					string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+					if (word.Length == 2 && word[0] == "push") server.Push(word[1]);
+					else if (word.Length > 0) Console.Error.WriteLine("commands: push NAME");
+				}
+			}) { IsBackground = true, Name = "GameServer input" }.Start();
 			quit.WaitOne();
 			server.Stop();
 			return 0;
