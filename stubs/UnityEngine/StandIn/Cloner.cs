@@ -40,10 +40,13 @@ namespace UnityEngine.StandIn
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				if (word.Length != 2 || word[0].StartsWith("#") || word[1].StartsWith("+")) continue;
-				Transform target = clone.transform.Find(word[0]);
+				// a button the prefab holds and no serialized field names is made at its path
+				Transform target = clone.transform;
+				foreach (string part in word[0].Split('/'))
+					target = target.Find(part) ?? Child(target, part, null);
 				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
-				Component script = (target == null ? null : target.gameObject.components.FirstOrDefault(hasMethod)) ?? clone.components.FirstOrDefault(hasMethod);
-				if (target == null || script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[0] + " or " + word[1]);
+				Component script = target.gameObject.components.FirstOrDefault(hasMethod) ?? clone.components.FirstOrDefault(hasMethod);
+				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
 				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
 				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
 				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
