@@ -17,16 +17,16 @@ namespace MyClub
 			return (int)Math.Round(value, MidpointRounding.AwayFromZero);
 		}
 
-		//-- marks the team equipment skill (0: none) on every match player
+		//-- the stats of a team equipment's skill (MyClubPlayerSkillListTBL, 0: none) on every match player; a second equipment's add up
 		public static void OnActiveEquip(int skillTID, ref List<Match.xPlayerData> players)
 		{
-			MarkTeamSkill(ADD_STAT_EQUIP, skillTID, players);
+			AddTeamSkill(ADD_STAT_EQUIP, skillTID, players);
 		}
 
-		//-- marks the head coach (0: none) on every match player
-		public static void OnActiveHeadCoach(int staffTID, ref List<Match.xPlayerData> players)
+		//-- the stats of the head coach's skill (0: none) on every match player
+		public static void OnActiveHeadCoach(int skillTID, ref List<Match.xPlayerData> players)
 		{
-			MarkTeamSkill(ADD_STAT_HEADCOACH, staffTID, players);
+			AddTeamSkill(ADD_STAT_HEADCOACH, skillTID, players);
 		}
 
 		//-- one training flag of a player: the training index and whether it is on
@@ -91,10 +91,34 @@ namespace MyClub
 			return team;
 		}
 
-		//-- the user's streak records of a season match: the user's team must be in the match
+		//-- the user's streak records of a season match: the season's streaks of the user team's players, on the user side of the match
 		public static bool BuildUserStreakRecords(Match.DataManager matchDataMgr)
 		{
-			return matchDataMgr != null && matchDataMgr.teamMgr.GetUserTeam() != null;
+			if (matchDataMgr == null || matchDataMgr.gameLoader == null)
+				return false;
+
+			Match.TeamInfo userTeam = matchDataMgr.teamMgr.GetUserTeam();
+			if (userTeam == null)
+				return false;
+
+			Match.xTeamLoadInfo loadInfo = GetLoadInfo(matchDataMgr, userTeam.fieldType);
+			loadInfo.streakRecords.Clear();
+			LeagueSeason.Team seasonTeam = Singleton<MyClubManager>.Inst.season.teamMgr.FindTeam(userTeam.teamTID);
+			if (seasonTeam == null || seasonTeam.recordInfo.streakRecords == null)
+				return true;
+
+			foreach (StreakRecord streak in seasonTeam.recordInfo.streakRecords)
+			{
+				for (int i = 0; i < streak.record.Length; i++)
+				{
+					if (streak.record[i].ongoing == 0 && streak.record[i].maximum == 0)
+						continue;
+					Match.xStreakRecord rec = new Match.xStreakRecord(streak.cardTID, i, 0);
+					rec.recordValue = streak.record[i];
+					loadInfo.streakRecords.Add(rec);
+				}
+			}
+			return true;
 		}
 
 		//-- the record ranking (top count) of one side: the side and its season team must be known
@@ -103,10 +127,36 @@ namespace MyClub
 			return 0 < count && FindSeasonTeam(matchDataMgr, fieldType) != null;
 		}
 
-		//-- the season records of one side's players: the side and its season team must be known
+		//-- the season records of one side's players (its season team's batter and pitcher records of the players in the match) on that side of the match
 		public static bool BuildSeasonPlayerRecords(Match.DataManager matchDataMgr, FieldType fieldType)
 		{
-			return FindSeasonTeam(matchDataMgr, fieldType) != null;
+			LeagueSeason.Team seasonTeam = FindSeasonTeam(matchDataMgr, fieldType);
+			if (seasonTeam == null || matchDataMgr.gameLoader == null)
+				return false;
+
+			Match.TeamInfo teamInfo = matchDataMgr.teamMgr.GetTeam(fieldType);
+			List<IRecord> records = new List<IRecord>();
+			if (teamInfo.players != null)
+			{
+				foreach (PlayerBase player in teamInfo.players)
+				{
+					if (player == null)
+						continue;
+					BatterRecord batter = seasonTeam.recordInfo.FindBatterRecord(player.cardUID, player.cardTID);
+					if (batter != null)
+						records.Add(batter);
+					PitcherRecord pitcher = seasonTeam.recordInfo.FindPitcherRecord(player.cardUID, player.cardTID);
+					if (pitcher != null)
+						records.Add(pitcher);
+				}
+			}
+			GetLoadInfo(matchDataMgr, fieldType).seasonRecords = records;
+			return true;
+		}
+
+		static Match.xTeamLoadInfo GetLoadInfo(Match.DataManager matchDataMgr, FieldType fieldType)
+		{
+			return fieldType == FieldType.Home ? matchDataMgr.gameLoader.homeTeamInfo : matchDataMgr.gameLoader.awayTeamInfo;
 		}
 
 		static LeagueSeason.Team FindSeasonTeam(Match.DataManager matchDataMgr, FieldType fieldType)
@@ -121,15 +171,20 @@ namespace MyClub
 			return Singleton<MyClubManager>.Inst.season.teamMgr.FindTeam(teamInfo.teamTID);
 		}
 
-		static void MarkTeamSkill(int key, int tID, List<Match.xPlayerData> players)
+		//-- each stat (PlayerDetailStat index) of the skill added under the key
+		static void AddTeamSkill(int key, int skillTID, List<Match.xPlayerData> players)
 		{
-			if (tID <= 0 || players == null)
+			if (skillTID <= 0 || players == null)
 				return;
 
+			StatUnit unit = null;
+			GetAttributeStat(skillTID, ref unit);
 			for (int i = 0; i < players.Count; i++)
 			{
-				if (players[i] != null)
-					players[i].SetAddStat(key, 0, tID);
+				if (players[i] == null)
+					continue;
+				for (int stat = 0; stat < (int)PlayerDetailStat.Max; stat++)
+					players[i].AddAddStat(key, stat, unit.Get((PlayerDetailStat)stat));
 			}
 		}
 	}
