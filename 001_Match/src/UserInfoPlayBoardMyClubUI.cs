@@ -102,6 +102,8 @@ public class UserInfoPlayBoardMyClubUI : UIBase
                 UIUtil.SetActive(goMyClubInfo, true);
                 UIUtil.SetActive(goEmptyClub, false);
 
+                if (null != unitTeam)
+                    unitTeam.Apply(info.myClubTeamTID);
                 UIUtil.SetText(txtTeamOverall, info.myClubTeamOverall.ToString());
                 actionUI.Apply(info.versus.action);
                 highlightUI.Apply(info.versus.highlight);

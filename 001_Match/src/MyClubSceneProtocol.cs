@@ -1,0 +1,238 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Net;
+
+// NOTE :
+//	마이클럽씬 프로토콜 : 클럽 / 대전 / 시즌의 응답을 GProtocol 에 넘기고, 그 결과를 지금 서브씬에 알린다
+public class MyClubSceneProtocol : IProtocol
+{
+	public MyClubScene scene { get; private set; }
+	private NetworkManager netMgr { get { return Singleton<NetworkManager>.Inst; } }
+
+	public void Destroy()
+	{
+		netMgr.RegistRecvCallback(GlobalProtocol.OnRecvMessage);
+		netMgr.RegistRecvCallback(GlobalProtocol.OnRecvMessageAx);
+	}
+
+	public bool Initialize(IScene obj)
+	{
+		this.scene = obj as MyClubScene;
+		if (null == this.scene)
+			return false;
+
+		this.netMgr.RegistRecvCallback(this.OnRecvMessage);
+		this.netMgr.RegistRecvCallback(this.OnRecvMessageAx);
+		return true;
+	}
+
+	//-- 지금 서브씬 (다른 서브씬이면 null)
+	T Current<T>() where T : MyClubSubScene
+	{
+		return (null != scene && null != scene.sceneMgr) ? scene.sceneMgr.currentObject as T : null;
+	}
+
+	//-- 실패한 응답은 메시지로 알린다
+	static bool Check(Result result)
+	{
+		if (!result.isOK)
+			MessageBoxUI.Open(MsgType.Ok, null, result.GetMessage(), Manage.Utility.GetString(900085));
+		return result.isOK;
+	}
+
+	void Load(Result result)
+	{
+		MyClubLoadScene load = Current<MyClubLoadScene>();
+		if (Check(result) && null != load)
+			load.OnLoad();
+	}
+
+	public void OnRecvMessage(PROTOCOL_TYPE type, PacketRead reader)
+	{
+		Debug.LogFormat("[ MyClub ] RECV Packet >> {0} !!", type.ToString());
+
+		MyClubSeasonScene season = Current<MyClubSeasonScene>();
+		MyClubVersusScene versus = Current<MyClubVersusScene>();
+		byte versusType = 0;
+		switch (type)
+		{
+			// 클럽
+			case PROTOCOL_TYPE.A_MYCLUB_INFO:					Load(GProtocol.OnRecv_A_MYCLUB_INFO(reader)); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CREATE:
+				if (Check(GProtocol.OnRecv_A_MYCLUB_CREATE(reader)))
+					scene.ChangeSubScene(MyClubScene.Type.Load, true);
+				break;
+			case PROTOCOL_TYPE.A_MYCLUB_MAININFO:
+				if (Check(GProtocol.OnRecv_A_MYCLUB_MAININFO(reader)) && null != Current<MyClubHomeScene>())
+					Current<MyClubHomeScene>().Refresh();
+				break;
+
+			// 시즌 정보
+			case PROTOCOL_TYPE.A_SEASON_PLAY_INFO:				Load(GProtocol.OnRecv_A_SEASON_PLAY_INFO(reader)); break;
+			case PROTOCOL_TYPE.A_SEASON_INFO:					Load(GProtocol.OnRecv_A_SEASON_INFO(reader)); break;
+			case PROTOCOL_TYPE.A_SEASON_INFO_TEAM:				Load(GProtocol.OnRecv_A_SEASON_INFO_TEAM(reader)); break;
+			case PROTOCOL_TYPE.A_SEASON_INFO_RECORD:			Load(GProtocol.OnRecv_A_SEASON_INFO_RECORD(reader)); break;
+			case PROTOCOL_TYPE.A_SEASON_INFO_ROUND:				Load(GProtocol.OnRecv_A_SEASON_INFO_ROUND(reader)); break;
+			case PROTOCOL_TYPE.A_SEASON_START:
+				if (Check(GProtocol.OnRecv_A_SEASON_START(reader)))
+					scene.Reload(MyClubScene.Type.Season);
+				break;
+			case PROTOCOL_TYPE.A_SEASON_DESTROY:
+				if (Check(GProtocol.OnRecv_A_SEASON_DESTROY(reader)) && null != season)
+					season.Refresh();
+				break;
+			case PROTOCOL_TYPE.A_SEASON_END:
+				MyClubSeasonEndData endData;
+				if (Check(GProtocol.OnRecv_A_SEASON_END(reader, out endData)) && null != season)
+					season.OnSeasonEnd(endData);
+				break;
+
+			// 시즌 경기
+			case PROTOCOL_TYPE.A_SEASON_MATCH_START:
+				if (Check(GProtocol.OnRecv_A_SEASON_MATCH_START(reader)) && null != season)
+					season.OnMatchStart();
+				break;
+			case PROTOCOL_TYPE.A_SEASON_MATCH_CONTINUE:
+				if (Check(GProtocol.OnRecv_A_SEASON_MATCH_CONTINUE(reader)) && null != season)
+					season.OnMatchStart();
+				break;
+			case PROTOCOL_TYPE.A_SEASON_POSTSEASON_MATCH_START:
+				if (Check(GProtocol.OnRecv_A_SEASON_POSTSEASON_MATCH_START(reader)) && null != season)
+					season.OnMatchStart();
+				break;
+			case PROTOCOL_TYPE.A_SEASON_MATCH_END:
+				if (Check(GProtocol.OnRecv_A_SEASON_MATCH_END(reader)) && null != season)
+					season.OnMatchEnd();
+				break;
+			case PROTOCOL_TYPE.A_SEASON_POSTSEASON_MATCH_END:
+				if (Check(GProtocol.OnRecv_A_SEASON_POSTSEASON_MATCH_END(reader)) && null != season)
+					season.OnMatchEnd();
+				break;
+
+			// 시즌 진행 (정규 시즌 보상, 포스트시즌)
+			case PROTOCOL_TYPE.A_SEASON_REWARD:
+				LeagueSeason.SeriesType seriesType;
+				if (Check(GProtocol.OnRecv_A_SEASON_REWARD(reader, out seriesType)) && null != season)
+					season.OnProgress(true);
+				break;
+			case PROTOCOL_TYPE.A_SEASON_POSTSEASON_INFO:
+				if (Check(GProtocol.OnRecv_A_SEASON_POSTSEASON_INFO(reader)) && null != season)
+					season.OnProgress(false);
+				break;
+			case PROTOCOL_TYPE.A_SEASON_POSTSEASON_SIMULATION:
+				if (Check(GProtocol.OnRecv_A_SEASON_POSTSEASON_SIMULATION(reader)) && null != season)
+					season.OnProgress(true);
+				break;
+			case PROTOCOL_TYPE.A_SEASON_POSTSEASON_REWARD:
+				if (Check(GProtocol.OnRecv_A_SEASON_POSTSEASON_REWARD(reader)) && null != season)
+					season.OnProgress(true);
+				break;
+
+			// 대전 로비 / 기록
+			case PROTOCOL_TYPE.A_VERSUS_LOBBY_INFO:
+				byte seasonUpdate = 0;
+				bool isMatchContinue = false;
+				if (Check(GProtocol.OnRecv_A_VERSUS_LOBBY_INFO(reader, ref versusType, ref seasonUpdate, ref isMatchContinue)) && null != versus)
+					versus.OnLobbyInfo((MyClub.VersusType)versusType, 0 != seasonUpdate, isMatchContinue);
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_RECORD_MATCH_HISTORY:
+				if (Check(GProtocol.OnRecv_A_VERSUS_RECORD_MATCH_HISTORY(reader, ref versusType)))
+					MyClubVersusRecordBoxUI.Refresh();
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_RECORD_TOTAL:
+				if (Check(GProtocol.OnRecv_A_VERSUS_RECORD_TOTAL(reader, out versusType)))
+					MyClubVersusRecordBoxUI.Refresh();
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_RECORD_TEAM:			Check(GProtocol.OnRecv_A_VERSUS_RECORD_TEAM(reader)); break;
+			case PROTOCOL_TYPE.A_VERSUS_RECORD_PLAYER:			Check(GProtocol.OnRecv_A_VERSUS_RECORD_PLAYER(reader)); break;
+			case PROTOCOL_TYPE.A_VERSUS_USER_TOP_RANK:
+				int rankType, recordType, recordPoint, recordRanking;
+				List<MyClub.VersusMatchTeam> rankers;
+				if (Check(GProtocol.OnRecv_A_VERSUS_USER_TOP_RANK(reader, out rankType, out rankers, out recordType, out recordPoint, out recordRanking)))
+					MyClubVersusUserRankBoxUI.Open(rankers, recordRanking, recordPoint);
+				break;
+			case PROTOCOL_TYPE.E_VERSUS_SEASON_REWARD:
+				MyClubVersusSeasonReward reward;
+				GProtocol.OnRecv_E_VERSUS_SEASON_REWARD(reader, out reward);
+				MyClubVersusSeasonRewardBoxUI.Open(reward);
+				break;
+
+			// 대전 큐
+			case PROTOCOL_TYPE.A_VERSUS_ACTION_Q_JOIN:
+				if (Check(GProtocol.OnRecv_A_VERSUS_ACTION_Q_JOIN(reader)) && null != versus)
+					versus.OnQueueJoin(MyClub.VersusType.Action);
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_Q_JOIN:
+				Result join = GProtocol.OnRecv_A_VERSUS_HIGHLIGHT_Q_JOIN(reader);
+				if (Check(join) && null != versus)
+					versus.OnQueueJoin(ReturnCode.S_VERSUS_HIGHLIGHT_MATCHING_FAIL == join.returnCode ? MyClub.VersusType.Max : MyClub.VersusType.Highlight);
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_Q_CANCEL:
+				if (Check(GProtocol.OnRecv_A_VERSUS_Q_CANCEL(reader)))
+					MyClubVersusMatchWaitingUI.Close();
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_ACTION_Q_EXTEND:
+				int extendGradeTID;
+				Check(GProtocol.OnRecv_A_VERSUS_ACTION_Q_EXTEND(reader, out extendGradeTID));
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_Q_EXTEND:		Check(GProtocol.OnRecv_A_VERSUS_HIGHLIGHT_Q_EXTEND(reader)); break;
+			case PROTOCOL_TYPE.A_VERSUS_ACTION_Q_MATCH_CONTINUE:
+				if (Check(GProtocol.OnRecv_A_VERSUS_ACTION_Q_MATCH_CONTINUE(reader)))
+					OnMatchFound(Singleton<MyClubManager>.Inst.versus.matchDataMgr.setInfo.gameNo);
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_HIGHLIGHT_MATCH_CONTINUE:
+				if (Check(GProtocol.OnRecv_A_VERSUS_HIGHLIGHT_MATCH_CONTINUE(reader)) && null != versus)
+					versus.OnMatchEnter();
+				break;
+			case PROTOCOL_TYPE.E_MATCH_MATCHING:
+				int matchID;
+				GProtocol.OnRecv_E_MATCH_MATCHING(reader, out matchID);
+				OnMatchFound(matchID);
+				break;
+
+			// 배치 고사
+			case PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_START:
+				if (Check(GProtocol.OnRecv_A_VERSUS_PLACEMENT_MATCH_START(reader)) && null != versus)
+					versus.OnPlacementMatchStart();
+				break;
+			case PROTOCOL_TYPE.A_VERSUS_PLACEMENT_MATCH_END:
+				if (Check(GProtocol.OnRecv_A_VERSUS_PLACEMENT_MATCH_END(reader)) && null != versus)
+					versus.OnPlacementMatchEnd();
+				break;
+			case PROTOCOL_TYPE.E_VERSUS_PLACEMENT_RESULT:		GProtocol.OnRecv_E_VERSUS_PLACEMENT_RESULT(reader); break;
+
+			default:
+				GlobalProtocol.OnRecvMessage(type, reader);
+				break;
+		}
+	}
+
+	//-- 대전 상대를 찾았다 (매치 서버에 접속한다)
+	static void OnMatchFound(int gameNo)
+	{
+		MyClubVersusMatchWaitingUI.Close();
+		MyClubVersusMatchMakingUI.Open(gameNo);
+	}
+
+	public void OnRecvMessageAx(PROTOCOL_TYPE_AX type, PacketRead reader)
+	{
+		Debug.LogFormat("[ MyClub ] RECV Packet Ax >> {0} !!", type.ToString());
+		switch (type)
+		{
+			// 대전 : 매치 서버의 경기방에 들어왔다
+			case PROTOCOL_TYPE_AX.A_USER_JOIN:
+				if (Check(GProtocol.OnRecv_A_USER_JOIN(reader)))
+					MyClubVersusMatchMakingUI.OnJoin();
+				break;
+			case PROTOCOL_TYPE_AX.E_NETOWRKMATCH_MATCH_ENTER:
+				GProtocol.OnRecv_E_NETOWRKMATCH_MATCH_ENTER_MYCLUB(reader);
+				if (null != Current<MyClubVersusScene>())
+					Current<MyClubVersusScene>().OnMatchEnter();
+				break;
+
+			default:
+				GlobalProtocol.OnRecvMessageAx(type, reader);
+				break;
+		}
+	}
+}
