@@ -53,6 +53,7 @@ public class MainMenuScene : MonoBehaviour, IScene
 		MainTopUI.Active(string.Empty);
 		MainTopUI.HideBackButton();
 		MainTopUI.DisableHome();
+		BroadcastUI.Active(true);
 
 		if (null != sceneUI)
 			sceneUI.Apply();

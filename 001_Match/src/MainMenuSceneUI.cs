@@ -25,6 +25,10 @@ public class MainMenuSceneUI : UIBase
 		SetMode(btn_Championship, SceneType.ChampionshipScene);
 		SetMode(btn_Challenge, SceneType.ChallengeScene);
 
+		// My Club's notification icon: a staff member can be changed or the club's exp is to collect
+		Singleton<GameNotiIconUIManager>.Inst.Attach(btn_MyClub.gameObject, GameNotiType.MyClubHeadCoach, GameNotiType.MyClubFarmCoach,
+			GameNotiType.MyClubTrainer, GameNotiType.MyClubTrainingCoach, GameNotiType.MyClubExpMax);
+
 		bannerUI.Init();
 		playBoardQuickMatch.Init();
 		playBoardMyClub.Init();
