@@ -297,6 +297,12 @@ public class LoginScene : MonoBehaviour, IScene
         isLoginComplete = true;
 
         GameSetting.UpdateSetting(SettingType.SkinID, Singleton<UserInfo>.Inst.accountSkinTID);
+
+        // the platform's banners: one shown each time the main menu opens, all in the main menu's banner list
+        string[] banners = GPSDK.getBannerList();
+        BannerSystem.Set(banners);
+        Singleton<BannerManager>.Inst.Set(banners);
+
         sceneUI.SetLoginComplete();
     }
 

@@ -96,6 +96,7 @@ namespace UnityEngine.StandIn
 			{
 				Shape shape = new Shape(calls);
 				foreach (Component c in clone.components.ToArray()) Fill(c, c, "", shape, 1, new HashSet<Type> { c.GetType() });
+				foreach ((object target, FieldInfo field, string path) link in shape.links) link.field.SetValue(link.target, Follow(clone, link.path, link.field.FieldType));
 			}
 			if (calls != null) WireOnClick(clone, calls);
 			clone.transform.SetParent(parent, worldPositionStays);
@@ -182,12 +183,14 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
+		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
+		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type).</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
 			public readonly Dictionary<string, List<Type>> extra = new Dictionary<string, List<Type>>();
 			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
+			public readonly List<(object, FieldInfo, string)> links = new List<(object, FieldInfo, string)>();
 
 			public Shape(string[] lines)
 			{
@@ -221,7 +224,8 @@ namespace UnityEngine.StandIn
 				Type element = type.IsArray ? type.GetElementType() : isList ? type.GetGenericArguments()[0] : null;
 				if (shape.values.TryGetValue(key, out string text))
 				{
-					f.SetValue(target, Parse(text, type, element, isList));
+					if (typeof(Object).IsAssignableFrom(type)) shape.links.Add((target, f, text));
+					else f.SetValue(target, Parse(text, type, element, isList));
 					continue;
 				}
 				if (f.GetValue(target) != null && !(shape.size.ContainsKey(key) && f.GetValue(target) is IList current && current.Count == 0)) continue;
@@ -250,6 +254,20 @@ namespace UnityEngine.StandIn
 			for (int i = 0; i < parts.Length; i++)
 				if (isList) items.Add(one(parts[i], element)); else items[i] = one(parts[i], element);
 			return items;
+		}
+
+		// the object at a path of fields from the clone's scripts, as the given type: the GameObject or its component of that type
+		static Object Follow(GameObject clone, string path, Type type)
+		{
+			object at = clone;
+			foreach (string name in path.Split('/'))
+			{
+				IEnumerable<object> owners = at is GameObject go ? go.components.Cast<object>() : new[] { at };
+				at = owners.Select(o => Fields(o.GetType(), false).FirstOrDefault(f => f.Name == name)?.GetValue(o)).FirstOrDefault(v => v != null)
+					?? throw new InvalidOperationException("prefab " + clone.name + ": no field " + path);
+			}
+			GameObject held = at is GameObject g ? g : ((Component)at).gameObject;
+			return type == typeof(GameObject) ? held : held.GetComponent(type);
 		}
 
 		static bool IsPlainSerializable(Type type)
