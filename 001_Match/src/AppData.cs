@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//-- Desc : the app's data: the tables and strings, the sounds, the broadcast queue, the timers that run while the app runs,
+//-- Desc : the app's data: the tables and strings, the sounds, the broadcast queue, the local database, the timers that run while the app runs,
 //          and the user's data managers that the login's loads fill
 public static class AppData
 {
@@ -24,6 +24,12 @@ public static class AppData
 
 		Singleton<BroadCastManager>.Inst.Initialize();
 		Singleton<EventTimer>.Inst.Initialize();
+
+		// the local database (GlobalDataBase reads what it returns), its record table made at the start
+		Lorrotix.DB.DataBaseManager.Inst.Initialize();
+		Lorrotix.DB.DataBaseManager.Inst.AddDataBase("KBO3_LocaL_DataBase");
+		Lorrotix.DB.DataBaseManager.Inst.RegistReadCallback(Singleton<GlobalDataBase>.Inst.OnReadDataBase);
+		Singleton<GlobalDataBase>.Inst.OnExec_CREATE_GAMERECORD();
 		Singleton<ConditionTimer>.Inst.Initialize();
 
 		Singleton<ItemManager>.Inst.Initialize();
@@ -59,6 +65,7 @@ public static class AppData
 		Singleton<ItemManager>.Inst.Destroy();
 		Singleton<ConditionTimer>.Inst.Destroy();
 		Singleton<EventTimer>.Inst.Destroy();
+		Lorrotix.DB.DataBaseManager.Inst.Destroy();
 		Singleton<BroadCastManager>.Inst.Destroy();
 
 		AppSound.Destroy();

@@ -30,9 +30,13 @@ namespace UnityEngine
 			get { Directory.CreateDirectory(persistent); return persistent; }
 			set { persistent = Path.GetFullPath(value); }
 		}
-		//-- a player's data folder (<product>_Data beside the program); the stand-in keeps nothing in it
-		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Game_Data"); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+		//-- a player's data folder (<product>_Data beside the program), there as a player's is; the game keeps its local database in it
+		public static string dataPath
+		{
+			get { string path = Path.Combine(AppContext.BaseDirectory, "Game_Data"); Directory.CreateDirectory(path); return path; }
+		}
+		//-- the files shipped with the player as they are (001_Match/StreamingAssets), beside the program
+		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.Korean; } }

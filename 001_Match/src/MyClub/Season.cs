@@ -89,6 +89,10 @@ namespace MyClub
 		public void OnMatchState(LeagueSeason.MatchState state)
 		{
 			scheduleMgr.OnMatchState(state);
+
+			// the user's players' records of the pennant-race match just played are added up in the local database
+			if (LeagueSeason.MatchState.Finish == state && scheduleMgr.isPennantRace)
+				Singleton<GlobalDataBase>.Inst.OnExec_UPDATE_MYCLUB_SEASON_RECORD(0);
 		}
 
 		//-- the play type as the season's in-game notice sends it (same form as the league's)
