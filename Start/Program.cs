@@ -74,7 +74,8 @@ public static class Program
 		string text = string.Join(" ", t.gameObject.GetComponents<Text>().Select(c => "\"" + c.text + "\"")
 			.Concat(t.gameObject.GetComponents<InputField>().Select(c => "\"" + c.text + "\"")));
 		string kinds = string.Join(",", t.gameObject.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name));
-		Console.WriteLine(new string(' ', depth * 2) + t.name + (kinds.Length > 0 ? " [" + kinds + "]" : "") + (text.Length > 0 ? " " + text : ""));
+		string at = !(t is RectTransform) && t.position != Vector3.zero ? " at " + t.position : "";		// an object in the world: where it is
+		Console.WriteLine(new string(' ', depth * 2) + t.name + (kinds.Length > 0 ? " [" + kinds + "]" : "") + at + (text.Length > 0 ? " " + text : ""));
 		foreach (Transform child in t) Dump(child, depth + 1);
 	}
 }

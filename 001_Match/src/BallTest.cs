@@ -13,7 +13,7 @@ using Match;
 public class BallTest : MonoBehaviour
 {
     /// <summary>
-    /// Must be assigned before Start runs, because gameCamera and ballMgr read through it.
+    /// Set by Start to the match it builds; gameCamera and ballMgr read through it.
     /// </summary>
     public static GameManager gameMgr { private get; set; }
     private Match.GameCamera gameCamera { get { return gameMgr.gameCamera; } }
@@ -84,6 +84,7 @@ public class BallTest : MonoBehaviour
         }
 
         Match.Instance.Initialize(dataMgr, null, false);
+        gameMgr = Match.Instance.gameMgr;
 
         dataTBL = new BallTestDataTBL();
         dataTBL.Initialize();

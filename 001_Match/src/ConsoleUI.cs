@@ -172,6 +172,23 @@ public class ConsoleUI : UIBase
     }
 
     /// <summary>
+    /// 명령어를 확인합니다. (입력된 명령어 전체)
+    /// </summary>
+    public static bool CheckCommand(string command, out string text)
+    {
+        text = null;
+
+        if (null == instance || null == instance.commandQueue || 0 >= instance.commandQueue.Count)
+            return false;
+
+        if (false == instance.commandQueue.Peek().Contains(command))
+            return false;
+
+        text = instance.commandQueue.Dequeue();
+        return true;
+    }
+
+    /// <summary>
     /// 명령어를 확인합니다.
     /// </summary>
     /// <param name="command">명령어</param>

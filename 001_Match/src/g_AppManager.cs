@@ -11,6 +11,10 @@ public class g_AppManager : MonoBehaviour
 	{
 		// the analytics SDK starts with the app, before the first screen shows
 		RaldaVo.UHMainManager.Get.init();
+
+		// the frame rate display of the developer's keys (L shows or hides it)
+		if ( Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor )
+			gameObject.AddComponent<FPSDisplay>();
 	}
 
 
@@ -48,8 +52,23 @@ public class g_AppManager : MonoBehaviour
 			{
 				ConsoleUI.OnOff();
 			}
+
+			// a console command for the server ("/...") goes to it as typed
+			string command;
+			if ( ConsoleUI.CheckCommand( "/", out command ) == true )
+			{
+				Net.GProtocol.OnSend_N_COMMAND_CHEAT( command );
+			}
 		}
 		AppData.Update();
+	}
+
+
+	//-- Desc : the app is left (a phone's home key, the quit): the client's stores are written
+	private void OnApplicationPause( bool pause )
+	{
+		if ( pause == true )
+			Singleton<ClientDBManager>.Inst.Save();
 	}
 
 

@@ -1,4 +1,4 @@
-// Unity engine stand-in: Input, fed by the host's `key` command (plain replacement; the engine is not rebuilt here).
+// Unity engine stand-in: Input, fed by the host's `key` command, down in one frame and up in the next (plain replacement; the engine is not rebuilt here).
 namespace UnityEngine
 {
 	public enum KeyCode
@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return StandIn.Host.IsKeyDown(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return StandIn.Host.IsKeyUp(key); }
 		public static bool GetKey(KeyCode key) { return StandIn.Host.IsKeyDown(key); }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }

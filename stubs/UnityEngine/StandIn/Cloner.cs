@@ -197,7 +197,7 @@ namespace UnityEngine.StandIn
 				foreach (string line in lines ?? new string[0])
 				{
 					string[] word = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
-					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+")) continue;
+					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+") || word[0].StartsWith("/")) continue;
 					int open = word[0].IndexOf('[');
 					if (word.Length == 1 && open > 0 && word[0].EndsWith("]")) size[word[0].Substring(0, open)] = int.Parse(word[0].Substring(open + 1, word[0].Length - open - 2));
 					else if (word.Length == 2 && word[1].StartsWith("+"))
@@ -243,6 +243,14 @@ namespace UnityEngine.StandIn
 				}
 				else if (typeof(Object).IsAssignableFrom(type) || IsPlainSerializable(type)) f.SetValue(target, Element(host, type, f.Name, key, shape, depth, chain));
 			}
+		}
+
+		/// <summary>A scene's object as the scene holds it: the serialized fields of its script given blank objects, as a prefab placeholder's are,
+		/// in the shape that the scene's file <c>Scenes/N.prefab</c> beside the program gives (the values set on the script in the scene).</summary>
+		internal static void Fill(Component script)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Scenes", script.name + ".prefab");
+			Fill(script, script, "", new Shape(File.Exists(file) ? File.ReadAllLines(file) : null), 1, new HashSet<Type> { script.GetType() });
 		}
 
 		static object Parse(string text, Type type, Type element, bool isList)

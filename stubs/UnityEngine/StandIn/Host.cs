@@ -36,6 +36,7 @@ namespace UnityEngine.StandIn
 		static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> pendingLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f, levelLoadTime;
 		internal static int frameCount;
@@ -48,7 +49,7 @@ namespace UnityEngine.StandIn
 				foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 				objects.RemoveAll(o => o.destroyed);
 			}
-			objects.Clear(); delayedDestroy.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); keysDown.Clear(); exceptions.Clear();
+			objects.Clear(); delayedDestroy.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); keysDown.Clear(); keysUp.Clear(); exceptions.Clear();
 			time = unscaledTime = deltaTime = unscaledDeltaTime = levelLoadTime = 0f; timeScale = 1f; frameCount = 0;
 			quitRequested = false;
 			SceneManager.active = new Scene("");
@@ -58,9 +59,10 @@ namespace UnityEngine.StandIn
 		internal static IEnumerable<GameObject> Live() { return objects.Where(o => !o.destroyed && !o.asset).ToArray(); }
 		public static IEnumerable<GameObject> Roots() { return Live().Where(o => o.transform.parent == null); }
 
-		/// <summary>Raises one Input.GetKeyDown for the next frame.</summary>
+		/// <summary>Raises one Input.GetKeyDown for the next frame, and its Input.GetKeyUp (the key let go) in the frame after.</summary>
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
 		internal static bool IsKeyDown(KeyCode key) { return keysDown.Contains(key); }
+		internal static bool IsKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		//---------------------------------------------------------------- frames
 		public static void RunFrames(int count) { for (int i = 0; i < count && !quitRequested; i++) Frame(frameStep); }
@@ -105,6 +107,7 @@ namespace UnityEngine.StandIn
 				foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.Update);
 			}
 			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "LateUpdate", null);
+			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "OnGUI", null);
 			foreach (MonoBehaviour mb in Behaviours())
 				if (!mb.destroyed && mb.gameObject.activeInHierarchy)
 					foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.EndOfFrame);
@@ -113,6 +116,8 @@ namespace UnityEngine.StandIn
 				if (time >= d.at) { delayedDestroy.Remove(d); pendingDestroy.Add(d.obj); }
 			foreach (Object obj in pendingDestroy.ToArray()) DestroyNow(obj);
 			pendingDestroy.Clear();
+			keysUp.Clear();
+			keysUp.UnionWith(keysDown);
 			keysDown.Clear();
 		}
 
@@ -254,10 +259,12 @@ namespace UnityEngine.StandIn
 					levelLoadTime = time;
 				}
 				Type type = Cloner.FindClass(load.name);
-				GameObject root = new GameObject(load.name);
+				GameObject root = new GameObject(load.name) { constructing = true };
 				root.scene = scene;
-				if (type != null) root.AddComponent(type);
+				if (type != null) Cloner.Fill(root.AddComponent(type));
 				else Debug.LogWarning("Scene '" + load.name + "' has no class of that name; it holds an empty object.");
+				root.constructing = false;
+				RefreshActivation(root);
 				SceneManager.RaiseLoaded(scene, load.mode);
 				load.op?.Complete();
 			}
