@@ -268,6 +268,41 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
+	public void APushedBroadcastShowsInTheMainMenuAndAPushedNotificationMarksItsButton()
+	{
+		Connect();
+		AppData.Initialize();
+		AppScene.Load(SceneType.MainMenuScene, true);
+		Host.RunFrames(3);
+		server.Push("E_BROADCAST_MESSAGE");
+		server.Push("E_GAMENOTI_UPDATE");															// a My Club notification
+
+		Func<string> broadcast = () => BroadcastUI.instance.GetComponentsInChildren<UnityEngine.UI.Text>().Single(t => t.name == "text_Desc").text;
+		Assert.True(RunUntil(() => broadcast().Contains(PlayerTBL.GetData(20180101).name)), Log());	// the pushed player's name
+		Assert.Contains("KOR", broadcast());
+		UnityEngine.Transform myClub = UnityEngine.Object.FindObjectsOfType<MainMenuModeBtnUI>().Single(b => b.name == "btn_MyClub").transform;
+		Assert.True(RunUntil(() => myClub.Find("GameNotiIconUI(Clone)") != null), Log());
+	}
+
+	[Fact]
+	public void ACommandTypedIntoTheConsoleGoesToTheServerAsACheat()
+	{
+		Connect();
+		typeof(ConsoleUI).GetField("onOff", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);	// it keeps its state for the process
+		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));
+		Host.PressKey(UnityEngine.KeyCode.Tab);													// the console
+		Host.RunFrames(2);
+		UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.InputField>().Single(f => f.name == "inputField_Command").text = "/gold 1000";	// the host's type
+		Host.PressKey(UnityEngine.KeyCode.Return);
+
+		Assert.True(RunUntil(() => server.received.Any(r => r.protocol == (int)PROTOCOL_TYPE.N_COMMAND_CHEAT)), Log());
+		byte[] body = server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.N_COMMAND_CHEAT).body;
+		Assert.Equal("/gold 1000", Encoding.Unicode.GetString(body, 2, body.Length - 2));
+		Host.PressKey(UnityEngine.KeyCode.Tab);													// closed again
+		Host.RunFrames(1);
+	}
+
+	[Fact]
 	public void AStoppedServerLeadsTheLoginToItsFailureMessage()
 	{
 		Host.Reset();
