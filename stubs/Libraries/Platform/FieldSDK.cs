@@ -1,6 +1,6 @@
 // Stand-in for the platform sign-in SDK (Lorrotix.Platform): plain replacement of FieldSDK, its start-up and the sign-in.
-// Only the guest sign-in exists here: the guest's id is made once from a Guid and kept with PlayerPrefs, so it stays
-// the same between runs; Google+ and Facebook are not reachable and fail through the failure callback.
+// Each platform signs in as the guest does: a local id per platform, made once from a Guid and kept with PlayerPrefs, so it
+// stays the same between runs (no platform's servers are reached).
 using System;
 using UnityEngine;
 
@@ -8,7 +8,7 @@ namespace Lorrotix.Platform
 {
 	public static class FieldSDK
 	{
-		const string	KEY_GUEST_UID	= "Lorrotix.Platform.GuestUID";		// the device's guest id
+		const string	KEY_GUEST_UID	= "Lorrotix.Platform.GuestUID";		// the device's guest id; another platform's id is kept under KEY_GUEST_UID + the platform's number
 		const string	KEY_LAST_LOGIN	= "Lorrotix.Platform.LastLogin";	// the platform signed in with last, -1 for none
 
 		static bool		isInitialized;
@@ -29,7 +29,7 @@ namespace Lorrotix.Platform
 		}
 
 		/// <summary>
-		/// Signs in, calling onSuccess or onFail before it returns. request is a platform
+		/// Signs in, calling onSuccess before it returns (no sign-in fails here, so onFail is not called). request is a platform
 		/// ((int)GPConstants.EPlatformType), GPConstants.LOGIN_GUEST (the guest, made on first use) or
 		/// GPConstants.LOGIN_LAST_USER (whoever signed in last on this device, without asking).
 		/// Returns the platform signed in with, or -1 when no one is: LOGIN_LAST_USER on a device where
@@ -45,26 +45,17 @@ namespace Lorrotix.Platform
 			else if (GPConstants.LOGIN_LAST_USER == request)
 			{
 				int last = PlayerPrefs.GetInt(KEY_LAST_LOGIN, -1);
-				if (last != (int)GPConstants.EPlatformType.EPlatformTypeGuest || string.IsNullOrEmpty(PlayerPrefs.GetString(KEY_GUEST_UID, string.Empty)))
+				type = (GPConstants.EPlatformType)last;
+				if (last < 0 || string.IsNullOrEmpty(PlayerPrefs.GetString(UIDKey(type), string.Empty)))
 				{
 					GPSDK.PushLog("[FieldSDK] Login : no user on this device");
 					return -1;
 				}
-				type = GPConstants.EPlatformType.EPlatformTypeGuest;
 			}
 			else
 				type = (GPConstants.EPlatformType)request;
 
-			if (GPConstants.EPlatformType.EPlatformTypeGuest != type)
-			{
-				GPSDK.PushLog("[FieldSDK] Login : " + type + " is not available");
-				GPSDK.SetUser(null);
-				if (null != onFail)
-					onFail();
-				return -1;
-			}
-
-			GPSDK.SetUser(new GPUser(GuestUID()));
+			GPSDK.SetUser(new GPUser(LocalUID(type)));
 			PlayerPrefs.SetInt(KEY_LAST_LOGIN, (int)type);
 			GPSDK.PushLog("[FieldSDK] Login : " + type + " " + GPSDK.getUser().platformUID);
 
@@ -73,14 +64,19 @@ namespace Lorrotix.Platform
 			return (int)type;
 		}
 
-		//-- the device's guest id, made the first time it is asked for
-		static string GuestUID()
+		static string UIDKey(GPConstants.EPlatformType type)
 		{
-			string uid = PlayerPrefs.GetString(KEY_GUEST_UID, string.Empty);
+			return GPConstants.EPlatformType.EPlatformTypeGuest == type ? KEY_GUEST_UID : KEY_GUEST_UID + (int)type;
+		}
+
+		//-- the device's id on the platform, made the first time it is asked for
+		static string LocalUID(GPConstants.EPlatformType type)
+		{
+			string uid = PlayerPrefs.GetString(UIDKey(type), string.Empty);
 			if (string.IsNullOrEmpty(uid))
 			{
 				uid = Guid.NewGuid().ToString("N");
-				PlayerPrefs.SetString(KEY_GUEST_UID, uid);
+				PlayerPrefs.SetString(UIDKey(type), uid);
 			}
 			return uid;
 		}
