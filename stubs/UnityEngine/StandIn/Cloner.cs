@@ -44,13 +44,24 @@ namespace UnityEngine.StandIn
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
+				// the method of the button's own script, else of the nearest object above it that has one (a list item, the prefab's root)
 				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
-				Component script = target.gameObject.components.FirstOrDefault(hasMethod) ?? clone.components.FirstOrDefault(hasMethod);
+				Component script = null;
+				for (Transform t = target; script == null && t != null; t = t == clone.transform ? null : t.parent)
+					script = t.gameObject.components.FirstOrDefault(hasMethod);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
-				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
-				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
-				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+				Persist(target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>(), script, word[1]);
 			}
+		}
+
+		// a persistent call stays with the button when Instantiate copies it, aimed at the copy of its script when that was copied too
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string>> persistent = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string>>();
+
+		static void Persist(UI.Button button, Component script, string name)
+		{
+			persistent.AddOrUpdate(button, Tuple.Create(script, name));
+			MethodInfo method = script.GetType().GetMethod(name, Type.EmptyTypes);
+			button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
 		}
 
 		public static Type FindClass(string name)
@@ -91,6 +102,9 @@ namespace UnityEngine.StandIn
 			clone.name = source.name + "(Clone)";
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
+			foreach (KeyValuePair<object, object> pair in map.ToArray())
+				if (pair.Key is UI.Button from && persistent.TryGetValue(from, out Tuple<Component, string> call))
+					Persist((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object copy) ? (Component)copy : call.Item1, call.Item2);
 			onClickCalls.TryGetValue(source, out string[] calls);
 			if (source.placeholder)
 			{
@@ -182,7 +196,7 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
+		/// also carries CLASS (its fields filled alike), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
@@ -265,7 +279,12 @@ namespace UnityEngine.StandIn
 				Object blank = Blank(host, type, name, key, shape, depth, chain);
 				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
 				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
-					foreach (Type t in extra) if (go.GetComponent(t) == null) go.AddComponent(t);
+					foreach (Type t in extra)
+						if (go.GetComponent(t) == null)
+						{
+							Component c = go.AddComponent(t);
+							if (depth <= FillDepth && !chain.Contains(t)) Fill(c, c, key, shape, depth + 1, new HashSet<Type>(chain) { t });
+						}
 				return blank;
 			}
 			object value = Activator.CreateInstance(type);
