@@ -2,7 +2,8 @@ using Net;
 using UnityEngine;
 
 //-- Desc : what no scene takes: the receivers a scene's protocol gives back on Destroy, and its switch's default.
-//          The server's pushes that can come in any scene (broadcasts, notifications, auction results, a match found) are applied here;
+//          The server's pushes that can come in any scene (broadcasts, notifications, auction results, a match found) and the
+//          replies to the boxes the top bar opens in any scene are applied here;
 //          anything else is logged and dropped, with the lock of its request released so that the request can be sent again.
 public static class GlobalProtocol
 {
@@ -17,6 +18,16 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_AUCTION_BID_SUCCESSFUL:	GProtocol.OnRecv_E_AUCTION_BID_SUCCESSFUL(reader); break;
 			case PROTOCOL_TYPE.E_AUCTION_BID_FAIL:			GProtocol.OnRecv_E_AUCTION_BID_FAIL(reader); break;
 			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
+
+			// the boxes the top bar opens over any scene: the user's info and name
+			case PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO:
+			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_EMBLEM:
+			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_SKIN:
+			case PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_LEAGUE:
+			case PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_MYCLUB:
+			case PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_QUICKMATCH:	UserInfoBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_ACCOUNT_NAMECHECK:
+			case PROTOCOL_TYPE.A_ACCOUNT_CHANGE_NAME:				UserNameChangeBoxUI.OnRecvMessage(type, reader); break;
 			default:
 				Unhandled(type.ToString());
 				UnlockRequest(typeof(PROTOCOL_TYPE), type.ToString());

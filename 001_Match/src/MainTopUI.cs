@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 //-- Desc : one of the fixed overlays of the UI root (MainUI.SettingUI): the bar on top of a lobby screen with the screen's
-//          title, the back and home buttons and the user's money; a scene shows it with Active and takes it away with Hide
+//          title, the back and home buttons, the user's name and money and the menu buttons that open the user's boxes over
+//          any scene (wired in its prefab); a scene shows it with Active and takes it away with Hide
 public class MainTopUI : UIBase
 {
 	public static MainTopUI instance { get; set; }
@@ -69,11 +70,11 @@ public class MainTopUI : UIBase
 			UIUtil.SetActive(instance.button_Home, false);
 	}
 
-	//-- shows the user's money again (after a reply changed it)
+	//-- shows the user's name and money again (after a reply changed them)
 	public static void Refresh()
 	{
 		if (null != instance)
-			instance.RefreshMoney();
+			instance.RefreshUser();
 	}
 	#endregion
 
@@ -97,16 +98,16 @@ public class MainTopUI : UIBase
 		UIUtil.SetActive(button_Back, true);
 		UIUtil.SetActive(button_Home, true);
 		UIUtil.SetActive(go_UserInfo, true);
-		UIUtil.SetText(text_AccountName, Singleton<UserInfo>.Inst.accountName);
-		RefreshMoney();
+		RefreshUser();
 
 		SetActive(true);
 		transform.SetAsLastSibling();
 	}
 
-	private void RefreshMoney()
+	private void RefreshUser()
 	{
 		UserInfo userInfo = Singleton<UserInfo>.Inst;
+		UIUtil.SetText(text_AccountName, userInfo.accountName);
 		UIUtil.SetText(text_Gold, Manage.Utility.GetNumberString(userInfo.GetMoney(MoneyType.Gold)));
 		UIUtil.SetText(text_Cash, Manage.Utility.GetNumberString(userInfo.GetMoney(MoneyType.Cash)));
 		UIUtil.SetText(text_Mileage, Manage.Utility.GetNumberString(userInfo.GetMoney(MoneyType.Mileage)));
@@ -133,4 +134,17 @@ public class MainTopUI : UIBase
 		else
 			AppScene.Load(SceneType.MainMenuScene);
 	}
+
+	#region *** MENU ***
+	//-- the menu buttons (wired in the prefab): each opens its box over the scene
+	public void OnClickUserInfo()
+	{
+		UserInfoBoxUI.Open();
+	}
+
+	public void OnClickOption()
+	{
+		OptionUI.Open();
+	}
+	#endregion
 }

@@ -21,6 +21,10 @@ namespace User
 				lstEmblem.Add(emblem);
 		}
 
+		//-- the held ones, in the order the server listed them
+		public int count						{ get { return lstEmblem.Count; } }
+		public EmblemBase Get(int index)			{ return lstEmblem[index]; }
+
 		public bool isContain(int tid)
 		{
 			return lstEmblem.Exists(e => e.TID == tid);

@@ -21,6 +21,10 @@ namespace User
 				lstSkin.Add(skin);
 		}
 
+		//-- the held ones, in the order the server listed them
+		public int count						{ get { return lstSkin.Count; } }
+		public SkinBase Get(int index)			{ return lstSkin[index]; }
+
 		public bool isContain(int tid)
 		{
 			return lstSkin.Exists(e => e.TID == tid);
