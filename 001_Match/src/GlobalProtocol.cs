@@ -19,7 +19,7 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_AUCTION_BID_FAIL:			GProtocol.OnRecv_E_AUCTION_BID_FAIL(reader); break;
 			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
 
-			// the boxes the top bar opens over any scene: the user's info and name
+			// the boxes the top bar opens over any scene: the user's info and name, mail
 			case PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_EMBLEM:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_SKIN:
@@ -28,6 +28,9 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.A_ACCOUNT_PLAYPATTERN_QUICKMATCH:	UserInfoBoxUI.OnRecvMessage(type, reader); break;
 			case PROTOCOL_TYPE.A_ACCOUNT_NAMECHECK:
 			case PROTOCOL_TYPE.A_ACCOUNT_CHANGE_NAME:				UserNameChangeBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MAILITEM_LIST:
+			case PROTOCOL_TYPE.A_MAILITEM_RECV:
+			case PROTOCOL_TYPE.A_MAILITEM_DELETE:					MailInvenBoxUI.OnRecvMessage(type, reader); break;
 			default:
 				Unhandled(type.ToString());
 				UnlockRequest(typeof(PROTOCOL_TYPE), type.ToString());

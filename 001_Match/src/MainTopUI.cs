@@ -146,5 +146,10 @@ public class MainTopUI : UIBase
 	{
 		OptionUI.Open();
 	}
+
+	public void OnClickMail()
+	{
+		MailInvenBoxUI.Open();
+	}
 	#endregion
 }
