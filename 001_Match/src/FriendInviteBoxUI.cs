@@ -1,8 +1,11 @@
 using System.Collections.Generic;
+using AlarmBox;
+using Net;
 using UnityEngine;
 
 /// <summary>
 /// 친구 초대 박스 : 친구 목록에서 골라 퀵매치 친선전이나 챔피언쉽 방으로 초대함.
+/// 받은 퀵매치 친선전 초대는 알림 박스로 물음 (OnRecvMessage).
 /// </summary>
 public class FriendInviteBoxUI : UIBase
 {
@@ -81,6 +84,8 @@ public class FriendInviteBoxUI : UIBase
 		if (null != frameUI)
 			frameUI.Init();
 
+		// 아이템 프리팹은 보이지 않고 풀이 복사해서 씀.
+		UIUtil.SetActive(go_ItemPrefab, false);
 		if (null != go_ItemPrefab)
 			goPool = GameObjectPool.MakeComponent(go_PoolObject != null ? go_PoolObject : gameObject, go_ItemPrefab, 10);
 	}
@@ -188,4 +193,50 @@ public class FriendInviteBoxUI : UIBase
 		AppSound.PlayUISound(UIEffectSound.Cancel);
 		SetActive(false);
 	}
+
+	#region Protocol
+	/// <summary>
+	/// 퀵매치 친선전 초대의 응답과 이벤트 (어느 씬에서나 GlobalProtocol 이 넘김) : 받은 초대는 알림 박스로 묻고 (확인 : 수락, 취소 : 거절),
+	/// 보낸 이가 거두면 알림 박스를 닫음. 수락하면 서버가 경기를 잡아줌 (E_MATCH_MATCHING).
+	/// </summary>
+	public static void OnRecvMessage(PROTOCOL_TYPE type, PacketRead reader)
+	{
+		Result result;
+		switch (type)
+		{
+		case PROTOCOL_TYPE.A_QUICKMATCH_EXERCISE_INVITE:
+			{
+				QuickMatchInvite invite;
+				result = GProtocol.OnRecv_A_QUICKMATCH_EXERCISE_INVITE(reader, out invite);
+			}
+			break;
+		case PROTOCOL_TYPE.A_QUICKMATCH_EXERCISE_ANSWER:
+			result = GProtocol.OnRecv_A_QUICKMATCH_EXERCISE_ANSWER(reader);
+			break;
+		case PROTOCOL_TYPE.E_QUICKMATCH_EXERCISE_INVITE:
+			{
+				byte matchQType, modeType;
+				int playTypeTID;
+				string sendUserName;
+				GProtocol.OnRecv_E_QUICKMATCH_EXERCISE_INVITE(reader, out matchQType, out playTypeTID, out sendUserName, out modeType);
+
+				// 답은 이 초대의 경기 종류로 보냄.
+				Singleton<QuickMatchManager>.Inst.SetMatchQType(matchQType, playTypeTID);
+				AlarmBoxUI.OnFriendInvite(sendUserName, Manage.Utility.GetString(920063), (id) =>
+					Singleton<DataGlobalProtocol>.Inst.OnSend_R_QUICKMATCH_EXERCISE_ANSWER((byte)(ButtonID.Ok == id ? 1 : 0), 0));
+			}
+			return;
+		case PROTOCOL_TYPE.E_QUICKMATCH_EXERCISE_INVITE_DENY:
+			result = GProtocol.OnRecv_E_QUICKMATCH_EXERCISE_INVITE_DENY(reader);
+			if (null != AlarmBoxUI.instance && AlarmBoxUI.instance.isInviting)
+				AlarmBoxUI.Close(false);
+			return;
+		default:
+			return;
+		}
+
+		if (!result.isOK)
+			MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
+	}
+	#endregion Protocol
 }

@@ -71,6 +71,9 @@ public class FriendsManager : Singleton<FriendsManager>
 	public void AddRecommendFriend(FriendSearch friend)		{ Add(recommendList, friend); }
 	public FriendSearch DelRecommendFriend(int accountID)	{ return Del(recommendList, accountID); }
 
+	//-- the list shown in the search tab: the search results in search mode, else the recommendations
+	public List<FriendSearch> searchedList					{ get { return isSearchMode ? searchList : recommendList; } }
+
 	//-- an account is listed once: a new entry replaces the old one
 	static void Add<T>(List<T> list, T friend) where T : FriendBase
 	{

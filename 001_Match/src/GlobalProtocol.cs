@@ -2,8 +2,8 @@ using Net;
 using UnityEngine;
 
 //-- Desc : what no scene takes: the receivers a scene's protocol gives back on Destroy, and its switch's default.
-//          The server's pushes that can come in any scene (broadcasts, notifications, auction results, a match found) and the
-//          replies to the boxes the top bar opens in any scene are applied here;
+//          The server's pushes that can come in any scene (broadcasts, notifications, auction results, a match found, a friend's
+//          invitation) and the replies to the boxes the top bar opens in any scene are applied here;
 //          anything else is logged and dropped, with the lock of its request released so that the request can be sent again.
 public static class GlobalProtocol
 {
@@ -19,7 +19,7 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_AUCTION_BID_FAIL:			GProtocol.OnRecv_E_AUCTION_BID_FAIL(reader); break;
 			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
 
-			// the boxes the top bar opens over any scene: the user's info and name, mail
+			// the boxes the top bar opens over any scene: the user's info and name, mail, friends; a friend's match invitation
 			case PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_EMBLEM:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_SKIN:
@@ -31,6 +31,22 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.A_MAILITEM_LIST:
 			case PROTOCOL_TYPE.A_MAILITEM_RECV:
 			case PROTOCOL_TYPE.A_MAILITEM_DELETE:					MailInvenBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_FRIEND_INFO:
+			case PROTOCOL_TYPE.A_FRIEND_LIST:
+			case PROTOCOL_TYPE.A_FRIEND_SEARCH:
+			case PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_LIST:
+			case PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_CONFIRM:
+			case PROTOCOL_TYPE.A_FRIEND_REQUEST_RECV_DENY:
+			case PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND_LIST:
+			case PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND:
+			case PROTOCOL_TYPE.A_FRIEND_REQUEST_SEND_CANCEL:
+			case PROTOCOL_TYPE.A_FRIEND_GIFT_SEND:
+			case PROTOCOL_TYPE.A_FRIEND_GIFT_RECV_REWARD:
+			case PROTOCOL_TYPE.A_FRIEND_REMOVE:						FriendBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_QUICKMATCH_EXERCISE_INVITE:
+			case PROTOCOL_TYPE.A_QUICKMATCH_EXERCISE_ANSWER:
+			case PROTOCOL_TYPE.E_QUICKMATCH_EXERCISE_INVITE:
+			case PROTOCOL_TYPE.E_QUICKMATCH_EXERCISE_INVITE_DENY:	FriendInviteBoxUI.OnRecvMessage(type, reader); break;
 			default:
 				Unhandled(type.ToString());
 				UnlockRequest(typeof(PROTOCOL_TYPE), type.ToString());

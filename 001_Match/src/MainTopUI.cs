@@ -151,5 +151,10 @@ public class MainTopUI : UIBase
 	{
 		MailInvenBoxUI.Open();
 	}
+
+	public void OnClickFriend()
+	{
+		FriendBoxUI.Open(FriendBox.MainTab.Friend);
+	}
 	#endregion
 }
