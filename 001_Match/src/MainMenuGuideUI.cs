@@ -68,7 +68,7 @@ public class MainMenuGuideUI : UIBase
 	/// 가이드UI 띄우기
 	public static void Open(Action onClose)
 	{
-		MainMenuGuideUI ui				= MainUI.ActiveUI<MainMenuGuideUI> ( UI.MainMenuGuideUI, new UIResc("MainMenu", "MainMenuGuideUI"), 950);
+		MainMenuGuideUI ui				= MainUI.ActiveUI<MainMenuGuideUI> ( UI.MainMenuGuideUI, new UIResc("MainMenu", "MainMenuGuideUI"), 950, true);
 		if ( null != ui ) ui.Apply(onClose);
 	}
 }

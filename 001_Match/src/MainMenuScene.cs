@@ -1,7 +1,8 @@
 using UnityEngine;
 
 //-- Desc : the main menu, the hub the game arrives in after login and every mode returns to: the top bar with the user's
-//          info and money, the mode buttons that load each mode's scene, the banners and the play boards of the user's modes.
+//          info and money, the mode buttons that load each mode's scene, the banners and the play boards of the user's modes;
+//          the first visit shows the guide.
 //          Back is not handled here, so AppMaster asks to quit.
 public class MainMenuScene : MonoBehaviour, IScene
 {
@@ -58,6 +59,10 @@ public class MainMenuScene : MonoBehaviour, IScene
 			sceneUI.Apply();
 
 		BannerSystem.ShowBanner();
+
+		// the first visit shows the guide to the top bar's parts, once
+		if (false == GameSetting.GetSetting_Bool(SettingType.FirstStart))
+			MainMenuGuideUI.Open(() => GameSetting.UpdateSetting(SettingType.FirstStart, true));
 	}
 
 	void Destroy()
