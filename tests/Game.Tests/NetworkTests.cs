@@ -46,7 +46,7 @@ public class NetworkTests : IDisposable
 	}
 
 	//-- the stand-in's own replies folder: copied beside the tests, else in the source tree
-	static string StandInReplies()
+	internal static string StandInReplies()
 	{
 		string beside = Path.Combine(AppContext.BaseDirectory, "replies");
 		if (File.Exists(Path.Combine(beside, "E_LOAD_GAMEINFO.txt")))

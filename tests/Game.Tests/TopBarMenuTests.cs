@@ -1,0 +1,152 @@
+extern alias StandIn;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Net;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+using GameServer = StandIn::GameServerStandIn.GameServer;
+using Object = UnityEngine.Object;
+
+// The main menu's top bar and the boxes its buttons open, with the game-server stand-in in-process and its reply files
+public class TopBarMenuTests : IDisposable
+{
+	readonly string persistent = Path.Combine(Path.GetTempPath(), "topbar-tests-" + Guid.NewGuid().ToString("N"));
+	readonly GameServer server;
+
+	public TopBarMenuTests()
+	{
+		Host.Reset();
+		Application.persistentDataPath = persistent;
+		if (!AppData.isValid)
+			AppData.Initialize();																// as the login's patch step does
+		server = new GameServer(0, NetworkTests.StandInReplies()) { log = _ => { } };
+		server.Start();
+		NetworkManager net = Singleton<NetworkManager>.Inst;
+		net.Initialize();
+		PacketChecker.UnlockAll();
+		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)server.port);
+		net.ConnectToServerEx(r => { }, SERVER_TYPE.GSERVER);
+		Assert.True(RunUntil(() => net.IsConnected(SERVER_TYPE.GSERVER)));
+
+		Singleton<UserInfo>.Inst.account.accountName = "루키";
+		Singleton<UserInfo>.Inst.SetMoneyWithoutSave(MoneyType.Gold, 50000);
+		Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));
+		AppScene.Load(SceneType.MainMenuScene, true);
+		Host.RunFrames(3);
+	}
+
+	public void Dispose()
+	{
+		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
+		PacketChecker.UnlockAll();
+		server.Stop();
+		try { Directory.Delete(persistent, true); } catch (IOException) { }
+	}
+
+	static bool RunUntil(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.Elapsed.TotalSeconds < 5)
+			Host.RunFor(0.02f);
+		return done();
+	}
+
+	static T Find<T>(string path) where T : Component
+	{
+		return Object.FindObjectsOfType<T>().First(c => c.name == path || (c.transform.parent.name + "/" + c.name) == path);
+	}
+
+	static void Click(Button button)
+	{
+		button.OnPointerClick(new PointerEventData(EventSystem.current));
+		Host.RunFrames(1);
+	}
+
+	static void Click(string path) { Click(Find<Button>(path)); }
+
+	static string TopBar(string text) { return Find<Text>("MainTopUI(Clone)/" + text).text; }
+
+	static T[] Items<T>(UIBase box) where T : Component { return box.GetComponentsInChildren<T>().Where(i => i.transform.parent.name == "go_ItemRoot").ToArray(); }
+
+	[Fact]
+	public void TheNameIsCheckedThenChangedAndTheTopBarShowsTheNewName()
+	{
+		Click("go_UserInfo");
+		Click("button_NameChange");
+		Find<InputField>("input_Name").text = "슬러거";
+		Click("button_Change");														// not checked yet: nothing goes
+		Click("button_Check");
+		Assert.True(RunUntil(() => Find<Button>("button_Change").interactable));
+		Click("button_Change");
+
+		Assert.True(RunUntil(() => TopBar("text_AccountName") == "슬러거"));		// A_ACCOUNT_CHANGE_NAME.txt's name
+		Assert.Equal("슬러거", Find<Text>("UserInfoBoxUI(Clone)/text_AccountName").text);
+		Assert.Single(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_ACCOUNT_CHANGE_NAME);
+		Assert.False(MainUI.IsActiveUI(UI.UserNameChangeBoxUI));
+	}
+
+	[Fact]
+	public void TheMailListShowsTwoMailsAndReceivingOneChangesTheMoney()
+	{
+		Click("button_Mail");
+		MailInvenBoxUI box = MainUI.GetUI<MailInvenBoxUI>(UI.MailInvenBoxUI);
+		Assert.True(RunUntil(() => Items<MailItemUI>(box).Length == 2));
+		Assert.Equal(new[] { 1001, 1002 }, Items<MailItemUI>(box).Select(i => i.mail.mailUID));
+
+		Click(Items<MailItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"));
+		Assert.True(RunUntil(() => TopBar("text_Gold") == "51,000"));
+		Assert.Equal(1002, Items<MailItemUI>(box).Single().mail.mailUID);
+	}
+
+	[Fact]
+	public void TheFriendListShowsTwoFriendsAFoundAccountIsRequestedAndTheInviteBoxListsTheFriends()
+	{
+		TestApp.NewSingleton<FriendsManager>();
+		Click("button_Friend");
+		FriendBoxUI box = MainUI.GetUI<FriendBoxUI>(UI.FriendBoxUI);
+		Assert.True(RunUntil(() => Items<FriendItemUI>(box).Length == 2));
+		Assert.Equal(new[] { "강타자", "마무리" }, Items<FriendItemUI>(box).Select(i => i.friend.accountName));
+
+		Find<InputField>("input_Search").text = "포수";
+		Click("button_Search");
+		Assert.True(RunUntil(() => Items<FriendItemUI>(box).Length == 1 && Items<FriendItemUI>(box)[0].friend.accountID == 10007));
+		Click(Items<FriendItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Request"));
+		Assert.True(RunUntil(() => Singleton<FriendsManager>.Inst.FindReqSendFriend(10007) != null));
+
+		FriendInviteBoxUI invite = FriendInviteBoxUI.Open(new FriendInviteBoxUI.SetInfo());	// asks for the friend list
+		Assert.True(RunUntil(() => Items<FriendInviteItemUI>(invite).Length == 3));						// A_FRIEND_LIST.txt's
+	}
+
+	[Fact]
+	public void AnOptionSetInTheOptionBoxIsKeptForALaterStart()
+	{
+		Click("button_Option");
+		bool before = GameSetting.GetSetting_Bool(SettingType.Vibrate);
+		Click("button_Settings4");															// OptionUI's fifth: Vibrate
+
+		Application.persistentDataPath = Path.Combine(persistent, "another");				// the prefs are read again from the file
+		Assert.Equal(before, GameSetting.GetSetting_Bool(SettingType.Vibrate));
+		Application.persistentDataPath = persistent;
+		Assert.Equal(!before, GameSetting.GetSetting_Bool(SettingType.Vibrate));
+		Assert.Equal("Vibrate : " + (before ? 0 : 1), Find<Text>("text_Settings4").text);
+	}
+
+	[Fact]
+	public void AFriendsQuickMatchInvitationIsAskedAndAnsweredForItsMatchType()
+	{
+		server.Push("E_QUICKMATCH_EXERCISE_INVITE");
+		Assert.True(RunUntil(() => AlarmBoxUI.instance.isInviting));
+		Assert.StartsWith("강타자", Find<Text>("AlarmBoxUI(Clone)/text_Desc").text);
+		Click("AlarmBoxUI(Clone)/button_Ok");
+
+		Assert.True(RunUntil(() => server.received.Any(r => r.protocol == (int)PROTOCOL_TYPE.R_QUICKMATCH_EXERCISE_ANSWER)));
+		byte[] answer = server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_QUICKMATCH_EXERCISE_ANSWER).body;
+		Assert.Equal(new byte[] { 1, 2, 4, 0, 0, 0, 0 }, answer);						// agreed, the invitation's type 2 and play type 4, no refusal
+	}
+}
