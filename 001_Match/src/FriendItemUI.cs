@@ -42,21 +42,14 @@ public class FriendItemUI : MonoBehaviour
 
 	#region Event
 	/// <summary>
-	/// (이벤트) 각 버튼 클릭됨.
+	/// (이벤트) 각 버튼 클릭됨 : 이 계정에 그 요청을 보냄.
 	/// </summary>
-	public void OnClickGiftSend()	{ Send(GProtocol.OnSend_R_FRIEND_GIFT_SEND); }
-	public void OnClickGiftRecv()	{ Send(GProtocol.OnSend_R_FRIEND_GIFT_RECV_REWARD); }
-	public void OnClickRemove()		{ Send(GProtocol.OnSend_R_FRIEND_REMOVE); }
-	public void OnClickConfirm()	{ Send(GProtocol.OnSend_R_FRIEND_REQUEST_RECV_CONFIRM); }
-	public void OnClickDeny()		{ Send(GProtocol.OnSend_R_FRIEND_REQUEST_RECV_DENY); }
-	public void OnClickCancel()		{ Send(GProtocol.OnSend_R_FRIEND_REQUEST_SEND_CANCEL); }
-	public void OnClickRequest()	{ Send(GProtocol.OnSend_R_FRIEND_REQUEST_SEND); }
+	public void OnClickGiftSend()	{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_GIFT_SEND(friend.accountID, friend.division); }
+	public void OnClickGiftRecv()	{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_GIFT_RECV_REWARD(friend.accountID, friend.division); }
+	public void OnClickRemove()		{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_REMOVE(friend.accountID, friend.division); }
+	public void OnClickConfirm()	{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_REQUEST_RECV_CONFIRM(friend.accountID, friend.division); }
+	public void OnClickDeny()		{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_REQUEST_RECV_DENY(friend.accountID, friend.division); }
+	public void OnClickCancel()		{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_REQUEST_SEND_CANCEL(friend.accountID, friend.division); }
+	public void OnClickRequest()	{ AppSound.PlayUISound(UIEffectSound.Ok); GProtocol.OnSend_R_FRIEND_REQUEST_SEND(friend.accountID, friend.division); }
 	#endregion Event
-
-	private void Send(System.Func<int, int, Result> send)
-	{
-		AppSound.PlayUISound(UIEffectSound.Ok);
-		if (null != friend)
-			send(friend.accountID, friend.division);
-	}
 }
