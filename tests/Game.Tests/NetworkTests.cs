@@ -124,6 +124,7 @@ public class NetworkTests : IDisposable
 		string expectName = ReplyValue(gameInfo, "str");
 		long expectGold = long.Parse(ReplyValue(gameInfo, "i64", 0));
 		long expectCash = long.Parse(ReplyValue(gameInfo, "i64", 1));
+		TestApp.NewSingleton<UserInfo>();															// no account from an earlier test's login
 		Host.Reset();
 		UnityEngine.Application.persistentDataPath = Path.Combine(replies, "persistent");		// no user on this device yet
 		server = new GameServer(0, replies);
