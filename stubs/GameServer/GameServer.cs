@@ -126,11 +126,7 @@ namespace GameServerStandIn
 				return;
 			}
 			ReplyFile reply = LoadReply(replyName);
-			byte[] body = new byte[2 + reply.payload.Length];
-			body[0] = (byte)reply.result;
-			body[1] = (byte)(reply.result >> 8);
-			Buffer.BlockCopy(reply.payload, 0, body, 2, reply.payload.Length);
-			Send(stream, replyId, body, replyName, reply.result);
+			Send(stream, replyId, Body(replyName, reply), replyName, reply.result);
 
 			foreach (string push in reply.pushes)
 				SendPush(stream, r.protocol, push);
@@ -153,9 +149,24 @@ namespace GameServerStandIn
 		{
 			int id;
 			if (IdOf(sameFamily, name, out id) || IdOf(1000, name, out id) || IdOf(10000, name, out id) || IdOf(12000, name, out id))
-				Send(stream, id, LoadReply(name).payload, name, 0);
+			{
+				ReplyFile reply = LoadReply(name);
+				Send(stream, id, Body(name, reply), name, reply.result);
+			}
 			else
 				Log("  no {0} in the protocol: not pushed", name);
+		}
+
+		//-- a reply's body: the return code, then the payload (an A_ packet pushed unasked carries its code as well)
+		static byte[] Body(string name, ReplyFile reply)
+		{
+			if (!name.StartsWith("A_"))
+				return reply.payload;
+			byte[] body = new byte[2 + reply.payload.Length];
+			body[0] = (byte)reply.result;
+			body[1] = (byte)(reply.result >> 8);
+			Buffer.BlockCopy(reply.payload, 0, body, 2, reply.payload.Length);
+			return body;
 		}
 
 		void Send(NetworkStream stream, int protocol, byte[] body, string name, ushort result)
