@@ -1,7 +1,7 @@
 //-- Desc : calls an action when its time limit runs out; a repeating one starts over each time
 public class ActionTimer
 {
-	public ExpireTimer remainTimer { get; private set; }
+	public ExpireTimer remainTimer;
 	public bool isRepeat { get; private set; }
 	public bool isExpire { get { return remainTimer.isExpire; } }
 

@@ -107,7 +107,7 @@ public class ChallengeAccAchieveBoxUI : UIBase
     }
     #endregion
 
-    ExpireTimer remainTimer = null;
+    ExpireTimer remainTimer;
     bool isExpire = false;
     void Update()
     {

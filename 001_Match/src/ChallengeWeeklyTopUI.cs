@@ -15,7 +15,7 @@ public class ChallengeWeeklyTopUI : UIBase
     [SerializeField] private Lorrotix.UI.UILabel label_WeeklyExpire = null;
     #endregion
 
-    ExpireTimer weeklyTimer = null;
+    ExpireTimer weeklyTimer;
     bool isWeeklyExpire;
     public Action onWeeklyExpire;
 

@@ -15,7 +15,7 @@ public class DailyMission : IMission
 
         public int resetCount;
 
-        public ExpireTimer dailyResetExpire { get; private set; }
+        public ExpireTimer dailyResetExpire;
 
         public void Set( int dailyResetRemain, int resetCount )
         {

@@ -1,8 +1,9 @@
 using System;
 
 //-- Desc : a time limit that runs out a number of seconds after it was set, on the clock (the server's limits are real time:
-//          a limit goes on while the game is paused or in the background); expireTime is the moment, to show as a clock time
-public class ExpireTimer
+//          a limit goes on while the game is paused or in the background); expireTime is the moment, to show as a clock time.
+//          A value: a timer never set (default) has run out
+public struct ExpireTimer
 {
 	public DateTime expireTime { get; private set; }
 

@@ -19,7 +19,7 @@ public class Friend : FriendBase
 	public byte		recvRewardState		{ get; private set; }		//!< 0: none, 1: taken today, 2: can take
 	public int		champIndex			{ get; private set; }		//!< championship room the friend is in; 0: none
 	public bool		isPlayRewardEffect	{ get; private set; }		//!< show the effect of a reward just taken
-	public ExpireTimer inviteTimer		{ get; private set; }		//!< cool-down of an invite sent to the friend
+	public ExpireTimer inviteTimer		{ get { ExpireTimer timer; sInviteTimers.TryGetValue(inviteAccountID, out timer); return timer; } }	//!< cool-down of an invite sent to the friend
 	public State	state				{ get; private set; }
 
 	//-- the invite cool-downs by account: the list is rebuilt on each refresh, the cool-down of an account runs on
@@ -42,16 +42,20 @@ public class Friend : FriendBase
 	public void SetChampIndex(int champIndex)	{ this.champIndex = champIndex; }
 	public void SetPlayRewardEffect(bool isOn)	{ isPlayRewardEffect = isOn; }
 
-	//-- takes the invite cool-down kept for the account (a new, run-out one the first time)
+	int inviteAccountID;
+
+	//-- takes the invite cool-down kept for the account (run out while none was started)
 	public void SetInviteTimer(int accountID)
 	{
-		ExpireTimer timer;
-		if (!sInviteTimers.TryGetValue(accountID, out timer))
-		{
-			timer = new ExpireTimer();
-			sInviteTimers.Add(accountID, timer);
-		}
-		inviteTimer = timer;
+		inviteAccountID = accountID;
+	}
+
+	//-- starts the invite cool-down of the account
+	public void ActiveInviteTimer(float seconds)
+	{
+		ExpireTimer timer = new ExpireTimer();
+		timer.Active(seconds);
+		sInviteTimers[inviteAccountID] = timer;
 	}
 
 	public void CalcState()

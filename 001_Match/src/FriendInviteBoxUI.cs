@@ -174,9 +174,8 @@ public class FriendInviteBoxUI : UIBase
 
 		if (result.isOK)
 		{
-			if (null == friend.inviteTimer)
-				friend.SetInviteTimer(friend.accountID);
-			friend.inviteTimer.Active(INVITE_COOL_TIME);
+			friend.SetInviteTimer(friend.accountID);
+			friend.ActiveInviteTimer(INVITE_COOL_TIME);
 		}
 	}
 

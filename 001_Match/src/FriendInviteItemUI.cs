@@ -33,7 +33,7 @@ public class FriendInviteItemUI : MonoBehaviour
 	/// </summary>
 	public void RefreshInvite()
 	{
-		bool canInvite = null != friend && (null == friend.inviteTimer || friend.inviteTimer.isExpire);
+		bool canInvite = null != friend && friend.inviteTimer.isExpire;
 		UIUtil.SetButtonEnabled(button_Invite, canInvite);
 	}
 

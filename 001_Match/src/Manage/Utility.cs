@@ -129,7 +129,7 @@ namespace Manage
 		//-- the time left of a limit: hours (all of them), minutes and seconds (12:05:09)
 		public static string ToExpireTimerString(ExpireTimer timer)
 		{
-			TimeSpan remain = (null != timer) ? timer.remainTime : TimeSpan.Zero;
+			TimeSpan remain = timer.remainTime;
 			return string.Format("{0:00}:{1:00}:{2:00}", (int)remain.TotalHours, remain.Minutes, remain.Seconds);
 		}
 		#endregion

@@ -17,9 +17,9 @@ namespace MyClub
 		public PlayerBase	player		{ get; private set; }
 		public int[]		trainings	{ get; private set; }		//!< training levels, PlayerDetailStat order
 		public int[]		attributes	{ get; private set; }		//!< the three attribute values
-		public ExpireTimer	remainTimer	{ get; private set; }		//!< time left on sale
-		public ExpireTimer	waitTimer	{ get; private set; }		//!< wait before the sale closes
-		public ExpireTimer	expireTimer	{ get; private set; }		//!< time left of the auction round
+		public ExpireTimer	remainTimer;		//!< time left on sale
+		public ExpireTimer	waitTimer;		//!< wait before the sale closes
+		public ExpireTimer	expireTimer;		//!< time left of the auction round
 
 		public AuctionGoods()
 		{

@@ -5,7 +5,7 @@ namespace MyClub
 	{
 		public MyClubStaffConstData.Type	type		{ get; private set; }
 		public int							uID			{ get; private set; }		//!< staff TID; 0: none
-		public ExpireTimer					expireTimer	{ get; private set; }
+		public ExpireTimer					expireTimer;
 		public double						rate		{ get; private set; }		//!< the staff's bonus rate
 
 		public bool isVaild { get { return 0 < uID && !expireTimer.isExpire; } }

@@ -8,7 +8,7 @@ namespace MyClub
 	{
 		public TeamEquip	equip				{ get; private set; }
 		public int			headCoachUID		{ get; private set; }		//!< head coach TID; 0: none
-		public ExpireTimer	headCoachTimer		{ get; private set; }
+		public ExpireTimer	headCoachTimer;
 		public StatUnit		headCoachBuff		{ get; private set; }		//!< the head coach's buff; null: none known
 		public StatUnit		equipBuff			{ get; private set; }		//!< the equipment's buff; null: none known
 
