@@ -67,10 +67,17 @@ public static class TeamFactory
 		return AddTeam(dataMgr, players, userCode, fieldType, teamTID, 0, 0, starter, teamName, isMyTeam);
 	}
 
-	//-- one side of a club season match: the club's roster for the user, else the season AI roster at the level
+	//-- one side of a season match: the club's roster for the user, else the season AI roster at the level (a league match: the league team's roster)
 	public static bool BuildMyClubSeasonMatchTeam(DataManager dataMgr, FieldType fieldType, int level, int teamTID, int starter, bool isUser)
 	{
-		Roster roster = isUser ? Singleton<MyClubManager>.Inst.roster : RosterFactory.BuildRoster_MyClubSeasonAITeam(level, teamTID);
+		Roster roster;
+		if (GameMode.League == dataMgr.gameMode)
+		{
+			LeagueSeason.Team team = Singleton<LeagueManager>.Inst.teamMgr.FindTeam(teamTID);
+			roster = (null != team) ? team.teamRoster : null;
+		}
+		else
+			roster = isUser ? Singleton<MyClubManager>.Inst.roster : RosterFactory.BuildRoster_MyClubSeasonAITeam(level, teamTID);
 		if (null == roster)
 		{
 			return false;

@@ -30,6 +30,13 @@ namespace LeagueSeason
 		{
 			get { return (0 < maxWinCount) && (maxWinCount <= awayWinCount || maxWinCount <= homeWinCount); }
 		}
+		//!< 아래 시리즈가 끝나 정해진 원정 팀.
+		public void SetAwayTeam(int awayID, bool userMatch)
+		{
+			awayTeamID = awayID;
+			isUserMatch = userMatch;
+		}
+
 		public bool IsMatchTeam(int awayID, int homeID)
 		{
 			return (awayTeamID == awayID && homeTeamID == homeID) || (awayTeamID == homeID && homeTeamID == awayID);

@@ -57,13 +57,13 @@ namespace LeagueSeason
 			level = _level;
 		}
 
-		//!< 현재 시리즈/라운드 변경. 다음 진행은 같은 시리즈의 다음 라운드로 잡아둔다.
+		//!< 현재 시리즈/라운드 변경. 다음 진행은 서버가 알려줄 때까지 지금 그대로다.
 		public void Reset(SeriesType type, int round)
 		{
 			seriesType = type;
 			roundNumber = round;
 			nextSeriesType = type;
-			nextRoundNumber = round + 1;
+			nextRoundNumber = round;
 		}
 
 		public void SetNext(SeriesType type, int round)

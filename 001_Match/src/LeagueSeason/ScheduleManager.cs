@@ -20,6 +20,7 @@ namespace LeagueSeason
 			pennantRace = new PennantRace();
 			postSeason = new PostSeason();
 			teamRanking = new TeamRankingEx();
+			scheduleMaker = new ScheduleMaker();
 			playType = Match.PlayType.Play;
 			playTypeBegin = Match.PlayType.Play;
 			playStyle = Match.PlayStyle.All;
@@ -86,19 +87,14 @@ namespace LeagueSeason
 		{
 			scheduleInfo.Reset(type, round);
 			matchState = state;
-			if (SeriesType.PennantRace == type && !pennantRace.isValid && null != scheduleMaker)
-			{
-				if (!pennantRace.Initialize(this))
-					Debug.LogError("[LeagueSeason::ScheduleManager] pennant-race initialize failed!");
-			}
 		}
 
-		//!< 다음 진행(시리즈, 라운드). 결과 대기가 아니면 바로 넘어간다.
-		public void Next(SeriesType type, int round, bool isResult = false)
+		//!< 다음 진행(시리즈, 라운드) : 지금 진행은 결과를 본 뒤 LeagueScene.OnNextRound 가 넘긴다. 경기 결과가 아니면(보상, 시뮬레이션) 경기는 대기.
+		public void Next(SeriesType type, int round, bool isResult = true)
 		{
 			scheduleInfo.SetNext(type, round);
 			if (!isResult)
-				Reset(type, round);
+				matchState = MatchState.Waiting;
 		}
 
 		public void Result(int matchResult)
@@ -158,18 +154,20 @@ namespace LeagueSeason
 		//////////////////////////////////////////////////////////////////////////
 		// 라운드 / 시리즈
 
+		//!< 페넌트레이스 일정은 팀 정보를 받은 뒤 처음 라운드를 진행할 때 만든다.
 		public bool ApplyNextRound()
 		{
 			if (isPennantRace)
-				return pennantRace.isValid && pennantRace.ApplyNextRound(this);
+				return (pennantRace.isValid || pennantRace.Initialize(this)) && pennantRace.ApplyNextRound(this);
 			return postSeason.isValid && postSeason.ApplyNextRound(seriesType, roundNumber);
 		}
 
+		//!< 포스트시즌 대진을 만들고 가장 낮은 시리즈의 경기 일정을 만든다.
 		public bool ApplyPostSeason()
 		{
 			if (!postSeason.Initialize(this))
 				return false;
-			return postSeason.ApplyNextSeries(this, SeriesType.PostSeason_C);
+			return postSeason.ApplyNextSeries(this, postSeason.schedules[0].seriesType);
 		}
 
 		public bool ApplyNextSeries(SeriesType type)
@@ -220,7 +218,8 @@ namespace LeagueSeason
 			passInning = (begin == type) ? 0 : 5;
 		}
 
-		//!< 경기 상태 : Playing 경기 시작, Finish 경기 결과, Result 라운드 결과.
+		//!< 경기 상태 : Playing 유저 경기 시작(서버가 준 경기), Finish 유저 경기 결과, Simul 라운드의 남은 경기 시뮬레이션,
+		//!< Result 라운드 결과(순위, 포스트시즌 시리즈 승패).
 		public void OnMatchState(MatchState state)
 		{
 			matchState = state;
@@ -230,12 +229,19 @@ namespace LeagueSeason
 
 			switch (state)
 			{
-				case MatchState.Playing:
-					if (!playing.IsRoundEnd())
-						playing.ApplyMatchStart(matchDataMgr, scheduleInfo, teamMgr);
-					break;
 				case MatchState.Finish:
 					playing.ApplyMatchResult(matchDataMgr, isPennantRace, posPointCalculator);
+					break;
+				case MatchState.Simul:
+					while (!playing.IsRoundEnd())
+					{
+						if (!playing.ApplyMatchStart(matchDataMgr, scheduleInfo, teamMgr))
+							break;
+						matchDataMgr.SetModuleType(Match.PlayModuleType.None);
+						Utility.ApplySimulation(matchDataMgr);
+						if (!playing.ApplyMatchResult(matchDataMgr, isPennantRace, posPointCalculator))
+							break;
+					}
 					break;
 				case MatchState.Result:
 					if (playing.IsRoundEnd())
@@ -243,6 +249,10 @@ namespace LeagueSeason
 						playing.ApplyRoundResult(teamMgr, isPennantRace);
 						if (isPennantRace)
 							playing.ApplyRoundRanking(teamRanking);
+						else
+							foreach (PostSeasonSchedule series in postSeason.schedules)
+								if (series.seriesType == seriesType)
+									series.RefreshSeries(this);
 					}
 					break;
 			}
