@@ -49,7 +49,7 @@ public static class Program
 			case "frames": Host.RunFrames(int.Parse(word[1])); break;
 			case "wait": Host.RunFor(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); Host.RunFrames(1); break;
-			case "click": Find<Button>(word[1]).OnPointerClick(new PointerEventData(EventSystem.current)); Host.RunFrames(1); break;
+			case "click": Find<Button>(word[1], word.Length > 2 ? int.Parse(word[2]) : 1).OnPointerClick(new PointerEventData(EventSystem.current)); Host.RunFrames(1); break;
 			case "type": Find<InputField>(word[1]).text = word.Length > 2 ? word[2] : ""; Host.RunFrames(1); break;
 			case "dump": foreach (GameObject root in Host.Roots()) Dump(root.transform, 0); break;
 			case "quit": Host.quitRequested = true; break;
@@ -57,11 +57,11 @@ public static class Program
 		}
 	}
 
-	// The active component of that UI kind whose GameObject name or path ends with the given name.
-	static T Find<T>(string name) where T : Component
+	// The active component of that UI kind whose GameObject name or path ends with the given name (the nth of them, from 1).
+	static T Find<T>(string name, int nth = 1) where T : Component
 	{
 		T found = Host.Roots().SelectMany(r => r.GetComponentsInChildren<T>())
-			.FirstOrDefault(c => c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/')));
+			.Where(c => c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/'))).Skip(nth - 1).FirstOrDefault();
 		if (found == null) throw new InvalidOperationException("no active " + typeof(T).Name + " named " + name);
 		return found;
 	}

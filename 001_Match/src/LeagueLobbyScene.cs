@@ -1,14 +1,25 @@
 using UnityEngine;
 
-//-- Desc : the league's hub between matches: a match left playing goes on, else the user goes to the next match
+//-- Desc : the league's hub between matches: the schedule and the standings; a match left playing goes on, else the user
+//          goes to the next match or starts the batch report (auto play)
 public class LeagueLobbyScene : LeagueSubScene
 {
 	public LeagueLobbyScene(LeagueScene root, Type type, bool bRootScene, bool bBackScene)
 		: base(root, type, bRootScene, bBackScene) { }
 
+	public LeagueLobbySceneUI subSceneUI { get; private set; }
+
 	public override void Enter()
 	{
 		base.Enter();
+
+		subSceneUI = (null == sceneUI) ? null : sceneUI.ActiveSubSceneUI<LeagueLobbySceneUI>(LeagueSceneUI.UIType.Lobby, true);
+		if (null != subSceneUI)
+		{
+			subSceneUI.onNextMatch = OnNextMatch;
+			subSceneUI.onAutoPlay = OnAutoPlay;
+			subSceneUI.Apply();
+		}
 
 		MainTopUI.Active(940001, OnBack, null);
 
@@ -19,6 +30,10 @@ public class LeagueLobbyScene : LeagueSubScene
 
 	public override void Exit()
 	{
+		subSceneUI = null;
+		if (null != sceneUI)
+			sceneUI.InactiveSubSceneUI<LeagueLobbySceneUI>(LeagueSceneUI.UIType.Lobby);
+
 		MainTopUI.Hide();
 
 		base.Exit();
@@ -34,6 +49,13 @@ public class LeagueLobbyScene : LeagueSubScene
 	public void OnNextMatch()
 	{
 		scene.ChangeSubScene(LeagueSubScene.Type.MatchMain);
+	}
+
+	// 일괄 보고 : 시즌의 유저 경기를 빠른 경기로 이어서 진행
+	void OnAutoPlay()
+	{
+		LeagueAutoPlayUI ui = LeagueAutoPlayUI.Open();
+		Singleton<League.AutoPlayer>.Inst.Play(new League.Auto.Config(), ui);
 	}
 
 	void OnBack()

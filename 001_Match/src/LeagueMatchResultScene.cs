@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//-- Desc : the result of the user's league match (score); confirming goes on to the next round
+//-- Desc : the round's result: the user's match, the other games and the standings; next goes on to the next round
 public class LeagueMatchResultScene : LeagueSubScene
 {
 	public LeagueMatchResultScene(LeagueScene root, Type type, bool bRootScene, bool bBackScene)
@@ -10,9 +10,20 @@ public class LeagueMatchResultScene : LeagueSubScene
 	{
 		base.Enter();
 
-		Match.GameResult result = (null == scheduleMgr.matchDataMgr) ? null : scheduleMgr.matchDataMgr.gameResult;
-		string msg = (null == result) ? string.Empty : string.Format("{0} : {1}", result.awayScore, result.homeScore);
-		MessageBoxUI.Open(MsgType.Ok, OnClickOk, msg);
+		LeagueMatchResultSceneUI ui = (null == sceneUI) ? null : sceneUI.ActiveSubSceneUI<LeagueMatchResultSceneUI>(LeagueSceneUI.UIType.MatchResult, true);
+		if (null != ui)
+		{
+			ui.onNext = OnNext;
+			ui.Apply();
+		}
+	}
+
+	public override void Exit()
+	{
+		if (null != sceneUI)
+			sceneUI.InactiveSubSceneUI<LeagueMatchResultSceneUI>(LeagueSceneUI.UIType.MatchResult);
+
+		base.Exit();
 	}
 
 	public override bool Back()
@@ -20,7 +31,7 @@ public class LeagueMatchResultScene : LeagueSubScene
 		return true;
 	}
 
-	void OnClickOk(MsgID id)
+	public void OnNext()
 	{
 		leagueMgr.OnMatchState(LeagueSeason.MatchState.Waiting);
 		scene.OnNextRound(true);

@@ -33,11 +33,12 @@ public class TeamSelectUI : UIBase
 	private int				selectIndex = -1;
 
 	/// <summary>
-	/// 설정 적용. isStartTeam 이면 설정의 시작 팀을 선택 (없으면 첫 팀).
+	/// 설정 적용(보이게 한다). isStartTeam 이면 설정의 시작 팀을 선택 (없으면 첫 팀).
 	/// </summary>
 	public void Apply(TeamSelect.SetInfo info, bool isStartTeam)
 	{
 		setInfo = info;
+		SetActive(true);
 
 		if (null == setInfo || 0 == setInfo.lstTeams.Count)
 		{

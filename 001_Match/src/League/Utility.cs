@@ -87,6 +87,46 @@ namespace League
 			}
 		}
 
+		//-- a match of the schedule: round, away - home and the score once it was played
+		public static string GetMatchString(LeagueSeason.MatchInfo match)
+		{
+			string teams = string.Format("R{0} {1} - {2}", match.roundNumber, Manage.Utility.GetTeamNameFromTeamTID(match.awayTeamID), Manage.Utility.GetTeamNameFromTeamTID(match.homeTeamID));
+			return match.isMatchEnd ? string.Format("{0}  {1} : {2}", teams, match.awayTeamScore, match.homeTeamScore) : teams;
+		}
+
+		//-- the schedule of the series going on, a match a line (round 0 : all its rounds); the post season's series one after another
+		public static string GetScheduleString(LeagueSeason.ScheduleManager scheduleMgr, int round = 0)
+		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			for (int index = 1; ; ++index)
+			{
+				LeagueSeason.MatchSchedule schedule = scheduleMgr.GetMatchSchedule(scheduleMgr.seriesType, index);
+				if (null == schedule || null == schedule.matchInfos)
+					break;
+				foreach (LeagueSeason.MatchInfo match in schedule.matchInfos)
+				{
+					if (0 == round || match.roundNumber == round)
+						text.AppendLine(GetMatchString(match));
+				}
+				if (scheduleMgr.isPennantRace)
+					break;
+			}
+			return text.ToString();
+		}
+
+		//-- the standings, a team a line: rank (- before its first game), team, wins-draws-losses
+		public static string GetStandingsString(LeagueSeason.ScheduleManager scheduleMgr)
+		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			LeagueSeason.TeamRanking ranking = scheduleMgr.teamRanking.GetRanking(0);
+			if (null != ranking)
+			{
+				foreach (LeagueSeason.TeamRankInfo info in ranking.teamRanks)
+					text.AppendLine(string.Format("{0}. {1}  {2}-{3}-{4}", (0 < info.ranking) ? info.ranking.ToString() : "-", Manage.Utility.GetTeamNameFromTeamTID(info.teamID), info.winCount, info.drawCount, info.loseCount));
+			}
+			return text.ToString();
+		}
+
 		//-- the derby bracket: the first round pairs the entrants by seed (1-8, 4-5, 2-7, 3-6)
 		public static List<LeagueHomerunTournament> GetHomerunTournamentList()
 		{

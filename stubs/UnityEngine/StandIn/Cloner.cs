@@ -16,6 +16,9 @@ namespace UnityEngine.StandIn
 
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
+		/// <summary>The persistent onClick call of each wired button: a clone's button calls the clone of its target, as Unity remaps it.</summary>
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, MethodInfo>> persistentCalls = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, MethodInfo>>();
+
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
 		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
@@ -44,13 +47,21 @@ namespace UnityEngine.StandIn
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
+				// the button's own script, else the nearest script above it that has the method
 				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
-				Component script = target.gameObject.components.FirstOrDefault(hasMethod) ?? clone.components.FirstOrDefault(hasMethod);
+				Component script = null;
+				for (Transform t = target; script == null && t != null; t = (t == clone.transform) ? null : t.parent)
+					script = t.gameObject.components.FirstOrDefault(hasMethod);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
 				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
-				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
-				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+				AddPersistentCall(button, script, script.GetType().GetMethod(word[1], Type.EmptyTypes));
 			}
+		}
+
+		static void AddPersistentCall(UI.Button button, Component script, MethodInfo method)
+		{
+			persistentCalls.AddOrUpdate(button, Tuple.Create(script, method));
+			button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
 		}
 
 		public static Type FindClass(string name)
@@ -91,6 +102,9 @@ namespace UnityEngine.StandIn
 			clone.name = source.name + "(Clone)";
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
+			foreach (KeyValuePair<object, object> pair in map.ToArray())
+				if (pair.Key is UI.Button from && persistentCalls.TryGetValue(from, out Tuple<Component, MethodInfo> call))
+					AddPersistentCall((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object target) ? (Component)target : call.Item1, call.Item2);
 			onClickCalls.TryGetValue(source, out string[] calls);
 			if (source.placeholder)
 			{
