@@ -106,8 +106,10 @@ namespace Match
 		//-- Desc : puts the settings and both teams on the data manager; false when it cannot hold them or a team has no players
 		public bool ApplyMatchData(DataManager dataMgr)
 		{
-			if (dataMgr == null || dataMgr.setInfo == null || dataMgr.teamMgr == null)
+			if (dataMgr == null)
 				return false;
+			if (dataMgr.setInfo == null || dataMgr.teamMgr == null)
+				dataMgr.Initialize();			// a manager its last match left (Destroy) takes the new one
 
 			SetInfo info = dataMgr.setInfo;
 			info.gameNo = gameNo;
