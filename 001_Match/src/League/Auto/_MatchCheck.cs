@@ -1,19 +1,21 @@
 namespace League.Auto
 {
-	//-- Desc : does the user's team play in this round: then start the match, else go on to the next round
+	//-- Desc : is the user's match of this round ready to start (lobby or match main): then start it, else look again
+	//          (a post season round without the user is simulated by the league scene itself)
 	public class _MatchCheck : AutoStep
 	{
 		public override void Execute()
 		{
-			bool isRoundEnd = (LeagueSeason.MatchState.Result == scheduleMgr.matchState);
-			if (!isRoundEnd && null != scheduleMgr.GetUserMatchPlay())
+			LeagueSeason.MatchPlay userMatch = scheduleMgr.GetUserMatchPlay();
+			LeagueSubScene.Type current = scene.sceneMgr.currentScene;
+			bool isReady = (LeagueSubScene.Type.Lobby == current || LeagueSubScene.Type.MatchMain == current);
+			if (isReady && null != userMatch && !userMatch.IsExitsResult())
 			{
 				auto.Next(Step.MatchStart);
 			}
 			else
 			{
-				auto.LOG(Step.MatchCheck, "no user match");
-				auto.Next(Step.NextRound);
+				auto.Next(Step.RoundCheck);
 			}
 		}
 	}

@@ -2,13 +2,12 @@ using UnityEngine;
 
 namespace League.Auto
 {
-	//-- Desc : waits while the match is played; when it has a result the normal speed comes back
+	//-- Desc : waits while the match is played and its end goes to the server; once the round's result is back the normal speed comes back
 	public class _MatchDoing : AutoStep
 	{
 		public override void Execute()
 		{
-			LeagueSeason.MatchState state = scheduleMgr.matchState;
-			if (LeagueSeason.MatchState.Finish != state && LeagueSeason.MatchState.Result != state)
+			if (LeagueSeason.MatchState.Result != scheduleMgr.matchState)
 			{
 				return;
 			}

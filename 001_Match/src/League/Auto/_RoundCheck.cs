@@ -1,6 +1,7 @@
 namespace League.Auto
 {
-	//-- Desc : where the season stands: its end goes to Recharter, a pennant result on to the next round, else the match check
+	//-- Desc : where the season stands: over (its result taken) ends the auto play, a series' end (pennant race or post
+	//          season) goes to its reward (Recharter), else the match check
 	public class _RoundCheck : AutoStep
 	{
 		public override void Execute()
@@ -11,15 +12,17 @@ namespace League.Auto
 				return;
 			}
 
+			if (LeagueSeason.ProgressState.Result <= leagueMgr.leagueState)
+			{
+				auto.LOG(Step.RoundCheck, "season end");
+				auto.Stop();
+				return;
+			}
+
 			switch (scheduleMgr.seriesType)
 			{
-				case LeagueSeason.SeriesType.SeriesResult:
-				case LeagueSeason.SeriesType.SeasonResult:
-				case LeagueSeason.SeriesType.SeasonEnd:
-					auto.Next(Step.Recharter);
-					break;
 				case LeagueSeason.SeriesType.PennantResult:
-					auto.Next(Step.NextRound);
+					auto.Next(Step.Recharter);
 					break;
 				default:
 					auto.Next(Step.MatchCheck);
