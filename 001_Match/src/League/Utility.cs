@@ -52,27 +52,67 @@ namespace League
 			return RosterFactory.BuildRoster_LeagueTeam(teamTID);
 		}
 
-		//-- the user's streak records of a league match: the user's team must be in the match
+		//-- the user's streak records of a league match: the season's streaks of the user's league team go on with the
+		//   match (its game loader's side of the user); false when the user's team is not in the match
 		public static bool BuildUserStreakRecords(Match.DataManager matchDataMgr)
 		{
-			return null != matchDataMgr && null != matchDataMgr.teamMgr.GetUserTeam();
+			Match.TeamInfo teamInfo = (null == matchDataMgr || null == matchDataMgr.gameLoader) ? null : matchDataMgr.teamMgr.GetUserTeam();
+			LeagueSeason.Team team = (null == teamInfo) ? null : leagueMgr.teamMgr.FindTeam(teamInfo.teamTID);
+			if (null == team)
+			{
+				return false;
+			}
+
+			Match.xTeamLoadInfo loadInfo = (FieldType.Away == teamInfo.fieldType) ? matchDataMgr.gameLoader.awayTeamInfo : matchDataMgr.gameLoader.homeTeamInfo;
+			loadInfo.streakRecords.Clear();
+			if (null != team.recordInfo.streakRecords)
+			{
+				foreach (StreakRecord record in team.recordInfo.streakRecords)
+				{
+					for (int type = 0; type < (int)StreakRecord.Type.RecordMax; ++type)
+					{
+						Match.xStreakRecord streak = new Match.xStreakRecord(record.cardTID, type, 0);
+						streak.recordValue = record[type];
+						loadInfo.streakRecords.Add(streak);
+					}
+				}
+			}
+			return true;
 		}
 
-		//-- the league records of one side's players: the side and its league team must be known
+		//-- the season records of one side's players (its league team's batter and pitcher records of the players in the
+		//   match) on the match's game loader; false when the side or its league team is not known
 		public static bool BuildLeaguePlayerRecords(Match.DataManager matchDataMgr, FieldType fieldType)
 		{
-			if (null == matchDataMgr)
+			Match.TeamInfo teamInfo = (null == matchDataMgr || null == matchDataMgr.gameLoader) ? null : matchDataMgr.teamMgr.GetTeam(fieldType);
+			LeagueSeason.Team team = (null == teamInfo) ? null : leagueMgr.teamMgr.FindTeam(teamInfo.teamTID);
+			if (null == team)
 			{
 				return false;
 			}
 
-			Match.TeamInfo teamInfo = matchDataMgr.teamMgr.GetTeam(fieldType);
-			if (null == teamInfo)
+			List<IRecord> records = new List<IRecord>();
+			foreach (PlayerBase player in teamInfo.players)
 			{
-				return false;
+				if (null == player)
+				{
+					continue;
+				}
+				BatterRecord batter = team.recordInfo.FindBatterRecord(player.cardUID, player.cardTID);
+				if (null != batter)
+				{
+					records.Add(batter);
+				}
+				PitcherRecord pitcher = team.recordInfo.FindPitcherRecord(player.cardUID, player.cardTID);
+				if (null != pitcher)
+				{
+					records.Add(pitcher);
+				}
 			}
 
-			return null != leagueMgr.teamMgr.FindTeam(teamInfo.teamTID);
+			Match.xTeamLoadInfo loadInfo = (FieldType.Away == fieldType) ? matchDataMgr.gameLoader.awayTeamInfo : matchDataMgr.gameLoader.homeTeamInfo;
+			loadInfo.seasonRecords = records;
+			return true;
 		}
 
 		//-- the play module of a league match's play type (quick/none: no module)
