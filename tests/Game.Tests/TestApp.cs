@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -12,6 +14,21 @@ static class TestApp
 		int port = ((IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop();
 		return port;
+	}
+
+	//-- a folder of the game server stand-in (its replies): copied beside the tests, else in the source tree
+	public static string StandInFolder(string name)
+	{
+		string beside = Path.Combine(AppContext.BaseDirectory, name);
+		if (Directory.Exists(beside))
+			return beside;
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		{
+			string src = Path.Combine(d.FullName, "stubs", "GameServer", name);
+			if (Directory.Exists(src))
+				return src;
+		}
+		throw new DirectoryNotFoundException("stubs/GameServer/" + name);
 	}
 
 	public static void NewSingleton<T>() where T : class, new()
