@@ -16,9 +16,6 @@ namespace UnityEngine.StandIn
 
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
-		/// <summary>The persistent onClick call of each wired button: a clone's button calls the clone of its target, as Unity remaps it.</summary>
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, MethodInfo>> persistentCalls = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, MethodInfo>>();
-
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
 		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
@@ -47,20 +44,23 @@ namespace UnityEngine.StandIn
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
-				// the button's own script, else the nearest script above it that has the method
+				// the method of the button's own script, else of the nearest object above it that has one (a list item, the prefab's root)
 				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
 				Component script = null;
-				for (Transform t = target; script == null && t != null; t = (t == clone.transform) ? null : t.parent)
+				for (Transform t = target; script == null && t != null; t = t == clone.transform ? null : t.parent)
 					script = t.gameObject.components.FirstOrDefault(hasMethod);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
-				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
-				AddPersistentCall(button, script, script.GetType().GetMethod(word[1], Type.EmptyTypes));
+				Persist(target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>(), script, word[1]);
 			}
 		}
 
-		static void AddPersistentCall(UI.Button button, Component script, MethodInfo method)
+		// a persistent call stays with the button when Instantiate copies it, aimed at the copy of its script when that was copied too
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string>> persistent = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string>>();
+
+		static void Persist(UI.Button button, Component script, string name)
 		{
-			persistentCalls.AddOrUpdate(button, Tuple.Create(script, method));
+			persistent.AddOrUpdate(button, Tuple.Create(script, name));
+			MethodInfo method = script.GetType().GetMethod(name, Type.EmptyTypes);
 			button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
 		}
 
@@ -103,13 +103,14 @@ namespace UnityEngine.StandIn
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
-				if (pair.Key is UI.Button from && persistentCalls.TryGetValue(from, out Tuple<Component, MethodInfo> call))
-					AddPersistentCall((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object target) ? (Component)target : call.Item1, call.Item2);
+				if (pair.Key is UI.Button from && persistent.TryGetValue(from, out Tuple<Component, string> call))
+					Persist((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object copy) ? (Component)copy : call.Item1, call.Item2);
 			onClickCalls.TryGetValue(source, out string[] calls);
 			if (source.placeholder)
 			{
 				Shape shape = new Shape(calls);
 				foreach (Component c in clone.components.ToArray()) Fill(c, c, "", shape, 1, new HashSet<Type> { c.GetType() });
+				foreach ((object target, FieldInfo field, string path) link in shape.links) link.field.SetValue(link.target, Follow(clone, link.path, link.field.FieldType));
 			}
 			if (calls != null) WireOnClick(clone, calls);
 			clone.transform.SetParent(parent, worldPositionStays);
@@ -196,19 +197,21 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
+		/// also carries CLASS (its fields filled alike), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
+		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type).</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
 			public readonly Dictionary<string, List<Type>> extra = new Dictionary<string, List<Type>>();
 			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
+			public readonly List<(object, FieldInfo, string)> links = new List<(object, FieldInfo, string)>();
 
 			public Shape(string[] lines)
 			{
 				foreach (string line in lines ?? new string[0])
 				{
 					string[] word = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
-					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+")) continue;
+					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+") || word[0].StartsWith("/")) continue;
 					int open = word[0].IndexOf('[');
 					if (word.Length == 1 && open > 0 && word[0].EndsWith("]")) size[word[0].Substring(0, open)] = int.Parse(word[0].Substring(open + 1, word[0].Length - open - 2));
 					else if (word.Length == 2 && word[1].StartsWith("+"))
@@ -235,7 +238,8 @@ namespace UnityEngine.StandIn
 				Type element = type.IsArray ? type.GetElementType() : isList ? type.GetGenericArguments()[0] : null;
 				if (shape.values.TryGetValue(key, out string text))
 				{
-					f.SetValue(target, Parse(text, type, element, isList));
+					if (typeof(Object).IsAssignableFrom(type)) shape.links.Add((target, f, text));
+					else f.SetValue(target, Parse(text, type, element, isList));
 					continue;
 				}
 				if (f.GetValue(target) != null && !(shape.size.ContainsKey(key) && f.GetValue(target) is IList current && current.Count == 0)) continue;
@@ -255,6 +259,14 @@ namespace UnityEngine.StandIn
 			}
 		}
 
+		/// <summary>A scene's object as the scene holds it: the serialized fields of its script given blank objects, as a prefab placeholder's are,
+		/// in the shape that the scene's file <c>Scenes/N.prefab</c> beside the program gives (the values set on the script in the scene).</summary>
+		internal static void Fill(Component script)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Scenes", script.name + ".prefab");
+			Fill(script, script, "", new Shape(File.Exists(file) ? File.ReadAllLines(file) : null), 1, new HashSet<Type> { script.GetType() });
+		}
+
 		static object Parse(string text, Type type, Type element, bool isList)
 		{
 			Func<string, Type, object> one = (s, t) => t.IsEnum ? Enum.Parse(t, s.Trim()) : t == typeof(string) ? s.Trim() : Convert.ChangeType(s.Trim(), t, System.Globalization.CultureInfo.InvariantCulture);
@@ -264,6 +276,20 @@ namespace UnityEngine.StandIn
 			for (int i = 0; i < parts.Length; i++)
 				if (isList) items.Add(one(parts[i], element)); else items[i] = one(parts[i], element);
 			return items;
+		}
+
+		// the object at a path of fields from the clone's scripts, as the given type: the GameObject or its component of that type
+		static Object Follow(GameObject clone, string path, Type type)
+		{
+			object at = clone;
+			foreach (string name in path.Split('/'))
+			{
+				IEnumerable<object> owners = at is GameObject go ? go.components.Cast<object>() : new[] { at };
+				at = owners.Select(o => Fields(o.GetType(), false).FirstOrDefault(f => f.Name == name)?.GetValue(o)).FirstOrDefault(v => v != null)
+					?? throw new InvalidOperationException("prefab " + clone.name + ": no field " + path);
+			}
+			GameObject held = at is GameObject g ? g : ((Component)at).gameObject;
+			return type == typeof(GameObject) ? held : held.GetComponent(type);
 		}
 
 		static bool IsPlainSerializable(Type type)
@@ -279,7 +305,12 @@ namespace UnityEngine.StandIn
 				Object blank = Blank(host, type, name, key, shape, depth, chain);
 				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
 				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
-					foreach (Type t in extra) if (go.GetComponent(t) == null) go.AddComponent(t);
+					foreach (Type t in extra)
+						if (go.GetComponent(t) == null)
+						{
+							Component c = go.AddComponent(t);
+							if (depth <= FillDepth && !chain.Contains(t)) Fill(c, c, key, shape, depth + 1, new HashSet<Type>(chain) { t });
+						}
 				return blank;
 			}
 			object value = Activator.CreateInstance(type);
