@@ -55,7 +55,7 @@ namespace MyClub
 		public void Initialize()
 		{
 			teamMgr			= new LeagueSeason.TeamManager();
-			scheduleMgr		= new LeagueSeason.ScheduleManager(teamMgr, Match.GameMode.MyClub);
+			scheduleMgr		= NewScheduleManager();
 			levelMgr		= new LevelManager();
 			gameReward		= new Match.GameReward();
 			createState		= SeasonCreateState.NotCreate;
@@ -67,13 +67,21 @@ namespace MyClub
 		public void CleanUp()
 		{
 			teamMgr.Clear();
-			scheduleMgr			= new LeagueSeason.ScheduleManager(teamMgr, Match.GameMode.MyClub);
+			scheduleMgr			= NewScheduleManager();
 			levelMgr.Clear();
 			gameReward			= new Match.GameReward();
 			loadState			= SeasonLoadState.PlayInfo;
 			seasonState			= LeagueSeason.ProgressState.None;
 			maxGameCount		= 0;
 			progressGameCount	= 0;
+		}
+
+		//-- the season's schedule: its matches are the club's season matches (the match's mode and sub mode)
+		LeagueSeason.ScheduleManager NewScheduleManager()
+		{
+			LeagueSeason.ScheduleManager mgr = new LeagueSeason.ScheduleManager(teamMgr, Match.GameMode.MyClub);
+			mgr.matchDataMgr.ApplyGameMode(Match.GameMode.MyClub, Match.GameSubMode.MyClub_Season);
+			return mgr;
 		}
 
 		public void SetGameCount(int maxGameCount, int progressGameCount)
