@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 마이클럽 시즌 경기 선택 박스 : 경기를 어떻게 할지 (직접 플레이 / 관전 / 하이라이트) 고른다.
+/// 마이클럽 시즌 경기 선택 박스 : 경기를 어떻게 할지 (직접 플레이 / 관전 / 하이라이트 / 바로 결과) 고른다.
 /// </summary>
 public class MyClubSeasonMatchSelectBoxUI : UIBase
 {
@@ -36,6 +36,11 @@ public class MyClubSeasonMatchSelectBoxUI : UIBase
 	/// (버튼) 하이라이트.
 	/// </summary>
 	public void OnClickHighlight()	{ Select(Match.PlayType.Highlight); }
+
+	/// <summary>
+	/// (버튼) 바로 결과 (경기를 시뮬레이션한다).
+	/// </summary>
+	public void OnClickQuick()		{ Select(Match.PlayType.Quick); }
 
 	/// <summary>
 	/// (버튼) 닫기.

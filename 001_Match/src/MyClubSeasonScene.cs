@@ -4,7 +4,7 @@ using LeagueSeason;
 /// <summary>
 /// class   : MyClubSeasonScene
 /// summary : 마이클럽 시즌 (LeagueSeason 엔진의 페넌트레이스와 포스트시즌).
-///           Season : 시즌 시작, 순위표와 다음 경기, 경기 시작 (GamePlayScene 으로).
+///           Season : 시즌 시작, 순위표와 다음 경기, 경기 시작 (GamePlayScene 으로, 바로 결과면 여기서 시뮬레이션), 경기 일괄 보고.
 ///           Season_Game : 유저 경기가 끝난 뒤 라운드의 다른 경기를 시뮬레이션하고 경기 종료를 보낸다 (응답 후 다음 라운드).
 /// </summary>
 public class MyClubSeasonScene : MyClubSubScene
@@ -14,6 +14,9 @@ public class MyClubSeasonScene : MyClubSubScene
 	public MyClubSeasonUI subSceneUI { get; private set; }
 
 	MyClub.Season season { get { return myClubMgr.season; } }
+	bool isQuick;							//!< 요청한 경기는 바로 결과 (시뮬레이션)
+	MyClubSeasonAutoPlayUI autoUI;			//!< 경기 일괄 보고 중 (null : 아님)
+	int autoCount, autoMaxCount;
 	ScheduleManager scheduleMgr { get { return myClubMgr.season.scheduleMgr; } }
 
 	public override void Enter()
@@ -28,6 +31,7 @@ public class MyClubSeasonScene : MyClubSubScene
 			subSceneUI.onClickStart = OnClickStart;
 			subSceneUI.onClickMatch = OnClickMatch;
 			subSceneUI.onClickLineup = OnClickLineup;
+			subSceneUI.onClickAutoPlay = OnClickAutoPlay;
 			subSceneUI.onClickCheat = () => MyClubSeasonCheatBoxUI.Open();
 		}
 		Refresh();
@@ -87,14 +91,54 @@ public class MyClubSeasonScene : MyClubSubScene
 		if (null == match || match.IsExitsResult())
 			return;
 
-		MyClubSeasonMatchSelectBoxUI.Open(playType =>
+		MyClubSeasonMatchSelectBoxUI.Open(playType => RequestMatchStart(match, playType));
+	}
+
+	void RequestMatchStart(MatchPlay match, Match.PlayType playType)
+	{
+		isQuick = (Match.PlayType.Quick == playType);
+		byte type = MyClub.Season.ConvertPlayTypeToByte(playType);
+		if (scheduleMgr.isPennantRace)
+			Net.GProtocol.OnSend_R_SEASON_MATCH_START(type, 0, 0);
+		else
+			Net.GProtocol.OnSend_R_SEASON_POSTSEASON_MATCH_START(type, 0, match.awayTeamTID, match.homeTeamTID, 0);
+	}
+
+	/// <summary>
+	/// 경기 일괄 보고 : 남은 경기를 하나씩 바로 결과로 (한 라운드씩, 멈추면 그만)
+	/// </summary>
+	void OnClickAutoPlay()
+	{
+		autoMaxCount = season.maxGameCount - season.progressGameCount;
+		if (null != autoUI || autoMaxCount <= 0)
+			return;
+
+		autoCount = 0;
+		autoUI = MyClubSeasonAutoPlayUI.Open();
+		autoUI.OnActiveUI(autoCount, autoMaxCount, StopAutoPlay);
+		NextAutoPlay();
+	}
+
+	void NextAutoPlay()
+	{
+		MatchPlay match = scheduleMgr.GetUserMatchPlay();
+		if (autoCount >= autoMaxCount || null == match || match.IsExitsResult())
 		{
-			byte type = MyClub.Season.ConvertPlayTypeToByte(playType);
-			if (scheduleMgr.isPennantRace)
-				Net.GProtocol.OnSend_R_SEASON_MATCH_START(type, 0, 0);
-			else
-				Net.GProtocol.OnSend_R_SEASON_POSTSEASON_MATCH_START(type, 0, match.awayTeamTID, match.homeTeamTID, 0);
-		});
+			StopAutoPlay();
+			return;
+		}
+
+		autoUI.OnRefreshUI(++autoCount, autoMaxCount);
+		autoUI.OnLOG(MyClub.Auto.Step.MatchStart, string.Format("{0} R{1}", scheduleMgr.seriesType, scheduleMgr.roundNumber));
+		RequestMatchStart(match, Match.PlayType.Quick);
+	}
+
+	void StopAutoPlay()
+	{
+		if (null == autoUI)
+			return;
+		autoUI.OnBreakUI();
+		autoUI = null;
 	}
 
 	void OnClickLineup()
@@ -113,6 +157,15 @@ public class MyClubSeasonScene : MyClubSubScene
 	public void OnMatchStart()
 	{
 		season.OnMatchState(MatchState.Playing);
+
+		// 바로 결과 : 경기를 여기서 시뮬레이션한다
+		if (isQuick)
+		{
+			LeagueSeason.Utility.ApplySimulation(scheduleMgr.matchDataMgr);
+			season.OnMatchState(MatchState.Finish);
+			OnMatchFinish();
+			return;
+		}
 
 		GameData.OnMatchMode(Match.GameMode.MyClub, Match.GameSubMode.MyClub_Season);
 		scheduleMgr.matchDataMgr.SetModuleType(League.Utility.GetModuleType(scheduleMgr.playType));
@@ -139,8 +192,16 @@ public class MyClubSeasonScene : MyClubSubScene
 	/// </summary>
 	public void OnMatchEnd()
 	{
+		MatchPlay match = scheduleMgr.GetUserMatchPlay();
 		season.OnMatchState(MatchState.Waiting);
 		OnProgress(true);
+
+		if (null != autoUI)
+		{
+			if (null != match && match.IsExitsResult())
+				autoUI.OnLOG(MyClub.Auto.Step.MatchResult, string.Format("{0} {1} : {2} {3}", Manage.Utility.GetTeamNameFromTeamTID(match.awayTeamTID), match.matchResult.awayScore, match.matchResult.homeScore, Manage.Utility.GetTeamNameFromTeamTID(match.homeTeamTID)));
+			NextAutoPlay();
+		}
 
 		if (MyClubScene.Type.Season_Game == sceneType)
 			scene.ChangeSubScene(MyClubScene.Type.Season);

@@ -16,6 +16,7 @@ public class MyClubSeasonUI : UIBase
 	public Action onClickStart;
 	public Action onClickMatch;
 	public Action onClickLineup;
+	public Action onClickAutoPlay;
 	public Action onClickCheat;
 
 	public void Apply(MyClub.Season season)
@@ -70,6 +71,14 @@ public class MyClubSeasonUI : UIBase
 	public void OnClickLineup()
 	{
 		if (null != onClickLineup) onClickLineup();
+	}
+
+	/// <summary>
+	/// (버튼) 경기 일괄 보고.
+	/// </summary>
+	public void OnClickAutoPlay()
+	{
+		if (null != onClickAutoPlay) onClickAutoPlay();
 	}
 
 	/// <summary>
