@@ -150,7 +150,7 @@ public class MyClubScene : MonoBehaviour, IScene
 	{
 		if (null == sceneMgr) return false;
 
-		sceneMgr.Change((Type)subScene, true);
+		ChangeSubScene((Type)subScene, true);
 		return false;
 	}
 

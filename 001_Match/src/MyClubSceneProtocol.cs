@@ -93,7 +93,10 @@ public class MyClubSceneProtocol : IProtocol
 					season.OnMatchStart();
 				break;
 			case PROTOCOL_TYPE.A_SEASON_MATCH_CONTINUE:
-				if (Check(GProtocol.OnRecv_A_SEASON_MATCH_CONTINUE(reader)) && null != season)
+				Result resume = GProtocol.OnRecv_A_SEASON_MATCH_CONTINUE(reader);
+				if (1005 == resume.client)														// the match had ended: its result is in
+					scene.ChangeSubScene(MyClubScene.Type.Season_Game, true);
+				else if (Check(resume) && null != season)
 					season.OnMatchStart();
 				break;
 			case PROTOCOL_TYPE.A_SEASON_POSTSEASON_MATCH_START:

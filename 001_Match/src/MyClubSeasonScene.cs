@@ -40,6 +40,8 @@ public class MyClubSeasonScene : MyClubSubScene
 			OnMatchFinish();
 		else if (MyClub.SeasonLoadState.Ending == season.loadState)
 			Net.GProtocol.OnSend_R_SEASON_END();
+		else if (MatchState.Playing == scheduleMgr.matchState)
+			Net.GProtocol.OnSend_R_SEASON_MATCH_CONTINUE();			// 진행 중이던 경기가 있으면 이어서 한다
 	}
 
 	public override bool Back()
