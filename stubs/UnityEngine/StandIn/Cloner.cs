@@ -17,7 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD [INT]</c> (a public method of the button's own script, else of the prefab's script, with the int argument when given),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
@@ -39,17 +39,20 @@ namespace UnityEngine.StandIn
 			foreach (string line in lines)
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (word.Length != 2 || word[0].StartsWith("#") || word[1].StartsWith("+")) continue;
+				if (word.Length < 2 || word.Length > 3 || word[0].StartsWith("#") || word[1].StartsWith("+") || word[1].StartsWith("=")) continue;
+				// a third word is the int argument the persistent call passes
+				Type[] parameters = word.Length == 3 ? new[] { typeof(int) } : Type.EmptyTypes;
+				object[] arguments = word.Length == 3 ? new object[] { int.Parse(word[2]) } : null;
 				// a button the prefab holds and no serialized field names is made at its path
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
-				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
+				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], parameters) != null;
 				Component script = target.gameObject.components.FirstOrDefault(hasMethod) ?? clone.components.FirstOrDefault(hasMethod);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
 				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
-				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
-				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+				MethodInfo method = script.GetType().GetMethod(word[1], parameters);
+				button.onClick.AddListener(() => { try { method.Invoke(script, arguments); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
 			}
 		}
 
@@ -96,6 +99,18 @@ namespace UnityEngine.StandIn
 			{
 				Shape shape = new Shape(calls);
 				foreach (Component c in clone.components.ToArray()) Fill(c, c, "", shape, 1, new HashSet<Type> { c.GetType() });
+				// PATH +CLASS where no serialized field is PATH: a child the prefab holds there, carrying CLASS (its fields PATH/FIELD)
+				foreach (KeyValuePair<string, List<Type>> extra in shape.extra.Where(e => !shape.used.Contains(e.Key)))
+				{
+					Transform target = clone.transform;
+					foreach (string part in extra.Key.Split('/'))
+						target = target.Find(part) ?? Child(target, part, null);
+					foreach (Type t in extra.Value)
+					{
+						Component c = target.gameObject.AddComponent(t);
+						Fill(c, c, extra.Key, shape, 2, new HashSet<Type> { t });
+					}
+				}
 			}
 			if (calls != null) WireOnClick(clone, calls);
 			clone.transform.SetParent(parent, worldPositionStays);
@@ -182,12 +197,13 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
+		/// also carries CLASS (a PATH that no field names is a child made there, carrying CLASS, its fields PATH/FIELD), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
 			public readonly Dictionary<string, List<Type>> extra = new Dictionary<string, List<Type>>();
 			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
+			public readonly HashSet<string> used = new HashSet<string>();	// the extra keys that named a field
 
 			public Shape(string[] lines)
 			{
@@ -265,7 +281,10 @@ namespace UnityEngine.StandIn
 				Object blank = Blank(host, type, name, key, shape, depth, chain);
 				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
 				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
+				{
+					shape.used.Add(key);
 					foreach (Type t in extra) if (go.GetComponent(t) == null) go.AddComponent(t);
+				}
 				return blank;
 			}
 			object value = Activator.CreateInstance(type);
