@@ -111,8 +111,8 @@ public class ChallengeLobbyWeeklyGroupUI : UIBase
 
         // 주간도전
         contentID = setInfo.weeklyContentID;
-        UIUtil.SetText(text_PlayCount, setInfo.playCount.remainPlayCount);
-        UIUtil.SetText(text_PlayCountMax, setInfo.playCount.max);
+        UIUtil.SetText(text_PlayCount, setInfo.playCount.remainPlayCount.ToString());
+        UIUtil.SetText(text_PlayCountMax, setInfo.playCount.max.ToString());
         UIUtil.SetImage(sprite_WeeklyContentImage, setInfo.weeklyContentLobbyImage);
         UIUtil.SetText(text_Title, setInfo.weeklyContentLobbyTitle);
         UIUtil.SetText(text_Explain, setInfo.weeklyContentLobbyExplain);

@@ -81,7 +81,7 @@ public class ChallengeScene : MonoBehaviour, IScene
         if (!sceneProtocol.Initialize(this)) return;
 
         // scene ui
-        sceneUI = MainUI.ActiveUI<ChallengeSceneUI>(UI.ChallengeScene, new UIResc(UIResc.AssetName.ChallengeScene), 1);
+        sceneUI = MainUI.ActiveUI<ChallengeSceneUI>(UI.ChallengeScene, new UIResc(UIResc.AssetName.ChallengeScene), 1, true);
 
         if (null != sceneUI)
         {

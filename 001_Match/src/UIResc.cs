@@ -24,12 +24,12 @@ public class UIResc
 		ChallengeTieBreakWeeklyMatchResultSceneUI	= 13026,
 	}
 
-	//-- folder and sub folder of each numbered asset (its name is the AssetName's)
+	//-- folder and sub folder of each numbered asset (its name is the AssetName's, or the third entry)
 	private static readonly Dictionary<AssetName, string[]> assetPaths = new Dictionary<AssetName, string[]>
 	{
 		{ AssetName.ChampionshipCustomRoomCreationBoxUI,		new string[] { "Championship", "Custom" } },
 		{ AssetName.MatchResultUI,								new string[] { "Match", string.Empty } },
-		{ AssetName.ChallengeScene,								new string[] { "Challenge", string.Empty } },
+		{ AssetName.ChallengeScene,								new string[] { "Challenge", string.Empty, "ChallengeSceneUI" } },	// named after its script, as the other scenes' UIs
 		{ AssetName.ChallengeLobbySceneUI,						new string[] { "Challenge", "Lobby" } },
 		{ AssetName.ChallengeAccAchieveBoxUI,					new string[] { "Challenge", "Lobby" } },
 		{ AssetName.ChallengeUserRankingBoxUI,					new string[] { "Challenge", "Lobby" } },
@@ -84,7 +84,7 @@ public class UIResc
 
 		folder		= path[0];
 		subFolder	= path[1];
-		name		= asset.ToString();
+		name		= (2 < path.Length) ? path[2] : asset.ToString();
 	}
 
 	//-- the prefab, from its asset bundle or else from Resources
