@@ -112,9 +112,8 @@ public class ChallengeTieBreakCommonUI : UIBase
 	static string GetTeamName(int teamTID)
 	{
 		TeamListData data = (0 < teamTID) ? TeamListTBL.GetData(teamTID) : null;
-		if (null == data || null == data.teamGroupData)
-			return string.Empty;
-		return Manage.Utility.GetString(data.teamGroupData.teamNameFullNo);
+		TeamGroupData group = (null != data) ? TeamGroupTBL.GetData(data.teamGroupTID) : null;
+		return (null == group) ? string.Empty : Manage.Utility.GetString(group.teamNameFullNo);
 	}
 
 	#endregion
