@@ -1,5 +1,5 @@
 /***************************************
-** 팀대항 챌린지 - 일일도전 결과(본게임 종료 처리용 종료 씬) : 기록을 보내고, 받은 보상을 알린 뒤 로비로
+** 팀대항 챌린지 - 일일도전 결과(본게임 종료 처리용 종료 씬) : 기록을 보내고, 결과와 받은 보상을 보인 뒤 로비로
 ****************************************/
 
 public class ChallengeTieBreakDailyMatchResultScene : ChallengeSubScene, IScene
@@ -9,6 +9,8 @@ public class ChallengeTieBreakDailyMatchResultScene : ChallengeSubScene, IScene
 	}
 
 	#region 프로퍼티
+	public ChallengeTieBreakDailyMatchResultSceneUI subSceneUI { get; private set; }
+
 	public ChallengeManager challengeMgr
 	{
 		get { return Singleton<ChallengeManager>.Inst; }
@@ -28,11 +30,28 @@ public class ChallengeTieBreakDailyMatchResultScene : ChallengeSubScene, IScene
 		// 하단 메인 메뉴
 		MainTopUI.Active(960041);
 
+		// Sub Scene
+		subSceneUI = sceneUI.ActiveSubSceneUI<ChallengeTieBreakDailyMatchResultSceneUI>(ChallengeSceneUI.UIType.TieBreakDailyMatchResultSceneUI);
+		if (null != subSceneUI)
+		{
+			subSceneUI.Init();
+			subSceneUI.onClickOk = OnClickOk;
+			subSceneUI.SetActive(false);
+		}
+
 		OnSendEnd();
 	}
 
 	public override void Exit()
 	{
+		if (null != subSceneUI)
+		{
+			subSceneUI.Clear();
+			subSceneUI = null;
+
+			sceneUI.InactiveSubSceneUI<ChallengeTieBreakDailyMatchResultSceneUI>(ChallengeSceneUI.UIType.TieBreakDailyMatchResultSceneUI);
+		}
+
 		// 미션 가이드
 		MissionGuideUI.Active();
 
@@ -56,12 +75,14 @@ public class ChallengeTieBreakDailyMatchResultScene : ChallengeSubScene, IScene
 	#endregion
 
 	#region 함수
-	// 종료 결과 : 보상 (총 포인트) 을 알리고 확인하면 로비로
+	// 종료 결과 : 경기 결과, 기록별 포인트와 보상을 보이고 확인하면 로비로
 	public void Apply()
 	{
-		Challenge.TieBreak.MatchReward reward = dailyMgr.matchReward;
-		string msg = (null == reward) ? string.Empty : reward.totalPoint.ToString();
-		MessageBoxUI.Open(MsgType.Ok, OnClickOk, msg);
+		if (null != subSceneUI)
+		{
+			subSceneUI.SetActive(true);
+			subSceneUI.Apply(dailyMgr.matchReward);
+		}
 	}
 
 	void OnSendEnd()
@@ -71,7 +92,7 @@ public class ChallengeTieBreakDailyMatchResultScene : ChallengeSubScene, IScene
 	#endregion
 
 	#region UI 이벤트
-	void OnClickOk(MsgID id)
+	void OnClickOk()
 	{
 		scene.ChangeSubScene(Type.Lobby);
 	}

@@ -78,7 +78,7 @@ public class ChallengeTieBreakWeeklyMatchResultSceneUI : UIBase
 		Challenge.TieBreak.MatchRecord GetValue(Challenge.TieBreak.MatchRecord[] records, Challenge.Record type)
 		{
 			for(int i = 0; i < records.Length; i++)
-				if(type == records[i].record)
+				if(null != records[i] && type == records[i].record)
 					return records[i];
 			return null;
 		}
@@ -88,7 +88,7 @@ public class ChallengeTieBreakWeeklyMatchResultSceneUI : UIBase
             var length = records.Length;
             for (int i = 0; i < length; i++)
             {
-                if (records[i].record == Challenge.Record.Win || records[i].record == Challenge.Record.Lose || records[i].record == Challenge.Record.Draw)
+                if (null != records[i] && (records[i].record == Challenge.Record.Win || records[i].record == Challenge.Record.Lose || records[i].record == Challenge.Record.Draw))
                 {
                     return records[i];
                 }
