@@ -134,16 +134,25 @@ public class ChallengeScene : MonoBehaviour, IScene
         {
             case ChallengeSubScene.Type.HomerunRace:
                 {
+                    // 마이클럽이 없으면 일일도전 추천팀 (ChallengeTieBreak recommendTeamType) 으로
+                    Roster roster = Singleton<MyClubManager>.Inst.roster;
+                    int teamTID = Singleton<MyClubManager>.Inst.teamTID;
+                    if (!Singleton<MyClubManager>.Inst.isCreate)
+                    {
+                        ChallengeOpponentTeamData recommend = ChallengeOpponentTeamTBL.GetData(Singleton<ChallengeManager>.Inst.tieBreakMgr.daily.recommendType)[0];
+                        roster = RosterFactory.BuildRoster_ChallengeTieBreakRecommend(Challenge.Mode.Daily, recommend.lineupTID, out teamTID);
+                    }
+
                     // 로컬 홈런 레이스 시작
                     Challenge.Utility.OnStartGame(GameSubMode.Challenge_Daily_HomerunRace,
                                                     PlayModuleType.SingleDailyHomerunRace,
                                                     PlayRuleType.Inning1,
-                                                    new Challenge.Utility.BaseUserTeamProperty(Singleton<UserInfo>.Inst.accountID, Singleton<UserInfo>.Inst.accountName, Singleton<MyClubManager>.Inst.teamTID),
-                                                    Singleton<MyClubManager>.Inst.roster.GetMainRosterPlayers(),
+                                                    new Challenge.Utility.BaseUserTeamProperty(Singleton<UserInfo>.Inst.accountID, Singleton<UserInfo>.Inst.accountName, teamTID),
+                                                    roster.GetMainRosterPlayers(),
                                                     FieldType.Away,
                                                     1,
-                                                    new Challenge.Utility.BaseUserTeamProperty(0, "COM", Singleton<MyClubManager>.Inst.teamTID),
-                                                    Singleton<MyClubManager>.Inst.roster.GetMainRosterPlayers(),
+                                                    new Challenge.Utility.BaseUserTeamProperty(0, "COM", teamTID),
+                                                    roster.GetMainRosterPlayers(),
                                                     FieldType.Home,
                                                     1);
                 }
