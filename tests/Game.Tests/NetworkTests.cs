@@ -15,7 +15,7 @@ using GameServer = StandIn::GameServerStandIn.GameServer;
 
 // The network layer against the game-server stand-in, started in-process on a free loopback port. The stand-in compiles the
 // game's protocol ids, framing and cipher itself, so it is referenced under the alias StandIn.
-public class NetworkTests : IDisposable
+public partial class NetworkTests : IDisposable
 {
 	readonly int mainThread = Thread.CurrentThread.ManagedThreadId;
 	readonly string replies = Path.Combine(Path.GetTempPath(), "net-tests-" + Guid.NewGuid().ToString("N"));
