@@ -70,14 +70,14 @@ public class ChampionshipOfficialInteractionBoardUI : UIBase
 
 	private void SetState()
 	{
-		interactionState = (roomInfo.CheckRoomState(partcipated: false, isMyChamp: true, ChampState.Wait) ? InteractionState.UnableToParticipate : interactionState);
+		interactionState = (roomInfo.CheckRoomState(partcipated: true, isMyChamp: false, ChampState.Wait) ? InteractionState.UnableToParticipate : interactionState);
 		interactionState = (roomInfo.CheckRoomState(partcipated: false, isMyChamp: false, ChampState.Wait) ? InteractionState.AbleToPartcipate : interactionState);
 		interactionState = (roomInfo.CheckRoomState(partcipated: true, isMyChamp: true, ChampState.Wait) ? InteractionState.LineupView : interactionState);
 		interactionState = (roomInfo.CheckRoomState(partcipated: true, isMyChamp: true, ChampState.Preliminary) ? InteractionState.JoinPreliminary : interactionState);
-		interactionState = (roomInfo.CheckRoomState(partcipated: false, isMyChamp: true, ChampState.Preliminary) ? InteractionState.JoinPreliminary : interactionState);
+		interactionState = (roomInfo.CheckRoomState(partcipated: true, isMyChamp: false, ChampState.Preliminary) ? InteractionState.JoinPreliminary : interactionState);
 		interactionState = (roomInfo.CheckRoomState(partcipated: false, isMyChamp: false, ChampState.Preliminary) ? InteractionState.JoinPreliminary : interactionState);
 		interactionState = (roomInfo.CheckRoomState(partcipated: true, isMyChamp: true, ChampState.Final) ? InteractionState.JoinFinal : interactionState);
-		interactionState = (roomInfo.CheckRoomState(partcipated: false, isMyChamp: true, ChampState.Final) ? InteractionState.JoinFinal : interactionState);
+		interactionState = (roomInfo.CheckRoomState(partcipated: true, isMyChamp: false, ChampState.Final) ? InteractionState.JoinFinal : interactionState);
 		interactionState = (roomInfo.CheckRoomState(partcipated: false, isMyChamp: false, ChampState.Final) ? InteractionState.JoinFinal : interactionState);
 	}
 

@@ -13,7 +13,8 @@ public class ChampionshipScene : MonoBehaviour, IScene
 	{
 		None			= (int)ChampionshipSubScene.Type.None,
 		Lobby			= (int)ChampionshipSubScene.Type.CustomLobby,	//!< 커스텀 로비
-		CustomResult	= (int)ChampionshipSubScene.Type.CustomResult,	//!< 커스텀 종합 결과
+		CustomResult	= (int)ChampionshipSubScene.Type.CustomMatchResult,	//!< 커스텀 경기 결과 (경기를 마치고 돌아올 때)
+		OfficialLobby	= (int)ChampionshipSubScene.Type.OfficialLobby,		//!< 공식 로비
 	}
 
 	#region property

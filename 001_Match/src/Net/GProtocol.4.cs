@@ -499,7 +499,7 @@ namespace Net
             string ip = reader.ReadStringA();
             ushort port = (ushort)reader.ReadInt16();
 
-            champMgr.customMode.currMatch = champMgr.customMode.schedule.FindUserMatch(awaySeedNo, homeSeedNo);
+            champMgr.customMode.currMatch = champMgr.customMode.schedule.FindUserMatch(awaySeedNo, champMgr.customMode.curRoundNo);
             if (champMgr.customMode.currMatch == null)
             {
                 return new Result(PROTOCOL_TYPE_CHX.E_MATCH_MATCHING_CHAMP.ToString(), (ushort)1003);
