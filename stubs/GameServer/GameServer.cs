@@ -34,6 +34,7 @@ namespace GameServerStandIn
 		TcpListener listener;
 		Thread acceptThread;
 		readonly Dictionary<TcpClient, int> clients = new Dictionary<TcpClient, int>();	// each client and the id of its last packet (its family)
+		readonly ConcurrentDictionary<string, string> files = new ConcurrentDictionary<string, string>();	// a reply or push's file, once a `then` line moved it on
 		volatile bool running;
 
 		public GameServer(int port, string repliesDir)
@@ -169,13 +170,16 @@ namespace GameServerStandIn
 			Log("> {0}{1} ({2} bytes)", name, result != 0 ? " result " + result : "", body.Length);
 		}
 
-		/// <summary>The reply or push of this name: replies/NAME.txt, else zeros.</summary>
+		/// <summary>The reply or push of this name: replies/NAME.txt (or the file a `then` line named), else zeros.</summary>
 		public ReplyFile LoadReply(string name)
 		{
-			string path = repliesDir == null ? null : Path.Combine(repliesDir, name + ".txt");
-			if (path != null && File.Exists(path))
-				return ReplyFile.Load(path);
-			return ReplyFile.Zero();
+			string path = repliesDir == null ? null : Path.Combine(repliesDir, files.GetValueOrDefault(name, name) + ".txt");
+			if (path == null || !File.Exists(path))
+				return ReplyFile.Zero();
+			ReplyFile reply = ReplyFile.Load(path);
+			foreach (KeyValuePair<string, string> then in reply.thens)
+				files[then.Key] = then.Value;
+			return reply;
 		}
 
 		public static string NameOf(int protocol)

@@ -11,13 +11,15 @@ namespace GameServerStandIn
 	/// One typed value a line, in wire order: <c>byte 3</c>, <c>bool true</c>, <c>i16</c>, <c>u16</c>, <c>i32</c>, <c>u32</c>, <c>i64</c>,
 	/// <c>f32</c>, <c>f64</c>, <c>str TEXT</c> (uint16 character count + UTF-16LE), <c>stra TEXT</c> (uint16 byte count + ASCII).
 	/// Blank lines and lines starting with # are skipped. <c>result N</c> sets the return code of an A_ reply (default 0 = OK);
-	/// <c>push NAME</c> sends the packet NAME (payload NAME.txt) right after this one.
+	/// <c>push NAME</c> sends the packet NAME (payload NAME.txt) right after this one; <c>then NAME FILE</c>: once this one is sent,
+	/// the reply or push NAME comes from FILE.txt (the server's state moved on).
 	/// </summary>
 	public class ReplyFile
 	{
 		public ushort result;
 		public byte[] payload = new byte[0];
 		public readonly List<string> pushes = new List<string>();
+		public readonly Dictionary<string, string> thens = new Dictionary<string, string>();
 
 		/// <summary>Zero bytes enough that every count a handler reads is 0 (reading further gives 0 as well).</summary>
 		public const int ZERO_PAYLOAD = 1024;
@@ -53,6 +55,7 @@ namespace GameServerStandIn
 					{
 						case "result": reply.result = ushort.Parse(num, ci); break;
 						case "push": reply.pushes.Add(num); break;
+						case "then": string[] then = num.Split((char[])null, StringSplitOptions.RemoveEmptyEntries); reply.thens[then[0]] = then[1]; break;
 						case "byte": w.Write(byte.Parse(num, ci)); break;
 						case "bool": w.Write((byte)(num == "1" || num.Equals("true", StringComparison.OrdinalIgnoreCase) ? 1 : 0)); break;
 						case "i16": w.Write(short.Parse(num, ci)); break;

@@ -17,7 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the nearest parent's, up to the prefab's; at an input field, its value-changed call),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
@@ -44,12 +44,19 @@ namespace UnityEngine.StandIn
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
+				// the method of the nearest script that has it: the button's own, a parent's, the prefab's
 				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
-				Component script = target.gameObject.components.FirstOrDefault(hasMethod) ?? clone.components.FirstOrDefault(hasMethod);
+				Component script = null;
+				for (Transform t = target; script == null && t != null; t = t == clone.transform ? null : t.parent)
+					script = t.gameObject.components.FirstOrDefault(hasMethod);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
-				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
 				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
-				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+				UnityEngine.Events.UnityAction call = () => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } };
+				// an input field's call is its value-changed one
+				UI.InputField input = target.GetComponent<UI.InputField>();
+				if (input != null) { input.onValueChanged.AddListener(_ => call()); continue; }
+				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
+				button.onClick.AddListener(call);
 			}
 		}
 
