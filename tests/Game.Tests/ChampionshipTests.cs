@@ -1,0 +1,169 @@
+extern alias StandIn;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+using GameServer = StandIn::GameServerStandIn.GameServer;
+
+// The championship's custom rooms against the game-server stand-in and its championship instance (their reply files),
+// both started in-process; the screens driven by their buttons as the .prefab files wire them
+public class ChampionshipTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "champ-tests-" + Guid.NewGuid().ToString("N"));
+	readonly GameServer game, champ;
+	ChampionshipManager champMgr { get { return Singleton<ChampionshipManager>.Inst; } }
+
+	public ChampionshipTests()
+	{
+		DirectoryInfo src = new DirectoryInfo(AppContext.BaseDirectory);
+		while (!Directory.Exists(Path.Combine(src.FullName, "stubs", "GameServer", "replies-champ")))
+			src = src.Parent;
+		foreach (string sub in new[] { "replies", "replies-champ" })
+		{
+			Directory.CreateDirectory(Path.Combine(dir, sub));
+			foreach (string f in Directory.GetFiles(Path.Combine(src.FullName, "stubs", "GameServer", sub), "*.txt"))
+				File.Copy(f, Path.Combine(dir, sub, Path.GetFileName(f)));
+		}
+		champ = new GameServer(0, Path.Combine(dir, "replies-champ")) { log = _ => { } };
+		champ.Start();
+		File.WriteAllText(Path.Combine(dir, "replies", "A_CHAMP_SERVER_CONFIG.txt"), "stra 127.0.0.1\nu16 " + champ.port + "\n");
+		File.WriteAllText(Path.Combine(dir, "replies-champ", "E_MATCH_MATCHING_CHAMP.txt"),	// a match server that is not there
+			"u32 7001\ni32 1\ni32 2\nstra 127.0.0.1\nu16 " + TestApp.FreePort() + "\n");
+		game = new GameServer(0, Path.Combine(dir, "replies")) { log = _ => { } };
+		game.Start();
+
+		Host.Reset();
+		if (!AppData.isValid)
+			AppData.Initialize();																// the tables, as the login's patch-complete loads them
+		TestApp.NewSingleton<ChampionshipManager>();
+		Singleton<UserInfo>.Inst.account.accountID = 10001;						// the user of the reply files (E_LOAD_GAMEINFO)
+		NetworkManager net = Singleton<NetworkManager>.Inst;
+		net.Initialize();
+		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)game.port);
+		net.ConnectToServerEx(r => { }, SERVER_TYPE.GSERVER);
+		Assert.True(RunUntil(() => net.IsConnected(SERVER_TYPE.GSERVER)));
+		AppScene.Load(SceneType.ChampionshipScene, true);
+	}
+
+	public void Dispose()
+	{
+		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
+		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.CHAMPSERVER);
+		PacketChecker.UnlockAll();
+		game.Stop();
+		champ.Stop();
+		try { Directory.Delete(dir, true); } catch (IOException) { }
+	}
+
+	static bool RunUntil(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.Elapsed.TotalSeconds < 5)
+			Host.RunFor(0.02f);
+		return done();
+	}
+
+	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+	static void Click(string path)
+	{
+		Object.FindObjectsOfType<Button>().Single(b => b.isActiveAndEnabled && PathOf(b.transform).EndsWith("/" + path))
+			.OnPointerClick(new PointerEventData(EventSystem.current));
+	}
+
+	static string Text(string path)
+	{
+		return Object.FindObjectsOfType<Text>().SingleOrDefault(t => PathOf(t.transform).EndsWith("/" + path))?.text;
+	}
+
+	ChampionshipSubScene.Type SubScene()
+	{
+		ChampionshipScene scene = Object.FindObjectOfType<ChampionshipScene>();
+		return scene == null || scene.sceneMgr == null ? ChampionshipSubScene.Type.None : scene.sceneMgr.currentScene;
+	}
+
+	//-- the lobby's first room, joined: the game server hands the user on to the championship server
+	void JoinTheFirstRoom()
+	{
+		Assert.True(RunUntil(() => Text("ui_Rooms0/ui_RoomItem/text_Title") != null));
+		Click("ui_Rooms0");
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustompRoom));
+		Click("button_JoinRoom");
+		Assert.True(RunUntil(() => champMgr.customMode.roomInfo.isLoadComplete));
+	}
+
+	[Fact]
+	public void TheLobbyListsTheRoomsOfTheReply()
+	{
+		Assert.True(RunUntil(() => Text("ui_Rooms1/ui_RoomItem/text_Title") != null));
+		Assert.Equal("일요 리그", Text("ui_Rooms0/ui_RoomItem/text_Title"));
+		Assert.Equal("비밀 대회", Text("ui_Rooms1/ui_RoomItem/text_Title"));
+		Assert.Equal("2/4", Text("ui_Rooms1/ui_RoomItem/text_UserCount"));
+		Assert.True(champMgr.customMode.roomList.Find(102).isSecret);
+		Assert.Empty(Host.exceptions);
+	}
+
+	[Fact]
+	public void JoiningARoomReachesTheChampionshipServerWhereTheUserIsAMemberAndReadyMakesTheUsersMatch()
+	{
+		JoinTheFirstRoom();
+
+		Assert.Equal(new[] { "R_USER_JOIN", "R_CHAMP_INFO" }, champ.received.Select(r => r.name));
+		Assert.True(champMgr.customMode.isJoinRoom);
+		Assert.Equal(10001, champMgr.customMode.userInfo.accountID);
+		Assert.Equal(Manage.Utility.GetString(970401), Text("ui_RoomInfo/text_Inning"));	// its inning option's name
+
+		champ.Push("E_CHAMP_TOURNAMENT_START");
+		Assert.True(RunUntil(() => champMgr.customMode.isPlaying));
+		Click("button_MatchStart");																// ready: the server makes the user's match of the round
+		Assert.True(RunUntil(() => champMgr.customMode.currMatch != null));
+		Assert.Equal(Championship.MatchState.Playing, champMgr.customMode.currMatch.matchState);
+		Assert.Equal(new[] { 1, 2 }, new[] { champMgr.customMode.currMatch.topSeedNo, champMgr.customMode.currMatch.botSeedNo });
+		Assert.Empty(Host.exceptions);
+	}
+
+	[Fact]
+	public void AfterACustomMatchTheSceneOpensOnTheMatchResultThenTheRoomsNextRoundAndAtTheEndTheTournamentsResult()
+	{
+		JoinTheFirstRoom();
+		champ.Push("E_CHAMP_TOURNAMENT_START");
+		Assert.True(RunUntil(() => champMgr.customMode.isPlaying));
+
+		GameData.OnMatchMode(Match.GameMode.EventMatch, Match.GameSubMode.EventMatch_Custom);	// as the match server's connect sets it
+		AppScene.Load(SceneType.GamePlayScene, true);
+		Host.RunFrames(2);
+		typeof(GamePlayScene).GetMethod("OnGameEnd", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Object.FindObjectOfType<GamePlayScene>(),
+			new object[] { new object[] { Match.GameMode.EventMatch, Match.GameSubMode.EventMatch_Custom, Match.PlayModuleType.NetPlay } });
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomMatchResult));
+
+		champ.Push("E_CHAMP_TOURNAMENT_UPDATE");												// the next round starts meanwhile
+		MessageBoxUI.Close(false);
+		Click("button_Ok");
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustompRoom && champMgr.customMode.curRoundNo == 2
+			&& champMgr.customMode.roomInfo.isLoadComplete));
+
+		champ.Push("E_CHAMP_TOURNAMENT_END");
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomResult));
+	}
+
+	[Fact]
+	public void TheOfficialTabOpensTheOfficialLobbyWhoseRoomInItsFinalLeadsToTheFinal()
+	{
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomLobby));
+		Click("button_Official");
+		Host.RunFrames(1);
+		Assert.Equal(ChampionshipSubScene.Type.OfficialLobby, SubScene());
+		Click("InteractionBoardUI/button_Interaction");											// the first room, selected, is in its final (OfficialMode)
+		Host.RunFrames(1);
+		Assert.Equal(ChampionshipSubScene.Type.OfficialFinal, SubScene());
+		Assert.Empty(Host.exceptions);
+	}
+}
