@@ -17,7 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD [INT]</c> (a public method of the button's own script, else of the nearest parent's, up to the prefab's, with the int argument when given; at an input field, its value-changed call),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
@@ -39,29 +39,40 @@ namespace UnityEngine.StandIn
 			foreach (string line in lines)
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (word.Length != 2 || word[0].StartsWith("#") || word[1].StartsWith("+")) continue;
+				if (word.Length < 2 || word.Length > 3 || word[0].StartsWith("#") || word[1].StartsWith("+") || word[1].StartsWith("=")) continue;
+				// a third word is the int argument the persistent call passes
+				Type[] parameters = word.Length == 3 ? new[] { typeof(int) } : Type.EmptyTypes;
+				object[] arguments = word.Length == 3 ? new object[] { int.Parse(word[2]) } : null;
 				// a button the prefab holds and no serialized field names is made at its path
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
 				// the method of the button's own script, else of the nearest object above it that has one (a list item, the prefab's root)
-				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
+				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], parameters) != null;
 				Component script = null;
 				for (Transform t = target; script == null && t != null; t = t == clone.transform ? null : t.parent)
 					script = t.gameObject.components.FirstOrDefault(hasMethod);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
-				Persist(target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>(), script, word[1]);
+				// an input field's call is its value-changed one
+				UI.InputField input = target.GetComponent<UI.InputField>();
+				if (input != null)
+				{
+					MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
+					input.onValueChanged.AddListener(_ => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+					continue;
+				}
+				Persist(target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>(), script, word[1], arguments);
 			}
 		}
 
 		// a persistent call stays with the button when Instantiate copies it, aimed at the copy of its script when that was copied too
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string>> persistent = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string>>();
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string, object[]>> persistent = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string, object[]>>();
 
-		static void Persist(UI.Button button, Component script, string name)
+		static void Persist(UI.Button button, Component script, string name, object[] arguments)
 		{
-			persistent.AddOrUpdate(button, Tuple.Create(script, name));
-			MethodInfo method = script.GetType().GetMethod(name, Type.EmptyTypes);
-			button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+			persistent.AddOrUpdate(button, Tuple.Create(script, name, arguments));
+			MethodInfo method = script.GetType().GetMethod(name, arguments == null ? Type.EmptyTypes : new[] { typeof(int) });
+			button.onClick.AddListener(() => { try { method.Invoke(script, arguments); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
 		}
 
 		public static Type FindClass(string name)
@@ -103,13 +114,25 @@ namespace UnityEngine.StandIn
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
-				if (pair.Key is UI.Button from && persistent.TryGetValue(from, out Tuple<Component, string> call))
-					Persist((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object copy) ? (Component)copy : call.Item1, call.Item2);
+				if (pair.Key is UI.Button from && persistent.TryGetValue(from, out Tuple<Component, string, object[]> call))
+					Persist((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object copy) ? (Component)copy : call.Item1, call.Item2, call.Item3);
 			onClickCalls.TryGetValue(source, out string[] calls);
 			if (source.placeholder)
 			{
 				Shape shape = new Shape(calls);
 				foreach (Component c in clone.components.ToArray()) Fill(c, c, "", shape, 1, new HashSet<Type> { c.GetType() });
+				// PATH +CLASS where no serialized field is PATH: a child the prefab holds there, carrying CLASS (its fields PATH/FIELD)
+				foreach (KeyValuePair<string, List<Type>> extra in shape.extra.Where(e => !shape.used.Contains(e.Key)))
+				{
+					Transform target = clone.transform;
+					foreach (string part in extra.Key.Split('/'))
+						target = target.Find(part) ?? Child(target, part, null);
+					foreach (Type t in extra.Value)
+					{
+						Component c = target.gameObject.AddComponent(t);
+						Fill(c, c, extra.Key, shape, 2, new HashSet<Type> { t });
+					}
+				}
 				foreach ((object target, FieldInfo field, string path) link in shape.links) link.field.SetValue(link.target, Follow(clone, link.path, link.field.FieldType));
 			}
 			if (calls != null) WireOnClick(clone, calls);
@@ -197,7 +220,7 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS (its fields filled alike), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
+		/// also carries CLASS (its fields filled alike; a PATH that no field names is a child made there, carrying CLASS), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
 		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type).</summary>
 		class Shape
 		{
@@ -205,6 +228,7 @@ namespace UnityEngine.StandIn
 			public readonly Dictionary<string, List<Type>> extra = new Dictionary<string, List<Type>>();
 			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
 			public readonly List<(object, FieldInfo, string)> links = new List<(object, FieldInfo, string)>();
+			public readonly HashSet<string> used = new HashSet<string>();	// the extra keys that named a field
 
 			public Shape(string[] lines)
 			{
@@ -305,12 +329,15 @@ namespace UnityEngine.StandIn
 				Object blank = Blank(host, type, name, key, shape, depth, chain);
 				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
 				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
+				{
+					shape.used.Add(key);
 					foreach (Type t in extra)
 						if (go.GetComponent(t) == null)
 						{
 							Component c = go.AddComponent(t);
 							if (depth <= FillDepth && !chain.Contains(t)) Fill(c, c, key, shape, depth + 1, new HashSet<Type>(chain) { t });
 						}
+				}
 				return blank;
 			}
 			object value = Activator.CreateInstance(type);
