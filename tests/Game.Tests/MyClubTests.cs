@@ -88,6 +88,7 @@ public class MyClubTests : IDisposable
 	{
 		MyClubScene scene = CreateClub();
 
+		Assert.True(RunUntil(() => 4 == server.received.Count));									// the home asks for its main info
 		Assert.Equal(new[] { "R_MYCLUB_CREATE", "R_MYCLUB_INFO", "R_SEASON_PLAY_INFO", "R_MYCLUB_MAININFO" }, server.received.Select(r => r.name));
 		Assert.Equal(new byte[] { 2 }, server.received.First().body);								// the team group chosen
 		MyClubManager myClubMgr = Singleton<MyClubManager>.Inst;
