@@ -49,7 +49,7 @@ public static class Program
 			case "frames": Host.RunFrames(int.Parse(word[1])); break;
 			case "wait": Host.RunFor(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); Host.RunFrames(1); break;
-			case "click": Find<Button>(word[1]).OnPointerClick(new PointerEventData(EventSystem.current)); Host.RunFrames(1); break;
+			case "click": ((IPointerClickHandler)Find<Selectable>(word[1], c => c is IPointerClickHandler)).OnPointerClick(new PointerEventData(EventSystem.current)); Host.RunFrames(1); break;
 			case "type": Find<InputField>(word[1]).text = word.Length > 2 ? word[2] : ""; Host.RunFrames(1); break;
 			case "dump": foreach (GameObject root in Host.Roots()) Dump(root.transform, 0); break;
 			case "quit": Host.quitRequested = true; break;
@@ -58,10 +58,10 @@ public static class Program
 	}
 
 	// The active component of that UI kind whose GameObject name or path ends with the given name.
-	static T Find<T>(string name) where T : Component
+	static T Find<T>(string name, Func<T, bool> kind = null) where T : Component
 	{
 		T found = Host.Roots().SelectMany(r => r.GetComponentsInChildren<T>())
-			.FirstOrDefault(c => c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/')));
+			.FirstOrDefault(c => (kind == null || kind(c)) && (c.name == name || Path(c.transform).EndsWith("/" + name.TrimStart('/'))));
 		if (found == null) throw new InvalidOperationException("no active " + typeof(T).Name + " named " + name);
 		return found;
 	}

@@ -148,11 +148,12 @@ namespace GameServerStandIn
 				catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { Log("push {0}: {1}", name, e.Message); }
 		}
 
-		//-- a push of the client's family, else of the family that names it
+		//-- a push of the client's family, else of the family that names it; NAME.OTHER sends NAME with the payload NAME.OTHER.txt
 		void SendPush(NetworkStream stream, int sameFamily, string name)
 		{
 			int id;
-			if (IdOf(sameFamily, name, out id) || IdOf(1000, name, out id) || IdOf(10000, name, out id) || IdOf(12000, name, out id))
+			string packet = name.Split('.')[0];
+			if (IdOf(sameFamily, packet, out id) || IdOf(1000, packet, out id) || IdOf(10000, packet, out id) || IdOf(12000, packet, out id))
 				Send(stream, id, LoadReply(name).payload, name, 0);
 			else
 				Log("  no {0} in the protocol: not pushed", name);

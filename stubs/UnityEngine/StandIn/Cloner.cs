@@ -17,7 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD [ARG]</c> (a public method of the nearest script from the button up to the prefab's root; a bool method is a toggle's),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
@@ -39,17 +39,33 @@ namespace UnityEngine.StandIn
 			foreach (string line in lines)
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (word.Length != 2 || word[0].StartsWith("#") || word[1].StartsWith("+")) continue;
+				if (word.Length < 2 || word.Length > 3 || word[0].StartsWith("#") || word[1].StartsWith("+") || word[1].StartsWith("=")) continue;
 				// a button the prefab holds and no serialized field names is made at its path
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
-				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], Type.EmptyTypes) != null;
-				Component script = target.gameObject.components.FirstOrDefault(hasMethod) ?? clone.components.FirstOrDefault(hasMethod);
+				// the method of the nearest script from the button up to the prefab's root: no argument, the argument the line
+				// gives (BUTTON_PATH METHOD ARG), or a toggle's value (a bool method on a Toggle's path)
+				MethodInfo method = null;
+				Component script = null;
+				for (Transform t = target; t != null && script == null; t = t == clone.transform ? null : t.parent)
+					foreach (Component c in t.gameObject.components)
+					{
+						method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == word[1] && m.GetParameters().Length == word.Length - 2)
+							?? (word.Length == 2 ? c.GetType().GetMethod(word[1], new[] { typeof(bool) }) : null);
+						if (method != null) { script = c; break; }
+					}
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
+				Action<object[]> call = args => { try { method.Invoke(script, args); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } };
+				if (method.GetParameters().Length == 1 && word.Length == 2)
+				{
+					UI.Toggle toggle = target.GetComponent<UI.Toggle>() ?? target.gameObject.AddComponent<UI.Toggle>();
+					toggle.onValueChanged.AddListener(isOn => call(new object[] { isOn }));
+					continue;
+				}
+				object[] arg = word.Length == 3 ? new[] { Convert.ChangeType(word[2], method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) } : null;
 				UI.Button button = target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>();
-				MethodInfo method = script.GetType().GetMethod(word[1], Type.EmptyTypes);
-				button.onClick.AddListener(() => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+				button.onClick.AddListener(() => call(arg));
 			}
 		}
 
@@ -182,7 +198,7 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS, <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas).</summary>
+		/// also carries CLASS (its fields filled alike), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas), <c>FIELD = null</c> a field the prefab leaves empty.</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
@@ -244,6 +260,7 @@ namespace UnityEngine.StandIn
 		static object Parse(string text, Type type, Type element, bool isList)
 		{
 			Func<string, Type, object> one = (s, t) => t.IsEnum ? Enum.Parse(t, s.Trim()) : t == typeof(string) ? s.Trim() : Convert.ChangeType(s.Trim(), t, System.Globalization.CultureInfo.InvariantCulture);
+			if (text == "null" && !type.IsValueType) return null;
 			if (element == null) return one(text, type);
 			string[] parts = text.Length == 0 ? new string[0] : text.Split(',');
 			IList items = isList ? (IList)Activator.CreateInstance(type) : Array.CreateInstance(element, parts.Length);
@@ -265,7 +282,7 @@ namespace UnityEngine.StandIn
 				Object blank = Blank(host, type, name, key, shape, depth, chain);
 				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
 				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
-					foreach (Type t in extra) if (go.GetComponent(t) == null) go.AddComponent(t);
+					foreach (Type t in extra) if (go.GetComponent(t) == null) { Component c = go.AddComponent(t); Fill(c, c, key, shape, depth + 1, new HashSet<Type>(chain) { t }); }
 				return blank;
 			}
 			object value = Activator.CreateInstance(type);
