@@ -400,7 +400,7 @@ public class QuickMatchManager : Singleton<QuickMatchManager>
         {
             teamInfo.teamTID = teamTID;
 
-            if (PlayMode == QuickMatch.Mode.Practice)
+            if (PlayMode == QuickMatch.Mode.vsCom)
             {
                 teamInfo.starter = 0;
             }
@@ -693,7 +693,7 @@ public class QuickMatchManager : Singleton<QuickMatchManager>
 
     public void AddUserPitcherRecord(QuickMatch.Mode mode, int[] values)
     {
-        if (QuickMatch.Mode.Practice <= mode && mode < QuickMatch.Mode.Max)
+        if (QuickMatch.Mode.vsCom <= mode && mode < QuickMatch.Mode.Max)
         {
             for (int i = 0; i < values.Length; ++i)
             {
@@ -706,7 +706,7 @@ public class QuickMatchManager : Singleton<QuickMatchManager>
 
     public void AddUserBatterRecord(QuickMatch.Mode mode, int[] values)
     {
-        if (QuickMatch.Mode.Practice <= mode && mode < QuickMatch.Mode.Max)
+        if (QuickMatch.Mode.vsCom <= mode && mode < QuickMatch.Mode.Max)
         {
             for (int i = 0; i < values.Length; ++i)
             {

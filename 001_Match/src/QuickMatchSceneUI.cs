@@ -668,7 +668,7 @@ public class QuickMatchSceneUI : UIManager
 		if (data != null)
 		{
 			Result result = sceneProtocol.OnSend_R_QUICKMATCH_RANDOM_Q_JOIN(quickMatchMgr.MyTeamTID, data.TID, quickMatchMgr.myTeam.uniformTID, quickMatchMgr.myTeam.roster.GetMainRosterPlayers(), quickMatchMgr.myTeam.starter);
-			quickMatchMgr.state = ((!result.isOK) ? State.Random_RequestCancel : State.Random_Waiting);
+			quickMatchMgr.state = ((!result.isOK) ? State.Random : State.Random_Search);
 		}
 	}
 

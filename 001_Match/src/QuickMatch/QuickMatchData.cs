@@ -7,8 +7,7 @@ namespace QuickMatch
 {
 	public enum Mode
 	{
-		Practice = 0,
-		vsCom,
+		vsCom = 0,
 		vsUser,
 		vsFriend,
 		Max
@@ -25,10 +24,6 @@ namespace QuickMatch
 		Random,
 
 		Random_Search,
-
-		Random_Waiting,
-
-		Random_RequestCancel,
 
 		Random_ChangeLineup,
 
