@@ -122,6 +122,8 @@ public class QuickMatchScene : MonoBehaviour, IScene
 
 		sceneProtocol = new QuickMatchSceneProtocol();
 		sceneProtocol.Initialize(this);
+		sceneProtocol.OnSend_R_QUICKMATCH_MAININFO();
+		sceneProtocol.OnSend_R_QUICKMATCH_INFO();
 
 		if (null == sceneUI)   
 		{
