@@ -1,0 +1,165 @@
+extern alias StandIn;
+
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Net;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+using GameServer = StandIn::GameServerStandIn.GameServer;
+
+// Quick match through its scene and the clicks its prefabs wire, with the game server (and the match server) stand-ins
+// in-process on free ports, their reply folders copied
+public class QuickMatchTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "quickmatch-tests-" + Guid.NewGuid().ToString("N"));
+	GameServer game, match;
+
+	QuickMatchManager quickMatchMgr { get { return Singleton<QuickMatchManager>.Inst; } }
+
+	public QuickMatchTests()
+	{
+		foreach (string folder in new[] { "replies", "replies-match" })
+		{
+			Directory.CreateDirectory(Path.Combine(dir, folder));
+			foreach (string f in Directory.GetFiles(StandInFolder(folder), "*.txt"))
+				File.Copy(f, Path.Combine(dir, folder, Path.GetFileName(f)));
+		}
+	}
+
+	public void Dispose()
+	{
+		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.ASERVER);
+		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
+		PacketChecker.UnlockAll();
+		game?.Stop();
+		match?.Stop();
+		try { Directory.Delete(dir, true); } catch (IOException) { }
+	}
+
+	static string StandInFolder(string name)
+	{
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+			if (Directory.Exists(Path.Combine(d.FullName, "stubs", "GameServer", name)))
+				return Path.Combine(d.FullName, "stubs", "GameServer", name);
+		throw new DirectoryNotFoundException("stubs/GameServer/" + name);
+	}
+
+	static bool RunUntil(Func<bool> done, float seconds = 5f)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.Elapsed.TotalSeconds < seconds)
+			Host.RunFor(0.02f);
+		return done();
+	}
+
+	static GameServer Server(string replies)
+	{
+		GameServer server = new GameServer(0, replies) { log = line => { } };
+		server.Start();
+		return server;
+	}
+
+	bool Got(GameServer server, string name) { return server.received.Any(r => r.name == name); }
+
+	//-- the game server connected and the quick match scene up on its mode screen, with the scene's first replies in
+	void OpenScene()
+	{
+		Host.Reset();
+		AppData.Initialize();
+		DataCenter.Inst.Initialize();						// as the login leaves them
+		quickMatchMgr.Initialize();
+		game = Server(Path.Combine(dir, "replies"));
+		NetworkManager net = Singleton<NetworkManager>.Inst;
+		net.Initialize();
+		PacketChecker.UnlockAll();
+		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)game.port);
+		net.ConnectToServerEx(r => { }, SERVER_TYPE.GSERVER);
+		Assert.True(RunUntil(() => net.IsConnected(SERVER_TYPE.GSERVER)));
+
+		AppScene.Load(SceneType.QuickMatchScene, true);
+		Assert.True(RunUntil(() => Got(game, "R_QUICKMATCH_INFO") && !Packet.IsLocked(PROTOCOL_TYPE.R_QUICKMATCH_INFO)));
+		Host.RunFrames(2);
+	}
+
+	static void Click(string path)
+	{
+		Button button = UnityEngine.Object.FindObjectsOfType<Button>().Single(b => PathOf(b.transform).EndsWith("/" + path));
+		button.OnPointerClick(new PointerEventData(EventSystem.current));
+		Host.RunFrames(2);
+	}
+
+	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+	static string Text(string path)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Text>().Single(t => PathOf(t.transform).EndsWith("/" + path)).text;
+	}
+
+	//-- the side's team picker: the next team after the first, chosen
+	static void ChooseSecondTeam(string side)
+	{
+		Click(side + "/button_ChooseTeam");
+		Click("uiTeamSelect/button_Next");
+		Click("QuickMatchTeamSelectUI(Clone)/button_Select");
+	}
+
+	[Fact]
+	public void VsAIStartsTheMatchWithTheTwoTeamsAndItsEndSendsTheResultAndShowsTheScore()
+	{
+		OpenScene();
+		Click("button_vsCom");
+		ChooseSecondTeam("homeTeamUI");				// 201802; the roster date's fixture (QuickMatchSchedule) gives 201801 as its opponent
+		Assert.Equal(201802, quickMatchMgr.MyTeamTID);
+		Assert.Equal(FieldType.Away, quickMatchMgr.MyTeamField);
+		Assert.Equal(201801, quickMatchMgr.OpponentTeamTID);
+
+		Click("button_Play");
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.GamePlayScene));
+		Assert.True(Got(game, "N_QUICKMATCH_AI_MATCH_START"));
+		Match.DataManager data = quickMatchMgr.matchDataMgr;
+		Assert.Same(data, GameData.matchDataMgr);
+		Assert.Equal(Match.GameSubMode.Quick_AI, data.gameSubMode);
+		Assert.Equal(201802, data.teamMgr.GetTeam(FieldType.Away).teamTID);
+		Assert.Equal(201801, data.teamMgr.GetTeam(FieldType.Home).teamTID);
+
+		// the match's end as the engine reports it (GamePlayScene.OnGameEnd), away 2 : home 5
+		Match.GameScoreboard score = new Match.GameScoreboard();
+		score.SetInningScore(1, Match.InningType.Top, 2);
+		score.SetInningScore(1, Match.InningType.Bottom, 5);
+		data.gameResult.gameScore = score;
+		data.gameResult.awayTeamRecord = new TeamRecord(1, 201802, true);
+		data.gameResult.homeTeamRecord = new TeamRecord(2, 201801, false);
+		Match.Instance.gameMgr.gameInterface.OnGameEnd(Match.GameMode.QuickMatch, Match.GameSubMode.Quick_AI, Match.PlayModuleType.SinglePlay);
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.QuickMatchScene && Got(game, "R_QUICKMATCH_AI_MATCH_END")));
+		Assert.Equal("2", Text("QuickMatchResultUI(Clone)/txtAwayScore"));
+		Assert.Equal("5", Text("QuickMatchResultUI(Clone)/txtHomeScore"));
+	}
+
+	[Fact]
+	public void TheRandomQueueOnAPushedMatchJoinsTheMatchServerAndEntersItsRoom()
+	{
+		OpenScene();
+		match = Server(Path.Combine(dir, "replies-match"));
+		string matching = Path.Combine(dir, "replies", "E_MATCH_MATCHING.txt");
+		File.WriteAllText(matching, File.ReadAllText(matching).Replace("i16 17002", "u16 " + match.port));
+		Click("button_vsUser");
+		ChooseSecondTeam("homeTeamUI");
+		Click("go_RandomMenu/button_VersusRandom");
+		Assert.True(RunUntil(() => Got(game, "R_QUICKMATCH_RANDOM_Q_JOIN") && !Packet.IsLocked(PROTOCOL_TYPE.R_QUICKMATCH_RANDOM_Q_JOIN)));
+		Assert.Equal(QuickMatch.State.Random_Search, quickMatchMgr.state);
+
+		game.Push("E_MATCH_MATCHING");
+		Assert.True(RunUntil(() => quickMatchMgr.state == QuickMatch.State.Random_ChangeLineup));
+		GameServer.Received join = match.received.First();
+		Assert.Equal("R_USER_JOIN", join.name);
+		Assert.Equal(5001, BitConverter.ToInt32(join.body, join.body.Length - 4));		// the game number E_MATCH_MATCHING gave
+		Assert.True(Got(match, "R_NETWORKMATCH_LOAD_USERLINEUP_DATA"));
+		Assert.Equal(201801, quickMatchMgr.OpponentTeamTID);							// the room's other team
+		Assert.True(quickMatchMgr.isOpponentReady);
+	}
+}
