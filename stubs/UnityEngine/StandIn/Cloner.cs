@@ -126,6 +126,18 @@ namespace UnityEngine.StandIn
 			{
 				Shape shape = new Shape(calls);
 				foreach (Component c in clone.components.ToArray()) Fill(c, c, "", shape, 1, new HashSet<Type> { c.GetType() });
+				// PATH +CLASS where no serialized field is PATH: a child the prefab holds there, carrying CLASS (its fields PATH/FIELD)
+				foreach (KeyValuePair<string, List<Type>> extra in shape.extra.Where(e => !shape.used.Contains(e.Key)))
+				{
+					Transform target = clone.transform;
+					foreach (string part in extra.Key.Split('/'))
+						target = target.Find(part) ?? Child(target, part, null);
+					foreach (Type t in extra.Value)
+					{
+						Component c = target.gameObject.AddComponent(t);
+						Fill(c, c, extra.Key, shape, 2, new HashSet<Type> { t });
+					}
+				}
 				foreach ((object target, FieldInfo field, string path) link in shape.links) link.field.SetValue(link.target, Follow(clone, link.path, link.field.FieldType));
 			}
 			if (calls != null) WireOnClick(clone, calls);
@@ -213,7 +225,7 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS (its fields filled alike), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
+		/// also carries CLASS (its fields filled alike; a PATH that no field names is a child made there, carrying CLASS), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
 		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type), <c>FIELD = null</c> one the prefab leaves empty.</summary>
 		class Shape
 		{
@@ -221,6 +233,7 @@ namespace UnityEngine.StandIn
 			public readonly Dictionary<string, List<Type>> extra = new Dictionary<string, List<Type>>();
 			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
 			public readonly List<(object, FieldInfo, string)> links = new List<(object, FieldInfo, string)>();
+			public readonly HashSet<string> used = new HashSet<string>();	// the extra keys that named a field
 
 			public Shape(string[] lines)
 			{
@@ -322,12 +335,15 @@ namespace UnityEngine.StandIn
 				Object blank = Blank(host, type, name, key, shape, depth, chain);
 				GameObject go = blank is GameObject g ? g : (blank as Component)?.gameObject;
 				if (go != null && shape.extra.TryGetValue(key, out List<Type> extra))
+				{
+					shape.used.Add(key);
 					foreach (Type t in extra)
 						if (go.GetComponent(t) == null)
 						{
 							Component c = go.AddComponent(t);
 							if (depth <= FillDepth && !chain.Contains(t)) Fill(c, c, key, shape, depth + 1, new HashSet<Type>(chain) { t });
 						}
+				}
 				return blank;
 			}
 			object value = Activator.CreateInstance(type);
