@@ -19,7 +19,8 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_AUCTION_BID_FAIL:			GProtocol.OnRecv_E_AUCTION_BID_FAIL(reader); break;
 			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
 
-			// the boxes the top bar opens over any scene: the user's info and name, mail, friends; a friend's match invitation
+			// the boxes the top bar opens over any scene: the user's info and name, mail and inventory, friends, the shop and its card
+			// packs; a friend's match invitation
 			case PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_EMBLEM:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_SKIN:
@@ -30,7 +31,9 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.A_ACCOUNT_CHANGE_NAME:				UserNameChangeBoxUI.OnRecvMessage(type, reader); break;
 			case PROTOCOL_TYPE.A_MAILITEM_LIST:
 			case PROTOCOL_TYPE.A_MAILITEM_RECV:
-			case PROTOCOL_TYPE.A_MAILITEM_DELETE:					MailInvenBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MAILITEM_DELETE:
+			case PROTOCOL_TYPE.A_INVENTORY_ITEM_USE:
+			case PROTOCOL_TYPE.A_INVENTORY_ITEM_DELETE:				MailInvenBoxUI.OnRecvMessage(type, reader); break;
 			case PROTOCOL_TYPE.A_FRIEND_INFO:
 			case PROTOCOL_TYPE.A_FRIEND_LIST:
 			case PROTOCOL_TYPE.A_FRIEND_SEARCH:
@@ -47,6 +50,10 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.A_QUICKMATCH_EXERCISE_ANSWER:
 			case PROTOCOL_TYPE.E_QUICKMATCH_EXERCISE_INVITE:
 			case PROTOCOL_TYPE.E_QUICKMATCH_EXERCISE_INVITE_DENY:	FriendInviteBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_SHOP_LIST:
+			case PROTOCOL_TYPE.A_SHOP_ELEMENT:
+			case PROTOCOL_TYPE.A_SHOP_BUY:
+			case PROTOCOL_TYPE.E_CARDPACK_OPEN:						ShopBoxUI.OnRecvMessage(type, reader); break;
 			default:
 				Unhandled(type.ToString());
 				UnlockRequest(typeof(PROTOCOL_TYPE), type.ToString());

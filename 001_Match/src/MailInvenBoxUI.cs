@@ -5,6 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 우편함 : 받은 우편 (아이템, 재화, 카드) 목록. 하나씩 또는 모두 받거나 지움. 받은 재화는 상단 바에 바로 보임.
+/// 인벤 탭 : 가진 아이템 (ItemManager) 목록. 하나씩 쓰거나 (카드팩은 열림) 지움.
 /// </summary>
 public class MailInvenBoxUI : UIBase
 {
@@ -19,9 +20,13 @@ public class MailInvenBoxUI : UIBase
 	[SerializeField] private GameObject		go_ItemPrefab	= null;		//!< (오브젝트) 우편 아이템 프리팹.
 	[SerializeField] private GameObject		go_Empty		= null;		//!< 우편 없음 표시.
 	[SerializeField] private Text			text_Count		= null;		//!< 우편 수 / 최대.
+	[SerializeField] private GameObject		go_InvenRoot	= null;		//!< (오브젝트) 인벤 아이템 루트.
+	[SerializeField] private GameObject		go_InvenPrefab	= null;		//!< (오브젝트) 인벤 아이템 프리팹.
 	#endregion Serialize
 
 	private GameObjectPool	goPool;
+	private GameObjectPool	invenPool;
+	private MailInvenBox.MainTab	mainTab		= MailInvenBox.MainTab.Mail;
 	private List<MailData>	mails			= new List<MailData>();
 	private int				maxMailCount;
 
@@ -53,6 +58,9 @@ public class MailInvenBoxUI : UIBase
 		UIUtil.SetActive(go_ItemPrefab, false);
 		if (null != go_ItemPrefab)
 			goPool = GameObjectPool.MakeComponent(gameObject, go_ItemPrefab, 5);
+		UIUtil.SetActive(go_InvenPrefab, false);
+		if (null != go_InvenPrefab)
+			invenPool = GameObjectPool.MakeComponent(gameObject, go_InvenPrefab, 5);
 	}
 
 	public override bool Shuts()
@@ -62,10 +70,29 @@ public class MailInvenBoxUI : UIBase
 	}
 
 	/// <summary>
-	/// 우편 목록 표시.
+	/// 고른 탭의 목록 표시 : 우편 또는 가진 아이템.
 	/// </summary>
 	public void Refresh()
 	{
+		UIUtil.SetActive(go_ItemRoot, MailInvenBox.MainTab.Mail == mainTab);
+		UIUtil.SetActive(go_InvenRoot, MailInvenBox.MainTab.Inven == mainTab);
+		if (MailInvenBox.MainTab.Inven == mainTab)
+		{
+			List<ItemBase> items = Singleton<ItemManager>.Inst.GetItems();
+			if (null != invenPool)
+			{
+				invenPool.Remove(go_InvenRoot);
+				for (int i = 0; null != items && i < items.Count; ++i)
+				{
+					var item = invenPool.AddChild<InvenItemUI>(go_InvenRoot.transform);
+					if (null != item)
+						item.Apply(items[i]);
+				}
+			}
+			UIUtil.SetActive(go_Empty, null == items);
+			return;
+		}
+
 		if (null != goPool && null != go_ItemRoot)
 		{
 			goPool.Remove(go_ItemRoot);
@@ -82,6 +109,12 @@ public class MailInvenBoxUI : UIBase
 	}
 
 	#region Event
+	/// <summary>
+	/// (이벤트) 우편, 인벤 탭 클릭됨.
+	/// </summary>
+	public void OnClickTabMail()	{ mainTab = MailInvenBox.MainTab.Mail; Refresh(); }
+	public void OnClickTabInven()	{ mainTab = MailInvenBox.MainTab.Inven; Refresh(); }
+
 	/// <summary>
 	/// (이벤트) 모두 받기 버튼 클릭됨 : 한 번에 5 개까지 받음.
 	/// </summary>
@@ -138,6 +171,21 @@ public class MailInvenBoxUI : UIBase
 				result = GProtocol.OnRecv_A_MAILITEM_DELETE(reader, out del);
 				if (result.isOK)
 					done = del.mails;
+			}
+			break;
+		case PROTOCOL_TYPE.A_INVENTORY_ITEM_USE:
+			{
+				ItemUseData use;
+				result = GProtocol.OnRecv_A_INVENTORY_ITEM_USE(reader, out use);
+				// 카드팩은 이어서 오는 E_CARDPACK_OPEN 이 보여줌.
+				if (result.isOK && !use.isOpen)
+					MessageBoxUI.Open(MsgType.Ok, null, use.getItems, Manage.Utility.GetString(990809), use.getGold, use.getCash, use.getMileage);
+			}
+			break;
+		case PROTOCOL_TYPE.A_INVENTORY_ITEM_DELETE:
+			{
+				int uID;
+				result = GProtocol.OnRecv_A_INVENTORY_ITEM_DELETE(reader, out uID);
 			}
 			break;
 		default:

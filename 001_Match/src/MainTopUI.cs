@@ -156,5 +156,13 @@ public class MainTopUI : UIBase
 	{
 		FriendBoxUI.Open(FriendBox.MainTab.Friend);
 	}
+
+	public void OnClickShop()
+	{
+		ShopIntroData data = ShopIntroTBL.GetData(ShopIntro.MainTop);
+		ShopBox.SetInfo info = ShopBoxUI.GetSetInfo();
+		info.Set((null == data) ? 0 : data.shopKind, (null == data) ? 0 : data.shopCategory);
+		ShopBoxUI.Open(info);
+	}
 	#endregion
 }

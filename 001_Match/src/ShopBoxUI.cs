@@ -1,9 +1,10 @@
 using System.Collections.Generic;
+using Net;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 상점 박스 : 상점 종류의 분류 탭과 고른 분류의 상품 목록.
+/// 상점 박스 : 상점 종류의 분류 탭과 고른 분류의 상품 목록. 상품을 누르면 상세 창 (ShopDetailBoxUI) 에서 게임 재화로 삼.
 /// </summary>
 public class ShopBoxUI : UIBase
 {
@@ -11,7 +12,11 @@ public class ShopBoxUI : UIBase
 	[SerializeField] private PopupFrameUI	frameUI		= null;		//!< ui 프레임.
 	[SerializeField] private ShopSubTabUI	subTabUI	= null;		//!< 분류 탭.
 	[SerializeField] private GameObject		go_Empty	= null;		//!< 상품 없음 표시.
+	[SerializeField] private GameObject		go_ItemRoot		= null;		//!< (오브젝트) 상품 아이템 루트.
+	[SerializeField] private GameObject		go_ItemPrefab	= null;		//!< (오브젝트) 상품 아이템 프리팹.
 	#endregion Serialize
+
+	private GameObjectPool	goPool;
 
 	private static ShopBox.SetInfo setInfo;
 
@@ -55,6 +60,11 @@ public class ShopBoxUI : UIBase
 
 		if (null != frameUI)
 			frameUI.Init();
+
+		// 아이템 프리팹은 보이지 않고 풀이 복사해서 씀.
+		UIUtil.SetActive(go_ItemPrefab, false);
+		if (null != go_ItemPrefab)
+			goPool = GameObjectPool.MakeComponent(gameObject, go_ItemPrefab, 5);
 	}
 
 	public override bool Shuts()
@@ -87,6 +97,16 @@ public class ShopBoxUI : UIBase
 	public void Refresh()
 	{
 		List<GoodsData> goods = (null != info) ? Singleton<ShopManager>.Inst.GetGoodsList(info.shopCategory) : null;
+		if (null != goPool && null != go_ItemRoot)
+		{
+			goPool.Remove(go_ItemRoot);
+			for (int i = 0; null != goods && i < goods.Count; ++i)
+			{
+				var item = goPool.AddChild<ShopGoodsItemUI>(go_ItemRoot.transform);
+				if (null != item)
+					item.Apply(goods[i]);
+			}
+		}
 		UIUtil.SetActive(go_Empty, null == goods || 0 == goods.Count);
 	}
 
@@ -112,4 +132,58 @@ public class ShopBoxUI : UIBase
 		AppSound.PlayUISound(UIEffectSound.Cancel);
 		SetActive(false);
 	}
+
+	#region Protocol
+	/// <summary>
+	/// 상점 응답 (어느 씬에서나 GlobalProtocol 이 넘김) : 상품 목록, 상세, 구매 (재화는 상단 바에, 얻은 것은 메시지로), 카드팩 열기.
+	/// </summary>
+	public static void OnRecvMessage(PROTOCOL_TYPE type, PacketRead reader)
+	{
+		Result result;
+		switch (type)
+		{
+		case PROTOCOL_TYPE.A_SHOP_LIST:
+			{
+				result = GProtocol.OnRecv_A_SHOP_LIST(reader);
+				var ui = MainUI.GetUI<ShopBoxUI>(UI.ShopBoxUI);
+				if (result.isOK && null != ui && ui.isActive)
+					ui.Refresh();
+			}
+			break;
+		case PROTOCOL_TYPE.A_SHOP_ELEMENT:
+			{
+				GoodsData goods = null;
+				result = GProtocol.OnRecv_A_SHOP_ELEMENT(reader, ref goods);
+				if (result.isOK)
+					ShopDetailBoxUI.Refresh(goods);
+			}
+			break;
+		case PROTOCOL_TYPE.A_SHOP_BUY:
+			{
+				ShopBuyList buyList;
+				result = GProtocol.OnRecv_A_SHOP_BUY(reader, out buyList);
+				if (result.isOK)
+				{
+					ShopDetailBoxUI.Close();
+					// 카드팩은 이어서 오는 E_CARDPACK_OPEN 이 보여줌.
+					if (!buyList.isPackOpen)
+						MessageBoxUI.Open(MsgType.Ok, null, buyList.getItems, Manage.Utility.GetString(990809));
+				}
+			}
+			break;
+		case PROTOCOL_TYPE.E_CARDPACK_OPEN:
+			{
+				CardPackOpen cardPackOpen;
+				result = GProtocol.OnRecv_E_CARDPACK_OPEN(reader, out cardPackOpen);
+				CardPackOpenUI.Open(cardPackOpen.cardList);
+			}
+			break;
+		default:
+			return;
+		}
+
+		if (!result.isOK)
+			MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
+	}
+	#endregion Protocol
 }
