@@ -15,7 +15,7 @@ public class DailyMission : IMission
 
         public int resetCount;
 
-        public ExpireTimer dailyResetExpire { get; private set; }
+        public ExpireTimer dailyResetExpire { get; private set; } = new ExpireTimer();
 
         public void Set( int dailyResetRemain, int resetCount )
         {
@@ -54,7 +54,7 @@ public class DailyMission : IMission
         public int maxTaskCount { get; private set; }
         public int taskCount { get; private set; }
         public int uiSlotNum { get; private set; }
-        public bool isRewardReceived { get; private set; }
+        public bool isRewardReceived { get; set; }
 
         public int progress
         {
@@ -397,6 +397,7 @@ public class DailyMission : IMission
     public void AddMission( int slotNumber, int TID, int clearCount, int clearCountMax, bool isReceiveReward )
     {
         Item item = new Item( slotNumber, TID, clearCount, clearCountMax, isReceiveReward );
+        item.Apply();
         if ( null != Singleton<MissionManager>.Inst.dailyMission.missionList )
         {
             Singleton<MissionManager>.Inst.dailyMission.missionList.Add( item );

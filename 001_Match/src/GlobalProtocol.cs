@@ -20,7 +20,7 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
 
 			// the boxes the top bar opens over any scene: the user's info and name, mail and inventory, friends, the shop and its card
-			// packs; a friend's match invitation
+			// packs, the missions (and the growth mission's progress); a friend's match invitation
 			case PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_EMBLEM:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_SKIN:
@@ -54,6 +54,13 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.A_SHOP_ELEMENT:
 			case PROTOCOL_TYPE.A_SHOP_BUY:
 			case PROTOCOL_TYPE.E_CARDPACK_OPEN:						ShopBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MISSION_DAILY_INFO:
+			case PROTOCOL_TYPE.A_MISSION_DAILY_RECV_REWARD:
+			case PROTOCOL_TYPE.A_MISSION_DAILY_RECV_RESET:
+			case PROTOCOL_TYPE.A_MISSION_ACHIEVEMENT_INFO:
+			case PROTOCOL_TYPE.A_MISSION_ACHIEVEMENT_REWARD:
+			case PROTOCOL_TYPE.A_MISSION_GROW_REWARD:
+			case PROTOCOL_TYPE.E_PROGRESS_MISSION_GROW:				MissionBoxUI.OnRecvMessage(type, reader); break;
 			default:
 				Unhandled(type.ToString());
 				UnlockRequest(typeof(PROTOCOL_TYPE), type.ToString());

@@ -157,6 +157,11 @@ public class MainTopUI : UIBase
 		FriendBoxUI.Open(FriendBox.MainTab.Friend);
 	}
 
+	public void OnClickMission()
+	{
+		MissionBoxUI.Open();
+	}
+
 	public void OnClickShop()
 	{
 		ShopIntroData data = ShopIntroTBL.GetData(ShopIntro.MainTop);
