@@ -19,7 +19,7 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.E_AUCTION_BID_FAIL:			GProtocol.OnRecv_E_AUCTION_BID_FAIL(reader); break;
 			case PROTOCOL_TYPE.E_MATCH_MATCHING:			GProtocol.OnRecv_E_MATCH_MATCHING(reader, out _); break;
 
-			// the boxes the top bar opens over any scene: the user's info and name, mail and inventory, friends, the shop and its card
+			// the boxes the top bar opens over any scene: the user's info, name and mastery, mail and inventory, friends, the shop and its card
 			// packs, the missions (and the growth mission's progress); a friend's match invitation
 			case PROTOCOL_TYPE.A_ACCOUNT_GAMEINFO:
 			case PROTOCOL_TYPE.A_ACCOUNT_EQUIP_EMBLEM:
@@ -54,6 +54,9 @@ public static class GlobalProtocol
 			case PROTOCOL_TYPE.A_SHOP_ELEMENT:
 			case PROTOCOL_TYPE.A_SHOP_BUY:
 			case PROTOCOL_TYPE.E_CARDPACK_OPEN:						ShopBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_ACCOUNT_PLAYBOARD_MASTERY:
+			case PROTOCOL_TYPE.A_ACCOUNT_MASTERY_LEVELUP:
+			case PROTOCOL_TYPE.A_MASTERY_PAGE_RESET:				MasteryEffectBoxUI.OnRecvMessage(type, reader); break;
 			case PROTOCOL_TYPE.A_MISSION_DAILY_INFO:
 			case PROTOCOL_TYPE.A_MISSION_DAILY_RECV_REWARD:
 			case PROTOCOL_TYPE.A_MISSION_DAILY_RECV_RESET:

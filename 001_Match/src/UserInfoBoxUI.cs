@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 유저 정보 창 : 보고 있는 유저의 정보 (계정, 마이클럽, 리그, 퀵매치, 챌린지) 를 담음.
 /// 플레이보드 UI 들이 GetSetInfo 로 읽고, 프로토콜이 ref 로 채움.
-/// 상단 바에서 열면 내 정보 (이름, 엠블럼, 스킨, 업적, 챌린지 순위) 를 보여주고, 이름 변경 / 엠블럼, 스킨 장착 / 모드별 플레이 패턴을 요청함.
+/// 상단 바에서 열면 내 정보 (이름, 엠블럼, 스킨, 업적, 챌린지 순위) 를 보여주고, 이름 변경 / 엠블럼, 스킨 장착 / 모드별 플레이 패턴을 요청함. 숙련 박스를 엶.
 /// </summary>
 public class UserInfoBoxUI : UIBase
 {
@@ -217,6 +217,15 @@ public class UserInfoBoxUI : UIBase
 	public void OnClickPlayPatternLeague()		{ GProtocol.OnSend_R_ACCOUNT_PLAYPATTERN_LEAGUE(GetSetInfo().account.accountID); }
 	public void OnClickPlayPatternMyClub()		{ GProtocol.OnSend_R_ACCOUNT_PLAYPATTERN_MYCLUB(GetSetInfo().account.accountID); }
 	public void OnClickPlayPatternQuickMatch()	{ GProtocol.OnSend_R_ACCOUNT_PLAYPATTERN_QUICKMATCH(GetSetInfo().account.accountID); }
+
+	/// <summary>
+	/// (이벤트) 숙련 버튼 클릭됨.
+	/// </summary>
+	public void OnClickMastery()
+	{
+		AppSound.PlayUISound(UIEffectSound.Ok);
+		MasteryEffectBoxUI.Open();
+	}
 
 	/// <summary>
 	/// (이벤트) 닫기 버튼 클릭됨.
