@@ -34,6 +34,7 @@ public class ChallengeSceneProtocol : IProtocol
         switch (type)
         {
             case Net.PROTOCOL_TYPE.A_CHALLENGE_WEEKLY_USER_RANK:                   OnRecv_A_CHALLENGE_WEEKLY_USER_RANK(reader);                    break;
+            case Net.PROTOCOL_TYPE.A_CHALLENGE_FORMER_RANKER:                      OnRecv_A_CHALLENGE_FORMER_RANKER(reader);                       break;
 
             case Net.PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER:        OnRecv_A_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER(reader);         break;
             case Net.PROTOCOL_TYPE.A_CHALLENGE_TIE_BREAK_DAILY_INGAME_START:       OnRecv_A_CHALLENGE_TIE_BREAK_DAILY_INGAME_START(reader);        break;
@@ -107,6 +108,17 @@ public class ChallengeSceneProtocol : IProtocol
                     ui.onClickPage = OnSend_R_CHALLENGE_WEEKLY_USER_RANK;
                 }
             }
+        }
+    }
+
+    // 이번주 명예의 전당 입성자들 : 랭킹 박스에
+    private void OnRecv_A_CHALLENGE_FORMER_RANKER(PacketRead reader)
+    {
+        Net.ChallengeRankers rankers = new Net.ChallengeRankers();
+        var result = Net.GProtocol.OnRecv_A_CHALLENGE_FORMER_RANKER(reader, out rankers.users);
+        if (result.isOK)
+        {
+            ChallengeUserRankingBoxUI.Open(rankers);
         }
     }
 

@@ -101,6 +101,7 @@ public class ChallengeWeeklyTopUI : UIBase
     }
     public void OnClickFormerRanker()
     {
+        GProtocol.OnSend_R_CHALLENGE_FORMER_RANKER(weeklyMgr.scheduleID);
     }
     public void OnClickAccAchieve()
     {
