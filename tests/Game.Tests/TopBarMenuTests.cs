@@ -149,4 +149,57 @@ public class TopBarMenuTests : IDisposable
 		byte[] answer = server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_QUICKMATCH_EXERCISE_ANSWER).body;
 		Assert.Equal(new byte[] { 1, 2, 4, 0, 0, 0, 0 }, answer);						// agreed, the invitation's type 2 and play type 4, no refusal
 	}
+
+	[Fact]
+	public void AShopPurchaseChangesTheMoneyAndTheCardPackItGaveOpensItsCardsFromTheInventory()
+	{
+		Click("button_Shop");
+		ShopBoxUI shop = MainUI.GetUI<ShopBoxUI>(UI.ShopBoxUI);
+		Assert.True(RunUntil(() => Items<ShopGoodsItemUI>(shop).Length == 2));							// A_SHOP_LIST.txt's, category 1
+		Click(Items<ShopGoodsItemUI>(shop)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Goods"));
+		Click("button_Buy0");
+
+		Assert.True(RunUntil(() => TopBar("text_Gold") == "45,000"));
+		Assert.Equal(new byte[] { 189, 2, 0, 0, 0 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_SHOP_BUY).body);	// goods 701, option 0
+		Assert.Equal(42000001, Singleton<ItemManager>.Inst.GetItemByUID(5002).itemTID);
+
+		Click("button_Mail");
+		Click("button_TabInven");
+		MailInvenBoxUI box = MainUI.GetUI<MailInvenBoxUI>(UI.MailInvenBoxUI);
+		InvenItemUI pack = box.GetComponentsInChildren<InvenItemUI>().Single(i => i.item.itemUID == 5002);
+		Click(pack.GetComponentsInChildren<Button>().Single(b => b.name == "button_ItemUse"));
+		Assert.True(RunUntil(() => MainUI.IsActiveUI(UI.CardPackOpenUI)));
+		Assert.Equal(3, MainUI.GetUI<CardPackOpenUI>(UI.CardPackOpenUI).GetComponentsInChildren<PlayerCard_Large>().Length);	// E_CARDPACK_OPEN.txt's
+		Assert.Null(Singleton<ItemManager>.Inst.GetItemByUID(5002));
+	}
+
+	[Fact]
+	public void ADailyMissionsRewardIsReceivedAndTheMissionMarked()
+	{
+		Click("button_Mission");
+		MissionBoxUI box = MainUI.GetUI<MissionBoxUI>(UI.MissionBoxUI);
+		Assert.True(RunUntil(() => Items<MissionItemUI>(box).Length == 3));								// A_MISSION_DAILY_INFO.txt's
+		MissionItemUI done = Items<MissionItemUI>(box).Single(i => i.daily.uiSlotNum == 1);
+		Assert.Equal(DailyMission.Item.State.EligibleReward, done.daily.missionState);
+		Click(done.GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"));
+
+		Assert.True(RunUntil(() => DailyMission.Item.State.Completed == Singleton<MissionManager>.Inst.dailyMission.FindMissionBaseFromSlotNum(1).missionState));
+		Assert.Equal(new byte[] { 1, 1 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_MISSION_DAILY_RECV_REWARD).body);
+		Assert.DoesNotContain(Items<MissionItemUI>(box), i => i.GetComponentsInChildren<Button>().Any(b => b.name == "button_Recv"));
+	}
+
+	[Fact]
+	public void AMasterySkillLevelledUpShowsItsNewLevel()
+	{
+		Click("go_UserInfo");
+		Click("button_Mastery");
+		MasteryEffectBoxUI box = MainUI.GetUI<MasteryEffectBoxUI>(UI.MasteryEffectBoxUI);
+		Assert.True(RunUntil(() => Items<MasterySkillItemUI>(box).Length == 2));						// A_ACCOUNT_PLAYBOARD_MASTERY.txt's
+		MasterySkillItemUI skill = Items<MasterySkillItemUI>(box).Single(i => i.skill.listTID == 101);
+		Click(skill.GetComponentsInChildren<Button>().Single(b => b.name == "button_LevelUp"));
+
+		Assert.True(RunUntil(() => Items<MasterySkillItemUI>(box).Single(i => i.skill.listTID == 101).skill.level == 2));
+		Assert.Equal("0,4", Find<Text>("text_Point").text);
+		Assert.Equal(new byte[] { 0, 0, 0, 0, 101, 0, 0, 0, 2, 0, 0, 0 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_ACCOUNT_MASTERY_LEVELUP).body);
+	}
 }
