@@ -54,6 +54,7 @@ public class MainMenuScene : MonoBehaviour, IScene
 		MainTopUI.Active(string.Empty);
 		MainTopUI.HideBackButton();
 		MainTopUI.DisableHome();
+		BroadcastUI.Active(true);
 
 		if (null != sceneUI)
 			sceneUI.Apply();
