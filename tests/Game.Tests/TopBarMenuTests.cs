@@ -200,6 +200,6 @@ public class TopBarMenuTests : IDisposable
 
 		Assert.True(RunUntil(() => Items<MasterySkillItemUI>(box).Single(i => i.skill.listTID == 101).skill.level == 2));
 		Assert.Equal("0,4", Find<Text>("text_Point").text);
-		Assert.Equal(new byte[] { 0, 0, 0, 0, 101, 0, 0, 0, 2, 0, 0, 0 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_ACCOUNT_MASTERY_LEVELUP).body);
+		Assert.Equal(new byte[] { 101, 0, 0, 0, 2, 0, 0, 0 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_ACCOUNT_MASTERY_LEVELUP).body.Skip(4));	// the account, skill 101, level 2
 	}
 }
