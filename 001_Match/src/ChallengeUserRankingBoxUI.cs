@@ -34,7 +34,7 @@ public class ChallengeUserRankingBoxUI : UIBase
     public static ChallengeUserRankingBoxUI Open(ChallengeRankers rankers)
     {
         ChallengeUserRankingBoxUI instance = MainUI.ActiveUI<ChallengeUserRankingBoxUI>(
-                UI.ChallengeUserRankingBoxUI, new UIResc(13003), 920);
+                UI.ChallengeUserRankingBoxUI, new UIResc(13003), 920, true);
         if (null != instance)
         {
             instance.Init();
