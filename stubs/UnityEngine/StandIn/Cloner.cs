@@ -17,7 +17,7 @@ namespace UnityEngine.StandIn
 		static readonly Dictionary<GameObject, string[]> onClickCalls = new Dictionary<GameObject, string[]>();
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
-		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD [INT]</c> (a public method of the button's own script, else of the nearest parent's, up to the prefab's, with the int argument when given; at an input field, its value-changed call),
+		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD [ARG]</c> (a public method of the button's own script, else of the nearest parent's, up to the prefab's, with the argument the line gives; a bool method is a toggle's value-changed call, and at an input field, its value-changed call),
 		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
@@ -40,18 +40,17 @@ namespace UnityEngine.StandIn
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				if (word.Length < 2 || word.Length > 3 || word[0].StartsWith("#") || word[1].StartsWith("+") || word[1].StartsWith("=")) continue;
-				// a third word is the int argument the persistent call passes
-				Type[] parameters = word.Length == 3 ? new[] { typeof(int) } : Type.EmptyTypes;
-				object[] arguments = word.Length == 3 ? new object[] { int.Parse(word[2]) } : null;
 				// a button the prefab holds and no serialized field names is made at its path
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
 					target = target.Find(part) ?? Child(target, part, null);
-				// the method of the button's own script, else of the nearest object above it that has one (a list item, the prefab's root)
-				Func<Component, bool> hasMethod = c => c.GetType().GetMethod(word[1], parameters) != null;
+				// the method of the button's own script, else of the nearest object above it that has one (a list item, the prefab's root):
+				// without an argument, with the one the line gives (BUTTON_PATH METHOD ARG), or a toggle's bool
+				Func<Component, MethodInfo> methodOf = c => c.GetType().GetMethods().FirstOrDefault(m => m.Name == word[1] && m.GetParameters().Length == word.Length - 2)
+					?? (word.Length == 2 ? c.GetType().GetMethod(word[1], new[] { typeof(bool) }) : null);
 				Component script = null;
 				for (Transform t = target; script == null && t != null; t = t == clone.transform ? null : t.parent)
-					script = t.gameObject.components.FirstOrDefault(hasMethod);
+					script = t.gameObject.components.FirstOrDefault(c => methodOf(c) != null);
 				if (script == null) throw new InvalidOperationException("prefab " + clone.name + ": no " + word[1] + " for " + word[0]);
 				// an input field's call is its value-changed one
 				UI.InputField input = target.GetComponent<UI.InputField>();
@@ -61,18 +60,24 @@ namespace UnityEngine.StandIn
 					input.onValueChanged.AddListener(_ => { try { method.Invoke(script, null); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
 					continue;
 				}
-				Persist(target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>(), script, word[1], arguments);
+				MethodInfo called = methodOf(script);
+				if (called.GetParameters().Length == 1 && word.Length == 2)
+					Persist(target.GetComponent<UI.Toggle>() ?? target.gameObject.AddComponent<UI.Toggle>(), script, called, null);
+				else
+					Persist(target.GetComponent<UI.Button>() ?? target.gameObject.AddComponent<UI.Button>(), script, called,
+						word.Length == 3 ? new[] { Convert.ChangeType(word[2], called.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) } : null);
 			}
 		}
 
-		// a persistent call stays with the button when Instantiate copies it, aimed at the copy of its script when that was copied too
-		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string, object[]>> persistent = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Button, Tuple<Component, string, object[]>>();
+		// a persistent call stays with the button (or toggle) when Instantiate copies it, aimed at the copy of its script when that was copied too
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UI.Selectable, Tuple<Component, MethodInfo, object[]>> persistent = new System.Runtime.CompilerServices.ConditionalWeakTable<UI.Selectable, Tuple<Component, MethodInfo, object[]>>();
 
-		static void Persist(UI.Button button, Component script, string name, object[] arguments)
+		static void Persist(UI.Selectable selectable, Component script, MethodInfo method, object[] arg)
 		{
-			persistent.AddOrUpdate(button, Tuple.Create(script, name, arguments));
-			MethodInfo method = script.GetType().GetMethod(name, arguments == null ? Type.EmptyTypes : new[] { typeof(int) });
-			button.onClick.AddListener(() => { try { method.Invoke(script, arguments); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } });
+			persistent.AddOrUpdate(selectable, Tuple.Create(script, method, arg));
+			Action<object[]> call = args => { try { method.Invoke(script, args); } catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); } };
+			if (selectable is UI.Toggle toggle) toggle.onValueChanged.AddListener(isOn => call(new object[] { isOn }));
+			else ((UI.Button)selectable).onClick.AddListener(() => call(arg));
 		}
 
 		public static Type FindClass(string name)
@@ -114,8 +119,8 @@ namespace UnityEngine.StandIn
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
 				if (pair.Key is Component from) CopyFields(from, pair.Value, map, from.GetType().Assembly == typeof(Object).Assembly);
 			foreach (KeyValuePair<object, object> pair in map.ToArray())
-				if (pair.Key is UI.Button from && persistent.TryGetValue(from, out Tuple<Component, string, object[]> call))
-					Persist((UI.Button)pair.Value, map.TryGetValue(call.Item1, out object copy) ? (Component)copy : call.Item1, call.Item2, call.Item3);
+				if (pair.Key is UI.Selectable from && persistent.TryGetValue(from, out Tuple<Component, MethodInfo, object[]> call))
+					Persist((UI.Selectable)pair.Value, map.TryGetValue(call.Item1, out object copy) ? (Component)copy : call.Item1, call.Item2, call.Item3);
 			onClickCalls.TryGetValue(source, out string[] calls);
 			if (source.placeholder)
 			{
@@ -221,7 +226,7 @@ namespace UnityEngine.StandIn
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
 		/// also carries CLASS (its fields filled alike; a PATH that no field names is a child made there, carrying CLASS), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
-		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type).</summary>
+		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type), <c>FIELD = null</c> one the prefab leaves empty.</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
@@ -262,7 +267,8 @@ namespace UnityEngine.StandIn
 				Type element = type.IsArray ? type.GetElementType() : isList ? type.GetGenericArguments()[0] : null;
 				if (shape.values.TryGetValue(key, out string text))
 				{
-					if (typeof(Object).IsAssignableFrom(type)) shape.links.Add((target, f, text));
+					if (text == "null") f.SetValue(target, null);
+					else if (typeof(Object).IsAssignableFrom(type)) shape.links.Add((target, f, text));
 					else f.SetValue(target, Parse(text, type, element, isList));
 					continue;
 				}
