@@ -260,7 +260,7 @@ public class Roster
 		return true;
 	}
 
-	//!< 라인업 두 카드의 포지션과 순번을 맞바꾼다
+	//!< 라인업 두 카드의 포지션을 맞바꾼다 (순번은 그대로)
 	public bool SwapPosition(int srcUID, int dstUID)
 	{
 		PlayerBase src = FindCard(srcUID, RosterType.Lineup);
@@ -270,11 +270,8 @@ public class Roster
 			return false;
 		}
 
-		int srcIndex = src.slotIndex;
 		PlayerPosition srcPos = src.position;
-		src.SetIndex(dst.slotIndex);
 		src.SetPosition(dst.position);
-		dst.SetIndex(srcIndex);
 		dst.SetPosition(srcPos);
 		return true;
 	}

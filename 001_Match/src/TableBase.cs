@@ -321,7 +321,7 @@ public class StatUnit
         }
     }
 
-    private PlayerStat ConvertToType(PlayerDetailStat detailStat)
+    public static PlayerStat ConvertToType(PlayerDetailStat detailStat)
     {
         switch (detailStat)
         {

@@ -179,16 +179,18 @@ public static partial class GProtocol {
 		if (res.isOK) {
 			myClubMgr.ResetBuffs();
 
-			// Both lists must be read in full so the reader is positioned correctly for anything
-			// that follows.
+			// The registered cards go from inventory to storage, the cancelled ones back to
+			// inventory.
 			byte count = reader.ReadByte();
 			for (int i = 0; i < count; ++i) {
 				int cardUID = reader.ReadInt32();
+				myClubMgr.roster.MoveInvenToStorage(cardUID);
 			}
 
 			count = reader.ReadByte();
 			for (int i = 0; i < count; ++i) {
 				int cardUID = reader.ReadInt32();
+				myClubMgr.roster.MoveStorageToInven(cardUID);
 			}
 
 			myClubMgr.ReSettingBuffs();
@@ -1018,6 +1020,7 @@ public static partial class GProtocol {
 			// then its stat bonus is re-added from the attribute totals.
 			if (card != null && skillRes.isSuccess) {
 				card.myClubInfo.attribute.Build(slotIdx, nextSkillTID);
+				card.MyClubClearAddStat(MyClub.PlayerStatus.Attribute);
 				card.MyClubAddStat(MyClub.PlayerStatus.Attribute, card.myClubInfo.attribute.GetStat());
 			}
 
@@ -1239,7 +1242,7 @@ public static partial class GProtocol {
 				int todayOfWeek = reader.ReadByte();
 				var playerBase = myClubMgr.roster.FindCard(cardUID);
 				if (playerBase != null)
-					playerBase.condition.Refresh(todayOfWeek, (int) playerBase.condition.today);
+					playerBase.ApplyCondition(setCondition, todayOfWeek, (int) playerBase.condition.today);
 
 				// The UID is added even when the card is not found locally, so the list matches
 				// the server's reply.

@@ -791,7 +791,7 @@ namespace Net
 				byte slotNo = reader.ReadByte();
 				// The slot is marked bought before the card is built, so it stays marked even if
 				// the build below fails.
-				myClubMgr.faData.SetBuy(slotNo);
+				myClubMgr.OnBuyFAPlayer(slotNo);
 
 
 				int addCardTID = reader.ReadInt32();
