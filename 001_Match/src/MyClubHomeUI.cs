@@ -18,6 +18,7 @@ public class MyClubHomeUI : UIBase
 	public Action onClickVersus;
 	public Action onClickSeason;
 	public Action onClickLineup;
+	public Action onClickTeam;
 
 	public void Apply(MyClubManager myClubMgr)
 	{
@@ -69,4 +70,15 @@ public class MyClubHomeUI : UIBase
 	{
 		if (null != onClickLineup) onClickLineup();
 	}
+
+	/// <summary>
+	/// (버튼) 팀 운영 : 편성, 팀 정보 (스태프, 장비, 스카우트), 선수 카드 (합성, 방출).
+	/// </summary>
+	public void OnClickTeam()
+	{
+		if (null != onClickTeam) onClickTeam();
+	}
+
+	public void OnClickTeamInfo()	{ TeamInfoUI.Open(); }
+	public void OnClickCards()		{ SmallCardListBoxUI.Open(); }
 }

@@ -67,6 +67,26 @@ public class MyClubSceneProtocol : IProtocol
 					Current<MyClubHomeScene>().Refresh();
 				break;
 
+			// 팀 운영 : 응답을 받는 박스가 OnRecv_* 에 넘기고 보여준다 (편성, 2군, 선수 카드, 합성, 방출, 장비, 팀 정보 / 스카우트)
+			case PROTOCOL_TYPE.A_MYCLUB_LINEUP_SWAP: case PROTOCOL_TYPE.A_MYCLUB_POSITION_SWAP: case PROTOCOL_TYPE.A_MYCLUB_LINEUP_REGIST_FROM_INVEN:
+			case PROTOCOL_TYPE.A_MYCLUB_LINEUP_REGIST_FROM_FARM: case PROTOCOL_TYPE.A_MYCLUB_LINEUP_AUTOSETTING: case PROTOCOL_TYPE.A_MYCLUB_FARM_CHANGE:
+			case PROTOCOL_TYPE.A_MYCLUB_INVENTORY_EXTEND: case PROTOCOL_TYPE.A_MYCLUB_FARM_EXTEND:		LineupBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_FARM_REGIST: case PROTOCOL_TYPE.A_MYCLUB_FARM_REGIST_CANCEL:	SecondLineupRegistUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CARD_LOCK:													PlayerDetailBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CARD_EXPUP: case PROTOCOL_TYPE.A_MYCLUB_CARD_TRAINING:		PlayerDetailTrainingBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CARD_UPGRADE:												PlayerDetailUpgradeBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CARD_SKILL_LEVELUP:											TeamManageOptionSkillLevelUpBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CARD_CONDITION_RECOVERY:									MyClubConditionUpBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_COMBINATE_INFO:												SmallCardListBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_COMBINATE: case PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RETRY: case PROTOCOL_TYPE.A_MYCLUB_COMBINATE_RECRUIT:
+																									TradeResultBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_CARD_CHANGE_TRAINING: case PROTOCOL_TYPE.A_MYCLUB_CARD_CHANGE_SKILLPOINT:
+																									MatchExpBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_PATCH_EQUIP: case PROTOCOL_TYPE.A_MYCLUB_PATCH_UNEQUIP: case PROTOCOL_TYPE.A_MYCLUB_UNIFORM_EQUIP:
+			case PROTOCOL_TYPE.A_MYCLUB_UNIFORM_UNEQUIP:											MyClubTeamManageEquipListBoxUI.OnRecvMessage(type, reader); break;
+			case PROTOCOL_TYPE.A_MYCLUB_SCOUT_INFO: case PROTOCOL_TYPE.A_MYCLUB_SCOUT_SLOTEXTEND: case PROTOCOL_TYPE.A_MYCLUB_SCOUT_RECRUIT:
+			case PROTOCOL_TYPE.A_MYCLUB_HEADCOACH_RECRUIT: case PROTOCOL_TYPE.A_MYCLUB_STAFF_RECRUIT:	TeamInfoUI.OnRecvMessage(type, reader); break;
+
 			// 시즌 정보
 			case PROTOCOL_TYPE.A_SEASON_PLAY_INFO:				Load(GProtocol.OnRecv_A_SEASON_PLAY_INFO(reader)); break;
 			case PROTOCOL_TYPE.A_SEASON_INFO:					Load(GProtocol.OnRecv_A_SEASON_INFO(reader)); break;

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using Net;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// 라인업 편성 및 포메이션 편성 박스.
+/// 라인업 편성 및 포메이션 편성 박스 : 라인업 / 인벤토리 / 보관함 선수 목록에서 두 선수를 차례로 고르면
+/// 편성 페이지는 선수를, 포메이션 페이지는 포지션을 바꾸자고 연 쪽에 넘김.
 /// </summary>
 public class LineupBoxUI : UIBase
 {
@@ -69,7 +73,13 @@ public class LineupBoxUI : UIBase
 	[SerializeField] private GameObject			go_DetailTab		= null;		//!< 선수 상세 탭.
 	[SerializeField] private GameObject			go_Seconds			= null;		//!< 2군.
 	[SerializeField] private GameObject			go_EditLock			= null;		//!< 편성 불가 표시.
+	[SerializeField] private GameObject			go_LineupRoot		= null;		//!< 라인업 선수 목록 (인벤토리 / 보관함 선수는 그 탭 아래).
+	[SerializeField] private GameObject			go_ItemPrefab		= null;		//!< 목록 한 줄.
+	[SerializeField] private Text				text_Picked			= null;		//!< 고른 선수, 인벤토리 / 보관함 수.
 	#endregion Serialize
+
+	private GameObjectPool	pool;
+	private PlayerBase		picked;		//!< 먼저 고른 선수.
 
 	private static SetInfo mSetInfo;
 
@@ -124,6 +134,8 @@ public class LineupBoxUI : UIBase
 
 		if (null != frameUI)
 			frameUI.Init();
+
+		pool = MyClubListItemUI.MakePool(this, go_ItemPrefab);
 	}
 
 	public override bool Shuts()
@@ -150,7 +162,44 @@ public class LineupBoxUI : UIBase
 		UIUtil.SetActive(go_Seconds, info.isSeconds);
 		UIUtil.SetActive(go_EditLock, info.isManageView);
 
+		picked = null;
 		ChangePage(info.activePage);
+		Refresh();
+	}
+
+	/// <summary>
+	/// 선수 목록과 고른 선수 다시 표시.
+	/// </summary>
+	public void Refresh()
+	{
+		Roster roster = (null != info) ? info.teamRoster : null;
+		if (null == roster)
+			return;
+
+		List<PlayerBase> lineup = roster.GetPlayers(RosterType.Lineup);
+		lineup.Sort(Manage.Utility.CompareByPosition);
+		MyClubListItemUI.Fill(pool, go_LineupRoot, lineup, MyClubListItemUI.CardText, OnPick);
+		MyClubListItemUI.Fill(pool, go_InvenTab, roster.GetPlayers(RosterType.Inven), MyClubListItemUI.CardText, OnPick);
+		MyClubListItemUI.Fill(pool, go_StorageTab, roster.GetPlayers(RosterType.Storage), MyClubListItemUI.CardText, OnPick);
+		UIUtil.SetText(text_Picked, string.Format("{0} / INVEN {1}/{2} / FARM {3}/{4}", (null != picked) ? picked.name : "-",
+			roster.GetPlayers(RosterType.Inven).Count, roster.invenMaxCount, roster.GetPlayers(RosterType.Storage).Count, roster.storageMaxCount));
+	}
+
+	/// <summary>
+	/// 선수를 고름 : 두 번째로 고른 선수와 바꾸자고 함 (편성 페이지 : 선수, 포메이션 페이지 : 포지션).
+	/// </summary>
+	private void OnPick(PlayerBase player)
+	{
+		PlayerBase first = picked;
+		picked = (null == first) ? player : null;
+		if (null != first && first != player)
+		{
+			if (Page.Formation == currPage)
+				SwapPosition(first.cardUID, (RosterType)first.rosterNO, player.cardUID, (RosterType)player.rosterNO);
+			else
+				SwapPlayer(first.cardUID, (RosterType)first.rosterNO, player.cardUID, (RosterType)player.rosterNO);
+		}
+		Refresh();
 	}
 
 	/// <summary>
@@ -221,5 +270,108 @@ public class LineupBoxUI : UIBase
 		AppSound.PlayUISound(UIEffectSound.Cancel);
 		ClosePopup();
 	}
+
+	/// <summary>
+	/// (이벤트) 선수 상세 버튼 클릭됨 : 고른 선수.
+	/// </summary>
+	public void OnClickDetail()
+	{
+		if (null == picked)
+			return;
+
+		var detail = PlayerDetailBoxUI.setInfo;
+		detail.isMyPlayer = info.isMyPlayer;
+		detail.pBase = picked;
+		detail.currType = PlayerDetailBoxUI.UIType.Stat;
+		detail.onClose = Refresh;
+		PlayerDetailBoxUI.Open(detail);
+	}
+
+	/// <summary>
+	/// (이벤트) 2군 등록 버튼 클릭됨.
+	/// </summary>
+	public void OnClickSecond()
+	{
+		SecondLineupRegistUI.Open(info.teamRoster);
+	}
+
+	/// <summary>
+	/// (이벤트) 컨디션 높이기 버튼 클릭됨 : 고른 선수.
+	/// </summary>
+	public void OnClickConditionUp()
+	{
+		if (null != picked)
+			MyClubConditionUpBoxUI.Open(picked);
+	}
+
+	/// <summary>
+	/// (이벤트) 자동 편성 버튼 클릭됨.
+	/// </summary>
+	public void OnClickAuto()
+	{
+		GProtocol.OnSend_R_MYCLUB_LINEUP_AUTOSETTING(AutoLineup(info.teamRoster), null);
+	}
+
+	/// <summary>
+	/// (이벤트) 인벤토리 / 보관함 확장 버튼 클릭됨.
+	/// </summary>
+	public void OnClickInvenExtend()	{ GProtocol.OnSend_R_MYCLUB_INVENTORY_EXTEND((short)info.teamRoster.invenMaxCount); }
+	public void OnClickFarmExtend()		{ GProtocol.OnSend_R_MYCLUB_FARM_EXTEND((short)info.teamRoster.storageMaxCount); }
 	#endregion Event
+
+	/// <summary>
+	/// 자동 편성 : 라인업의 자리마다 그 포지션이 주 포지션인 선수 (라인업 / 인벤토리) 중 오버롤이 가장 높은 선수, 없으면 그 자리의 선수.
+	/// </summary>
+	private static List<OptimizerData> AutoLineup(Roster roster)
+	{
+		List<PlayerBase> lineup = roster.GetPlayers(RosterType.Lineup);
+		List<PlayerBase> free = roster.GetPlayers(RosterType.Inven);
+		free.AddRange(lineup);
+
+		List<OptimizerData> ret = new List<OptimizerData>();
+		foreach (PlayerBase slot in lineup)
+		{
+			PlayerBase best = free.Contains(slot) ? slot : null;
+			foreach (PlayerBase player in free)
+			{
+				if (player.mainPosition == slot.position && (null == best || best.mainPosition != slot.position || best.overall < player.overall))
+					best = player;
+			}
+			best = best ?? free.Find(p => p.isPitcher == slot.isPitcher);
+			if (null == best)
+				continue;
+			free.Remove(best);
+			ret.Add(new OptimizerData(best, slot.position, slot.slotIndex));
+		}
+		return ret;
+	}
+
+	#region Protocol
+	/// <summary>
+	/// 마이클럽 편성 응답 (MyClubSceneProtocol 이 넘김) : 실패는 메시지, 목록은 새로.
+	/// </summary>
+	public static void OnRecvMessage(PROTOCOL_TYPE type, PacketRead reader)
+	{
+		Result result;
+		switch (type)
+		{
+		case PROTOCOL_TYPE.A_MYCLUB_LINEUP_SWAP:				result = GProtocol.OnRecv_A_MYCLUB_LINEUP_SWAP(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_POSITION_SWAP:				result = GProtocol.OnRecv_A_MYCLUB_POSITION_SWAP(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_LINEUP_REGIST_FROM_INVEN:	result = GProtocol.OnRecv_A_MYCLUB_LINEUP_REGIST_FROM_INVEN(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_LINEUP_REGIST_FROM_FARM:	result = GProtocol.OnRecv_A_MYCLUB_LINEUP_REGIST_FROM_FARM(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_LINEUP_AUTOSETTING:			result = GProtocol.OnRecv_A_MYCLUB_LINEUP_AUTOSETTING(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_FARM_CHANGE:				result = GProtocol.OnRecv_A_MYCLUB_FARM_CHANGE(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_INVENTORY_EXTEND:			result = GProtocol.OnRecv_A_MYCLUB_INVENTORY_EXTEND(reader); break;
+		case PROTOCOL_TYPE.A_MYCLUB_FARM_EXTEND:				result = GProtocol.OnRecv_A_MYCLUB_FARM_EXTEND(reader); break;
+		default: return;
+		}
+
+		if (!result.isOK)
+			MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
+
+		var ui = MainUI.GetUI<LineupBoxUI>(UI.LineupBoxUI);
+		if (null != ui && ui.isActive)
+			ui.Refresh();
+	}
+	#endregion Protocol
 }
