@@ -155,4 +155,79 @@ public class MyClubTests : IDisposable
 		Assert.Equal(6001, BitConverter.ToInt32(matchServer.received.First().body, matchServer.received.First().body.Length - 4));	// the game found
 		Assert.True(RunUntil(() => Text("txtState") == PROTOCOL_TYPE_AX.A_USER_JOIN.ToString()));	// in the match room
 	}
+
+	//-- clicks the nth row (from 0) of a team box's list under root
+	static void Row(string root, int n)
+	{
+		UnityEngine.Transform parent = UnityEngine.Object.FindObjectsOfType<MyClubListItemUI>().Select(r => r.transform.parent).First(p => p.name == root);
+		parent.GetComponentsInChildren<MyClubListItemUI>().ElementAt(n).GetComponentInChildren<UnityEngine.UI.Button>().OnPointerClick(new PointerEventData(EventSystem.current));
+		Host.RunFrames(2);
+	}
+
+	int[] Sent(PROTOCOL_TYPE type)
+	{
+		byte[] body = server.received.Last(r => r.protocol == (int)type).body;
+		return Enumerable.Range(0, body.Length / 4).Select(i => BitConverter.ToInt32(body, i * 4)).ToArray();
+	}
+
+	[Fact]
+	public void TheTeamBoxSwapsTwoPickedCardsTheirPositionsAndTheFarmBoxRegistersAnInventoryCard()
+	{
+		CreateClub();
+		Roster roster = Singleton<MyClubManager>.Inst.roster;
+		Click("btn_Team");
+		Row("go_LineupRoot", 1);																	// C 20180111, 1B 20180112
+		Row("go_LineupRoot", 2);
+		Assert.True(RunUntil(() => 1 == roster.FindCard(20180111).slotIndex));						// A_MYCLUB_LINEUP_SWAP.txt's
+		Assert.Equal(new[] { 20180111, 20180112 }, Sent(PROTOCOL_TYPE.R_MYCLUB_LINEUP_SWAP));
+		Assert.Equal(Match.PlayerPosition.C, roster.FindCard(20180112).position);
+
+		Click("button_Formation");																	// 2B 20180113, 3B 20180114: positions only
+		Row("go_LineupRoot", 3);
+		Row("go_LineupRoot", 4);
+		Assert.True(RunUntil(() => Match.PlayerPosition.TB == roster.FindCard(20180113).position));
+		Assert.Equal(new[] { 2, 3 }, new[] { roster.FindCard(20180113).slotIndex, roster.FindCard(20180114).slotIndex });
+
+		Click("button_Second");																		// 20180122 of the inventory to the farm
+		Row("go_InvenRoot", 2);
+		Click("button_Regist");
+		Assert.True(RunUntil(() => null != roster.FindCard(20180122, RosterType.Storage)));
+		Assert.Empty(Host.exceptions);
+	}
+
+	[Fact]
+	public void ACardsTrainingRaisesTheStatItTrainedAndTheConditionItemRaisesItsCondition()
+	{
+		CreateClub();
+		PlayerBase card = Singleton<MyClubManager>.Inst.roster.FindCard(20180111);
+		int before = card.GetStat(PlayerDetailStat.B_ContactHit);
+		Click("btn_Team");
+		Row("go_LineupRoot", 1);
+		Click("button_Detail");
+		Click("button_Training");
+		Row("go_StatRoot", (int)PlayerDetailStat.B_ContactHit);
+		Assert.True(RunUntil(() => before + 1 == card.GetStat(PlayerDetailStat.B_ContactHit)));	// A_MYCLUB_CARD_TRAINING.txt's
+		Assert.Equal(1, card.myClubInfo.training.count);
+		Assert.Equal(new byte[] { 2, (byte)PlayerStat.B_Contact, (byte)PlayerDetailStat.B_ContactHit }, server.received.Last(r => r.name == "R_MYCLUB_CARD_TRAINING").body.Skip(4));
+
+		Singleton<ItemManager>.Inst.AddItem(5102, 44000001, 1, 0, 0, 0);							// as the login's E_LOAD_ITEMINFO.txt gives it
+		Click("button_ConditionUp");																// the condition item on the card picked
+		Row("go_ItemRoot", 0);
+		Assert.True(RunUntil(() => ConditionState.Best == card.conditionState));
+	}
+
+	[Fact]
+	public void TheScoutsOpenSlotsPlayerIsBoughtIntoTheInventory()
+	{
+		CreateClub();
+		MyClubManager myClubMgr = Singleton<MyClubManager>.Inst;
+		Click("btn_TeamInfo");
+		Assert.True(RunUntil(() => myClubMgr.faData.GetSlot(1).isVaildPlayer));						// A_MYCLUB_SCOUT_INFO.txt's 20180201
+		Row("go_SlotRoot", 0);
+		Assert.True(RunUntil(() => null != myClubMgr.roster.FindCard(30001, RosterType.Inven)));
+		Assert.Equal(new[] { 1 }, server.received.Last(r => r.name == "R_MYCLUB_SCOUT_RECRUIT").body.Select(b => (int)b));
+		Assert.True(myClubMgr.faData.GetSlot(1).isBuyToday);
+		Assert.Equal(34000, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));
+	}
 }
+
