@@ -76,7 +76,7 @@ public class TeamInfoUI : UIBase
 	/// </summary>
 	private void OnClickSlot(MyClub.RecruitFASlot slot)
 	{
-		if (!slot.isOpen)
+		if (!myClubMgr.faData.IsOpenSlot(slot.slotNo))
 			GProtocol.OnSend_R_MYCLUB_SCOUT_SLOTEXTEND(slot.slotNo);
 		else if (!slot.isBuyToday && slot.isVaildPlayer)
 			GProtocol.OnSend_R_MYCLUB_SCOUT_RECRUIT(slot.slotNo);
