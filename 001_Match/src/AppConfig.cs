@@ -29,6 +29,12 @@ public static class AppConfig
 		public string password { get; set; }
 	}
 
+	//-- Desc : Resources/launcher_config.json, what the launcher sets before the game starts, e.g. { "project": "KBO" }
+	public class LauncherConfigData
+	{
+		public string project { get; set; }
+	}
+
 	public static AppConfigData appConfigData { get; private set; } = new AppConfigData();
 
 	public static void Setting()
@@ -39,6 +45,16 @@ public static class AppConfig
 		appConfigData.gameVersion = Application.version;
 
 		ReadPatchConfig();
+		ReadLauncherConfig();
+	}
+
+	static void ReadLauncherConfig()
+	{
+		TextAsset textAsset = Resources.Load<TextAsset>("launcher_config");
+		LauncherConfigData data = textAsset == null ? null : JsonLoader.Load<LauncherConfigData>(textAsset.text);
+		Config.ProjectType project;
+		if (data != null && Enum.TryParse(data.project, true, out project))
+			Config.OnProjectType(project);
 	}
 
 	static void ReadPatchConfig()

@@ -33,6 +33,8 @@ public static class AppData
 		Singleton<ChallengeManager>.Inst.Initialize();
 		Singleton<EventModeManager>.Inst.Initialize();
 		Singleton<ChampionshipManager>.Inst.Initialize();
+		if (null == DataCenter.Inst.replayMgr)
+			DataCenter.Inst.Initialize();
 
 		isValid = true;
 		return true;

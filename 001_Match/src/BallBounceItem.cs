@@ -92,12 +92,15 @@ public class BallBounceItem
 	}
 
 	/// <summary>
-	/// Computes the flight. fForce is the launch force, converted to speed unless bConverted; index is the flight's
-	/// place on the path. False when there is nothing to fly (no speed).
+	/// Computes the flight. fForce is the launch force (converted unless bConverted), a momentum for the first flight and a
+	/// speed for the flights after an impact; index is the flight's place on the path. False when there is nothing to fly (no speed).
 	/// </summary>
 	public bool AddForce(float fForce, bool bConverted, bool bThrowBall, int index)
 	{
 		m_fForce = bConverted ? fForce : PhysicsUtil.ConvertForce(fForce);
+		// the launch force is a momentum (a throw passes its speed × the ball's mass); later flights go on at the impact speed
+		if (index == 0 && m_fMass > 0f)
+			m_fForce /= m_fMass;
 		if (float.IsNaN(m_fForce) || m_fForce <= 0f || float.IsNaN(m_v3StartPos.y))
 			return false;
 

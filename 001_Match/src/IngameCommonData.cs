@@ -1,7 +1,7 @@
 //-- Desc : keys of IngameCommonTBL (row id = numeric value): in-match limits of the versus modes and the network checks
 public enum IngameCommonData
 {
-	PlayTimeOver = 0,						// seconds a Control state may last
+	PlayTimeOver = 0,						// seconds the field stays in Control once the play is over
 	Longhit_Checker = 1,					// metres from the fence under which a hit counts as a long hit
 	VsUser_ActionLimitTime = 2,				// seconds to pitch / bat in a versus match
 	VsUser_SubstituteTime = 3,				// seconds for a substitution in a versus match

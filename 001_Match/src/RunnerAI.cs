@@ -1,8 +1,9 @@
 /*
- * The base-running state of one batter-runner or runner: which base he started from, stands on and runs to, his
- * running state and direction, and the flags the offence logic sets (force, out, score, steal, judge wait …).
- * Running to or back to the target base moves the player's model in a straight line at his run speed, ticked
- * each frame by a small component on the model; on arrival the target becomes the current base.
+ * The base-running of one batter-runner or runner: which base he started from, stands on and runs to, his running state
+ * and direction, and the flags the offence logic sets (force, out, score, steal, judge wait …). Running to a base, back to
+ * one or halfway moves the player's model in a straight line at his run speed (OffenceManager.OUpdate ticks it); on
+ * arrival the base becomes his current base, the offence checks the reach (the umpire's call, the runs) and the defence
+ * hears of it, and an AI runner takes the next base when he can make it.
  */
 using System.Collections.Generic;
 using Match;
@@ -41,18 +42,6 @@ public class RunnerAI
 		}
 	}
 
-	/// <summary>Ticks the runner's move each frame.</summary>
-	public class Ticker : MonoBehaviour
-	{
-		public RunnerAI runner;
-
-		void Update()
-		{
-			if (runner != null)
-				runner.UpdateMove();
-		}
-	}
-
 	public Player player { get; private set; }				//!< the runner
 	public RunnerAIMotion motion { get; private set; }		//!< his running motions
 	public RunPath runPath { get; private set; }			//!< his run-path sections
@@ -80,6 +69,10 @@ public class RunnerAI
 
 	public float stealDelay { get; set; }					//!< delay before the steal start
 	public float leadEndPosition { get; private set; }		//!< lead distance off his base
+
+	private bool isHalfway;									//!< the move goes to the halfway point, not to a base
+
+	private GameManager gameMgr { get { return Instance.gameMgr; } }
 
 	/// <summary>The attack side is played by the AI (or the other side), not by the user.</summary>
 	public bool isAI
@@ -118,13 +111,7 @@ public class RunnerAI
 
 		GameObject go = (player != null && player.model != null) ? player.model.gameObject : null;
 		if (go != null)
-		{
 			runnerMove = new RunnerAIMove_Linear(go, player.model.SetPosition);
-			Ticker ticker = go.GetComponent<Ticker>();
-			if (ticker == null)
-				ticker = go.AddComponent<Ticker>();
-			ticker.runner = this;
-		}
 		if (runnerMove != null)
 			runnerMove.moveEnd = true;
 
@@ -132,16 +119,34 @@ public class RunnerAI
 		if (player != null && player.playerRole >= E_PLAYER_POSITION.ePP_RUNNER_1B && player.playerRole <= E_PLAYER_POSITION.ePP_RUNNER_3B)
 			onBase = (BaseType)((int)BaseType.Base_1 + (player.playerRole - E_PLAYER_POSITION.ePP_RUNNER_1B));
 		startBase = currentBase = targetBase = reserveBase = onBase;
-		runState = onBase == BaseType.None ? runDirection.OnBatterBox : (runDirection)((int)runDirection.OnBase1B + (onBase - BaseType.Base_1));
+		runState = OnBaseDirection(onBase);
 		currState = runnerState.none;
 		isOut = isScore = isForce = isAdvance = isBaseReach = isSteal = false;
-		isJudgeResultWait = isMustReturn = isCatchHold = isCompete = false;
+		isJudgeResultWait = isMustReturn = isCatchHold = isCompete = isHalfway = false;
 		stealDelay = 0f;
 		leadEndPosition = 0f;
 	}
 
+	/// <summary>Back to the start of the play: on his base, nothing decided (a hit played again from the contact).</summary>
+	public void Rewind()
+	{
+		SetStopMove();
+		isOut = isScore = isBaseReach = isCompete = isHalfway = false;
+		currentBase = targetBase = startBase;
+		runState = OnBaseDirection(startBase);
+		currState = runnerState.wait;
+		if (player != null && player.model != null)
+			player.model.SetPosition(MatchUtility.GetDefaultPosition(player.playerRole, player.isLeftHand), true);
+	}
+
+	private static runDirection OnBaseDirection(BaseType b)
+	{
+		return b == BaseType.None ? runDirection.OnBatterBox : (runDirection)((int)runDirection.OnBase1B + (b - BaseType.Base_1));
+	}
+
 	#region state
-	/// <summary>Sets the running state; moving states (run, back, steal, tag-up) start the run to the target base. bApply false only records it.</summary>
+	/// <summary>Sets the running state: running, stealing and going back move him to his target base, halfway (on a ball in play)
+	/// to the point between his bases, tag-up back to his base; waiting and stopping states stop him. bApply false only records it.</summary>
 	public void SetRunnerState(runnerState state, bool bApply = true)
 	{
 		currState = state;
@@ -152,16 +157,40 @@ public class RunnerAI
 		switch (state)
 		{
 			case runnerState.run:
+				StartMove();
+				break;
 			case runnerState.steal:
+				if (targetBase <= startBase)
+					SetTargetBase(startBase + 1, true);
+				if (stealDelay <= 0f)
+					StartMove();
+				break;
+			case runnerState.halfway:
+				// on a ball in the air he goes halfway to the next base and waits for the catch; else (a throw to his base) he holds it
+				if (Instance.gameMgr.gameInfo.isHit)
+				{
+					SetTargetBase(startBase + 1, true);
+					StartMove(true);
+					break;
+				}
+				goto case runnerState.returnbase;
 			case runnerState.tagup:
 			case runnerState.returnbase:
 			case runnerState.halfway_return:
 			case runnerState.stealcancel_return:
+				if (isAdvance || targetBase > currentBase)
+					SetTargetBase(currentBase, false);
 				StartMove();
+				break;
+			case runnerState.lead:
+				SetStopMove();
+				Instance.gameMgr.runnerAIMgr.func.SetAILeadPosition((int)startBase);
 				break;
 			case runnerState.movestop:
 			case runnerState.hold:
 			case runnerState.moveDugout:
+			case runnerState.wait:
+			case runnerState.none:
 				SetStopMove();
 				break;
 		}
@@ -169,7 +198,7 @@ public class RunnerAI
 
 	public void SetRunDirection(runDirection dir) { runState = dir; }
 
-	/// <summary>Sets the base he runs to; advance: forward. A new target clears the reach.</summary>
+	/// <summary>Sets the base he runs to; advance: forward. A new target clears the reach; a moving runner turns to it.</summary>
 	public void SetTargetBase(BaseType target, bool advance = true)
 	{
 		if (target != targetBase)
@@ -184,10 +213,18 @@ public class RunnerAI
 	public void SetNextBase(BaseType b) { reserveBase = b; }
 	public void SetForce(bool force) { isForce = force; }
 	public void SetScore(bool score) { isScore = score; }
+
+	/// <summary>Out (he stops and leaves the field; the force behind him is off, and a force out ending the inning takes the
+	/// runs back) or safe.</summary>
 	public void SetOut(bool outed)
 	{
 		isOut = outed;
-		if (outed) SetStopMove();
+		if (!outed || player == null)
+			return;
+		SetStopMove();
+		OffenceManager runnerAIMgr = Instance.gameMgr.runnerAIMgr;
+		runnerAIMgr.func.Verify_NotScore_OnRunnerOut(player.playerRole, isForce && Instance.gameMgr.gameInfo.outCount >= 2);
+		runnerAIMgr.func.RefreshForcePlayer_InPlay(player.playerRole, true);
 	}
 	public void SetBaseReach(bool reach) { isBaseReach = reach; }
 	public void SetJudgeResultWait(bool wait) { isJudgeResultWait = wait; }
@@ -216,45 +253,77 @@ public class RunnerAI
 	/// <summary>Stops where he is.</summary>
 	public void SetStopMove()
 	{
-		if (runnerMove == null)
-			return;
 		RunnerAIMove_Linear linear = runnerMove as RunnerAIMove_Linear;
 		if (linear != null)
 			linear.StopMove();
-		else
-			if (runnerMove != null)
+		else if (runnerMove != null)
 			runnerMove.moveEnd = true;
 	}
 
-	private void StartMove()
+	private void StartMove(bool halfway = false)
 	{
 		RunnerAIMove_Linear linear = runnerMove as RunnerAIMove_Linear;
-		if (linear == null || player == null || player.model == null || isOut)
+		if (linear == null || player == null || player.model == null || isOut || stealDelay > 0f)
 			return;
 		if (targetBase < BaseType.Base_1 || targetBase > BaseType.Base_H)
 			return;
 
+		isHalfway = halfway;
+		OffenceFunction func = Instance.gameMgr.runnerAIMgr.func;
 		Vector3 from = player.model.GetPosition();
-		Vector3 to = MatchUtility.GetBasePos(targetBase);
-		float time = 0f;
-		GameManager gm = Instance.gameMgr;
-		if (gm != null && gm.runnerAIMgr != null && gm.runnerAIMgr.func != null)
-			time = gm.runnerAIMgr.func.CalcExpectedRunTime(this, from, to, false, false);
+		Vector3 to = halfway ? func.CalcHalfwayPosition(this) : MatchUtility.GetBasePos(targetBase);
+		float time = func.CalcExpectedRunTime(this, from, to, false, false);
 		if (time <= 0f || float.IsNaN(time))
-			time = Vector3.Distance(from, to) / 7f;	// about a runner's speed (m/s)
+			time = func.CalcRunningTime(this, Vector3.Distance(from, to));
 		linear.SetPath(from, to, Mathf.Max(0.01f, time));
+		runState = isAdvance ? (runDirection)((int)runDirection.RunTo1B + (targetBase - BaseType.Base_1))
+			: (runDirection)((int)runDirection.Return1B + (targetBase - BaseType.Base_1));
+		motion.SetRunStepMotion(runner_runstep.run);
+		if (isAdvance && !halfway)
+			Instance.gameMgr.defenseCoreMgr.OnRunnerRun(targetBase);
 	}
 
-	/// <summary>Per frame: moves toward the target base; on arrival the target becomes his current base.</summary>
-	private void UpdateMove()
+	/// <summary>Per frame: the steal starts after its delay; the runner moves, and reaches his base at the end of the move.</summary>
+	public void UpdateMove()
 	{
+		if (stealDelay > 0f && currState == runnerState.steal)
+		{
+			stealDelay -= Time.deltaTime;
+			if (stealDelay <= 0f)
+			{
+				stealDelay = 0f;
+				StartMove();
+			}
+			return;
+		}
 		if (runnerMove == null || runnerMove.moveEnd)
 			return;
 		runnerMove.Update();
-		if (runnerMove.moveEnd && !isOut)
+		if (runnerMove.moveEnd && !isOut && !isHalfway)
+			OnBaseReach();
+	}
+
+	/// <summary>He touches his target base: the offence checks the reach (the umpire's call, the runs), the defence hears of
+	/// it, and an AI runner on a base hit goes on to the next base when he can make it before the ball.</summary>
+	private void OnBaseReach()
+	{
+		GameManager gm = Instance.gameMgr;
+		OffenceManager runnerAIMgr = gm.runnerAIMgr;
+		currentBase = targetBase;
+		isBaseReach = true;
+		runState = currentBase == BaseType.Base_H ? runDirection.OnBaseH : OnBaseDirection(currentBase);
+		motion.SetRunStepMotion(runner_runstep.end);
+
+		runnerAIMgr.func.IsValidBaseReach(this);
+		if (gm.defenseCoreMgr != null)
+			gm.defenseCoreMgr.OnRunnerArrive(currentBase, isOut, isScore);
+
+		if (isAdvance && currState == runnerState.run && currentBase < BaseType.Base_H && !isOut
+			&& runnerAIMgr.func.IsEnableUseAI(true) && runnerAIMgr.func.IsEnableOverrun_HitBallType()
+			&& runnerAIMgr.func.IsEnableRun2TargetBase(player.playerRole, currentBase + 1)
+			&& runnerAIMgr.func.IsEnableRunAI(EnableRunCheck.on_reach_base, this))
 		{
-			currentBase = targetBase;
-			isBaseReach = true;
+			runnerAIMgr.SetBaseRun(this, currentBase + 1);
 		}
 	}
 	#endregion

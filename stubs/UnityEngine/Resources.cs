@@ -40,6 +40,8 @@ namespace UnityEngine
 		{
 			string file = Find(path);
 			string name = Path.GetFileName(path);
+			if (file != null && file.EndsWith(".controller") && (type == typeof(Object) || typeof(RuntimeAnimatorController).IsAssignableFrom(type)))
+				return AnimatorController.Load(file, name);
 			if (type == typeof(TextAsset) || (type == typeof(Object) && file != null))
 				return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = name };
 			if (type == typeof(GameObject))

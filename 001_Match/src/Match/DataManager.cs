@@ -10,7 +10,7 @@ namespace Match
 		public SetInfo setInfo { get; private set; }
 		public TeamManager teamMgr { get; private set; }
 		public GameResult gameResult { get; private set; }
-		public GameLoader gameLoader { get; private set; }		//!< server state of a match that goes on (null for a new one)
+		public GameLoader gameLoader { get; private set; }		//!< state of the match as the server keeps it (a new match starts from a fresh one)
 		public GameMission gameMission { get; private set; }
 
 		public int awayTeamTID { get { return teamMgr.awayTeamTID; } }
@@ -41,7 +41,7 @@ namespace Match
 		{
 			gameMode = mode;
 			gameSubMode = subMode;
-			moduleType = PlayModuleType.None;
+			moduleType = PlayModuleType.SingleView;		//!< watched (AI against AI) until the mode sets how the user plays
 			Initialize();
 		}
 
@@ -50,18 +50,15 @@ namespace Match
 			setInfo = new SetInfo();
 			teamMgr = new TeamManager();
 			gameResult = new GameResult();
-			gameLoader = null;
+			gameLoader = new GameLoader();
 			gameMission = new GameMission();
 			return true;
 		}
 
+		//-- Desc : drops the data of the last match; the next one is built into fresh data
 		public void Destroy()
 		{
-			setInfo = null;
-			teamMgr = null;
-			gameResult = null;
-			gameLoader = null;
-			gameMission = null;
+			Initialize();
 		}
 
 		public void ApplyGameMode(GameMode mode, GameSubMode subMode)

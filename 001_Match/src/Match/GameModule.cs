@@ -15,6 +15,26 @@ namespace Match
 			gameMgr = gm;
 			moduleType = PlayModuleType.None;
 			nextModuleType = PlayModuleType.None;
+
+			// the pitcher's throw releases the ball and the bat meets it: the play goes on as the animations tell it
+			gm.SetOnAnimatorEventFunction(AnimatorEventType.Throw, OnThrowRelease);
+			gm.SetOnAnimatorEventFunction(AnimatorEventType.Hit, OnHitContact);
+		}
+
+		private void OnThrowRelease(Player pitcher)
+		{
+			if (gameMgr.GetGameState() == GameStateType.ThrowStart)
+				gameMgr.SetGameState(GameStateType.Throw);
+		}
+
+		//-- Desc : the pitch becomes the batted ball, the runners take their way for the kind of ball
+		private void OnHitContact(Player batter)
+		{
+			if (gameMgr.GetGameState() != GameStateType.Throw)
+				return;
+			gameMgr.ballMgr.OnHit(gameMgr.gameInfo.hitPos);
+			gameMgr.runnerAIMgr.OnHitRunnerState(gameMgr.gameInfo.isFoul, gameMgr.defenseCoreMgr.RunnerJudgment_HitBall(RunnerBallJudgmentTiming.OnHit));
+			gameMgr.SetGameState(GameStateType.Hit);
 		}
 
 		public void Change(PlayModuleType type, bool force, GameStateType state)

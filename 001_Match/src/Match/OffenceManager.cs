@@ -62,9 +62,15 @@ namespace Match
 			if (!turnEnd) RefreshOnBase();
 		}
 
+		//-- Desc : each frame the batter-runner and the runners move on their way
 		public void OUpdate()
 		{
 			if (batterHitStep == batter_hitstep.total) batterHitStep = batter_hitstep.wait;
+			for (runnerIndex i = runnerIndex.Batter; i < runnerIndex.Total; ++i)
+			{
+				RunnerAI runner = GetRunner(i);
+				if (runner != null) runner.UpdateMove();
+			}
 		}
 
 		#region runners
@@ -220,7 +226,9 @@ namespace Match
 				return;
 			}
 			Player player = gameMgr.playerMgr.GetPlayer(from);
-			if (player != null) player.playerRole = to;
+			if (player == null || from == to) return;
+			gameMgr.playerMgr.CreateRunner(to, player.cardTID);
+			if (gameMgr.playerMgr.GetPlayer(from) == player) gameMgr.playerMgr.CreateRunner(from, 0);
 			RefreshOnBase();
 		}
 
@@ -235,10 +243,12 @@ namespace Match
 			}
 		}
 
+		//-- Desc : the runner leaves the field (his role is free)
 		public void DestroyRunner(E_PLAYER_POSITION role)
 		{
 			Player player = gameMgr.playerMgr == null ? null : gameMgr.playerMgr.GetPlayer(role);
 			if (player != null && player.aiRunner != null) player.aiRunner.SetStopMove();
+			if (player != null) gameMgr.playerMgr.CreateRunner(role, 0);
 			for (int i = 0; i < onBaseRunner.Length; ++i)
 				if (onBaseRunner[i] == role) onBaseRunner[i] = E_PLAYER_POSITION.ePP_NONE;
 			SetAheadBaseRunner(role, BaseType.None, true);
@@ -262,29 +272,29 @@ namespace Match
 			}
 		}
 
-		//-- Desc : back to the start of the play (replay rewind)
+		//-- Desc : back to the contact of the hit (the hit played again): the runners on their bases, then off as the ball goes
 		public void Rewind()
 		{
 			for (runnerIndex i = runnerIndex.Batter; i < runnerIndex.Total; ++i)
 			{
 				RunnerAI runner = GetRunner(i);
-				if (runner == null) continue;
-				runner.SetOut(false);
-				runner.SetScore(false);
-				runner.SetTargetBase(runner.startBase, false);
-				runner.SetRunnerState(runnerState.wait, false);
+				if (runner != null) runner.Rewind();
 			}
 			Reset(true);
+			OnHitRunnerState(gameMgr.gameInfo.isFoul, gameMgr.defenseCoreMgr.RunnerJudgment_HitBall(RunnerBallJudgmentTiming.OnHit));
 		}
 
 		#endregion
 
 		#region running
 
+		//-- Desc : the batter's swing goes on by steps (his animator follows them)
 		public void SetBatterHitStep(batter_hitstep step, bool force)
 		{
 			if (!force && batterHitStep == step) return;
 			batterHitStep = step;
+			RunnerAI batter = GetRunner(runnerIndex.Batter);
+			if (batter != null) batter.motion.OnBatterHitStepMotion(step);
 		}
 
 		//-- Desc : the runner runs to the base; reach : the motion he ends the run with (none : chosen on the way)
@@ -367,17 +377,18 @@ namespace Match
 			}
 		}
 
-		//-- Desc : a throw goes to the base: the runner going there keeps running only when he can make it
+		//-- Desc : a throw goes to the base: the runner going there keeps running only when he beats the ball, else goes back
 		public void SetEnableRun_Throw(E_PLAYER_POSITION role, BaseType targetBase)
 		{
 			RunnerAI runner = GetRunner(role);
 			if (runner == null || runner.isOut) return;
-			if (!func.IsEnableRun2TargetBase(role, targetBase)) SetReturnBase(runner);
+			func.IsEnableRunAI(EnableRunCheck.on_throw, runner);
 		}
 
 		public void SetRunnerRunStep(RunnerAI runner, runner_runstep step)
 		{
 			if (runner == null) return;
+			runner.motion.SetRunStepMotion(step);
 			if (step == runner_runstep.wait) runner.SetRunnerState(runnerState.wait, false);
 		}
 
@@ -401,11 +412,14 @@ namespace Match
 
 		#region events
 
-		//-- Desc : the ball was hit: the runners decide on the kind of ball
+		//-- Desc : the ball was hit: who is forced, the runners decide on the kind of ball, the batter runs to first on a fair ball
 		public void OnHitRunnerState(bool isFoul, HITBALL_CATCH_TYPE type)
 		{
 			hitBallType = type;
+			func.RefreshForcePlayer();
 			hitState.OnHitRunnerState(isFoul, type);
+			if (gameMgr.gameInfo.isHit && !isFoul && type != HITBALL_CATCH_TYPE.HomeRun)
+				SetBaseRun(runnerIndex.Batter, BaseType.Base_1);
 		}
 
 		//-- Desc : a fielder caught (or missed) the ball
@@ -426,27 +440,12 @@ namespace Match
 		}
 
 		//-- Desc : the swing of the batter and the part of the strike zone the bat meets
-		public void GetSwingMotion(bool isUser, out batter_swing swingType, out strikezoneArea zoneArea)
+		public void GetSwingMotion(bool isBunt, out batter_swing swingType, out strikezoneArea zoneArea)
 		{
-			GameInfo info = gameMgr.gameInfo;
-			Vector2 pos = isUser ? info.hitIndicatorPos : info.pitchPos;
-			swingType = info.isBuntReady ? batter_swing.hit_normal : (isUser ? batter_swing.hit_power : batter_swing.hit_normal);
-			zoneArea = GetZone(pos);
-		}
-
-		//-- Desc : 3 x 3 parts of the strike zone, the corners outside it
-		private static strikezoneArea GetZone(Vector2 pos)
-		{
-			Rect zone = MatchUtility.strikeZoneSize;
-			int col = pos.x < zone.xMin + zone.width / 3f ? 0 : (pos.x < zone.xMax - zone.width / 3f ? 1 : 2);
-			int row = pos.y > zone.yMax - zone.height / 3f ? 0 : (pos.y > zone.yMin + zone.height / 3f ? 1 : 2);
-			bool outside = !zone.Contains(pos);
-			if (outside && row != 1 && col != 1)
-			{
-				if (row == 0) return col == 0 ? strikezoneArea.out_top_left : strikezoneArea.out_top_right;
-				return col == 0 ? strikezoneArea.out_bottom_left : strikezoneArea.out_bottom_right;
-			}
-			return (strikezoneArea)((int)strikezoneArea.top_left + row * 3 + col);
+			swingType = batter_swing.none;
+			zoneArea = strikezoneArea.mid_center;
+			RunnerAI batter = GetRunner(runnerIndex.Batter);
+			if (batter != null) batter.motion.GetHitSwingMotion(isBunt, out swingType, out zoneArea);
 		}
 
 		#endregion

@@ -17,8 +17,8 @@ namespace Match
 		public bool isPreCalculated { get; private set; }			//!< 이번 타구의 수비 예측을 했다
 		public AIPlayerFunction aiPlayerFunc { get; private set; }	//!< AI 계산
 
-		public Player batter { get { return GetPlayer(E_PLAYER_POSITION.ePP_BATTER); } }
-		public Player pitcher { get { return GetPlayer(E_PLAYER_POSITION.ePP_P); } }
+		public Player batter { get { return gameMgr.attackTeam.curBatter; } }		//!< the batter up (also before he comes to the plate)
+		public Player pitcher { get { return gameMgr.defenseTeam.pitcher; } }
 
 		public PlayerManager(GameManager gameMgr)
 		{
@@ -39,6 +39,9 @@ namespace Match
 
 		public void Update()
 		{
+			foreach (Player player in dicPlayer.Values)
+				player.Update();
+			CheckHitContact();
 		}
 
 		#region Role
@@ -52,7 +55,7 @@ namespace Match
 		//!< 수비 팀 투수를 투수 자리에
 		public void CreatePitcher()
 		{
-			SetRole(E_PLAYER_POSITION.ePP_P, gameMgr.defenseTeam.pitcher);
+			Create(E_PLAYER_POSITION.ePP_P, gameMgr.defenseTeam.pitcher);
 		}
 
 		//!< 수비 팀 야수(포수 ~ 우익수)를 각 자리에: E_PLAYER_POSITION 과 PlayerPosition 의 C ~ RF 값이 같다
@@ -62,20 +65,20 @@ namespace Match
 			{
 				Player player;
 				gameMgr.defenseTeam.defender.TryGetValue((PlayerPosition)(int)role, out player);
-				SetRole(role, player);
+				Create(role, player);
 			}
 		}
 
 		//!< 공격 팀 현재 타자를 타석에
 		public void CreateBatter()
 		{
-			SetRole(E_PLAYER_POSITION.ePP_BATTER, gameMgr.attackTeam.curBatter);
+			Create(E_PLAYER_POSITION.ePP_BATTER, gameMgr.attackTeam.curBatter);
 		}
 
 		//!< 공격 팀 선수(cardTID)를 주자 자리에 (0 이하 : 비움)
 		public void CreateRunner(E_PLAYER_POSITION role, int cardTID)
 		{
-			SetRole(role, 0 < cardTID ? gameMgr.attackTeam.FindBatter(cardTID) : null);
+			Create(role, 0 < cardTID ? gameMgr.attackTeam.FindBatter(cardTID) : null);
 		}
 
 		//!< 선수를 역할의 기본 위치로
@@ -91,6 +94,41 @@ namespace Match
 		{
 			dicPlayer.Clear();
 			isPreCalculated = false;
+		}
+
+		//-- Desc : the player takes the role: his model (made once from the common player model, used again in each role) gets the
+		//          role's animator, fielding AI or runner AI through Player.Initialize; a simulated match has no models
+		private void Create(E_PLAYER_POSITION role, Player player)
+		{
+			SetRole(role, player);
+			if (null == player)
+				return;
+
+			bool left = IsLeftHand(player, role);
+			if (isSimulator)
+			{
+				player.Initialize_Simulator(role, left);
+				return;
+			}
+
+			GameObject go = (null != player.model && null != player.model.gameObject) ? player.model.gameObject
+				: Object.Instantiate(gameMgr.resourceCacheMgr.FindSrcModel(res_model.player)) as GameObject;
+			player.Initialize(go, role, left, player.uniformTID);
+			player.SetActive(true);
+			ResetPosition(player);
+		}
+
+		//-- Desc : the pitcher and fielders by their throwing hand; the batter by his batting side, a switch hitter on the side away from the pitcher's arm
+		private bool IsLeftHand(Player player, E_PLAYER_POSITION role)
+		{
+			if (role == E_PLAYER_POSITION.ePP_P)
+				return MatchUtility.IsLeftPitch(player.playerBase.pitcherHand);
+			if (GameUtil.IsDefenser(role))
+				return MatchUtility.IsLeftHand(true, player.playerBase.batterHand);
+			PlayerHand hand = player.playerBase.batterHand;
+			if (hand == PlayerHand.RTBH || hand == PlayerHand.LTBH)
+				return null != pitcher && !pitcher.isLeftHand;
+			return MatchUtility.IsLeftHand(false, hand);
 		}
 
 		private void SetRole(E_PLAYER_POSITION role, Player player)
@@ -145,13 +183,39 @@ namespace Match
 
 		#region Judgement
 
-		//!< 스윙: 히트 표시 위치가 공의 위치를 덮으면 맞춘다
+		//!< 스윙: 히트 표시 위치가 공의 위치를 덮으면 맞추고, 맞는 지점과 배트 중심의 차이, 타이밍으로 타구를 정한다
 		public void OnSwing(Vector2 hitIndicatorPos)
 		{
 			GameInfo gameInfo = gameMgr.gameInfo;
 			gameInfo.isSwing = true;
 			isPreCalculated = false;
 			gameInfo.isHit = !gameInfo.isHitByPitch && aiPlayerFunc.CheckBoxInside(gameInfo.pitchPos, hitIndicatorPos) && !aiPlayerFunc.CalcAIContactMiss();
+			if (gameInfo.isHit)
+				CalcHitBall(hitIndicatorPos);
+		}
+
+		//!< 타구: 공이 배트에 닿는 지점(스윙 모션 시간 뒤의 투구 위치)과 그때의 타이밍(-1 당김 ~ 1 밀어침),
+		//   공에서 배트 중심이 벗어난 정도(존 반폭 비율: 옆은 공 쪽, 높이는 배트 쪽 기준)로 각도와 힘, 슬라이스를 구한다
+		private void CalcHitBall(Vector2 hitIndicatorPos)
+		{
+			GameInfo gameInfo = gameMgr.gameInfo;
+			Player curBatter = batter;
+			if (null != gameMgr.ballMgr && null != gameMgr.ballMgr.splineBall)
+				gameInfo.hitPos = gameMgr.ballMgr.splineBall.FindPosition(gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed);
+
+			float hitTiming = Mathf.Clamp(gameInfo.hitPos.z, DefaultCommonTBL.GetData(DefaultCommonData.Distance_Pull_Foul_Max), DefaultCommonTBL.GetData(DefaultCommonData.Distance_Push_Foul_Max));
+			float ratioX = Mathf.Clamp((gameInfo.pitchPos.x - hitIndicatorPos.x) / (DefaultBatterTBL.GetData(DefaultBatterData.RandZoneWidth) * 0.5f), -1f, 1f);
+			float ratioY = Mathf.Clamp((hitIndicatorPos.y - gameInfo.pitchPos.y) / (DefaultBatterTBL.GetData(DefaultBatterData.RandZoneHeight) * 0.5f), -1f, 1f);
+			float batControl = curBatter.playerAttribute.GetStat(PlayerDetailStat.B_BatControl);
+
+			gameInfo.LHValue = aiPlayerFunc.CalcContactZoneOutLHHitAngle(batControl, gameInfo.hitPos, ratioY);
+			gameInfo.LRValue = aiPlayerFunc.CalcContactZoneOutLRHitAngle(batControl, hitTiming, ratioX, curBatter.isLeftHand);
+			gameInfo.hitForce = aiPlayerFunc.CalcHitForce(gameInfo.pitchTID, aiPlayerFunc.CalcBallPower(gameInfo.pitchTID), hitTiming, ratioX, ratioY)
+				* aiPlayerFunc.HitPowerProbByLHValue(gameInfo.LHValue);
+
+			gameInfo.sliceAngle = PhysicsUtil.CalculateHitBallSliceValue(gameInfo.LHValue, gameInfo.LRValue, gameInfo.hitForce, curBatter.isLeftHand);
+			gameInfo.slicePoint = PhysicsUtil.CalculateHitBallSliceTimeRate(gameInfo.hitForce);
+			gameInfo.hitSlice = 0f != gameInfo.sliceAngle;
 		}
 
 		//!< 번트: 몸에 맞지 않았고 컨택 실패가 아니면 맞춘다
@@ -175,24 +239,63 @@ namespace Match
 			return curBatter.isLeftHand ? zone.xMax + zone.width < x : x < zone.xMin - zone.width;
 		}
 
-		//!< 파울 판정 (bounceIndex : 바운드 순번, -1 : 첫 낙구)
+		//!< 파울 판정 (bounceIndex : 바운드 순번, -1 : 첫 낙구): 그 낙구 지점이 홈에서 45도 파울 라인 밖이다
 		public bool CheckFoulBall(int bounceIndex)
 		{
-			return gameMgr.gameInfo.isFoul;
+			if (null == gameMgr.ballMgr)
+				return gameMgr.gameInfo.isFoul;
+			Vector3 pos = gameMgr.ballMgr.ballPhysics.GetImpactPosition(bounceIndex < 0 ? 0 : bounceIndex);
+			return pos.z < Mathf.Abs(pos.x);
 		}
 
-		//!< 타구가 나기 전에 수비 예측을 한 번 한다
+		//!< 타구가 나기 전에 수비 예측을 한 번 한다: 타구 궤적을 만들어 파울, 홈런, 인정 2루타를 가리고
+		//   수비가 잡을 선수와 방식을 정한다 (뜬공으로 잡히면 플라이)
 		public void Pre_Calculate_Defense(bool bForce)
 		{
 			if (isPreCalculated && !bForce)
 				return;
 			isPreCalculated = true;
+
+			GameInfo gameInfo = gameMgr.gameInfo;
+			if (!gameInfo.isHit || null == gameMgr.ballMgr)
+				return;
+
+			BallManager ballMgr = gameMgr.ballMgr;
+			ballMgr.MakeHitBall(gameInfo.hitPos, gameInfo.LHValue, gameInfo.LRValue, gameInfo.hitForce, gameInfo.hitSlice, gameInfo.sliceAngle, gameInfo.slicePoint);
+
+			Vector3 impact = ballMgr.ballPhysics.GetImpactPosition(0);
+			impact.y = 0f;
+			gameInfo.impactDistance = impact.magnitude;
+			gameInfo.isFoul = CheckFoulBall(-1);
+
+			int fenceIndex;
+			if (gameInfo.isFoul)
+				gameInfo.hitResult = HitResult.Foul;
+			else if (ballMgr.ballPhysics.IsOverFence(out fenceIndex))
+				gameInfo.hitResult = fenceIndex == 0 ? HitResult.Homerun : HitResult.GroundDouble;
+			else
+				gameInfo.hitResult = HitResult.GroundBall;
+
+			gameMgr.defenseCoreMgr.OnHit();
+			DHitCatchManager hitCatch = gameMgr.defenseCoreMgr.HIT_CATCH_MANAGER;
+			if (gameInfo.hitResult == HitResult.GroundBall && hitCatch.SetupDone && null != hitCatch.CatchPlayer && hitCatch.GetCatchInfo().IsFly)
+				gameInfo.hitResult = HitResult.FlyOut;
 		}
 
-		//!< 수비가 끝나 공수 교대를 해도 되는지
+		//!< 스윙한 공이 배트에 닿는 때 (투구 비율이 스윙 때 비율 + 스윙 모션 시간에 이르면)
+		private void CheckHitContact()
+		{
+			GameInfo gameInfo = gameMgr.gameInfo;
+			if (!gameInfo.isHit || gameMgr.GetGameState() != GameStateType.Throw || null == gameMgr.ballMgr)
+				return;
+			if (gameMgr.ballMgr.pitchRatio >= gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed)
+				gameMgr.OnAnimatorEvent(AnimatorEventType.Hit, batter);
+		}
+
+		//!< 수비가 끝나고 주자들이 베이스에 닿아 공수 교대를 해도 되는지
 		public bool IsEnableTurnEnd()
 		{
-			return null == gameMgr.defenseCoreMgr || gameMgr.defenseCoreMgr.IsEnableTurnEnd();
+			return (null == gameMgr.defenseCoreMgr || gameMgr.defenseCoreMgr.IsEnableTurnEnd()) && gameMgr.runnerAIMgr.gameState.IsTurnEnd();
 		}
 
 		#endregion

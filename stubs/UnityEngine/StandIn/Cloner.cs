@@ -18,7 +18,8 @@ namespace UnityEngine.StandIn
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
 		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD</c> (a public method of the button's own script, else of the prefab's script),
-		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
+		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, <c>/PATH +CLASS</c> for an object it holds (see <see cref="SceneObjects"/>),
+		/// and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
@@ -30,6 +31,7 @@ namespace UnityEngine.StandIn
 				onClickCalls[prefab] = File.ReadAllLines(file);
 				foreach (string line in onClickCalls[prefab])
 					if (line.StartsWith("+")) prefab.AddComponent(FindClass(line.Substring(1).Trim()) ?? throw new InvalidOperationException("prefab " + name + ": no class " + line));
+					else SceneObjects.Make(line, prefab.transform, default);
 			}
 			return prefabs[name] = prefab;
 		}
@@ -39,7 +41,7 @@ namespace UnityEngine.StandIn
 			foreach (string line in lines)
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (word.Length != 2 || word[0].StartsWith("#") || word[1].StartsWith("+")) continue;
+				if (word.Length != 2 || word[0].StartsWith("#") || word[0].StartsWith("/") || word[1].StartsWith("+")) continue;
 				// a button the prefab holds and no serialized field names is made at its path
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
@@ -194,7 +196,7 @@ namespace UnityEngine.StandIn
 				foreach (string line in lines ?? new string[0])
 				{
 					string[] word = line.Trim().Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
-					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+")) continue;
+					if (word.Length == 0 || word[0].StartsWith("#") || word[0].StartsWith("+") || word[0].StartsWith("/")) continue;
 					int open = word[0].IndexOf('[');
 					if (word.Length == 1 && open > 0 && word[0].EndsWith("]")) size[word[0].Substring(0, open)] = int.Parse(word[0].Substring(open + 1, word[0].Length - open - 2));
 					else if (word.Length == 2 && word[1].StartsWith("+"))

@@ -253,6 +253,7 @@ namespace UnityEngine.StandIn
 					SceneManager.active = scene;
 					levelLoadTime = time;
 				}
+				SceneObjects.Load(load.name, scene);
 				Type type = Cloner.FindClass(load.name);
 				GameObject root = new GameObject(load.name);
 				root.scene = scene;
