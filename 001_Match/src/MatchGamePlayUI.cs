@@ -32,13 +32,17 @@ public class MatchGamePlayUI : UIBase, IGameStateUI
 	//------------------------------------------------------------------------
 	#region IGameStateUI
 
+	//-- the guides choose whether they show in the state; this frame shows while one of them does
 	public void OnEnter(GameStateType state)
 	{
+		bool anyActive = false;
 		foreach (IGameStateUI gsUI in gsUIs)
 		{
 			if (null == gsUI) continue;
 			gsUI.OnEnter(state);
+			anyActive |= gsUI.isActive;
 		}
+		SetActive(anyActive);
 	}
 
 	public void OnUpdate(GameStateType state)

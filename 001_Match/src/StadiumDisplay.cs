@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Match;
 
 /// <summary>
-/// 구장 전광판 : 스타디움 오브젝트에 붙는 전광판 (이닝, 점수, 볼/스트라이크/아웃, 타자 이름).
+/// 구장 전광판 : 스타디움 오브젝트에 붙는 전광판 (이닝, 점수, 안타, 볼/스트라이크/아웃, 타자 이름).
 /// The display prefab comes from StadiumData.display.displayPath; it shows the state of the match on every state.
 /// </summary>
 public class StadiumDisplay : UIBase, IGameStateUI
@@ -11,6 +11,8 @@ public class StadiumDisplay : UIBase, IGameStateUI
 	[SerializeField] Text inningText;			//!< inning and top/bottom
 	[SerializeField] Text awayScoreText;
 	[SerializeField] Text homeScoreText;
+	[SerializeField] Text awayHitsText;			//!< the H column of the board
+	[SerializeField] Text homeHitsText;
 	[SerializeField] Text ballCountText;
 	[SerializeField] Text strikeCountText;
 	[SerializeField] Text outCountText;
@@ -26,6 +28,8 @@ public class StadiumDisplay : UIBase, IGameStateUI
 		SetText(inningText, string.Format("{0}{1}", info.inning, info.inningType == InningType.Top ? "▲" : "▼"));
 		SetText(awayScoreText, info.awayScore.ToString());
 		SetText(homeScoreText, info.homeScore.ToString());
+		SetText(awayHitsText, info.gameScore.awayRecord.hits.ToString());
+		SetText(homeHitsText, info.gameScore.homeRecord.hits.ToString());
 		SetText(ballCountText, info.ballCount.ToString());
 		SetText(strikeCountText, info.strikeCount.ToString());
 		SetText(outCountText, info.outCount.ToString());
@@ -46,6 +50,7 @@ public class StadiumDisplay : UIBase, IGameStateUI
 
 	public void OnEnter(GameStateType state)
 	{
+		SetActive(true);		// the board is on all through the match
 		Refresh();
 	}
 

@@ -19,12 +19,18 @@ namespace Match
 			gameMgr = gm;
 		}
 
-		//-- Desc : a simulated match has no umpires on the field
+		//-- Desc : a simulated match has no umpires on the field; a played one has them made in the load, after the models and animators
 		public bool Initialize(bool simulator)
 		{
 			judges.Clear();
 			if (simulator) return true;
 
+			RescLoader.ADD(RescType.Judge, CreateJudges);
+			return true;
+		}
+
+		private bool CreateJudges()
+		{
 			foreach (E_PLAYER_POSITION role in roles)
 			{
 				Judge judge = new Judge(gameMgr);
@@ -78,15 +84,15 @@ namespace Match
 			}
 		}
 
-		//-- Desc : the umpire's object: an animator with the umpire controller and the Root_Dummy bone Judge looks for
+		//-- Desc : the umpire's object: the home plate umpire's model or a base umpire's, with the umpire animator
 		private GameObject CreateObject(E_PLAYER_POSITION role)
 		{
-			GameObject go = new GameObject(role.ToString());
-			Animator animator = go.AddComponent<Animator>();
-			if (gameMgr.resourceCacheMgr != null)
-				animator.runtimeAnimatorController = gameMgr.resourceCacheMgr.FindSrcAnimator(role, false) as RuntimeAnimatorController;
-			GameObject root = new GameObject("Root_Dummy");
-			root.transform.SetParent(go.transform);
+			GameObject go = Object.Instantiate(gameMgr.resourceCacheMgr.FindSrcModel(role == E_PLAYER_POSITION.ePP_JUDGE_H ? res_model.judge_ch : res_model.judge)) as GameObject;
+			go.name = role.ToString();
+			Animator animator = go.GetComponent<Animator>();
+			if (null == animator)
+				animator = go.AddComponent<Animator>();
+			animator.runtimeAnimatorController = gameMgr.resourceCacheMgr.FindSrcAnimator(role, false) as RuntimeAnimatorController;
 			return go;
 		}
 	}

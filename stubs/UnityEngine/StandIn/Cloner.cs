@@ -55,12 +55,17 @@ namespace UnityEngine.StandIn
 			}
 		}
 
+		static readonly Dictionary<string, Type> classes = new Dictionary<string, Type>();
+
 		public static Type FindClass(string name)
 		{
-			return AppDomain.CurrentDomain.GetAssemblies()
+			if (classes.TryGetValue(name, out Type found)) return found;
+			found = AppDomain.CurrentDomain.GetAssemblies()
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
 				.Where(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
 				.OrderBy(t => t.Namespace == null ? 0 : 1).FirstOrDefault();
+			if (found != null) classes[name] = found;
+			return found;
 		}
 
 		internal static ScriptableObject Asset(Type type, string file, string name)

@@ -35,6 +35,11 @@ namespace UnityEngine.StandIn
 		static readonly List<Object> pendingDestroy = new List<Object>();
 		static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> pendingLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+		static readonly Dictionary<MethodInfo, Func<object, object, object>> invokers = new Dictionary<MethodInfo, Func<object, object, object>>();
+		// the behaviours are listed again only when objects or components come or go
+		static int version;
+		static int behavioursVersion = -1;
+		static MonoBehaviour[] behaviours;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f, levelLoadTime;
@@ -54,7 +59,7 @@ namespace UnityEngine.StandIn
 			SceneManager.active = new Scene("");
 		}
 
-		internal static void Register(GameObject go) { objects.Add(go); }
+		internal static void Register(GameObject go) { objects.Add(go); version++; }
 		internal static IEnumerable<GameObject> Live() { return objects.Where(o => !o.destroyed && !o.asset).ToArray(); }
 		public static IEnumerable<GameObject> Roots() { return Live().Where(o => o.transform.parent == null); }
 
@@ -130,7 +135,15 @@ namespace UnityEngine.StandIn
 		}
 
 		static bool Alive(MonoBehaviour mb) { return !mb.destroyed && mb.isActiveAndEnabled; }
-		static MonoBehaviour[] Behaviours() { return Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => !m.destroyed).ToArray(); }
+		static MonoBehaviour[] Behaviours()
+		{
+			if (behavioursVersion != version)
+			{
+				behaviours = Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => !m.destroyed).ToArray();
+				behavioursVersion = version;
+			}
+			return behaviours;
+		}
 
 		static void RunInvokes(MonoBehaviour mb)
 		{
@@ -145,6 +158,7 @@ namespace UnityEngine.StandIn
 		//---------------------------------------------------------------- lifecycle
 		internal static void Added(Component c)
 		{
+			version++;
 			if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy) Notify(mb);
 		}
 
@@ -180,6 +194,7 @@ namespace UnityEngine.StandIn
 		internal static void DestroyNow(Object obj)
 		{
 			if (ReferenceEquals(obj, null) || obj.destroyed) return;
+			version++;
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
@@ -214,13 +229,28 @@ namespace UnityEngine.StandIn
 		{
 			MethodInfo m = Find(target.GetType(), name, arg == null ? 0 : 1) ?? (arg == null ? Find(target.GetType(), name, 1) : null);
 			if (m == null) return null;
-			try { return m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-			catch (TargetInvocationException e)
+			try { return Invoker(m)(target, arg); }
+			catch (Exception e)
 			{
-				exceptions.Add(e.InnerException);
-				Debug.LogException(e.InnerException);
+				exceptions.Add(e);
+				Debug.LogException(e);
 				return null;
 			}
+		}
+
+		// a compiled call of the method (reflection's Invoke is slow for the calls made each frame)
+		static Func<object, object, object> Invoker(MethodInfo m)
+		{
+			if (invokers.TryGetValue(m, out Func<object, object, object> f)) return f;
+			var target = System.Linq.Expressions.Expression.Parameter(typeof(object));
+			var arg = System.Linq.Expressions.Expression.Parameter(typeof(object));
+			ParameterInfo[] ps = m.GetParameters();
+			var call = System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Convert(target, m.DeclaringType), m,
+				ps.Select(p => (System.Linq.Expressions.Expression)System.Linq.Expressions.Expression.Convert(arg, p.ParameterType)));
+			System.Linq.Expressions.Expression body = m.ReturnType == typeof(void)
+				? System.Linq.Expressions.Expression.Block(call, System.Linq.Expressions.Expression.Constant(null))
+				: (System.Linq.Expressions.Expression)System.Linq.Expressions.Expression.Convert(call, typeof(object));
+			return invokers[m] = System.Linq.Expressions.Expression.Lambda<Func<object, object, object>>(body, target, arg).Compile();
 		}
 
 		static MethodInfo Find(Type type, string name, int args)
