@@ -27,7 +27,13 @@ namespace UnityEngine
 			}
 		}
 
-		static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
+		static void Set(string key, object value)
+		{
+			JsonElement element = JsonSerializer.SerializeToElement(value);
+			if (Values.TryGetValue(key, out JsonElement old) && old.GetRawText() == element.GetRawText()) return;		// unchanged: nothing to write
+			Values[key] = element;
+			Save();
+		}
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
 		public static void SetInt(string key, int value) { Set(key, value); }

@@ -80,8 +80,8 @@ namespace UnityEngine
 				Animation a = live[i];
 				if (a.destroyed) { live.RemoveAt(i); continue; }
 				if (a.gameObject == null || !a.isActiveAndEnabled) continue;
-				foreach (AnimationState s in a.states.ToArray())
-					if (s.playing) a.Advance(s, dt);
+				for (int k = 0; k < a.states.Count; k++)
+					if (a.states[k].playing) a.Advance(a.states[k], dt);
 			}
 		}
 

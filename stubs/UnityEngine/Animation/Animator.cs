@@ -115,11 +115,12 @@ namespace UnityEngine
 
 		void Callback(State s, Action<StateMachineBehaviour, AnimatorStateInfo> call, int layer)
 		{
+			if (behaviours.Count == 0) return;
 			AnimatorStateInfo info = Info(s);
-			foreach ((string machine, StateMachineBehaviour behaviour) b in behaviours.ToArray())
-				if (AnimatorController.InMachine(s.path, b.machine))
+			for (int i = 0; i < behaviours.Count; i++)
+				if (AnimatorController.InMachine(s.path, behaviours[i].machine))
 				{
-					try { call(b.behaviour, info); }
+					try { call(behaviours[i].behaviour, info); }
 					catch (Exception e) { Host.exceptions.Add(e); Debug.LogException(e); }
 				}
 		}

@@ -56,6 +56,7 @@ namespace UnityEngine.StandIn
 		}
 
 		static readonly Dictionary<string, Type> classes = new Dictionary<string, Type>();
+		static Cloner() { AppDomain.CurrentDomain.AssemblyLoad += (s, e) => classes.Clear(); }
 
 		public static Type FindClass(string name)
 		{
@@ -64,8 +65,7 @@ namespace UnityEngine.StandIn
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
 				.Where(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
 				.OrderBy(t => t.Namespace == null ? 0 : 1).FirstOrDefault();
-			if (found != null) classes[name] = found;
-			return found;
+			return classes[name] = found;
 		}
 
 		internal static ScriptableObject Asset(Type type, string file, string name)

@@ -106,12 +106,12 @@ namespace UnityEngine.StandIn
 			foreach (MonoBehaviour mb in all)
 			{
 				if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
-				RunInvokes(mb);
-				foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.Update);
+				if (mb.invocations.Count > 0) RunInvokes(mb);
+				if (mb.coroutines.Count > 0) foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.Update);
 			}
 			foreach (MonoBehaviour mb in all) if (mb.started && Alive(mb)) Call(mb, "LateUpdate", null);
 			foreach (MonoBehaviour mb in Behaviours())
-				if (!mb.destroyed && mb.gameObject.activeInHierarchy)
+				if (!mb.destroyed && mb.coroutines.Count > 0 && mb.gameObject.activeInHierarchy)
 					foreach (Coroutine co in mb.coroutines.ToArray()) co.Step(Phase.EndOfFrame);
 
 			foreach ((Object obj, float at) d in delayedDestroy.ToArray())
