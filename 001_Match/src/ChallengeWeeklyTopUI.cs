@@ -15,7 +15,7 @@ public class ChallengeWeeklyTopUI : UIBase
     [SerializeField] private Lorrotix.UI.UILabel label_WeeklyExpire = null;
     #endregion
 
-    ExpireTimer weeklyTimer = null;
+    ExpireTimer weeklyTimer;
     bool isWeeklyExpire;
     public Action onWeeklyExpire;
 
@@ -101,6 +101,7 @@ public class ChallengeWeeklyTopUI : UIBase
     }
     public void OnClickFormerRanker()
     {
+        GProtocol.OnSend_R_CHALLENGE_FORMER_RANKER(weeklyMgr.scheduleID);
     }
     public void OnClickAccAchieve()
     {

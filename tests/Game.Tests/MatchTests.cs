@@ -22,6 +22,7 @@ public class MatchTests : IClassFixture<MatchTests.PlayedMatch>
 			Host.Reset();
 			Application.LogCallback onLog = (message, stack, type) => { if (message.StartsWith("[CRASH]")) crashes.Add(message); };
 			Application.logMessageReceived += onLog;
+			GameData.OnMatchMode(null, GameMode.None);		// no mode gave a match (an earlier test's may be left): the scene's test data
 			Random.InitState(4);
 			GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);		// the user's triple speed: a third of the frames
 			Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));		// as the start creates it
@@ -64,7 +65,7 @@ public class MatchTests : IClassFixture<MatchTests.PlayedMatch>
 	public void AWatchedMatchPlaysToGameEndAndItsScoreIsTheRunsTheGameRecorded()
 	{
 		GameManager gm = match.gameMgr;
-		Assert.Empty(match.crashes);
+		Assert.True(match.crashes.Count == 0, string.Join("\n", match.crashes));
 		Assert.Equal(GameStateType.GameExit, gm.GetGameState());
 		Assert.True(gm.gameInfo.inning >= 9 && gm.gameInfo.awayScore != gm.gameInfo.homeScore || gm.gameInfo.inning >= 12);
 
