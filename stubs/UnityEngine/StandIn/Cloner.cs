@@ -225,8 +225,9 @@ namespace UnityEngine.StandIn
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
 		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
-		/// also carries CLASS (its fields filled alike; a PATH that no field names is a child made there, carrying CLASS), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas),
-		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type), <c>FIELD = null</c> one the prefab leaves empty.</summary>
+		/// also carries CLASS (its fields filled alike; a PATH that no field names is a child made there, carrying CLASS), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas;
+		/// a number or enum field of an array's elements: one each, in turn),
+		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type; OTHER/N the Nth element of an array), <c>FIELD = null</c> one the prefab leaves empty.</summary>
 		class Shape
 		{
 			public readonly Dictionary<string, int> size = new Dictionary<string, int>();
@@ -234,6 +235,16 @@ namespace UnityEngine.StandIn
 			public readonly Dictionary<string, string> values = new Dictionary<string, string>();
 			public readonly List<(object, FieldInfo, string)> links = new List<(object, FieldInfo, string)>();
 			public readonly HashSet<string> used = new HashSet<string>();	// the extra keys that named a field
+			readonly Dictionary<string, int> taken = new Dictionary<string, int>();
+
+			// A,B,C for a field of an array's elements: each element takes the next value
+			public string Next(string key, string text)
+			{
+				string[] parts = text.Split(',');
+				taken.TryGetValue(key, out int n);
+				taken[key] = n + 1;
+				return parts[n % parts.Length];
+			}
 
 			public Shape(string[] lines)
 			{
@@ -269,7 +280,7 @@ namespace UnityEngine.StandIn
 				{
 					if (text == "null") f.SetValue(target, null);
 					else if (typeof(Object).IsAssignableFrom(type)) shape.links.Add((target, f, text));
-					else f.SetValue(target, Parse(text, type, element, isList));
+					else f.SetValue(target, Parse(element == null && type != typeof(string) ? shape.Next(key, text) : text, type, element, isList));
 					continue;
 				}
 				if (f.GetValue(target) != null && !(shape.size.ContainsKey(key) && f.GetValue(target) is IList current && current.Count == 0)) continue;
@@ -315,7 +326,8 @@ namespace UnityEngine.StandIn
 			foreach (string name in path.Split('/'))
 			{
 				IEnumerable<object> owners = at is GameObject go ? go.components.Cast<object>() : new[] { at };
-				at = owners.Select(o => Fields(o.GetType(), false).FirstOrDefault(f => f.Name == name)?.GetValue(o)).FirstOrDefault(v => v != null)
+				at = (at is IList list && int.TryParse(name, out int index) ? list[index] : null)
+					?? owners.Select(o => Fields(o.GetType(), false).FirstOrDefault(f => f.Name == name)?.GetValue(o)).FirstOrDefault(v => v != null)
 					?? throw new InvalidOperationException("prefab " + clone.name + ": no field " + path);
 			}
 			GameObject held = at is GameObject g ? g : ((Component)at).gameObject;
