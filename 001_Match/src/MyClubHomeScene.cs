@@ -22,6 +22,7 @@ public class MyClubHomeScene : MyClubSubScene
 			subSceneUI.onClickVersus = () => scene.ChangeSubScene(MyClubScene.Type.VS_Home);
 			subSceneUI.onClickSeason = () => scene.ChangeSubScene(MyClubScene.Type.Season);
 			subSceneUI.onClickLineup = OnClickLineup;
+			subSceneUI.onClickAuction = () => scene.ChangeSubScene(MyClubScene.Type.Auction);
 			subSceneUI.Apply(myClubMgr);
 		}
 

@@ -18,6 +18,7 @@ public class MyClubHomeUI : UIBase
 	public Action onClickVersus;
 	public Action onClickSeason;
 	public Action onClickLineup;
+	public Action onClickAuction;
 
 	public void Apply(MyClubManager myClubMgr)
 	{
@@ -68,5 +69,13 @@ public class MyClubHomeUI : UIBase
 	public void OnClickLineup()
 	{
 		if (null != onClickLineup) onClickLineup();
+	}
+
+	/// <summary>
+	/// (버튼) 경매장.
+	/// </summary>
+	public void OnClickAuction()
+	{
+		if (null != onClickAuction) onClickAuction();
 	}
 }

@@ -20,6 +20,7 @@ public class MyClubScene : MonoBehaviour, IScene
 		Home,			//!< 마이클럽 홈
 		Create,			//!< 클럽 만들기
 		Load,			//!< 클럽 / 시즌 정보 받기
+		Auction,		//!< 경매장 (영입)
 	}
 
 	#region property

@@ -34,6 +34,9 @@ public class MyClubSceneManager : TSceneManager<MyClubScene.Type>
 		// 시즌
 		Add(MyClubScene.Type.Season,		new MyClubSeasonScene(scene, MyClubScene.Type.Season, false, true));
 		Add(MyClubScene.Type.Season_Game,	new MyClubSeasonScene(scene, MyClubScene.Type.Season_Game, false, false));
+
+		// 경매장
+		Add(MyClubScene.Type.Auction,		new MyClubAuctionRecruitScene(scene, MyClubScene.Type.Auction, false, true));
 		return true;
 	}
 

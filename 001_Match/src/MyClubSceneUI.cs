@@ -9,6 +9,7 @@ public class MyClubSceneUI : UIManager
 		CreateUI,
 		VersusUI,
 		SeasonUI,
+		AuctionRecruitUI,
 		Max,
 	}
 

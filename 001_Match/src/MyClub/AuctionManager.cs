@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MyClub
 {
@@ -94,6 +95,7 @@ namespace MyClub
 		public Interest		interest	{ get; private set; }
 		public GoodsList	regist		{ get; private set; }		//!< cards this club listed
 		public GoodsList	bid			{ get; private set; }		//!< cards this club bid on
+		public int			remainRegistCount;						//!< cards the club may still list
 
 		public AuctionManager()
 		{
@@ -101,6 +103,24 @@ namespace MyClub
 			interest	= new Interest();
 			regist		= new GoodsList();
 			bid			= new GoodsList();
+		}
+
+		//-- a bid was placed: the goods on the pages show its price as the highest bid
+		public void ApplyBid(long tradeNo, long price)
+		{
+			foreach (AuctionGoods goods in recruit.goods.FindAll(g => g.tradeNo == tradeNo).Concat(interest.goods.FindAll(g => g.tradeNo == tradeNo)))
+			{
+				goods.highPrice		= price;
+				goods.bidCount		+= 1;
+				goods.isRegistBid	= true;
+			}
+		}
+
+		//-- a sale closed (bought out): it leaves the pages
+		public void RemoveGoods(long tradeNo)
+		{
+			recruit.RemoveGoods(tradeNo);
+			interest.RemoveGoods(tradeNo);
 		}
 	}
 }

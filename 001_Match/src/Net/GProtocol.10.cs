@@ -372,8 +372,8 @@ namespace Net
         }
 
         /// <summary>
-        /// Applies a placed bid by refreshing the remaining and maximum bid counts and the gold
-        /// balance. It hands back the card's template id, or 0 on failure.
+        /// Applies a placed bid by refreshing the goods' highest bid, the remaining and maximum bid
+        /// counts and the gold balance. It hands back the card's template id, or 0 on failure.
         /// </summary>
         public static Result OnRecv_A_AUCTION_BID(PacketRead reader,
                                                   out int cardTID)
@@ -386,10 +386,10 @@ namespace Net
             Result result = new Result(reader);
             if (result.isOK == true)
             {
-                // tradeNo and price are read only to advance the reader to the bid counts that
-                // follow.
+                // The goods on the pages take the bid's price as their highest bid.
                 long tradeNo = reader.ReadInt64();
                 long price = reader.ReadInt64();
+                myClubMgr.auctionMgr.ApplyBid(tradeNo, price);
                 myClubMgr.auctionMgr.recruit.remainBicCount = reader.ReadByte();
                 myClubMgr.auctionMgr.recruit.maxBidCount = reader.ReadByte();
                 cardTID = reader.ReadInt32();
@@ -421,8 +421,9 @@ namespace Net
         }
 
         /// <summary>
-        /// Applies an instant purchase. Gold, cash and mileage are all replaced with the values in
-        /// the reply, and cardTID tells the caller which card was bought; it is 0 on failure.
+        /// Applies an instant purchase. The goods leave the pages, gold, cash and mileage are all
+        /// replaced with the values in the reply, and cardTID tells the caller which card was
+        /// bought; it is 0 on failure.
         /// </summary>
         public static Result OnRecv_A_AUCTION_BUYOUT(PacketRead reader,
                                                      out int cardTID)
@@ -436,6 +437,7 @@ namespace Net
             if (result.isOK == true)
             {
                 long tradeNo = reader.ReadInt64();
+                myClubMgr.auctionMgr.RemoveGoods(tradeNo);
                 cardTID = reader.ReadInt32();
                 // The wire widths differ field by field: cardUid is 64-bit, while eventTid,
                 // rewardPrice and commissionPrice are 32-bit ints widened into longs. The read
@@ -717,7 +719,7 @@ namespace Net
 
         /// <summary>
         /// Handles a pushed sold-fail notice. Unlike the answer handlers, it neither unlocks a
-        /// protocol nor hides the waiting UI, and it reads nothing past the result.
+        /// protocol nor hides the waiting UI, and it reads nothing past the result, which it shows.
         /// </summary>
         public static Result OnRecv_E_AUCTION_SOLD_FAIL(PacketRead reader)
         {
@@ -725,15 +727,15 @@ namespace Net
 
             if (result.isOK == true)
             {
-
+                MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
             }
 
             return result;
         }
 
         /// <summary>
-        /// Handles a pushed bid-success notice in the same way: only the result is read, and no
-        /// lock or UI state changes.
+        /// Handles a pushed bid-success notice in the same way: only the result is read and shown,
+        /// and no lock changes.
         /// </summary>
         public static Result OnRecv_E_AUCTION_BID_SUCCESSFUL(PacketRead reader)
         {
@@ -741,14 +743,14 @@ namespace Net
 
             if (result.isOK == true)
             {
-
+                MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
             }
 
             return result;
         }
 
         /// <summary>
-        /// Handles a pushed bid-fail notice: only the result is read.
+        /// Handles a pushed bid-fail notice: only the result is read and shown.
         /// </summary>
         public static Result OnRecv_E_AUCTION_BID_FAIL(PacketRead reader)
         {
@@ -756,7 +758,7 @@ namespace Net
 
             if (result.isOK == true)
             {
-
+                MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
             }
 
             return result;

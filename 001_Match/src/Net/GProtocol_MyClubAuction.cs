@@ -62,6 +62,7 @@ namespace Net
 			if (result.isOK)
 			{
 				int remainCount = reader.ReadInt32();
+				myClubMgr.auctionMgr.remainRegistCount = remainCount;
 
 #if UNITY_EDITOR
 				UnityEngine.Debug.Log("OnRecv_A_AUCTION_REGIST_COUNT remainCount:" + remainCount);
