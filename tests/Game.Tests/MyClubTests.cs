@@ -12,7 +12,7 @@ using GameServer = StandIn::GameServerStandIn.GameServer;
 
 // My Club (J11) with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies): the club's
 // creation, a season match to the game's end path and back, the versus queue to the match server (a second instance)
-public class MyClubTests : IDisposable
+public partial class MyClubTests : IDisposable
 {
 	readonly string replies = Path.Combine(Path.GetTempPath(), "myclub-tests-" + Guid.NewGuid().ToString("N"));
 	GameServer server, matchServer;
