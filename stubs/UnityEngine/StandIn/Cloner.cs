@@ -18,7 +18,8 @@ namespace UnityEngine.StandIn
 
 		/// <summary>A prefab path loads a placeholder GameObject named after the file, carrying the MonoBehaviour class of that name when one exists.
 		/// A <c>.prefab</c> file at that path holds the prefab's persistent onClick calls, one a line: <c>BUTTON_PATH METHOD [ARG]</c> (a public method of the button's own script, else of the nearest parent's, up to the prefab's, with the argument the line gives; a bool method is a toggle's value-changed call, and at an input field, its value-changed call),
-		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
+		/// <c>+CLASS</c> for another MonoBehaviour the prefab's root carries, <c>/PATH +CLASS</c> for an object it holds (see <see cref="SceneObjects"/>),
+		/// and the shape of its serialized fields (see <see cref="Shape"/>).</summary>
 		internal static GameObject Prefab(string name, string file = null)
 		{
 			if (prefabs.TryGetValue(name, out GameObject prefab) && !prefab.destroyed) return prefab;
@@ -30,6 +31,7 @@ namespace UnityEngine.StandIn
 				onClickCalls[prefab] = File.ReadAllLines(file);
 				foreach (string line in onClickCalls[prefab])
 					if (line.StartsWith("+")) prefab.AddComponent(FindClass(line.Substring(1).Trim()) ?? throw new InvalidOperationException("prefab " + name + ": no class " + line));
+					else SceneObjects.Make(line, prefab.transform, default);
 			}
 			return prefabs[name] = prefab;
 		}
@@ -39,7 +41,7 @@ namespace UnityEngine.StandIn
 			foreach (string line in lines)
 			{
 				string[] word = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (word.Length < 2 || word.Length > 3 || word[0].StartsWith("#") || word[1].StartsWith("+") || word[1].StartsWith("=")) continue;
+				if (word.Length < 2 || word.Length > 3 || word[0].StartsWith("#") || word[0].StartsWith("/") || word[1].StartsWith("+") || word[1].StartsWith("=")) continue;
 				// a button the prefab holds and no serialized field names is made at its path
 				Transform target = clone.transform;
 				foreach (string part in word[0].Split('/'))
@@ -80,12 +82,17 @@ namespace UnityEngine.StandIn
 			else ((UI.Button)selectable).onClick.AddListener(() => call(arg));
 		}
 
+		static readonly Dictionary<string, Type> classes = new Dictionary<string, Type>();
+		static Cloner() { AppDomain.CurrentDomain.AssemblyLoad += (s, e) => classes.Clear(); }
+
 		public static Type FindClass(string name)
 		{
-			return AppDomain.CurrentDomain.GetAssemblies()
+			if (classes.TryGetValue(name, out Type found)) return found;
+			found = AppDomain.CurrentDomain.GetAssemblies()
 				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
 				.Where(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
 				.OrderBy(t => t.Namespace == null ? 0 : 1).FirstOrDefault();
+			return classes[name] = found;
 		}
 
 		internal static ScriptableObject Asset(Type type, string file, string name)
