@@ -25,6 +25,7 @@ public class MyClubHomeScene : MyClubSubScene
 			subSceneUI.onClickSeason = () => scene.ChangeSubScene(MyClubScene.Type.Season);
 			subSceneUI.onClickLineup = OnClickLineup;
 			subSceneUI.onClickTeam = OnClickTeam;
+			subSceneUI.onClickAuction = () => scene.ChangeSubScene(MyClubScene.Type.Auction);
 			subSceneUI.Apply(myClubMgr);
 		}
 

@@ -19,6 +19,7 @@ public class MyClubHomeUI : UIBase
 	public Action onClickSeason;
 	public Action onClickLineup;
 	public Action onClickTeam;
+	public Action onClickAuction;
 
 	public void Apply(MyClubManager myClubMgr)
 	{
@@ -81,4 +82,12 @@ public class MyClubHomeUI : UIBase
 
 	public void OnClickTeamInfo()	{ TeamInfoUI.Open(); }
 	public void OnClickCards()		{ SmallCardListBoxUI.Open(); }
+
+	/// <summary>
+	/// (버튼) 경매장.
+	/// </summary>
+	public void OnClickAuction()
+	{
+		if (null != onClickAuction) onClickAuction();
+	}
 }
