@@ -152,6 +152,7 @@ namespace Match
 			isWithDH = setInfo.isWithDH;
 			isAllStar = setInfo.isAllStar;
 			isTieBreaking = setInfo.isTieBreaking;
+			isPlacementMatch = setInfo.isPlacementMatch;
 			playStyle = setInfo.playStyle;
 
 			gameScore.Reset(startInning, inningLimit);

@@ -72,6 +72,7 @@ namespace Match
 		{
 			GameInfo info = gameMgr.gameInfo;
 			if (info.IsGameEnd()) return SimulationTurnResult._GAME_END;
+			if (info.outCount >= 3) return ChangeInning();		// the field's at-bat ended the half
 
 			Team attack = gameMgr.attackTeam;
 			Team defense = gameMgr.defenseTeam;
@@ -103,14 +104,17 @@ namespace Match
 			info.SetStrikeCount(0);
 
 			if (info.IsGameEnd()) return SimulationTurnResult._GAME_END;
-			if (info.outCount >= 3)
-			{
-				info.ChangeInning();
-				gameMgr.ChangeInning(info.inningType, true);
-				ClearBases();
-				return SimulationTurnResult._INNING_CHANGE;
-			}
+			if (info.outCount >= 3) return ChangeInning();
 			return SimulationTurnResult._NEXT_BATTER;
+		}
+
+		private SimulationTurnResult ChangeInning()
+		{
+			GameInfo info = gameMgr.gameInfo;
+			info.ChangeInning();
+			gameMgr.ChangeInning(info.inningType, true);
+			ClearBases();
+			return SimulationTurnResult._INNING_CHANGE;
 		}
 
 		//-- Desc : the at-bat the last turn left for the field (null when the last turn was not a highlight)

@@ -1,7 +1,8 @@
 namespace Match
 {
-	//-- Desc : the simulator of a highlight match: the big moments (home runs, hits with runners in scoring position,
-	//          strike-outs that leave them there) are handed to the field, the rest is simulated
+	//-- Desc : the simulator of a highlight match: the big moments (home runs, and with two out and runners in scoring
+	//          position the hits that bring them home or the strike-outs that leave them there) are handed to the field,
+	//          the rest is simulated (its runs too)
 	public class MatchSimulatorHighlight : MatchSimulator
 	{
 		private bool playedOnField;		//!< the last turn was played on the field
@@ -28,8 +29,6 @@ namespace Match
 				case GameSituationType.HIT:
 				case GameSituationType.HIT_2B:
 				case GameSituationType.HIT_3B:
-				case GameSituationType.SF:
-					return scoringPosition;
 				case GameSituationType.SO:
 					return scoringPosition && gameMgr.gameInfo.outCount == 2;
 			}

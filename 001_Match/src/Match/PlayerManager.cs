@@ -89,10 +89,15 @@ namespace Match
 			player.model.SetPosition(MatchUtility.GetDefaultPosition(player.playerRole, player.isLeftHand), true);
 		}
 
-		//!< 이닝이 바뀌면 역할을 비운다 (공수 교대 후 Create* 로 다시 앉힌다)
+		//!< 이닝이 바뀌면 역할을 비운다 (공수 교대 후 Create* 로 다시 앉힌다); 주자는 남는다: 경기의 공수 교대는 ClearRunner 로 비우고,
+		//   하이라이트는 시뮬레이션이 맞춘 주자를 공수 교대 뒤에 그대로 쓴다 (SingleHighlightModule.OnExitChangeInning)
 		public void SetInning()
 		{
-			dicPlayer.Clear();
+			foreach (E_PLAYER_POSITION role in new List<E_PLAYER_POSITION>(dicPlayer.Keys))
+			{
+				if (!GameUtil.IsRunner(role))
+					dicPlayer.Remove(role);
+			}
 			isPreCalculated = false;
 		}
 
@@ -189,9 +194,22 @@ namespace Match
 			GameInfo gameInfo = gameMgr.gameInfo;
 			gameInfo.isSwing = true;
 			isPreCalculated = false;
-			gameInfo.isHit = !gameInfo.isHitByPitch && aiPlayerFunc.CheckBoxInside(gameInfo.pitchPos, hitIndicatorPos) && !aiPlayerFunc.CalcAIContactMiss();
+			// 하이라이트가 정한 타구 (gameForce): 헛스윙이면 못 맞추고, 강제 타구면 맞추고 그 각도와 힘으로 친다
+			GameForceSystem.HitForce force = gameMgr.gameForce.isActive ? gameMgr.gameForce.hitForce : null;
+			bool forceHit = null != force && force.isForceHit && !force.isHitMiss;
+			gameInfo.isHit = !gameInfo.isHitByPitch && (null == force || !force.isHitMiss)
+				&& (forceHit || aiPlayerFunc.CheckBoxInside(gameInfo.pitchPos, hitIndicatorPos) && !aiPlayerFunc.CalcAIContactMiss());
 			if (gameInfo.isHit)
 				CalcHitBall(hitIndicatorPos);
+			if (gameInfo.isHit && forceHit && 0f < force.hitForce)
+			{
+				gameInfo.hitPos = force.hitPosition;
+				gameInfo.LHValue = force.LHValue;
+				gameInfo.LRValue = force.LRValue;
+				gameInfo.hitForce = force.hitForce;
+				gameInfo.sliceAngle = 0f;
+				gameInfo.hitSlice = false;
+			}
 		}
 
 		//!< 타구: 공이 배트에 닿는 지점(스윙 모션 시간 뒤의 투구 위치)과 그때의 타이밍(-1 당김 ~ 1 밀어침),

@@ -18,6 +18,7 @@ namespace Match
 		public bool isWithDH;						//!< designated hitter
 		public bool isAllStar;
 		public bool isTieBreaking;
+		public bool isPlacementMatch;				//!< my club placement match (against the computer, nothing reported in the game)
 
 		public void Reset()
 		{
@@ -36,6 +37,7 @@ namespace Match
 			isWithDH = false;
 			isAllStar = false;
 			isTieBreaking = false;
+			isPlacementMatch = false;
 		}
 	}
 }

@@ -127,6 +127,7 @@ namespace Match
 			info.isWithDH = isWithDH;
 			info.isAllStar = isAllStar;
 			info.isTieBreaking = isTieBreaking;
+			info.isPlacementMatch = isPlacementMatch;
 
 			bool away = ApplyTeam(dataMgr.teamMgr, awayTeamData, FieldType.Away);
 			bool home = ApplyTeam(dataMgr.teamMgr, homeTeamData, FieldType.Home);
