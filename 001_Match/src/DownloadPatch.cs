@@ -1,7 +1,7 @@
 /*
  * Downloads the bundles of the phase the downloader names (downloader.patchPhase) that are neither
  * cached nor loaded yet. It first asks to agree to the download size (onDownLoadAgreementPopup with
- * the size as text, onOK starting the download), then keeps three requests running, reports the
+ * the size as text, onOK starting the download; once agreed, later phases do not ask again), then keeps three requests running, reports the
  * bytes downloaded against the bytes to download each frame, caches and loads each bundle into
  * AssetManager, and calls onFinish once every request has completed. With nothing to download it
  * calls onFinish at once, without asking. A failed bundle is logged and left out: its assets then
@@ -23,6 +23,7 @@ public class DownloadPatch : AssetBundlePatchState
 	private int currIndex;
 	private ulong totalSize;
 	private ulong completeSize;
+	private bool agreed;
 
 	public DownloadPatch(AssetDownloader downloader, Action onFinish, Action<Action, string> onDownLoadAgreementPopup, Action<ulong, ulong> onDownLoading)
 	{
@@ -61,7 +62,8 @@ public class DownloadPatch : AssetBundlePatchState
 		string dataSize = CachingUtility.GetDataSize(totalSize);
 		Debug.LogFormat("[PATCH] {0}: {1} bundle(s), {2} to download", downloader.patchPhase, downList.Count, dataSize);
 
-		if (onDownLoadAgreementPopup != null)
+		// the size is agreed to once: the phases after it (the base bundles while the tutorial plays) download on
+		if (onDownLoadAgreementPopup != null && !agreed)
 			onDownLoadAgreementPopup(OnAgree, dataSize);
 		else
 			OnAgree();
@@ -73,6 +75,7 @@ public class DownloadPatch : AssetBundlePatchState
 
 	private void OnAgree()
 	{
+		agreed = true;
 		downloader.StartCoroutine(DownloadAsset());
 	}
 

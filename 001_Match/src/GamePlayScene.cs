@@ -201,6 +201,7 @@ public class GamePlayScene : MonoBehaviour, IScene
         Match.Instance.AttachDelegate("OnPlayerChange", OnPlayerChange);
         Match.Instance.AttachDelegate("OnGameEnd", OnGameEnd);
         Match.Instance.AttachDelegate("OnGameExit", OnGameExit);
+        Match.Instance.AttachDelegate("OnGamePause", OnGameExit);     // the back key of a local game: no pause menu here, the exit question
     }
     //-----------------------------------------------------------------
 

@@ -136,4 +136,53 @@ public class PatchTests : IDisposable
 		Assert.Equal(new[] { "/bundles/sound", "/bundles/tbl", "/bundles/ui_in_common" }, Downloaded().OrderBy(p => p));	// the whole list, as AssetBundle_FTP fetches it
 		Assert.DoesNotContain(requests, l => l.Contains("refused"));
 	}
+
+	//-- the login's patch question (MessageBoxUI) that shows text, answered
+	static void Answer(string text, bool ok)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!(MessageBoxUI.main != null && MessageBoxUI.main.gameObject.activeInHierarchy && MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text.Contains(text))) && clock.Elapsed.TotalSeconds < 10)
+			Host.RunFor(0.02f);
+		if (ok) MessageBoxUI.main.OnOk(); else MessageBoxUI.main.OnCancel();
+		Host.RunFrames(2);
+	}
+
+	[Fact]
+	public void TheTutorialOfThePatchQuestionPlaysOverTheLoginWhilePatchingGoesOnAndItsQuitCompletesTheLoginsTutorialStep()
+	{
+		string example = TestApp.StandInFolder("patch-data", "PatchServer");
+		foreach (string file in Directory.GetFiles(example, "*", SearchOption.AllDirectories))
+			File.Copy(file, Path.Combine(server.Folder, Path.GetRelativePath(example, file)), true);
+		if (!AppData.isValid) { AppConfig.Setting(); AppString.Initialize(); AppData.Initialize(); }	// as the logo scene leaves them
+		config.bundleMode = BundleMode.patch;
+		config.patchURL = server.BaseURL;
+		TestApp.NewSingleton<AssetManager>();
+		TestApp.NewSingleton<AppScene>();
+		UnityEngine.Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));		// as the start creates it
+		UnityEngine.SceneManagement.SceneManager.LoadScene("LoginScene");
+		Host.RunFrames(60);
+		Answer(Manage.Utility.GetString(999035).Split('{')[0], true);							// the download size
+		Answer("튜토리얼", true);																	// the tutorial
+
+		LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
+		Stopwatch clock = Stopwatch.StartNew();
+		while ((Match.Instance.gameMgr == null || Match.Instance.isLoading) && clock.Elapsed.TotalSeconds < 10)
+			Host.RunFor(0.02f);
+		Assert.Equal(Match.PlayModuleType.SingleTutorial, Match.Instance.gameMgr.curModuleType);
+		Assert.True(login.isTutorial && !login.sceneUI.gameObject.activeSelf);					// over the login, its UI hidden
+		Answer("튜토리얼", false);																	// the patch goes on (base, optional) and asks again: no
+		Assert.Contains("/bundles/sound", Downloaded());
+
+		Host.PressKey(KeyCode.Escape);																// the back key: the game's exit question
+		Host.RunFrames(2);
+		MessageBoxUI.main.OnOk();
+		clock.Restart();
+		while (login.sequenceMgr.currentState != LoginSequence.SEQ_PATCH_COMPLETE && clock.Elapsed.TotalSeconds < 10)
+			Host.RunFor(0.02f);
+		Assert.Equal(LoginSequence.SEQ_PATCH_COMPLETE, login.sequenceMgr.currentState);
+		Assert.Equal(LoginSequence.SEQ_TUTORIAL_COMPLETE, login.sequenceMgr.previousState);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<GamePlayScene>());
+		Assert.True(!login.isTutorial && login.sceneUI.gameObject.activeSelf);
+		Assert.Empty(Host.exceptions);
+	}
 }

@@ -16,19 +16,19 @@ static class TestApp
 		return port;
 	}
 
-	//-- a folder of the game server stand-in (its replies): copied beside the tests, else in the source tree
-	public static string StandInFolder(string name)
+	//-- a folder of the game server stand-in (its replies; or of another stand-in): copied beside the tests, else in the source tree
+	public static string StandInFolder(string name, string standIn = "GameServer")
 	{
 		string beside = Path.Combine(AppContext.BaseDirectory, name);
 		if (Directory.Exists(beside))
 			return beside;
 		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
 		{
-			string src = Path.Combine(d.FullName, "stubs", "GameServer", name);
+			string src = Path.Combine(d.FullName, "stubs", standIn, name);
 			if (Directory.Exists(src))
 				return src;
 		}
-		throw new DirectoryNotFoundException("stubs/GameServer/" + name);
+		throw new DirectoryNotFoundException("stubs/" + standIn + "/" + name);
 	}
 
 	public static void NewSingleton<T>() where T : class, new()

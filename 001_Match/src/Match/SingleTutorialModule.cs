@@ -57,6 +57,11 @@ namespace Match
 
 		protected override void OnEnterMatchInfo()
 		{
+			// 수비 선수 생성 (경기 정보 연출 없이 바로 타석으로)
+			playerMgr.CreatePitcher();
+			playerMgr.CreateDefender();
+			dCoreManager.SetupDefensePlayer();
+
 			Module.gameMgr.SetGameState(GameStateType.BatterAdmission);
 		}
 
