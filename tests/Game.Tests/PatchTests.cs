@@ -120,6 +120,23 @@ public class PatchTests : IDisposable
 	}
 
 	[Fact]
+	public void TheDownloadSizeIsAgreedToOnceAndTheLaterPhasesDownloadWithoutAsking()
+	{
+		PatchList(Bundle("tbl", "AppStringTBL.txt", "STR_PATCHED,1,2\n", "Essential"), Bundle("ui_in_common", "placeholder.txt", "base", "Base"));
+		TestApp.NewSingleton<AssetManager>();
+		Host.Reset();
+		AssetManager mgr = Singleton<AssetManager>.Inst;
+		int asked = 0;
+		mgr.onDownLoadAgreementPopup = (onOK, size) => { ++asked; onOK(); };
+		Step(mgr, PatchState.AnalisysPatchList, PatchPhase.Essential);
+		Step(mgr, PatchState.CachingPatch, PatchPhase.Essential);
+		Step(mgr, PatchState.DownloadPatch, PatchPhase.Essential);
+		Step(mgr, PatchState.DownloadPatch, PatchPhase.Base);
+		Assert.Equal(1, asked);
+		Assert.Equal(new[] { "/bundles/tbl", "/bundles/ui_in_common" }, Downloaded().OrderBy(p => p));
+	}
+
+	[Fact]
 	public void TheFtpPathDownloadsTheSameListWithTheAccountOfTheSetting()
 	{
 		PatchList(Bundle("tbl", "AppStringTBL.txt", "STR_PATCHED,1,2\n", "Essential"), Bundle("ui_in_common", "placeholder.txt", "base", "Base"),
