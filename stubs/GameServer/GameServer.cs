@@ -1,7 +1,8 @@
 // Game-server stand-in (plain, not the real server) on 127.0.0.1: it answers a request R_X with the reply A_X of the same name
 // (return code 0, then the payload of replies/A_X.txt, else zero bytes), sends the pushes a reply file names right after that
 // reply (Push sends one to every client), and gives no reply to notifications (N_). Any protocol family is answered, so another
-// instance with its own replies folder plays the match server or the championship server. Frames as the game's
+// instance with its own replies folder plays the match server or the championship server; a match's own packets
+// (N_PLAYER_STATUS, N_MATCH_*) go to its match-server role (MatchRole.cs). Frames as the game's
 // Net/PacketWriter.cs describes (Net.PacketFrame, shared).
 using Net;
 using System;
@@ -36,11 +37,13 @@ namespace GameServerStandIn
 		readonly Dictionary<TcpClient, int> clients = new Dictionary<TcpClient, int>();	// each client and the id of its last packet (its family)
 		readonly ConcurrentDictionary<string, string> files = new ConcurrentDictionary<string, string>();	// a reply or push's file, once a `then` line moved it on
 		volatile bool running;
+		readonly MatchRole match;
 
 		public GameServer(int port, string repliesDir)
 		{
 			this.port = port;
 			this.repliesDir = repliesDir;
+			match = new MatchRole(this);
 		}
 
 		/// <summary>Listens on 127.0.0.1 (port 0 takes a free one; see port).</summary>
@@ -111,6 +114,8 @@ namespace GameServerStandIn
 
 		void Answer(NetworkStream stream, Received r)
 		{
+			if (PacketFrame.FamilyOf(r.protocol) == PacketFrame.Family.Match && match.OnPacket(stream, r))
+				return;
 			if (r.name.StartsWith("N_"))
 				return;
 			if (!r.name.StartsWith("R_"))
@@ -152,10 +157,32 @@ namespace GameServerStandIn
 			if (IdOf(sameFamily, name, out id) || IdOf(1000, name, out id) || IdOf(10000, name, out id) || IdOf(12000, name, out id))
 			{
 				ReplyFile reply = LoadReply(name);
+				if (name == "E_NETOWRKMATCH_MATCH_ENTER")
+					match.OnRoom(reply.payload);
 				Send(stream, id, Body(name, reply), name, reply.result);
 			}
 			else
 				Log("  no {0} in the protocol: not pushed", name);
+		}
+
+		/// <summary>A match packet made here (not from a file) to one client, to every client, or to all but one.</summary>
+		public void Send(NetworkStream to, string name, byte[] body)
+		{
+			int id;
+			IdOf(10000, name, out id);
+			try { Send(to, id, body, name, 0); }
+			catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { Log("{0}: {1}", name, e.Message); }
+		}
+
+		public void SendAll(string name, byte[] body) { SendOthers(null, name, body); }
+
+		public void SendOthers(NetworkStream but, string name, byte[] body)
+		{
+			List<TcpClient> all;
+			lock (clients) all = new List<TcpClient>(clients.Keys);
+			foreach (TcpClient c in all)
+				if (c.Connected && c.GetStream() != but)
+					Send(c.GetStream(), name, body);
 		}
 
 		//-- a reply's body: the return code, then the payload (an A_ packet pushed unasked carries its code as well)

@@ -44,6 +44,9 @@ namespace Match
 
 			module = Create(type);
 			if (module != null) module.Initialize(gameMgr);
+			// a module taken over in the middle of a state (e.g. the versus match turned to watching) goes on in it
+			if (module != null && state != GameStateType.None && gameMgr.GetNextGameState() == GameStateType.None)
+				module.OnEnter(state);
 			moduleType = type;
 			nextModuleType = type;
 			nextInningModuleType = PlayModuleType.None;
