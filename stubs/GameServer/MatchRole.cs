@@ -19,7 +19,7 @@ namespace GameServerStandIn
 		const byte Start = 3, IntroComplete = 7, BatterAdmissionComplete = 9, TurnEnd = 14, TurnEndComplete = 15, InPlayEnd = 18,
 			ScoreComplete = 20, ChangeInningComplete = 24, End = 26, Exit = 27;
 		const byte Disconnect = 0, Play = 5;
-		const byte Strike = 1, Ball = 2, HitByPitch = 3, Balls = 4, StrikeOut = 5, FlyOut = 6, BuntOut = 7, SacrificeFly = 8, Homerun = 12;
+		const byte Strike = 1, Ball = 2, HitByPitch = 3, Balls = 4, StrikeOut = 5, FlyOut = 6, BuntOut = 7, SacrificeFly = 8, GroundDouble = 11, Homerun = 12;
 		const byte BaseH = 4;
 
 		readonly GameServer server;
@@ -33,7 +33,7 @@ namespace GameServerStandIn
 		readonly int[] order = new int[2], score = new int[2], hits = new int[2], walks = new int[2];
 		readonly List<int[]> halfRuns = new List<int[]>();		// inning, half, runs
 		byte[] pitcher, batter;
-		bool thrown, swung, foul, batterOut;
+		bool thrown, swung, foul, batterSafe;
 		byte result;
 		int playOuts, playRuns;
 		byte waiting;	// the status the match waits for (a report sent each frame counts once)
@@ -77,13 +77,13 @@ namespace GameServerStandIn
 					case "N_MATCH_STATUS": OnStatus(from, r.body[0]); return true;
 					case "N_MATCH_PREPARE2THROW_PITCHER_COMPLETE": pitcher = r.body; Throw(); return true;
 					case "N_MATCH_PREPARE2THROW_BATTER_COMPLETE": batter = r.body; Throw(); return true;
-					case "N_MATCH_THROWEND": if (!swung) result = r.body[0]; break;
+					case "N_MATCH_THROWEND": result = r.body[0]; swung = false; break;		// no ball in play (a swing missed)
 					case "N_MATCH_SWING": swung = true; result = r.body[43]; foul = r.body[44] != 0; break;
 					case "N_MATCH_DEFENDER_BASE_REACH":
 					case "N_MATCH_DEFENDER_BASE_TAG":
-						if (r.body[0] <= 3 && r.body[2] != 0) { playOuts++; batterOut |= r.body[0] == 0; }
+						if (r.body[0] <= 3 && r.body[2] != 0) playOuts++;
 						break;
-					case "N_MATCH_ATTACKER_BASE_REACH": if (r.body[2] == BaseH) playRuns++; break;
+					case "N_MATCH_ATTACKER_BASE_REACH": if (r.body[2] == BaseH) playRuns++; batterSafe |= r.body[0] == 0; break;
 					case "N_MATCH_BALL_COUNT":
 						strikes = r.body[1]; balls = r.body[2];
 						server.SendAll(r.name.Replace("N_", "E_"), Bytes(w => { w.Write((byte)outs); w.Write((byte)strikes); w.Write((byte)balls); w.Write(new byte[8]); }));
@@ -176,7 +176,7 @@ namespace GameServerStandIn
 		void Prepare()
 		{
 			pitcher = batter = null;
-			swung = foul = batterOut = false;
+			swung = foul = batterSafe = false;
 			result = 0; playOuts = playRuns = 0;
 			thrown = true;
 			server.SendAll("E_MATCH_PREPARE2THROW", new byte[0]);
@@ -202,10 +202,12 @@ namespace GameServerStandIn
 			if (result == Strike || (swung && foul && !inPlay)) strikes = Math.Min(strikes + 1, 2);
 			if (result == Ball) balls++;
 			if (result == StrikeOut) playOuts++;
-			if ((result == FlyOut || result == SacrificeFly) && !batterOut) playOuts++;
+			if (inPlay && playOuts == 0 && (result >= FlyOut && result <= SacrificeFly || result > SacrificeFly && result <= GroundDouble && !batterSafe))
+				playOuts = result == GroundDouble ? 2 : 1;		// the out the ball in play was judged (a caught fly; a grounder the batter did not beat), where no base report told it
 			if (result == Balls || result == HitByPitch) walks[half]++;
 			if (inPlay && playOuts == 0) hits[half]++;
 			outs += playOuts;
+			server.log?.Invoke(string.Format("tally result {0} swung {1} foul {2} playOuts {3} outs {4} s {5} b {6}", result, swung, foul, playOuts, outs, strikes, balls));
 			if (next) { strikes = balls = 0; order[half] = (order[half] + 1) % 9; }
 
 			if (GameEnd())

@@ -140,8 +140,8 @@ public class QuickMatchTests : IDisposable
 		Assert.Equal("5", Text("QuickMatchResultUI(Clone)/txtHomeScore"));
 	}
 
-	[Fact]
-	public void TheRandomQueueOnAPushedMatchJoinsTheMatchServerAndEntersItsRoom()
+	//-- vs a random user: the queue joined with the second team, the match server (its port in E_MATCH_MATCHING) started
+	void JoinRandomQueue()
 	{
 		OpenScene();
 		match = Server(Path.Combine(dir, "replies-match"));
@@ -152,7 +152,12 @@ public class QuickMatchTests : IDisposable
 		Click("go_RandomMenu/button_VersusRandom");
 		Assert.True(RunUntil(() => Got(game, "R_QUICKMATCH_RANDOM_Q_JOIN") && !Packet.IsLocked(PROTOCOL_TYPE.R_QUICKMATCH_RANDOM_Q_JOIN)));
 		Assert.Equal(QuickMatch.State.Random_Search, quickMatchMgr.state);
+	}
 
+	[Fact]
+	public void TheRandomQueueOnAPushedMatchJoinsTheMatchServerAndEntersItsRoom()
+	{
+		JoinRandomQueue();
 		game.Push("E_MATCH_MATCHING");
 		Assert.True(RunUntil(() => quickMatchMgr.state == QuickMatch.State.Random_ChangeLineup));
 		GameServer.Received join = match.received.First();
@@ -161,5 +166,36 @@ public class QuickMatchTests : IDisposable
 		Assert.True(Got(match, "R_NETWORKMATCH_LOAD_USERLINEUP_DATA"));
 		Assert.Equal(201801, quickMatchMgr.OpponentTeamTID);							// the room's other team
 		Assert.True(quickMatchMgr.isOpponentReady);
+	}
+
+	[Fact]
+	public void ARandomMatchPlaysItsFirstAtBatThroughTheMatchServer()
+	{
+		JoinRandomQueue();
+		Singleton<UserInfo>.Inst.account.accountID = 10001;		// the user of the reply files, home in the room
+		game.Push("E_MATCH_MATCHING");
+		Assert.True(RunUntil(() => quickMatchMgr.isOpponentReady));
+		Click("button_Play");										// ready: the count down starts the match
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.GamePlayScene && Match.Instance.gameMgr?.GetGameState() == Match.GameStateType.MatchInfo, 15f));
+		Match.GameManager gm = Match.Instance.gameMgr;
+
+		// the room's other side does not play: this client runs its team and pitches once the match turns to watching
+		int pitchTID = 0;
+		for (int frame = 0; frame < 6000 && gm.awayTeam.curBattingOrder == 0 && gm.gameInfo.inningType == Match.InningType.Top; frame++)
+		{
+			Match.GameStateType before = gm.GetGameState();
+			Host.RunFrames(1);
+			if (frame % 20 == 0) System.Threading.Thread.Sleep(1);	// the match server's replies come in
+			if (pitchTID == 0 && before != Match.GameStateType.ThrowStart && gm.GetGameState() == Match.GameStateType.ThrowStart)
+				pitchTID = gm.gameInfo.pitchTID;
+		}
+		Assert.True(gm.gameInfo.mainClient);
+		Assert.Equal(Match.ControlType.AI, gm.awayTeam.controlType);
+		// the first pitch went out as the pitcher's report and came back as E_MATCH_THROW; the at-bat's end brought the next batter
+		Assert.Contains(match.received.Where(r => r.name == "N_MATCH_PREPARE2THROW_PITCHER_COMPLETE"), r => BitConverter.ToInt32(r.body, 0) == pitchTID);
+		Assert.True(Got(match, "N_MATCH_PREPARE2THROW_BATTER_COMPLETE"));
+		Assert.Contains(match.received, r => r.name == "N_MATCH_STATUS" && r.body[0] == (byte)Match.MatchStatus.TurnEndComplete);
+		Assert.Equal(Match.InningType.Top, gm.gameInfo.inningType);
+		Assert.Equal(1, gm.awayTeam.curBattingOrder);
 	}
 }

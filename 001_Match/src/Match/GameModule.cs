@@ -37,16 +37,23 @@ namespace Match
 			gameMgr.SetGameState(GameStateType.Hit);
 		}
 
+		//-- Desc : force changes the module now (one taken over in the middle of a state goes on in it); otherwise the change
+		//          waits for the turn's end (OnChange), as GameInterface.OnCancelModuleChange drops it by queueing the current one
 		public void Change(PlayModuleType type, bool force, GameStateType state)
 		{
-			if (!force && module != null && type == moduleType) return;
+			if (module != null && type == moduleType) { nextModuleType = type; return; }
+			if (!force && module != null) { nextModuleType = type; return; }
+			Set(type);
+			if (module != null && state != GameStateType.None)
+				module.OnEnter(state);
+		}
+
+		private void Set(PlayModuleType type)
+		{
 			if (module != null) module.Destroy();
 
 			module = Create(type);
 			if (module != null) module.Initialize(gameMgr);
-			// a module taken over in the middle of a state (e.g. the versus match turned to watching) goes on in it
-			if (module != null && state != GameStateType.None && gameMgr.GetNextGameState() == GameStateType.None)
-				module.OnEnter(state);
 			moduleType = type;
 			nextModuleType = type;
 			nextInningModuleType = PlayModuleType.None;
@@ -66,7 +73,7 @@ namespace Match
 		public void OnChange()
 		{
 			if (nextModuleType != PlayModuleType.None && nextModuleType != moduleType)
-				Change(nextModuleType, false, gameMgr.GetGameState());
+				Set(nextModuleType);
 		}
 
 		public void Enter(GameStateType state) { if (module != null) module.OnEnter(state); }
