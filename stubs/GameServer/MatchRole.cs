@@ -98,7 +98,7 @@ namespace GameServerStandIn
 				}
 			}
 			string echo = "E_" + r.name.Substring(2);
-			if (!r.name.StartsWith("N_MATCH_") || echo == "E_MATCH_PLAYPATTERN" || echo == "E_MATCH_DEFENDER_ERROR" || echo == "E_MATCH_LATENCY")
+			if (!r.name.StartsWith("N_MATCH_") || echo == "E_MATCH_PLAYPATTERN" || echo == "E_MATCH_SITUATION" || echo == "E_MATCH_DEFENDER_ERROR" || echo == "E_MATCH_LATENCY")
 				return false;
 			server.SendOthers(from, echo, r.body);
 			return true;
