@@ -44,6 +44,34 @@ public class MatchBatterUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
+	/// 타석 준비 (Ready2Hit) : 예측 지점을 정하고 AI 투수의 투구를 받음.
+	/// </summary>
+	public void OnClickReady()
+	{
+		if (GameStateType.Ready2Hit != Match.Instance.gameMgr.GetGameState())
+			return;
+
+		Match.Instance.MatchInfo.predictionPos = uiPitchPoint.point;
+		Match.Instance.gameInterface.OnBatterReady();
+	}
+
+	/// <summary>
+	/// 스윙 : 예측 지점에 배트를 냄 (투구가 날아오는 동안, Throw).
+	/// </summary>
+	public void OnClickSwing()
+	{
+		Match.Instance.gameInterface.OnSwing(uiPitchPoint.point);
+	}
+
+	/// <summary>
+	/// 번트 (0 : 왼쪽, 1 : 오른쪽) : 공이 오면 댐.
+	/// </summary>
+	public void OnClickBunt(int buntType)
+	{
+		Match.Instance.gameInterface.OnPressBunt((BuntType)buntType);
+	}
+
+	/// <summary>
 	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
 	/// </summary>
 	public void OnCamChange(object[] args)

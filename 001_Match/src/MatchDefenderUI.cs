@@ -33,6 +33,14 @@ public class MatchDefenderUI : UIBase, IGameStateUI
 		return false;
 	}
 
+	/// <summary>
+	/// 송구 (BaseType : 1 .. 3 루, 4 홈, 5 중계).
+	/// </summary>
+	public void OnClickThrow(int baseType)
+	{
+		Match.Instance.gameInterface.OnThrow((BaseType)baseType);
+	}
+
 	//------------------------------------------------------------------------
 	#region IGameStateUI
 

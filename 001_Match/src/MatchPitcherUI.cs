@@ -17,6 +17,8 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
 	public PitcherControlUI	pitcherControlUI	{ get { return uiPitcherControl; } }
 
+	private PitchType			pitchType = PitchType.Max;	//!< 고른 구종 (Max : 투수의 첫 구종).
+
 	/// <summary>
 	/// 유저가 조작하는 팀이 defenseTeam 이고 조작 상태일 때만 보임.
 	/// </summary>
@@ -44,6 +46,31 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		}
 
 		return false;
+	}
+
+	/// <summary>
+	/// 구종 선택 (0 .. 7 : 투수의 구종 칸, PitchType 순서) : 투수에게 없는 칸은 무시.
+	/// </summary>
+	public void OnClickPitchType(int type)
+	{
+		if (0 < Match.Instance.defenseTeam.pitcher.playerAttribute.GetPitchTID((PitchType)type))
+			pitchType = (PitchType)type;
+	}
+
+	/// <summary>
+	/// 투구 (Ready2Hit) : 고른 구종을 투구 지점으로 던짐.
+	/// </summary>
+	public void OnClickPitch()
+	{
+		if (GameStateType.Ready2Hit != Match.Instance.gameMgr.GetGameState())
+			return;
+
+		PlayerAttribute attribute = Match.Instance.defenseTeam.pitcher.playerAttribute;
+		PitchType type = (0 < attribute.GetPitchTID(pitchType)) ? pitchType : attribute.GetFirstPitchType();
+
+		Match.Instance.gameInterface.OnPitchStart();
+		Match.Instance.gameInterface.OnPitch(uiPitchPoint.point, type, PitchRelease.Normal, 1f, 1f);
+		OnPitch(null);
 	}
 
 	/// <summary>

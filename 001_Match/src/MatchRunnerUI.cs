@@ -2,7 +2,7 @@ using UnityEngine;
 using Match;
 
 /// <summary>
-/// 주루 컨트롤 UI : 타구 처리 중 주자 조작.
+/// 주루 컨트롤 UI : 투구 전 도루, 타구 처리 중 주자 조작.
 /// </summary>
 public class MatchRunnerUI : UIBase, IGameStateUI
 {
@@ -25,12 +25,39 @@ public class MatchRunnerUI : UIBase, IGameStateUI
 
 		switch (state)
 		{
+			case GameStateType.Ready2Hit:
 			case GameStateType.Hit:
 			case GameStateType.Control:
 				return true;
 		}
 
 		return false;
+	}
+
+	/// <summary>
+	/// 도루 (1 .. 3 : 그 루의 주자) : 누를 때마다 켜고 끔.
+	/// </summary>
+	public void OnClickSteal(int onBase)
+	{
+		E_PLAYER_POSITION runner = E_PLAYER_POSITION.ePP_BATTER + onBase;
+		if (null != Match.Instance.GetPlayer(runner))
+			Match.Instance.gameInterface.OnSteal(runner, !Match.Instance.gameInfo.stealInfo.isSteal[onBase]);
+	}
+
+	/// <summary>
+	/// 모든 주자 진루.
+	/// </summary>
+	public void OnClickRunAll()
+	{
+		Match.Instance.gameInterface.OnRunAll(true);
+	}
+
+	/// <summary>
+	/// 모든 주자 귀루.
+	/// </summary>
+	public void OnClickBackAll()
+	{
+		Match.Instance.gameInterface.OnRunAll(false);
 	}
 
 	//------------------------------------------------------------------------

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using Match;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+// A SinglePlay match from GamePlayScene: the user's team (201802) against the AI's (201801), played through the buttons
+// the module UIs' .prefab files wire
+public class SinglePlayTests
+{
+	static GameManager gameMgr { get { return Instance.gameMgr; } }
+	static GameInfo gameInfo { get { return Instance.gameInfo; } }
+	static GameStateType state { get { return null == gameMgr ? GameStateType.None : gameMgr.GetGameState(); } }
+
+	//-- the user's team at bat first (away) or in the field first (home), the match of endInning innings
+	static void Play(FieldType myField, int endInning = 9)
+	{
+		Host.Reset();
+		AppConfig.Setting();													// the tables the teams are built from, as GamePlayScene loads them
+		AppString.Initialize();
+		AppData.Initialize();
+		MainUI.SettingUI();
+		UnityEngine.Random.InitState(7);
+		DataManager data = new DataManager(GameMode.Editor);
+		data.setInfo.stadiumTID = 200001;										// the KBO stadium, as the scene's test data
+		data.setInfo.endInning = endInning;
+		TeamFactory.BuildQuickMatchTeam(data, 201802, myField, 201802, 0, null, 0, 0, true);
+		TeamFactory.BuildQuickMatchTeam(data, 201801, FieldType.Away == myField ? FieldType.Home : FieldType.Away, 201801, 0, null, 0, 0, false);
+		data.SetModuleType(PlayModuleType.SinglePlay);
+		GameData.OnMatchMode(data, GameMode.Editor);
+		UnityEngine.Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));
+		SceneManager.LoadScene("GamePlayScene");
+	}
+
+	static bool RunUntil(Func<bool> done, int frames = 6000)
+	{
+		for (int i = 0; i < frames && !done(); i++)
+			Host.RunFrames(1);
+		return done();
+	}
+
+	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+	static Button Active(string path)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Button>().SingleOrDefault(b => b.isActiveAndEnabled && PathOf(b.transform).EndsWith("/" + path));
+	}
+
+	static void Click(string path)
+	{
+		Active(path).OnPointerClick(new PointerEventData(EventSystem.current));
+		Host.RunFrames(1);
+	}
+
+	//-- the course (PitchCourse, 3x3 over the zone) whose cell holds the point, and whether the point is in the zone
+	static int CourseOf(Vector2 p)
+	{
+		Rect zone = MatchUtility.strikeZoneSize;
+		int col = Mathf.Clamp((int)((p.x - zone.xMin) / (zone.width / 3f)), 0, 2);
+		int row = Mathf.Clamp(2 - (int)((p.y - zone.yMin) / (zone.height / 3f)), 0, 2);
+		return row * 3 + col;
+	}
+
+	static bool InZone(Vector2 p) { return MatchUtility.strikeZoneSize.Contains(p); }
+
+	//-- the user's batter gets ready: the AI's pitch is chosen and thrown
+	static void BatterReady()
+	{
+		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit && Active("BatterUI(Clone)/button_Ready") != null));
+		Click("BatterUI(Clone)/button_Ready");
+		Assert.True(RunUntil(() => state == GameStateType.Throw));
+	}
+
+	[Fact]
+	public void TheUsersSwingAtTheCourseOfThePitchMakesContactAndTheBallIsInPlay()
+	{
+		Play(FieldType.Away);
+		for (int pitch = 0; pitch < 8 && (pitch == 0 || !gameInfo.isHit); pitch++)
+		{
+			BatterReady();
+			Click("BatterUI(Clone)/uiPitchPoint/button_Course" + CourseOf(gameInfo.pitchPos));
+			Assert.True(RunUntil(() => state != GameStateType.Throw || gameMgr.ballMgr.pitchRatio >= 0.6f));
+			Click("BatterUI(Clone)/button_Swing");
+			Assert.True(gameInfo.isSwing);
+			RunUntil(() => state != GameStateType.Throw);
+		}
+		Assert.True(gameInfo.isHit);
+		Assert.True(RunUntil(() => state == GameStateType.Hit || state == GameStateType.Control || state == GameStateType.ThrowEnd || state == GameStateType.TurnEnd));
+	}
+
+	[Fact]
+	public void APitchTheUserTakesOutsideTheZoneIsABallAndInsideItAStrike()
+	{
+		Play(FieldType.Away);
+		bool ball = false, strike = false;
+		for (int pitch = 0; pitch < 40 && !(ball && strike); pitch++)
+		{
+			BatterReady();
+			int balls = gameInfo.ballCount, strikes = gameInfo.strikeCount;
+			Assert.True(RunUntil(() => state == GameStateType.ThrowEnd));
+			Vector2 at = gameMgr.ballMgr.splineZeroPos;								// where the pitch crossed the plate
+			if (gameInfo.isHitByPitch || gameInfo.wildPitch || balls == 3 || strikes == 2)
+				continue;		// the at-bat ends, or a runner may take a base
+			Assert.False(gameInfo.isSwing);
+			if (InZone(at)) { Assert.Equal((balls, strikes + 1), (gameInfo.ballCount, gameInfo.strikeCount)); strike = true; }
+			else { Assert.Equal((balls + 1, strikes), (gameInfo.ballCount, gameInfo.strikeCount)); ball = true; }
+		}
+		Assert.True(ball);
+	}
+}
