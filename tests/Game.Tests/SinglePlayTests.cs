@@ -25,6 +25,7 @@ public class SinglePlayTests
 		AppString.Initialize();
 		AppData.Initialize();
 		MainUI.SettingUI();
+		DataCenter.Inst.Initialize();											// as the login leaves it: a new recording
 		UnityEngine.Random.InitState(7);
 		DataManager data = new DataManager(GameMode.Editor);
 		data.setInfo.stadiumTID = 200001;										// the KBO stadium, as the scene's test data
@@ -111,5 +112,45 @@ public class SinglePlayTests
 			else { Assert.Equal((balls + 1, strikes), (gameInfo.ballCount, gameInfo.strikeCount)); ball = true; }
 		}
 		Assert.True(ball);
+	}
+
+	[Fact]
+	public void AGameTheUserPlaysToItsEndLeavesAReplayOfItsPitchesThatLoadReadsBack()
+	{
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);		// the fielders throw by themselves
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoRunning, true);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
+		Play(FieldType.Home, 1);
+		string[] before = DataCenter.Inst.replayMgr.dicReplay.Keys.ToArray();
+		int pitches = 0;
+		for (int frame = 0; frame < 40000 && state != GameStateType.GameExit; frame++)
+		{
+			Host.RunFrames(1);
+			if (state != GameStateType.Ready2Hit) continue;
+			if (Active("PitcherUI(Clone)/uiPitchPoint/button_Pitch") != null)
+			{
+				Click("PitcherUI(Clone)/uiPitchPoint/button_Course" + pitches % 9);
+				Click("PitcherUI(Clone)/uiPitchPoint/button_Pitch");
+				pitches++;
+			}
+			else if (Active("BatterUI(Clone)/button_Ready") != null)
+			{
+				Click("BatterUI(Clone)/button_Ready");
+				pitches++;
+			}
+		}
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoRunning, false);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		Assert.Equal(GameStateType.GameExit, state);
+
+		// the replay saved at GameEnd, read back by a new manager's Load: a clip for each pitch, the user's pitches at their courses
+		string saved = DataCenter.Inst.replayMgr.dicReplay.Keys.Except(before).Single();
+		DataCenter.ReplayData replay = new DataCenter.ReplayManager().GetData(saved);
+		Assert.Equal(pitches, replay.clips.Count);
+		Assert.All(replay.clips, c => Assert.True(c.pitcher.pitchTID > 0 && c.pitcher.TID > 0 && c.batter.TID > 0));
+		Assert.Equal(pitches - 1, replay.clips.Last().order);
+		string file = Directory.GetFiles(Path.Combine(Application.dataPath, "[ExportFiles]", "[Replay]"), saved, SearchOption.AllDirectories).Single();
+		Directory.Delete(Path.GetDirectoryName(file), true);
 	}
 }

@@ -79,6 +79,16 @@ namespace DataCenter
             this.Load();
         }
 
+        //-- the replays' folder: [ExportFiles]/[Replay] beside the editor's Assets, in a player's data folder (which has no Assets)
+        static string replayPath
+        {
+            get
+            {
+                string data = Application.dataPath;
+                return data.EndsWith("Assets") ? data.Replace("Assets", "[ExportFiles]/[Replay]") : data + "/[ExportFiles]/[Replay]";
+            }
+        }
+
         public void SetCurrentReplay(ReplayData data)
         {
             this.currRec.Reset();
@@ -120,8 +130,8 @@ namespace DataCenter
             string dateText;
             dateText = System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
 
-            var path = Application.dataPath.Replace("Assets", string.Format("[ExportFiles]/{0}/{1}", "[Replay]", dateText));
-            var exportPath = string.Format("{0}/{1}.txt", path, "Replay");
+            var path = string.Format("{0}/{1}", replayPath, dateText);
+            var exportPath = string.Format("{0}/{1}", path, filename);
 
             DirectoryInfo info = new DirectoryInfo(path);
             if (info != null)
@@ -286,7 +296,7 @@ namespace DataCenter
         {
             this.dicReplay.Clear();
 
-            var path = Application.dataPath.Replace("Assets", "[ExportFiles]/[Replay]");
+            var path = replayPath;
             if (Directory.Exists(path) == false)
                 return;
 
