@@ -18,6 +18,9 @@ public class BatterRecord : IRecord
 		Max
 	}
 
+	//!< the records a packet carries for a batter (18 a player, as for a pitcher); those past Type.Max stay 0
+	public const int RecordCount = 18;
+
 	//--------------------------------//
 
 	public BatterRecord ()
@@ -30,7 +33,7 @@ public class BatterRecord : IRecord
 		cardTID = _TID;
 		teamTID = _teamTID;
 		position = 0;
-		record = new int[(int)Type.Max];
+		record = new int[RecordCount];
 	}
 
 	public int uniqueID { get; private set; }		//!< 카드 UID

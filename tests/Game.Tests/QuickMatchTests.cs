@@ -162,4 +162,34 @@ public class QuickMatchTests : IDisposable
 		Assert.Equal(201801, quickMatchMgr.OpponentTeamTID);							// the room's other team
 		Assert.True(quickMatchMgr.isOpponentReady);
 	}
+
+	[Fact]
+	public void VsAIPlayedByTheUserToItsEndSendsItsScoreAndTheUsersRecordsAndShowsTheResult()
+	{
+		OpenScene();
+		Click("button_vsCom");
+		ChooseSecondTeam("homeTeamUI");
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
+		Click("button_Play");
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.GamePlayScene && Match.Instance.gameMgr != null));
+		Assert.Equal(9, Match.Instance.gameInfo.inning);									// the play type's start (PlayTypeSetting)
+		SinglePlayTests.PlayToTheEnd();												// the quick match's one inning (the 9th), and extra ones while tied
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		Match.GameResult result = quickMatchMgr.matchDataMgr.gameResult;
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.QuickMatchScene && Got(game, "R_QUICKMATCH_AI_MATCH_END"), 30f));
+
+		BinaryReader end = new BinaryReader(new MemoryStream(game.received.Last(r => r.name == "R_QUICKMATCH_AI_MATCH_END").body));
+		end.ReadBytes(4);																// 0, the innings (1), the user, the user's side
+		Assert.Equal(201802, end.ReadInt32());
+		end.ReadByte();
+		Assert.Equal(201801, end.ReadInt32());
+		Assert.Equal((result.homeScore, result.awayScore), (end.ReadInt16(), end.ReadInt16()));
+		end.ReadBytes(1 + 12);															// won / lost / drawn, the three pitchers' decisions
+		Assert.Equal(result.awayTeamRecord.batterRecords.Count, end.ReadByte());			// the user's (away) batters, 18 records each
+		Assert.True(result.awayTeamRecord.batterRecords.Count >= 9);
+		Assert.Equal(result.awayScore.ToString(), Text("QuickMatchResultUI(Clone)/txtAwayScore"));
+		Assert.Equal(result.homeScore.ToString(), Text("QuickMatchResultUI(Clone)/txtHomeScore"));
+	}
 }

@@ -77,6 +77,31 @@ public class SinglePlayTests
 		Assert.True(RunUntil(() => state == GameStateType.Throw));
 	}
 
+	//-- the user's team takes each pitch at bat and pitches at each course in turn, until the match is over (GameExit, or the
+	//   scene is left); the pitches
+	internal static int PlayToTheEnd(int frames = 40000)
+	{
+		int pitches = 0;
+		Assert.True(RunUntil(() => gameMgr != null));
+		for (int frame = 0; frame < frames && gameMgr != null && state != GameStateType.GameExit; frame++)
+		{
+			Host.RunFrames(1);
+			if (state != GameStateType.Ready2Hit) continue;
+			if (Active("PitcherUI(Clone)/uiPitchPoint/button_Pitch") != null)
+			{
+				Click("PitcherUI(Clone)/uiPitchPoint/button_Course" + pitches % 9);
+				Click("PitcherUI(Clone)/uiPitchPoint/button_Pitch");
+				pitches++;
+			}
+			else if (Active("BatterUI(Clone)/button_Ready") != null)
+			{
+				Click("BatterUI(Clone)/button_Ready");
+				pitches++;
+			}
+		}
+		return pitches;
+	}
+
 	[Fact]
 	public void TheUsersSwingAtTheCourseOfThePitchMakesContactAndTheBallIsInPlay()
 	{
@@ -122,23 +147,7 @@ public class SinglePlayTests
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
 		Play(FieldType.Home, 1);
 		string[] before = DataCenter.Inst.replayMgr.dicReplay.Keys.ToArray();
-		int pitches = 0;
-		for (int frame = 0; frame < 40000 && state != GameStateType.GameExit; frame++)
-		{
-			Host.RunFrames(1);
-			if (state != GameStateType.Ready2Hit) continue;
-			if (Active("PitcherUI(Clone)/uiPitchPoint/button_Pitch") != null)
-			{
-				Click("PitcherUI(Clone)/uiPitchPoint/button_Course" + pitches % 9);
-				Click("PitcherUI(Clone)/uiPitchPoint/button_Pitch");
-				pitches++;
-			}
-			else if (Active("BatterUI(Clone)/button_Ready") != null)
-			{
-				Click("BatterUI(Clone)/button_Ready");
-				pitches++;
-			}
-		}
+		int pitches = PlayToTheEnd();
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoRunning, false);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);

@@ -60,7 +60,7 @@ namespace Match
 			if (gm == null) return;
 			GameInfo info = gm.gameInfo;
 			info.SetInningType(playInningType);
-			info.SetInning(playInning);
+			info.SetInning(System.Math.Max(playInning, info.inning));		// a match set to start later (SetInfo.startInning) starts there
 			info.SetOutCount(outCount);
 			info.SetStrikeCount(strikeCount);
 			info.SetBallCount(ballCount);
