@@ -102,6 +102,22 @@ public class LeagueTests : IDisposable
 	}
 
 	[Fact]
+	public void TheUsersGamePlayedToItsEndSendsTheMatchEndAndShowsTheRoundsResult()
+	{
+		StartNewLeague();
+		Click("button_NextMatch");
+		Click("button_Play");
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>()));
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
+		int pitches = SinglePlayTests.PlayToTheEnd(60000);
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		Assert.True(RunUntil(() => LeagueManager.Inst.scheduleMgr.matchState == MatchState.Result, 30f), string.Join("\n", Host.exceptions));
+		Assert.Contains(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_LEAGUE_MATCH_END);
+	}
+
+	[Fact]
 	public void AfterTheUsersGameTheMatchEndCarriesTheSimulatedOtherGameAndTheStandingsCountBoth()
 	{
 		LeagueScene scene = StartNewLeague();
@@ -111,7 +127,7 @@ public class LeagueTests : IDisposable
 		Match.DataManager dataMgr = GameData.matchDataMgr;
 		Assert.Equal(Match.GameMode.League, dataMgr.gameMode);
 		Assert.Equal(new[] { 201801, 201804 }, new[] { dataMgr.awayTeamTID, dataMgr.homeTeamTID });	// the reply's teams
-		Assert.Equal(22, dataMgr.teamMgr.awayTeam.players.Length);
+		Assert.Equal(23, dataMgr.teamMgr.awayTeam.players.Length);								// 11 pitchers (SP 0-4, RP 5-9, CP 10), 12 batters
 
 		LeagueSeason.Utility.ApplySimulationEx(dataMgr, true);										// the user's game, as the match leaves it
 		typeof(GamePlayScene).GetMethod("OnGameEnd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
