@@ -93,7 +93,7 @@ public partial class MyClubTests : IDisposable
 		Assert.Equal(new byte[] { 2 }, server.received.First().body);								// the team group chosen
 		MyClubManager myClubMgr = Singleton<MyClubManager>.Inst;
 		Assert.True(myClubMgr.isCreate && myClubMgr.isLoadComplete);
-		Assert.Equal(19, myClubMgr.roster.lineupCount);
+		Assert.Equal(20, myClubMgr.roster.lineupCount);
 		Assert.Equal(myClubMgr.mainRosterOverall.ToString(), Text("txtTeamOverall"));
 
 		Host.RunFrames(20);																			// g_AppManager takes a back key each half second
@@ -133,6 +133,27 @@ public partial class MyClubTests : IDisposable
 		LeagueSeason.TeamManager teams = Singleton<MyClubManager>.Inst.season.teamMgr;
 		Assert.Equal(4, teams.teams.Sum(t => t.rankInfo.gameCount));
 		Assert.DoesNotContain("-1.", Text("txtStandings"));										// every team has a rank now
+		Assert.Equal(2, Singleton<MyClubManager>.Inst.season.scheduleMgr.roundNumber);
+	}
+
+	[Fact]
+	public void ASeasonMatchPlayedByTheUserToItsEndSendsTheMatchEndAndReturnsToTheSeason()
+	{
+		MyClubScene scene = CreateClub();
+		Click("btn_Season");
+		Click("btn_Start");
+		Click("btn_Ok");
+		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0));
+		Click("btn_Match");
+		Click("btn_Play");
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>()));
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
+		SinglePlayTests.PlayToTheEnd(60000);
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		Assert.True(RunUntil(() => (scene = UnityEngine.Object.FindObjectOfType<MyClubScene>()) != null && scene.subScene == MyClubScene.Type.Season, 30f), string.Join("\n", Host.exceptions));
+		Assert.Single(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_SEASON_MATCH_END);
 		Assert.Equal(2, Singleton<MyClubManager>.Inst.season.scheduleMgr.roundNumber);
 	}
 
