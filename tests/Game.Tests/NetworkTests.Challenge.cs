@@ -67,7 +67,11 @@ public partial class NetworkTests
 		Click("button_Start");
 		Assert.True(InMatch(PlayModuleType.SingleDailyExInning), Log());
 
-		Instance.gameInterface.OnGameEnd(GameMode.Challenge, GameSubMode.Challenge_Daily_ExInning, PlayModuleType.SingleDailyExInning);
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
+		SinglePlayTests.PlayToTheEnd();															// the tie-break's inning, played by the user
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
 		Assert.True(RunUntil(() => TextOf("ChallengeTieBreakDailyMatchResultSceneUI(Clone)/label_Total") == "200"), Log());	// the reply's points
 		Assert.Contains(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END);
 		Click("button_Ok");																			// the match result, then the reward

@@ -148,7 +148,7 @@ namespace Match
 			int startInning = Mathf.Max(1, setInfo.startInning);
 			finishInning = Mathf.Max(startInning, setInfo.endInning);
 			finishInningType = InningType.Bottom;
-			inningLimit = finishInning >= 9 ? finishInning + 3 : finishInning;
+			inningLimit = finishInning >= 9 ? Mathf.Max(finishInning, 12) : finishInning;		// extra innings up to the 12th (a tie-break from the 10th too), as the stadium's 12 innings of light
 			isWithDH = setInfo.isWithDH;
 			isAllStar = setInfo.isAllStar;
 			isTieBreaking = setInfo.isTieBreaking;
