@@ -32,7 +32,7 @@ public class PitchPointUI : UIBase
 	/// </summary>
 	public void OnClickCourse(int index)
 	{
-		course = Mathf.Clamp(index, 0, (int)PitchCourse.Count - 1);
+		course = index;
 		if (null != rtPicker)
 			rtPicker.localPosition = new Vector3(course % 3 - 1, 1 - course / 3, 0f);
 	}
