@@ -1,17 +1,16 @@
 extern alias StandIn;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 
 // The championship's custom rooms against the game-server stand-in and its championship instance (their reply files),
 // both started in-process; the screens driven by their buttons as the .prefab files wire them
@@ -23,33 +22,20 @@ public class ChampionshipTests : IDisposable
 
 	public ChampionshipTests()
 	{
-		DirectoryInfo src = new DirectoryInfo(AppContext.BaseDirectory);
-		while (!Directory.Exists(Path.Combine(src.FullName, "stubs", "GameServer", "replies-champ")))
-			src = src.Parent;
 		foreach (string sub in new[] { "replies", "replies-champ" })
-		{
-			Directory.CreateDirectory(Path.Combine(dir, sub));
-			foreach (string f in Directory.GetFiles(Path.Combine(src.FullName, "stubs", "GameServer", sub), "*.txt"))
-				File.Copy(f, Path.Combine(dir, sub, Path.GetFileName(f)));
-		}
-		champ = new GameServer(0, Path.Combine(dir, "replies-champ")) { log = _ => { } };
-		champ.Start();
+			CopyReplies(StandInFolder(sub), Path.Combine(dir, sub));
+		champ = StartServer(Path.Combine(dir, "replies-champ"));
 		File.WriteAllText(Path.Combine(dir, "replies", "A_CHAMP_SERVER_CONFIG.txt"), "stra 127.0.0.1\nu16 " + champ.port + "\n");
 		File.WriteAllText(Path.Combine(dir, "replies-champ", "E_MATCH_MATCHING_CHAMP.txt"),	// a match server that is not there
 			"u32 7001\ni32 1\ni32 2\nstra 127.0.0.1\nu16 " + TestApp.FreePort() + "\n");
-		game = new GameServer(0, Path.Combine(dir, "replies")) { log = _ => { } };
-		game.Start();
+		game = StartServer(Path.Combine(dir, "replies"));
 
 		Host.Reset();
 		if (!AppData.isValid)
 			AppData.Initialize();																// the tables, as the login's patch-complete loads them
 		TestApp.NewSingleton<ChampionshipManager>();
 		Singleton<UserInfo>.Inst.account.accountID = 10001;						// the user of the reply files (E_LOAD_GAMEINFO)
-		NetworkManager net = Singleton<NetworkManager>.Inst;
-		net.Initialize();
-		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)game.port);
-		net.ConnectToServerEx(r => { }, SERVER_TYPE.GSERVER);
-		Assert.True(RunUntil(() => net.IsConnected(SERVER_TYPE.GSERVER)));
+		ConnectGameServer(game.port);
 		AppScene.Load(SceneType.ChampionshipScene, true);
 	}
 
@@ -63,27 +49,6 @@ public class ChampionshipTests : IDisposable
 		try { Directory.Delete(dir, true); } catch (IOException) { }
 	}
 
-	static bool RunUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.Elapsed.TotalSeconds < 5)
-			Host.RunFor(0.02f);
-		return done();
-	}
-
-	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-	static void Click(string path)
-	{
-		Object.FindObjectsOfType<Button>().Single(b => b.isActiveAndEnabled && PathOf(b.transform).EndsWith("/" + path))
-			.OnPointerClick(new PointerEventData(EventSystem.current));
-	}
-
-	static string Text(string path)
-	{
-		return Object.FindObjectsOfType<Text>().SingleOrDefault(t => PathOf(t.transform).EndsWith("/" + path))?.text;
-	}
-
 	ChampionshipSubScene.Type SubScene()
 	{
 		ChampionshipScene scene = Object.FindObjectOfType<ChampionshipScene>();
@@ -94,9 +59,9 @@ public class ChampionshipTests : IDisposable
 	void JoinTheFirstRoom()
 	{
 		Assert.True(RunUntil(() => Text("ui_Rooms0/ui_RoomItem/text_Title") != null));
-		Click("ui_Rooms0");
+		Click("ui_Rooms0", frames: 0);
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustompRoom));
-		Click("button_JoinRoom");
+		Click("button_JoinRoom", frames: 0);
 		Assert.True(RunUntil(() => champMgr.customMode.roomInfo.isLoadComplete));
 	}
 
@@ -123,7 +88,7 @@ public class ChampionshipTests : IDisposable
 
 		champ.Push("E_CHAMP_TOURNAMENT_START");
 		Assert.True(RunUntil(() => champMgr.customMode.isPlaying));
-		Click("button_MatchStart");																// ready: the server makes the user's match of the round
+		Click("button_MatchStart", frames: 0);																// ready: the server makes the user's match of the round
 		Assert.True(RunUntil(() => champMgr.customMode.currMatch != null));
 		Assert.Equal(Championship.MatchState.Playing, champMgr.customMode.currMatch.matchState);
 		Assert.Equal(new[] { 1, 2 }, new[] { champMgr.customMode.currMatch.topSeedNo, champMgr.customMode.currMatch.botSeedNo });
@@ -146,7 +111,7 @@ public class ChampionshipTests : IDisposable
 
 		champ.Push("E_CHAMP_TOURNAMENT_UPDATE");												// the next round starts meanwhile
 		MessageBoxUI.Close(false);
-		Click("button_Ok");
+		Click("button_Ok", frames: 0);
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustompRoom && champMgr.customMode.curRoundNo == 2
 			&& champMgr.customMode.roomInfo.isLoadComplete));
 
@@ -158,10 +123,10 @@ public class ChampionshipTests : IDisposable
 	public void TheOfficialTabOpensTheOfficialLobbyWhoseRoomInItsFinalLeadsToTheFinal()
 	{
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomLobby));
-		Click("button_Official");
+		Click("button_Official", frames: 0);
 		Host.RunFrames(1);
 		Assert.Equal(ChampionshipSubScene.Type.OfficialLobby, SubScene());
-		Click("InteractionBoardUI/button_Interaction");											// the first room, selected, is in its final (OfficialMode)
+		Click("InteractionBoardUI/button_Interaction", frames: 0);											// the first room, selected, is in its final (OfficialMode)
 		Host.RunFrames(1);
 		Assert.Equal(ChampionshipSubScene.Type.OfficialFinal, SubScene());
 		Assert.Empty(Host.exceptions);

@@ -2,15 +2,14 @@ extern alias StandIn;
 
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using LeagueSeason;
 using Net;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 
 // The league (J10) with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies), and the
 // season's schedule maker
@@ -31,18 +30,9 @@ public class LeagueTests : IDisposable
 	LeagueScene EnterLeague()
 	{
 		Host.Reset();
-		Directory.CreateDirectory(replies);
-		foreach (string f in Directory.GetFiles(TestApp.StandInFolder("replies"), "*.txt"))
-			File.Copy(f, Path.Combine(replies, Path.GetFileName(f)));
-		server = new GameServer(0, replies);
-		server.Start();
-		NetworkManager net = Singleton<NetworkManager>.Inst;
-		net.Initialize();
-		PacketChecker.UnlockAll();
-		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)server.port);
-		NetworkResult connected = null;
-		net.ConnectToServerEx(r => connected = r, SERVER_TYPE.GSERVER);
-		Assert.True(RunUntil(() => connected != null && connected.bResult));
+		CopyReplies(StandInFolder("replies"), replies);
+		server = StartServer(replies);
+		ConnectGameServer(server.port, 10f);
 		if (!AppData.isValid) { AppConfig.Setting(); AppString.Initialize(); AppData.Initialize(); }	// as the login leaves them
 		TestApp.NewSingleton<LeagueManager>();												// no league yet
 		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it
@@ -50,26 +40,6 @@ public class LeagueTests : IDisposable
 		AppScene.Load(SceneType.LeagueScene, true);
 		Host.RunFrames(5);
 		return UnityEngine.Object.FindObjectOfType<LeagueScene>();
-	}
-
-	static bool RunUntil(Func<bool> done, float seconds = 10f)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.Elapsed.TotalSeconds < seconds)
-			Host.RunFor(0.02f);
-		return done();
-	}
-
-	static void Click(string name, int nth = 1)
-	{
-		UnityEngine.UI.Button button = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Where(b => b.name == name).ElementAt(nth - 1);
-		button.OnPointerClick(new PointerEventData(EventSystem.current));
-		Host.RunFrames(2);
-	}
-
-	static string Text(string name)
-	{
-		return UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Single(t => t.name == name).text;
 	}
 
 	//-- level, team and sponsor chosen by their buttons: the league starts, loads and arrives in the lobby with its schedule
@@ -80,7 +50,7 @@ public class LeagueTests : IDisposable
 		Click("button_Next");
 		Click("button_SelectTeam");
 		Click("button_SelectSponser");
-		Assert.True(RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby), string.Join(",", server.received.Select(r => r.protocol)));
+		Assert.True(RunUntil(() => scene.sceneMgr.currentScene == LeagueSubScene.Type.Lobby, 10f), string.Join(",", server.received.Select(r => r.protocol)));
 		return scene;
 	}
 
@@ -107,7 +77,7 @@ public class LeagueTests : IDisposable
 		StartNewLeague();
 		Click("button_NextMatch");
 		Click("button_Play");
-		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>()));
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
 		int pitches = SinglePlayTests.PlayToTheEnd(60000);
@@ -123,7 +93,7 @@ public class LeagueTests : IDisposable
 		LeagueScene scene = StartNewLeague();
 		Click("button_NextMatch");
 		Click("button_Play");
-		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>()));
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
 		Match.DataManager dataMgr = GameData.matchDataMgr;
 		Assert.Equal(Match.GameMode.League, dataMgr.gameMode);
 		Assert.Equal(new[] { 201801, 201804 }, new[] { dataMgr.awayTeamTID, dataMgr.homeTeamTID });	// the reply's teams
@@ -132,7 +102,7 @@ public class LeagueTests : IDisposable
 		LeagueSeason.Utility.ApplySimulationEx(dataMgr, true);										// the user's game, as the match leaves it
 		typeof(GamePlayScene).GetMethod("OnGameEnd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 			.Invoke(UnityEngine.Object.FindObjectOfType<GamePlayScene>(), new object[] { new object[] { Match.GameMode.League, Match.GameSubMode.None, Match.PlayModuleType.SinglePlay } });
-		Assert.True(RunUntil(() => LeagueManager.Inst.scheduleMgr.matchState == MatchState.Result), string.Join("\n", Host.exceptions));
+		Assert.True(RunUntil(() => LeagueManager.Inst.scheduleMgr.matchState == MatchState.Result, 10f), string.Join("\n", Host.exceptions));
 
 		BinaryReader end = new BinaryReader(new MemoryStream(server.received.Last(r => r.protocol == (int)PROTOCOL_TYPE.R_LEAGUE_MATCH_END).body));
 		end.ReadInt32();																			// mvp

@@ -2,6 +2,7 @@ using System.Linq;
 using Match;
 using UnityEngine.StandIn;
 using Xunit;
+using static TestApp;
 
 // A placement match of the club's highlight versus (J7): the simulator carries the match to its key at-bats, the field plays them
 public partial class MyClubTests
@@ -13,7 +14,7 @@ public partial class MyClubTests
 		Singleton<UserInfo>.Inst.account.accountID = 10001;										// as the login's E_LOAD_GAMEINFO leaves it
 		UnityEngine.Random.InitState(7);																	// a match where both score
 		Click("btn_Versus");
-		Assert.True(RunUntil(() => server.received.Count(r => r.name == "R_VERSUS_LOBBY_INFO") == 2));
+		Assert.True(RunUntil(() => server.received.Count(r => r.name == "R_VERSUS_LOBBY_INFO") == 2, 10f));
 		Click("btn_HighlightJoin");
 		Click("btn_Start");
 		Assert.True(RunUntil(() => null != Instance.gameMgr && !Instance.isLoading && Instance.gameMgr.gameModule != null, 30f));

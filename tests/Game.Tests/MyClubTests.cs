@@ -1,14 +1,13 @@
 extern alias StandIn;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Net;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 
 // My Club (J11) with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies): the club's
 // creation, a season match to the game's end path and back, the versus queue to the match server (a second instance)
@@ -31,18 +30,9 @@ public partial class MyClubTests : IDisposable
 	MyClubScene EnterMyClub()
 	{
 		Host.Reset();
-		Directory.CreateDirectory(replies);
-		foreach (string f in Directory.GetFiles(TestApp.StandInFolder("replies"), "*.txt"))
-			File.Copy(f, Path.Combine(replies, Path.GetFileName(f)));
-		server = new GameServer(0, replies);
-		server.Start();
-		NetworkManager net = Singleton<NetworkManager>.Inst;
-		net.Initialize();
-		PacketChecker.UnlockAll();
-		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)server.port);
-		NetworkResult connected = null;
-		net.ConnectToServerEx(r => connected = r, SERVER_TYPE.GSERVER);
-		Assert.True(RunUntil(() => connected != null && connected.bResult));
+		CopyReplies(StandInFolder("replies"), replies);
+		server = StartServer(replies);
+		ConnectGameServer(server.port, 10f);
 		if (!AppData.isValid) { AppConfig.Setting(); AppString.Initialize(); AppData.Initialize(); }	// as the login leaves them
 		TestApp.NewSingleton<MyClubManager>();
 		Singleton<MyClubManager>.Inst.Initialize();													// no club yet
@@ -53,25 +43,6 @@ public partial class MyClubTests : IDisposable
 		return UnityEngine.Object.FindObjectOfType<MyClubScene>();
 	}
 
-	static bool RunUntil(Func<bool> done, float seconds = 10f)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.Elapsed.TotalSeconds < seconds)
-			Host.RunFor(0.02f);
-		return done();
-	}
-
-	static void Click(string name)
-	{
-		UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>().Single(b => b.name == name).OnPointerClick(new PointerEventData(EventSystem.current));
-		Host.RunFrames(2);
-	}
-
-	static string Text(string name)
-	{
-		return UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Single(t => t.name == name).text;
-	}
-
 	//-- the second team chosen and the club made: its info and its season's are received and the home shows
 	MyClubScene CreateClub()
 	{
@@ -79,7 +50,7 @@ public partial class MyClubTests : IDisposable
 		Assert.Equal(MyClubScene.Type.Create, scene.subScene);
 		Click("btn_Next");
 		Click("btn_Create");
-		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Home), string.Join(",", server.received.Select(r => r.name)));
+		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Home, 10f), string.Join(",", server.received.Select(r => r.name)));
 		return scene;
 	}
 
@@ -88,7 +59,7 @@ public partial class MyClubTests : IDisposable
 	{
 		MyClubScene scene = CreateClub();
 
-		Assert.True(RunUntil(() => 4 == server.received.Count));									// the home asks for its main info
+		Assert.True(RunUntil(() => 4 == server.received.Count, 10f));									// the home asks for its main info
 		Assert.Equal(new[] { "R_MYCLUB_CREATE", "R_MYCLUB_INFO", "R_SEASON_PLAY_INFO", "R_MYCLUB_MAININFO" }, server.received.Select(r => r.name));
 		Assert.Equal(new byte[] { 2 }, server.received.First().body);								// the team group chosen
 		MyClubManager myClubMgr = Singleton<MyClubManager>.Inst;
@@ -111,10 +82,10 @@ public partial class MyClubTests : IDisposable
 		Click("btn_Season");
 		Click("btn_Start");
 		Click("btn_Ok");
-		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0));
+		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0, 10f));
 		Click("btn_Match");
 		Click("btn_Play");
-		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>()));
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
 		Match.DataManager dataMgr = GameData.matchDataMgr;
 		Assert.Equal(Match.GameSubMode.MyClub_Season, dataMgr.gameSubMode);
 		Assert.Equal(new[] { 201801, 201804 }, new[] { dataMgr.awayTeamTID, dataMgr.homeTeamTID });
@@ -124,7 +95,7 @@ public partial class MyClubTests : IDisposable
 		LeagueSeason.Utility.ApplySimulationEx(dataMgr, true);										// the user's game, as the match leaves it
 		typeof(GamePlayScene).GetMethod("OnGameEnd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 			.Invoke(UnityEngine.Object.FindObjectOfType<GamePlayScene>(), new object[] { new object[] { Match.GameMode.MyClub, Match.GameSubMode.MyClub_Season, Match.PlayModuleType.SinglePlay } });
-		Assert.True(RunUntil(() => (scene = UnityEngine.Object.FindObjectOfType<MyClubScene>()) != null && scene.subScene == MyClubScene.Type.Season), string.Join("\n", Host.exceptions));
+		Assert.True(RunUntil(() => (scene = UnityEngine.Object.FindObjectOfType<MyClubScene>()) != null && scene.subScene == MyClubScene.Type.Season, 10f), string.Join("\n", Host.exceptions));
 
 		BinaryReader end = new BinaryReader(new MemoryStream(server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_SEASON_MATCH_END).body));
 		end.ReadInt32();																			// mvp
@@ -143,10 +114,10 @@ public partial class MyClubTests : IDisposable
 		Click("btn_Season");
 		Click("btn_Start");
 		Click("btn_Ok");
-		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0));
+		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0, 10f));
 		Click("btn_Match");
 		Click("btn_Play");
-		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>()));
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
 		SinglePlayTests.PlayToTheEnd(60000);
@@ -162,27 +133,25 @@ public partial class MyClubTests : IDisposable
 	{
 		string matchReplies = Path.Combine(replies, "match");
 		Directory.CreateDirectory(matchReplies);
-		matchServer = new GameServer(0, matchReplies);
-		matchServer.Start();
+		matchServer = StartServer(matchReplies);
 		MyClubScene scene = CreateClub();
 		string found = Path.Combine(replies, "A_VERSUS_ACTION_Q_MATCH_CONTINUE.txt");
 		File.WriteAllText(found, File.ReadAllText(found).Replace("i16 17002", "i16 " + (short)matchServer.port));
 
 		Click("btn_Versus");
-		Assert.True(RunUntil(() => server.received.Count(r => r.name == "R_VERSUS_LOBBY_INFO") == 2));
+		Assert.True(RunUntil(() => server.received.Count(r => r.name == "R_VERSUS_LOBBY_INFO") == 2, 10f));
 		Click("btn_ActionJoin");
 		Click("btn_Ok");
-		Assert.True(RunUntil(() => matchServer.received.Any(r => r.protocol == (int)PROTOCOL_TYPE_AX.R_USER_JOIN)));
+		Assert.True(RunUntil(() => matchServer.received.Any(r => r.protocol == (int)PROTOCOL_TYPE_AX.R_USER_JOIN), 10f));
 		Assert.Equal(6001, BitConverter.ToInt32(matchServer.received.First().body, matchServer.received.First().body.Length - 4));	// the game found
-		Assert.True(RunUntil(() => Text("txtState") == PROTOCOL_TYPE_AX.A_USER_JOIN.ToString()));	// in the match room
+		Assert.True(RunUntil(() => Text("txtState") == PROTOCOL_TYPE_AX.A_USER_JOIN.ToString(), 10f));	// in the match room
 	}
 
 	//-- clicks the nth row (from 0) of a team box's list under root
 	static void Row(string root, int n)
 	{
 		UnityEngine.Transform parent = UnityEngine.Object.FindObjectsOfType<MyClubListItemUI>().Select(r => r.transform.parent).First(p => p.name == root);
-		parent.GetComponentsInChildren<MyClubListItemUI>().ElementAt(n).GetComponentInChildren<UnityEngine.UI.Button>().OnPointerClick(new PointerEventData(EventSystem.current));
-		Host.RunFrames(2);
+		Click(parent.GetComponentsInChildren<MyClubListItemUI>().ElementAt(n).GetComponentInChildren<UnityEngine.UI.Button>());
 	}
 
 	int[] Sent(PROTOCOL_TYPE type)
@@ -199,20 +168,20 @@ public partial class MyClubTests : IDisposable
 		Click("btn_Team");
 		Row("go_LineupRoot", 1);																	// C 20180111, 1B 20180112
 		Row("go_LineupRoot", 2);
-		Assert.True(RunUntil(() => 1 == roster.FindCard(20180111).slotIndex));						// A_MYCLUB_LINEUP_SWAP.txt's
+		Assert.True(RunUntil(() => 1 == roster.FindCard(20180111).slotIndex, 10f));						// A_MYCLUB_LINEUP_SWAP.txt's
 		Assert.Equal(new[] { 20180111, 20180112 }, Sent(PROTOCOL_TYPE.R_MYCLUB_LINEUP_SWAP));
 		Assert.Equal(Match.PlayerPosition.C, roster.FindCard(20180112).position);
 
 		Click("button_Formation");																	// 2B 20180113, 3B 20180114: positions only
 		Row("go_LineupRoot", 3);
 		Row("go_LineupRoot", 4);
-		Assert.True(RunUntil(() => Match.PlayerPosition.TB == roster.FindCard(20180113).position));
+		Assert.True(RunUntil(() => Match.PlayerPosition.TB == roster.FindCard(20180113).position, 10f));
 		Assert.Equal(new[] { 2, 3 }, new[] { roster.FindCard(20180113).slotIndex, roster.FindCard(20180114).slotIndex });
 
 		Click("button_Second");																		// 20180122 of the inventory to the farm
 		Row("go_InvenRoot", 2);
 		Click("button_Regist");
-		Assert.True(RunUntil(() => null != roster.FindCard(20180122, RosterType.Storage)));
+		Assert.True(RunUntil(() => null != roster.FindCard(20180122, RosterType.Storage), 10f));
 		Assert.Empty(Host.exceptions);
 	}
 
@@ -227,14 +196,14 @@ public partial class MyClubTests : IDisposable
 		Click("button_Detail");
 		Click("button_Training");
 		Row("go_StatRoot", (int)PlayerDetailStat.B_ContactHit);
-		Assert.True(RunUntil(() => before + 1 == card.GetStat(PlayerDetailStat.B_ContactHit)));	// A_MYCLUB_CARD_TRAINING.txt's
+		Assert.True(RunUntil(() => before + 1 == card.GetStat(PlayerDetailStat.B_ContactHit), 10f));	// A_MYCLUB_CARD_TRAINING.txt's
 		Assert.Equal(1, card.myClubInfo.training.count);
 		Assert.Equal(new byte[] { 2, (byte)PlayerStat.B_Contact, (byte)PlayerDetailStat.B_ContactHit }, server.received.Last(r => r.name == "R_MYCLUB_CARD_TRAINING").body.Skip(4));
 
 		Singleton<ItemManager>.Inst.AddItem(5102, 44000001, 1, 0, 0, 0);							// as the login's E_LOAD_ITEMINFO.txt gives it
 		Click("button_ConditionUp");																// the condition item on the card picked
 		Row("go_ItemRoot", 0);
-		Assert.True(RunUntil(() => ConditionState.Best == card.conditionState));
+		Assert.True(RunUntil(() => ConditionState.Best == card.conditionState, 10f));
 	}
 
 	[Fact]
@@ -243,9 +212,9 @@ public partial class MyClubTests : IDisposable
 		CreateClub();
 		MyClubManager myClubMgr = Singleton<MyClubManager>.Inst;
 		Click("btn_TeamInfo");
-		Assert.True(RunUntil(() => myClubMgr.faData.GetSlot(1).isVaildPlayer));						// A_MYCLUB_SCOUT_INFO.txt's 20180201
+		Assert.True(RunUntil(() => myClubMgr.faData.GetSlot(1).isVaildPlayer, 10f));						// A_MYCLUB_SCOUT_INFO.txt's 20180201
 		Row("go_SlotRoot", 0);
-		Assert.True(RunUntil(() => null != myClubMgr.roster.FindCard(30001, RosterType.Inven)));
+		Assert.True(RunUntil(() => null != myClubMgr.roster.FindCard(30001, RosterType.Inven), 10f));
 		Assert.Equal(new[] { 1 }, server.received.Last(r => r.name == "R_MYCLUB_SCOUT_RECRUIT").body.Select(b => (int)b));
 		Assert.True(myClubMgr.faData.GetSlot(1).isBuyToday);
 		Assert.Equal(34000, Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold));

@@ -8,21 +8,12 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 
 // The challenge mode against the game-server stand-in: its lobby from TBL/ChallengeContent and the lobby reply, the daily
 // tie-break to the match and back through the game's end path to its result, the home-run race
 public partial class NetworkTests
 {
-	static void Click(string name)
-	{
-		UnityEngine.Object.FindObjectsOfType<Button>().Single(b => b.name == name).onClick.Invoke();
-	}
-
-	static string TextOf(string path)
-	{
-		return UnityEngine.Object.FindObjectsOfType<Text>().SingleOrDefault(t => (t.transform.parent.name + "/" + t.name) == path)?.text;
-	}
-
 	//-- the README's guest login, then the main menu's challenge button
 	void EnterChallengeLobby()
 	{
@@ -42,8 +33,8 @@ public partial class NetworkTests
 		Assert.True(RunUntil(() => login.isLoadComplete), Log());
 		login.sceneUI.OnClickTouch();
 		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<Button>().Any(b => b.name == "btn_Challenge")), Log());
-		Click("btn_Challenge");
-		Assert.True(RunUntil(() => TextOf("weeklyUI/text_PlayCount") == "4"), Log());				// 5 plays, 1 used (the reply)
+		Click("btn_Challenge", frames: 0);
+		Assert.True(RunUntil(() => Text("weeklyUI/text_PlayCount") == "4"), Log());				// 5 plays, 1 used (the reply)
 	}
 
 	//-- the game scene with the match data of the mode's module (the match engine plays it: its own tests)
@@ -56,15 +47,15 @@ public partial class NetworkTests
 	public void TheChallengeLobbyShowsItsContentsAndTheDailyTieBreakPlaysToItsResult()
 	{
 		EnterChallengeLobby();
-		Assert.Equal(Manage.Utility.GetString(970302), TextOf("weeklyUI/text_Title"));				// weekly content 2
-		Assert.Equal(Manage.Utility.GetString(970301), TextOf("TieBreakDaily/text_Title"));			// daily content 1
+		Assert.Equal(Manage.Utility.GetString(970302), Text("weeklyUI/text_Title"));				// weekly content 2
+		Assert.Equal(Manage.Utility.GetString(970301), Text("TieBreakDaily/text_Title"));			// daily content 1
 
-		Click("TieBreakDaily");
+		Click("TieBreakDaily", frames: 0);
 		Assert.True(RunUntil(() => server.received.Any(r => r.protocol == (int)PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_LOBBY_ENTER && BitConverter.ToInt32(r.body, 0) == 1)), Log());
 		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<ChallengeTieBreakCommonUI>() != null), Log());
-		Click("button_Recommend");
-		Click("button_Difficults1");
-		Click("button_Start");
+		Click("button_Recommend", frames: 0);
+		Click("button_Difficults1", frames: 0);
+		Click("button_Start", frames: 0);
 		Assert.True(InMatch(PlayModuleType.SingleDailyExInning), Log());
 
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
@@ -72,18 +63,18 @@ public partial class NetworkTests
 		SinglePlayTests.PlayToTheEnd();															// the tie-break's inning, played by the user
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
-		Assert.True(RunUntil(() => TextOf("ChallengeTieBreakDailyMatchResultSceneUI(Clone)/label_Total") == "200"), Log());	// the reply's points
+		Assert.True(RunUntil(() => Text("ChallengeTieBreakDailyMatchResultSceneUI(Clone)/label_Total") == "200"), Log());	// the reply's points
 		Assert.Contains(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END);
-		Click("button_Ok");																			// the match result, then the reward
-		Click("button_Ok");
-		Assert.True(RunUntil(() => TextOf("TieBreakDaily/text_Title") != null), Log());
+		Click("button_Ok", frames: 0);																			// the match result, then the reward
+		Click("button_Ok", frames: 0);
+		Assert.True(RunUntil(() => Text("TieBreakDaily/text_Title") != null), Log());
 	}
 
 	[Fact]
 	public void TheHomeRunRaceStartsWithItsModuleForAUserWithoutAClub()
 	{
 		EnterChallengeLobby();
-		Click("HomerunRace");
+		Click("HomerunRace", frames: 0);
 		Assert.True(InMatch(PlayModuleType.SingleDailyHomerunRace), Log());
 		Assert.NotEmpty(Instance.awayTeam.teamInfo.players);								// the recommended line-up of the daily tie-break
 	}

@@ -3,7 +3,6 @@ extern alias StandIn;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -12,6 +11,7 @@ using Net;
 using UnityEngine.StandIn;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 
 // The network layer against the game-server stand-in, started in-process on a free loopback port. The stand-in compiles the
 // game's protocol ids, framing and cipher itself, so it is referenced under the alias StandIn.
@@ -28,9 +28,7 @@ public partial class NetworkTests : IDisposable
 
 	public NetworkTests()
 	{
-		Directory.CreateDirectory(replies);
-		foreach (string f in Directory.GetFiles(StandInReplies(), "*.txt"))
-			File.Copy(f, Path.Combine(replies, Path.GetFileName(f)));
+		CopyReplies(StandInFolder("replies"), replies);
 	}
 
 	public void Dispose()
@@ -43,21 +41,6 @@ public partial class NetworkTests : IDisposable
 		PacketChecker.UnlockAll();
 		server?.Stop();
 		try { Directory.Delete(replies, true); } catch (IOException) { }
-	}
-
-	//-- the stand-in's own replies folder: copied beside the tests, else in the source tree
-	internal static string StandInReplies()
-	{
-		string beside = Path.Combine(AppContext.BaseDirectory, "replies");
-		if (File.Exists(Path.Combine(beside, "E_LOAD_GAMEINFO.txt")))
-			return beside;
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-		{
-			string src = Path.Combine(d.FullName, "stubs", "GameServer", "replies");
-			if (File.Exists(Path.Combine(src, "E_LOAD_GAMEINFO.txt")))
-				return src;
-		}
-		throw new DirectoryNotFoundException("stubs/GameServer/replies");
 	}
 
 	//-- the server on a free port, the game connected to it with onRecv as its receiver (as a scene's protocol registers)
@@ -87,15 +70,6 @@ public partial class NetworkTests : IDisposable
 		Assert.True(connected.bResult, connected.ToString());
 		Assert.True(connectOnMain);
 		Assert.True(net.IsConnected(SERVER_TYPE.GSERVER));
-	}
-
-	//-- frames at real speed until done, at most the given seconds
-	static bool RunUntil(Func<bool> done, float seconds = 5f)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.Elapsed.TotalSeconds < seconds)
-			Host.RunFor(0.02f);
-		return done();
 	}
 
 	//-- the game servers' config pointing the game server at this port

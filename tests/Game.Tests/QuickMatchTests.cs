@@ -1,16 +1,15 @@
 extern alias StandIn;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Net;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 
 // Quick match through its scene and the clicks its prefabs wire, with the game server (and the match server) stand-ins
 // in-process on free ports, their reply folders copied
@@ -24,11 +23,7 @@ public class QuickMatchTests : IDisposable
 	public QuickMatchTests()
 	{
 		foreach (string folder in new[] { "replies", "replies-match" })
-		{
-			Directory.CreateDirectory(Path.Combine(dir, folder));
-			foreach (string f in Directory.GetFiles(StandInFolder(folder), "*.txt"))
-				File.Copy(f, Path.Combine(dir, folder, Path.GetFileName(f)));
-		}
+			CopyReplies(StandInFolder(folder), Path.Combine(dir, folder));
 	}
 
 	public void Dispose()
@@ -41,29 +36,6 @@ public class QuickMatchTests : IDisposable
 		try { Directory.Delete(dir, true); } catch (IOException) { }
 	}
 
-	static string StandInFolder(string name)
-	{
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-			if (Directory.Exists(Path.Combine(d.FullName, "stubs", "GameServer", name)))
-				return Path.Combine(d.FullName, "stubs", "GameServer", name);
-		throw new DirectoryNotFoundException("stubs/GameServer/" + name);
-	}
-
-	static bool RunUntil(Func<bool> done, float seconds = 5f)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.Elapsed.TotalSeconds < seconds)
-			Host.RunFor(0.02f);
-		return done();
-	}
-
-	static GameServer Server(string replies)
-	{
-		GameServer server = new GameServer(0, replies) { log = line => { } };
-		server.Start();
-		return server;
-	}
-
 	bool Got(GameServer server, string name) { return server.received.Any(r => r.name == name); }
 
 	//-- the game server connected and the quick match scene up on its mode screen, with the scene's first replies in
@@ -73,31 +45,12 @@ public class QuickMatchTests : IDisposable
 		AppData.Initialize();
 		DataCenter.Inst.Initialize();						// as the login leaves them
 		quickMatchMgr.Initialize();
-		game = Server(Path.Combine(dir, "replies"));
-		NetworkManager net = Singleton<NetworkManager>.Inst;
-		net.Initialize();
-		PacketChecker.UnlockAll();
-		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)game.port);
-		net.ConnectToServerEx(r => { }, SERVER_TYPE.GSERVER);
-		Assert.True(RunUntil(() => net.IsConnected(SERVER_TYPE.GSERVER)));
+		game = StartServer(Path.Combine(dir, "replies"));
+		ConnectGameServer(game.port);
 
 		AppScene.Load(SceneType.QuickMatchScene, true);
 		Assert.True(RunUntil(() => Got(game, "R_QUICKMATCH_INFO") && !Packet.IsLocked(PROTOCOL_TYPE.R_QUICKMATCH_INFO)));
 		Host.RunFrames(2);
-	}
-
-	static void Click(string path)
-	{
-		Button button = UnityEngine.Object.FindObjectsOfType<Button>().Single(b => PathOf(b.transform).EndsWith("/" + path));
-		button.OnPointerClick(new PointerEventData(EventSystem.current));
-		Host.RunFrames(2);
-	}
-
-	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-	static string Text(string path)
-	{
-		return UnityEngine.Object.FindObjectsOfType<Text>().Single(t => PathOf(t.transform).EndsWith("/" + path)).text;
 	}
 
 	//-- the side's team picker: the next team after the first, chosen
@@ -144,7 +97,7 @@ public class QuickMatchTests : IDisposable
 	void JoinRandomQueue()
 	{
 		OpenScene();
-		match = Server(Path.Combine(dir, "replies-match"));
+		match = StartServer(Path.Combine(dir, "replies-match"));
 		string matching = Path.Combine(dir, "replies", "E_MATCH_MATCHING.txt");
 		File.WriteAllText(matching, File.ReadAllText(matching).Replace("i16 17002", "u16 " + match.port));
 		Click("button_vsUser");

@@ -3,11 +3,11 @@ using System.IO;
 using System.Linq;
 using Match;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static TestApp;
 
 // A SinglePlay match from GamePlayScene: the user's team (201802) against the AI's (201801), played through the buttons
 // the module UIs' .prefab files wire
@@ -45,17 +45,9 @@ public class SinglePlayTests
 		return done();
 	}
 
-	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
 	static Button Active(string path)
 	{
 		return UnityEngine.Object.FindObjectsOfType<Button>().SingleOrDefault(b => b.isActiveAndEnabled && PathOf(b.transform).EndsWith("/" + path));
-	}
-
-	static void Click(string path)
-	{
-		Active(path).OnPointerClick(new PointerEventData(EventSystem.current));
-		Host.RunFrames(1);
 	}
 
 	//-- the course (PitchCourse, 3x3 over the zone) whose cell holds the point, and whether the point is in the zone
@@ -73,7 +65,7 @@ public class SinglePlayTests
 	static void BatterReady()
 	{
 		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit && Active("BatterUI(Clone)/button_Ready") != null));
-		Click("BatterUI(Clone)/button_Ready");
+		Click("BatterUI(Clone)/button_Ready", frames: 1);
 		Assert.True(RunUntil(() => state == GameStateType.Throw));
 	}
 
@@ -89,13 +81,13 @@ public class SinglePlayTests
 			if (state != GameStateType.Ready2Hit) continue;
 			if (Active("PitcherUI(Clone)/uiPitchPoint/button_Pitch") != null)
 			{
-				Click("PitcherUI(Clone)/uiPitchPoint/button_Course" + pitches % 9);
-				Click("PitcherUI(Clone)/uiPitchPoint/button_Pitch");
+				Click("PitcherUI(Clone)/uiPitchPoint/button_Course" + pitches % 9, frames: 1);
+				Click("PitcherUI(Clone)/uiPitchPoint/button_Pitch", frames: 1);
 				pitches++;
 			}
 			else if (Active("BatterUI(Clone)/button_Ready") != null)
 			{
-				Click("BatterUI(Clone)/button_Ready");
+				Click("BatterUI(Clone)/button_Ready", frames: 1);
 				pitches++;
 			}
 		}
@@ -109,9 +101,9 @@ public class SinglePlayTests
 		for (int pitch = 0; pitch < 8 && (pitch == 0 || !gameInfo.isHit); pitch++)
 		{
 			BatterReady();
-			Click("BatterUI(Clone)/uiPitchPoint/button_Course" + CourseOf(gameInfo.pitchPos));
+			Click("BatterUI(Clone)/uiPitchPoint/button_Course" + CourseOf(gameInfo.pitchPos), frames: 1);
 			Assert.True(RunUntil(() => state != GameStateType.Throw || gameMgr.ballMgr.pitchRatio >= 0.6f));
-			Click("BatterUI(Clone)/button_Swing");
+			Click("BatterUI(Clone)/button_Swing", frames: 1);
 			Assert.True(gameInfo.isSwing);
 			RunUntil(() => state != GameStateType.Throw);
 		}

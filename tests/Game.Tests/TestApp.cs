@@ -1,10 +1,23 @@
+extern alias StandIn;
+
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using Net;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+using GameServer = StandIn::GameServerStandIn.GameServer;
+using Object = UnityEngine.Object;
 
-// What the tests share: a free loopback port, and a new app's singleton (the process, and so the singleton, outlives a test's app)
+// What the tests share: a free loopback port, a new app's singleton (the process, and so the singleton, outlives a test's app),
+// the game server stand-in started and the client connected to it, frames run until a condition, the UI's buttons and texts
 static class TestApp
 {
 	public static int FreePort()
@@ -34,5 +47,66 @@ static class TestApp
 	public static void NewSingleton<T>() where T : class, new()
 	{
 		typeof(Singleton<T>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	//-- a copy of a stand-in's reply files (from) in the folder to, which a test may change
+	public static void CopyReplies(string from, string to)
+	{
+		Directory.CreateDirectory(to);
+		foreach (string f in Directory.GetFiles(from, "*.txt"))
+			File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+	}
+
+	//-- the game server stand-in on a free port with the reply files in replies, its log kept quiet
+	public static GameServer StartServer(string replies)
+	{
+		GameServer server = new GameServer(0, replies) { log = _ => { } };
+		server.Start();
+		return server;
+	}
+
+	//-- the client's network connected to the game server stand-in on port (as the login leaves it), within the seconds given
+	public static void ConnectGameServer(int port, float seconds = 5f)
+	{
+		NetworkManager net = Singleton<NetworkManager>.Inst;
+		net.Initialize();
+		PacketChecker.UnlockAll();
+		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)port);
+		NetworkResult connected = null;
+		net.ConnectToServerEx(r => connected = r, SERVER_TYPE.GSERVER);
+		Assert.True(RunUntil(() => connected != null && connected.bResult, seconds));
+	}
+
+	//-- frames at real speed until done, at most the given seconds
+	public static bool RunUntil(Func<bool> done, float seconds = 5f)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.Elapsed.TotalSeconds < seconds)
+			Host.RunFor(0.02f);
+		return done();
+	}
+
+	//-- an object's path: its parents' names, then its own
+	public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+	//-- the active button whose path ends in path (its name, or its last names; of several the nth from 1, else the only one),
+	//   clicked as a pointer does, then the frames given run
+	public static void Click(string path, int nth = 0, int frames = 2)
+	{
+		Button[] buttons = Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled && (b.name == path || PathOf(b.transform).EndsWith("/" + path))).ToArray();
+		Click(nth == 0 ? buttons.Single() : buttons[nth - 1], frames);
+	}
+
+	//-- a button clicked as a pointer does, then the frames given run
+	public static void Click(Button button, int frames = 2)
+	{
+		button.OnPointerClick(new PointerEventData(EventSystem.current));
+		Host.RunFrames(frames);
+	}
+
+	//-- the text of the Text whose path ends in path (its name, or its last names); null if there is none
+	public static string Text(string path)
+	{
+		return Object.FindObjectsOfType<Text>().SingleOrDefault(t => t.name == path || PathOf(t.transform).EndsWith("/" + path))?.text;
 	}
 }

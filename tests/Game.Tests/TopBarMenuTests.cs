@@ -1,16 +1,15 @@
 extern alias StandIn;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Net;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
+using static TestApp;
 using Object = UnityEngine.Object;
 
 // The main menu's top bar and the boxes its buttons open, with the game-server stand-in in-process and its reply files
@@ -25,14 +24,8 @@ public class TopBarMenuTests : IDisposable
 		Application.persistentDataPath = persistent;
 		if (!AppData.isValid)
 			AppData.Initialize();																// as the login's patch step does
-		server = new GameServer(0, NetworkTests.StandInReplies()) { log = _ => { } };
-		server.Start();
-		NetworkManager net = Singleton<NetworkManager>.Inst;
-		net.Initialize();
-		PacketChecker.UnlockAll();
-		net.UpdateAddress(SERVER_TYPE.GSERVER, "127.0.0.1", (ushort)server.port);
-		net.ConnectToServerEx(r => { }, SERVER_TYPE.GSERVER);
-		Assert.True(RunUntil(() => net.IsConnected(SERVER_TYPE.GSERVER)));
+		server = StartServer(StandInFolder("replies"));
+		ConnectGameServer(server.port);
 
 		Singleton<UserInfo>.Inst.account.accountName = "루키";
 		Singleton<UserInfo>.Inst.SetMoneyWithoutSave(MoneyType.Gold, 50000);
@@ -49,26 +42,10 @@ public class TopBarMenuTests : IDisposable
 		try { Directory.Delete(persistent, true); } catch (IOException) { }
 	}
 
-	static bool RunUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.Elapsed.TotalSeconds < 5)
-			Host.RunFor(0.02f);
-		return done();
-	}
-
 	static T Find<T>(string path) where T : Component
 	{
 		return Object.FindObjectsOfType<T>().First(c => c.name == path || (c.transform.parent.name + "/" + c.name) == path);
 	}
-
-	static void Click(Button button)
-	{
-		button.OnPointerClick(new PointerEventData(EventSystem.current));
-		Host.RunFrames(1);
-	}
-
-	static void Click(string path) { Click(Find<Button>(path)); }
 
 	static string TopBar(string text) { return Find<Text>("MainTopUI(Clone)/" + text).text; }
 
@@ -77,13 +54,13 @@ public class TopBarMenuTests : IDisposable
 	[Fact]
 	public void TheNameIsCheckedThenChangedAndTheTopBarShowsTheNewName()
 	{
-		Click("go_UserInfo");
-		Click("button_NameChange");
+		Click("go_UserInfo", frames: 1);
+		Click("button_NameChange", frames: 1);
 		Find<InputField>("input_Name").text = "슬러거";
-		Click("button_Change");														// not checked yet: nothing goes
-		Click("button_Check");
+		Click("button_Change", frames: 1);														// not checked yet: nothing goes
+		Click("button_Check", frames: 1);
 		Assert.True(RunUntil(() => Find<Button>("button_Change").interactable));
-		Click("button_Change");
+		Click("button_Change", frames: 1);
 
 		Assert.True(RunUntil(() => TopBar("text_AccountName") == "슬러거"));		// A_ACCOUNT_CHANGE_NAME.txt's name
 		Assert.Equal("슬러거", Find<Text>("UserInfoBoxUI(Clone)/text_AccountName").text);
@@ -94,12 +71,12 @@ public class TopBarMenuTests : IDisposable
 	[Fact]
 	public void TheMailListShowsTwoMailsAndReceivingOneChangesTheMoney()
 	{
-		Click("button_Mail");
+		Click("button_Mail", frames: 1);
 		MailInvenBoxUI box = MainUI.GetUI<MailInvenBoxUI>(UI.MailInvenBoxUI);
 		Assert.True(RunUntil(() => Items<MailItemUI>(box).Length == 2));
 		Assert.Equal(new[] { 1001, 1002 }, Items<MailItemUI>(box).Select(i => i.mail.mailUID));
 
-		Click(Items<MailItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"));
+		Click(Items<MailItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"), frames: 1);
 		Assert.True(RunUntil(() => TopBar("text_Gold") == "51,000"));
 		Assert.Equal(1002, Items<MailItemUI>(box).Single().mail.mailUID);
 	}
@@ -108,15 +85,15 @@ public class TopBarMenuTests : IDisposable
 	public void TheFriendListShowsTwoFriendsAFoundAccountIsRequestedAndTheInviteBoxListsTheFriends()
 	{
 		TestApp.NewSingleton<FriendsManager>();
-		Click("button_Friend");
+		Click("button_Friend", frames: 1);
 		FriendBoxUI box = MainUI.GetUI<FriendBoxUI>(UI.FriendBoxUI);
 		Assert.True(RunUntil(() => Items<FriendItemUI>(box).Length == 2));
 		Assert.Equal(new[] { "강타자", "마무리" }, Items<FriendItemUI>(box).Select(i => i.friend.accountName));
 
 		Find<InputField>("input_Search").text = "포수";
-		Click("button_Search");
+		Click("button_Search", frames: 1);
 		Assert.True(RunUntil(() => Items<FriendItemUI>(box).Length == 1 && Items<FriendItemUI>(box)[0].friend.accountID == 10007));
-		Click(Items<FriendItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Request"));
+		Click(Items<FriendItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Request"), frames: 1);
 		Assert.True(RunUntil(() => Singleton<FriendsManager>.Inst.FindReqSendFriend(10007) != null));
 
 		FriendInviteBoxUI invite = FriendInviteBoxUI.Open(new FriendInviteBoxUI.SetInfo());	// asks for the friend list
@@ -126,9 +103,9 @@ public class TopBarMenuTests : IDisposable
 	[Fact]
 	public void AnOptionSetInTheOptionBoxIsKeptForALaterStart()
 	{
-		Click("button_Option");
+		Click("button_Option", frames: 1);
 		bool before = GameSetting.GetSetting_Bool(SettingType.Vibrate);
-		Click("button_Settings4");															// OptionUI's fifth: Vibrate
+		Click("button_Settings4", frames: 1);															// OptionUI's fifth: Vibrate
 
 		Application.persistentDataPath = Path.Combine(persistent, "another");				// the prefs are read again from the file
 		Assert.Equal(before, GameSetting.GetSetting_Bool(SettingType.Vibrate));
@@ -143,7 +120,7 @@ public class TopBarMenuTests : IDisposable
 		server.Push("E_QUICKMATCH_EXERCISE_INVITE");
 		Assert.True(RunUntil(() => AlarmBoxUI.instance.isInviting));
 		Assert.StartsWith("강타자", Find<Text>("AlarmBoxUI(Clone)/text_Desc").text);
-		Click("AlarmBoxUI(Clone)/button_Ok");
+		Click("AlarmBoxUI(Clone)/button_Ok", frames: 1);
 
 		Assert.True(RunUntil(() => server.received.Any(r => r.protocol == (int)PROTOCOL_TYPE.R_QUICKMATCH_EXERCISE_ANSWER)));
 		byte[] answer = server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_QUICKMATCH_EXERCISE_ANSWER).body;
@@ -153,21 +130,21 @@ public class TopBarMenuTests : IDisposable
 	[Fact]
 	public void AShopPurchaseChangesTheMoneyAndTheCardPackItGaveOpensItsCardsFromTheInventory()
 	{
-		Click("button_Shop");
+		Click("button_Shop", frames: 1);
 		ShopBoxUI shop = MainUI.GetUI<ShopBoxUI>(UI.ShopBoxUI);
 		Assert.True(RunUntil(() => Items<ShopGoodsItemUI>(shop).Length == 2));							// A_SHOP_LIST.txt's, category 1
-		Click(Items<ShopGoodsItemUI>(shop)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Goods"));
-		Click("button_Buy0");
+		Click(Items<ShopGoodsItemUI>(shop)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Goods"), frames: 1);
+		Click("button_Buy0", frames: 1);
 
 		Assert.True(RunUntil(() => TopBar("text_Gold") == "45,000"));
 		Assert.Equal(new byte[] { 189, 2, 0, 0, 0 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_SHOP_BUY).body);	// goods 701, option 0
 		Assert.Equal(42000001, Singleton<ItemManager>.Inst.GetItemByUID(5002).itemTID);
 
-		Click("button_Mail");
-		Click("button_TabInven");
+		Click("button_Mail", frames: 1);
+		Click("button_TabInven", frames: 1);
 		MailInvenBoxUI box = MainUI.GetUI<MailInvenBoxUI>(UI.MailInvenBoxUI);
 		InvenItemUI pack = box.GetComponentsInChildren<InvenItemUI>().Single(i => i.item.itemUID == 5002);
-		Click(pack.GetComponentsInChildren<Button>().Single(b => b.name == "button_ItemUse"));
+		Click(pack.GetComponentsInChildren<Button>().Single(b => b.name == "button_ItemUse"), frames: 1);
 		Assert.True(RunUntil(() => MainUI.IsActiveUI(UI.CardPackOpenUI)));
 		Assert.Equal(3, MainUI.GetUI<CardPackOpenUI>(UI.CardPackOpenUI).GetComponentsInChildren<PlayerCard_Large>().Length);	// E_CARDPACK_OPEN.txt's
 		Assert.Null(Singleton<ItemManager>.Inst.GetItemByUID(5002));
@@ -176,12 +153,12 @@ public class TopBarMenuTests : IDisposable
 	[Fact]
 	public void ADailyMissionsRewardIsReceivedAndTheMissionMarked()
 	{
-		Click("button_Mission");
+		Click("button_Mission", frames: 1);
 		MissionBoxUI box = MainUI.GetUI<MissionBoxUI>(UI.MissionBoxUI);
 		Assert.True(RunUntil(() => Items<MissionItemUI>(box).Length == 3));								// A_MISSION_DAILY_INFO.txt's
 		MissionItemUI done = Items<MissionItemUI>(box).Single(i => i.daily.uiSlotNum == 1);
 		Assert.Equal(DailyMission.Item.State.EligibleReward, done.daily.missionState);
-		Click(done.GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"));
+		Click(done.GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"), frames: 1);
 
 		Assert.True(RunUntil(() => DailyMission.Item.State.Completed == Singleton<MissionManager>.Inst.dailyMission.FindMissionBaseFromSlotNum(1).missionState));
 		Assert.Equal(new byte[] { 1, 1 }, server.received.Single(r => r.protocol == (int)PROTOCOL_TYPE.R_MISSION_DAILY_RECV_REWARD).body);
@@ -191,12 +168,12 @@ public class TopBarMenuTests : IDisposable
 	[Fact]
 	public void AMasterySkillLevelledUpShowsItsNewLevel()
 	{
-		Click("go_UserInfo");
-		Click("button_Mastery");
+		Click("go_UserInfo", frames: 1);
+		Click("button_Mastery", frames: 1);
 		MasteryEffectBoxUI box = MainUI.GetUI<MasteryEffectBoxUI>(UI.MasteryEffectBoxUI);
 		Assert.True(RunUntil(() => Items<MasterySkillItemUI>(box).Length == 2));						// A_ACCOUNT_PLAYBOARD_MASTERY.txt's
 		MasterySkillItemUI skill = Items<MasterySkillItemUI>(box).Single(i => i.skill.listTID == 101);
-		Click(skill.GetComponentsInChildren<Button>().Single(b => b.name == "button_LevelUp"));
+		Click(skill.GetComponentsInChildren<Button>().Single(b => b.name == "button_LevelUp"), frames: 1);
 
 		Assert.True(RunUntil(() => Items<MasterySkillItemUI>(box).Single(i => i.skill.listTID == 101).skill.level == 2));
 		Assert.Equal("0,4", Find<Text>("text_Point").text);
