@@ -78,11 +78,7 @@ public class LeagueTests : IDisposable
 		Click("button_NextMatch");
 		Click("button_Play");
 		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
-		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
-		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
-		int pitches = SinglePlayTests.PlayToTheEnd(60000);
-		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
-		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		int pitches = SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed(60000);
 		Assert.True(RunUntil(() => LeagueManager.Inst.scheduleMgr.matchState == MatchState.Result, 30f), string.Join("\n", Host.exceptions));
 		Assert.Contains(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_LEAGUE_MATCH_END);
 	}

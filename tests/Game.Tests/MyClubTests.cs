@@ -54,6 +54,18 @@ public partial class MyClubTests : IDisposable
 		return scene;
 	}
 
+	//-- the club's season started from its home and its first match played: the game scene loads
+	static void StartSeasonMatch(MyClubScene scene)
+	{
+		Click("btn_Season");
+		Click("btn_Start");
+		Click("btn_Ok");
+		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0, 10f));
+		Click("btn_Match");
+		Click("btn_Play");
+		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
+	}
+
 	[Fact]
 	public void AUserWithoutAClubCreatesOneAndBackGoesToTheMainMenuWithoutTheQuitQuestion()
 	{
@@ -79,13 +91,7 @@ public partial class MyClubTests : IDisposable
 	public void ASeasonMatchStartsWithTheClubsLineupAndItsEndCarriesTheSimulatedOtherGameBackToTheStandings()
 	{
 		MyClubScene scene = CreateClub();
-		Click("btn_Season");
-		Click("btn_Start");
-		Click("btn_Ok");
-		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0, 10f));
-		Click("btn_Match");
-		Click("btn_Play");
-		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
+		StartSeasonMatch(scene);
 		Match.DataManager dataMgr = GameData.matchDataMgr;
 		Assert.Equal(Match.GameSubMode.MyClub_Season, dataMgr.gameSubMode);
 		Assert.Equal(new[] { 201801, 201804 }, new[] { dataMgr.awayTeamTID, dataMgr.homeTeamTID });
@@ -111,18 +117,8 @@ public partial class MyClubTests : IDisposable
 	public void ASeasonMatchPlayedByTheUserToItsEndSendsTheMatchEndAndReturnsToTheSeason()
 	{
 		MyClubScene scene = CreateClub();
-		Click("btn_Season");
-		Click("btn_Start");
-		Click("btn_Ok");
-		Assert.True(RunUntil(() => scene.subScene == MyClubScene.Type.Season && Text("txtMatch").Length > 0, 10f));
-		Click("btn_Match");
-		Click("btn_Play");
-		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
-		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
-		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
-		SinglePlayTests.PlayToTheEnd(60000);
-		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
-		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		StartSeasonMatch(scene);
+		SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed(60000);
 		Assert.True(RunUntil(() => (scene = UnityEngine.Object.FindObjectOfType<MyClubScene>()) != null && scene.subScene == MyClubScene.Type.Season, 30f), string.Join("\n", Host.exceptions));
 		Assert.Single(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_SEASON_MATCH_END);
 		Assert.Equal(2, Singleton<MyClubManager>.Inst.season.scheduleMgr.roundNumber);

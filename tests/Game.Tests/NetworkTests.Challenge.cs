@@ -58,11 +58,7 @@ public partial class NetworkTests
 		Click("button_Start", frames: 0);
 		Assert.True(InMatch(PlayModuleType.SingleDailyExInning), Log());
 
-		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
-		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
-		SinglePlayTests.PlayToTheEnd();															// the tie-break's inning, played by the user
-		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
-		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed();										// the tie-break's inning, played by the user
 		Assert.True(RunUntil(() => Text("ChallengeTieBreakDailyMatchResultSceneUI(Clone)/label_Total") == "200"), Log());	// the reply's points
 		Assert.Contains(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_CHALLENGE_TIE_BREAK_DAILY_INGAME_END);
 		Click("button_Ok", frames: 0);																			// the match result, then the reward

@@ -94,6 +94,18 @@ public class SinglePlayTests
 		return pitches;
 	}
 
+	//-- PlayToTheEnd with the user's auto defense and triple speed on (the fielders throw by themselves, a third of the frames),
+	//   both off again after
+	internal static int PlayToTheEndWithAutoDefenseAtTripleSpeed(int frames = 40000)
+	{
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
+		int pitches = PlayToTheEnd(frames);
+		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
+		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
+		return pitches;
+	}
+
 	[Fact]
 	public void TheUsersSwingAtTheCourseOfThePitchMakesContactAndTheBallIsInPlay()
 	{
