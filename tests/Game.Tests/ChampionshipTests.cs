@@ -41,12 +41,7 @@ public class ChampionshipTests : IDisposable
 
 	public void Dispose()
 	{
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.CHAMPSERVER);
-		PacketChecker.UnlockAll();
-		game.Stop();
-		champ.Stop();
-		try { Directory.Delete(dir, true); } catch (IOException) { }
+		EndServers(dir, new[] { SERVER_TYPE.GSERVER, SERVER_TYPE.CHAMPSERVER }, game, champ);
 	}
 
 	ChampionshipSubScene.Type SubScene()

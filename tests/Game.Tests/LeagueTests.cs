@@ -20,10 +20,7 @@ public class LeagueTests : IDisposable
 
 	public void Dispose()
 	{
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
-		PacketChecker.UnlockAll();
-		server?.Stop();
-		try { Directory.Delete(replies, true); } catch (IOException) { }
+		EndServers(replies, new[] { SERVER_TYPE.GSERVER }, server);
 	}
 
 	//-- a new league on the game server stand-in, the client connected to it and in the league scene
@@ -32,14 +29,7 @@ public class LeagueTests : IDisposable
 		Host.Reset();
 		CopyReplies(StandInFolder("replies"), replies);
 		server = StartServer(replies);
-		ConnectGameServer(server.port, 10f);
-		if (!AppData.isValid) { AppConfig.Setting(); AppString.Initialize(); AppData.Initialize(); }	// as the login leaves them
-		TestApp.NewSingleton<LeagueManager>();												// no league yet
-		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));	// as the start creates it
-
-		AppScene.Load(SceneType.LeagueScene, true);
-		Host.RunFrames(5);
-		return UnityEngine.Object.FindObjectOfType<LeagueScene>();
+		return EnterScene<LeagueScene>(server.port, SceneType.LeagueScene, TestApp.NewSingleton<LeagueManager>, 10f);	// no league yet
 	}
 
 	//-- level, team and sponsor chosen by their buttons: the league starts, loads and arrives in the lobby with its schedule

@@ -18,12 +18,7 @@ public partial class MyClubTests : IDisposable
 
 	public void Dispose()
 	{
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.ASERVER);
-		PacketChecker.UnlockAll();
-		server?.Stop();
-		matchServer?.Stop();
-		try { Directory.Delete(replies, true); } catch (IOException) { }
+		EndServers(replies, new[] { SERVER_TYPE.GSERVER, SERVER_TYPE.ASERVER }, server, matchServer);
 	}
 
 	//-- a user without a club, connected to the stand-in, in the My Club scene (its create screen)
@@ -32,15 +27,8 @@ public partial class MyClubTests : IDisposable
 		Host.Reset();
 		CopyReplies(StandInFolder("replies"), replies);
 		server = StartServer(replies);
-		ConnectGameServer(server.port, 10f);
-		if (!AppData.isValid) { AppConfig.Setting(); AppString.Initialize(); AppData.Initialize(); }	// as the login leaves them
-		TestApp.NewSingleton<MyClubManager>();
-		Singleton<MyClubManager>.Inst.Initialize();													// no club yet
-		UnityEngine.Object.DontDestroyOnLoad(new UnityEngine.GameObject("g_AppManager", typeof(g_AppManager)));
-
-		AppScene.Load(SceneType.MyClubScene, true);
-		Host.RunFrames(5);
-		return UnityEngine.Object.FindObjectOfType<MyClubScene>();
+		return EnterScene<MyClubScene>(server.port, SceneType.MyClubScene,
+			() => { TestApp.NewSingleton<MyClubManager>(); Singleton<MyClubManager>.Inst.Initialize(); }, 10f);	// no club yet
 	}
 
 	//-- the second team chosen and the club made: its info and its season's are received and the home shows

@@ -28,12 +28,7 @@ public class QuickMatchTests : IDisposable
 
 	public void Dispose()
 	{
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.ASERVER);
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
-		PacketChecker.UnlockAll();
-		game?.Stop();
-		match?.Stop();
-		try { Directory.Delete(dir, true); } catch (IOException) { }
+		EndServers(dir, new[] { SERVER_TYPE.ASERVER, SERVER_TYPE.GSERVER }, game, match);
 	}
 
 	bool Got(GameServer server, string name) { return server.received.Any(r => r.name == name); }

@@ -17,7 +17,8 @@ using GameServer = StandIn::GameServerStandIn.GameServer;
 using Object = UnityEngine.Object;
 
 // What the tests share: a free loopback port, a new app's singleton (the process, and so the singleton, outlives a test's app),
-// the game server stand-in started and the client connected to it, frames run until a condition, the UI's buttons and texts
+// the game server stand-in started, the client connected to it and in a mode's scene, the test's end, frames run until a condition,
+// the UI's buttons and texts
 static class TestApp
 {
 	public static int FreePort()
@@ -75,6 +76,30 @@ static class TestApp
 		NetworkResult connected = null;
 		net.ConnectToServerEx(r => connected = r, SERVER_TYPE.GSERVER);
 		Assert.True(RunUntil(() => connected != null && connected.bResult, seconds));
+	}
+
+	//-- a mode's scene entered as from the main menu, the client connected to the game server stand-in on port: the tables and the
+	//   start's g_AppManager as the login leaves them, the mode's manager made new (newManager) before the scene loads; the scene
+	public static T EnterScene<T>(int port, SceneType scene, Action newManager, float seconds = 5f) where T : Object
+	{
+		ConnectGameServer(port, seconds);
+		if (!AppData.isValid) { AppConfig.Setting(); AppString.Initialize(); AppData.Initialize(); }	// as the login leaves them
+		newManager();
+		Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));					// as the start creates it
+		AppScene.Load(scene, true);
+		Host.RunFrames(5);
+		return Object.FindObjectOfType<T>();
+	}
+
+	//-- a test's end: the client's connections given closed, the stand-ins it started stopped, its folder deleted
+	public static void EndServers(string dir, SERVER_TYPE[] connections, params GameServer[] servers)
+	{
+		foreach (SERVER_TYPE type in connections)
+			Singleton<NetworkManager>.Inst.Disconnect(type);
+		PacketChecker.UnlockAll();
+		foreach (GameServer server in servers)
+			server?.Stop();
+		try { Directory.Delete(dir, true); } catch (IOException) { }
 	}
 
 	//-- frames at real speed until done, at most the given seconds

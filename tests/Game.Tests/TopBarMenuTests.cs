@@ -36,10 +36,7 @@ public class TopBarMenuTests : IDisposable
 
 	public void Dispose()
 	{
-		Singleton<NetworkManager>.Inst.Disconnect(SERVER_TYPE.GSERVER);
-		PacketChecker.UnlockAll();
-		server.Stop();
-		try { Directory.Delete(persistent, true); } catch (IOException) { }
+		EndServers(persistent, new[] { SERVER_TYPE.GSERVER }, server);
 	}
 
 	static T Find<T>(string path) where T : Component
