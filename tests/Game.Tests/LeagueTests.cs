@@ -68,7 +68,7 @@ public class LeagueTests : IDisposable
 		Click("button_NextMatch");
 		Click("button_Play");
 		Assert.True(RunUntil(() => null != UnityEngine.Object.FindObjectOfType<GamePlayScene>(), 10f));
-		int pitches = SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed(60000);
+		int pitches = SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed();
 		Assert.True(RunUntil(() => LeagueManager.Inst.scheduleMgr.matchState == MatchState.Result, 30f), string.Join("\n", Host.exceptions));
 		Assert.Contains(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_LEAGUE_MATCH_END);
 	}

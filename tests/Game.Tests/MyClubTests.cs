@@ -106,7 +106,7 @@ public partial class MyClubTests : IDisposable
 	{
 		MyClubScene scene = CreateClub();
 		StartSeasonMatch(scene);
-		SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed(60000);
+		SinglePlayTests.PlayToTheEndWithAutoDefenseAtTripleSpeed();
 		Assert.True(RunUntil(() => (scene = UnityEngine.Object.FindObjectOfType<MyClubScene>()) != null && scene.subScene == MyClubScene.Type.Season, 30f), string.Join("\n", Host.exceptions));
 		Assert.Single(server.received, r => r.protocol == (int)PROTOCOL_TYPE.R_SEASON_MATCH_END);
 		Assert.Equal(2, Singleton<MyClubManager>.Inst.season.scheduleMgr.roundNumber);

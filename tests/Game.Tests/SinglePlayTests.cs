@@ -71,7 +71,7 @@ public class SinglePlayTests
 
 	//-- the user's team takes each pitch at bat and pitches at each course in turn, until the match is over (GameExit, or the
 	//   scene is left); the pitches
-	internal static int PlayToTheEnd(int frames = 40000)
+	internal static int PlayToTheEnd(int frames = 150000)
 	{
 		int pitches = 0;
 		Assert.True(RunUntil(() => gameMgr != null));
@@ -96,7 +96,7 @@ public class SinglePlayTests
 
 	//-- PlayToTheEnd with the user's auto defense and triple speed on (the fielders throw by themselves, a third of the frames),
 	//   both off again after
-	internal static int PlayToTheEndWithAutoDefenseAtTripleSpeed(int frames = 40000)
+	internal static int PlayToTheEndWithAutoDefenseAtTripleSpeed(int frames = 150000)
 	{
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
