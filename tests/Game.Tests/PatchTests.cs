@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -85,10 +84,7 @@ public class PatchTests : IDisposable
 	{
 		bool done = false;
 		mgr.ExecutePatch(state, () => done = true, phase);
-		Stopwatch clock = Stopwatch.StartNew();
-		while (!done && clock.Elapsed.TotalSeconds < 5)
-			Host.RunFor(0.02f);
-		Assert.True(done, state + " " + phase + ": " + string.Join("\n", requests));
+		Assert.True(TestApp.RunUntil(() => done), state + " " + phase + ": " + string.Join("\n", requests));
 	}
 
 	string[] Downloaded()
@@ -157,9 +153,7 @@ public class PatchTests : IDisposable
 	//-- the login's patch question (MessageBoxUI) that shows text, answered
 	static void Answer(string text, bool ok)
 	{
-		Stopwatch clock = Stopwatch.StartNew();
-		while (!(MessageBoxUI.main != null && MessageBoxUI.main.gameObject.activeInHierarchy && MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text.Contains(text))) && clock.Elapsed.TotalSeconds < 10)
-			Host.RunFor(0.02f);
+		TestApp.RunUntil(() => MessageBoxUI.main != null && MessageBoxUI.main.gameObject.activeInHierarchy && MessageBoxUI.main.GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text.Contains(text)), 10f);
 		if (ok) MessageBoxUI.main.OnOk(); else MessageBoxUI.main.OnCancel();
 		Host.RunFrames(2);
 	}
@@ -182,9 +176,7 @@ public class PatchTests : IDisposable
 		Answer("튜토리얼", true);																	// the tutorial
 
 		LoginScene login = UnityEngine.Object.FindObjectOfType<LoginScene>();
-		Stopwatch clock = Stopwatch.StartNew();
-		while ((Match.Instance.gameMgr == null || Match.Instance.isLoading) && clock.Elapsed.TotalSeconds < 10)
-			Host.RunFor(0.02f);
+		TestApp.RunUntil(() => Match.Instance.gameMgr != null && !Match.Instance.isLoading, 10f);
 		Assert.Equal(Match.PlayModuleType.SingleTutorial, Match.Instance.gameMgr.curModuleType);
 		Assert.True(login.isTutorial && !login.sceneUI.gameObject.activeSelf);					// over the login, its UI hidden
 		Answer("튜토리얼", false);																	// the patch goes on (base, optional) and asks again: no
@@ -193,9 +185,7 @@ public class PatchTests : IDisposable
 		Host.PressKey(KeyCode.Escape);																// the back key: the game's exit question
 		Host.RunFrames(2);
 		MessageBoxUI.main.OnOk();
-		clock.Restart();
-		while (login.sequenceMgr.currentState != LoginSequence.SEQ_PATCH_COMPLETE && clock.Elapsed.TotalSeconds < 10)
-			Host.RunFor(0.02f);
+		TestApp.RunUntil(() => login.sequenceMgr.currentState == LoginSequence.SEQ_PATCH_COMPLETE, 10f);
 		Assert.Equal(LoginSequence.SEQ_PATCH_COMPLETE, login.sequenceMgr.currentState);
 		Assert.Equal(LoginSequence.SEQ_TUTORIAL_COMPLETE, login.sequenceMgr.previousState);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<GamePlayScene>());

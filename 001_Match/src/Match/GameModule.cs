@@ -41,11 +41,10 @@ namespace Match
 		//          waits for the turn's end (OnChange), as GameInterface.OnCancelModuleChange drops it by queueing the current one
 		public void Change(PlayModuleType type, bool force, GameStateType state)
 		{
-			if (module != null && type == moduleType) { nextModuleType = type; return; }
-			if (!force && module != null) { nextModuleType = type; return; }
+			if (module != null && (!force || type == moduleType)) { nextModuleType = type; return; }
 			Set(type);
-			if (module != null && state != GameStateType.None)
-				module.OnEnter(state);
+			if (state != GameStateType.None)
+				Enter(state);
 		}
 
 		private void Set(PlayModuleType type)
