@@ -50,7 +50,7 @@ public class StadiumLightSetter
 	{
 		TimeType beforeType = mgr.currTime;
 		mgr.currTime = (inning < transDay2Night) ? TimeType.Day : TimeType.Night;
-		if(beforeType != mgr.currTime)
+		if(beforeType != mgr.currTime && null != lightData)		// no light data loaded: nothing to set, as Set(inning, bInit) below
 			Set_Scene(inning, true);
 		Set(inning, false);
 	}
