@@ -20,6 +20,7 @@ public class MatchTests : IClassFixture<MatchTests.PlayedMatch>
 		public PlayedMatch()
 		{
 			Host.Reset();
+			AppConfig.Setting();		// the launcher's project, as the logo scene sets it (the test data's stadium is the project's)
 			Application.LogCallback onLog = (message, stack, type) => { if (message.StartsWith("[CRASH]")) crashes.Add(message); };
 			Application.logMessageReceived += onLog;
 			GameData.OnMatchMode(null, GameMode.None);		// no mode gave a match (an earlier test's may be left): the scene's test data
