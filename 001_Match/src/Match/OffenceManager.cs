@@ -183,7 +183,7 @@ namespace Match
 			for (runnerIndex i = runnerIndex.Batter; i < runnerIndex.Total; ++i)
 			{
 				RunnerAI runner = GetRunner(i);
-				if (runner == null || runner.isOut || runner.targetBase != baseType) continue;
+				if (runner == null || runner.isOut || runner.isScore || runner.targetBase != baseType) continue;	// a run scored runs to no base
 				if (judge && !runner.isJudgeResultWait) continue;
 				return runner;
 			}
