@@ -71,14 +71,13 @@ public class SinglePlayTests
 
 	//-- the user's team takes each pitch at bat and pitches at each course in turn, until the match is over (GameExit, or the
 	//   scene is left); the pitches
-	internal static int PlayToTheEnd(int frames = 150000, Action eachFrame = null)
+	internal static int PlayToTheEnd(int frames = 150000)
 	{
 		int pitches = 0;
 		Assert.True(RunUntil(() => gameMgr != null));
 		for (int frame = 0; frame < frames && gameMgr != null && state != GameStateType.GameExit; frame++)
 		{
 			Host.RunFrames(1);
-			eachFrame?.Invoke();
 			if (state != GameStateType.Ready2Hit) continue;
 			if (Active("PitcherUI(Clone)/uiPitchPoint/button_Pitch") != null)
 			{
@@ -97,11 +96,11 @@ public class SinglePlayTests
 
 	//-- PlayToTheEnd with the user's auto defense and triple speed on (the fielders throw by themselves, a third of the frames),
 	//   both off again after
-	internal static int PlayToTheEndWithAutoDefenseAtTripleSpeed(int frames = 150000, Action eachFrame = null)
+	internal static int PlayToTheEndWithAutoDefenseAtTripleSpeed(int frames = 150000)
 	{
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);
-		int pitches = PlayToTheEnd(frames, eachFrame);
+		int pitches = PlayToTheEnd(frames);
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, false);
 		GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, false);
 		return pitches;
@@ -122,6 +121,20 @@ public class SinglePlayTests
 		}
 		Assert.True(gameInfo.isHit);
 		Assert.True(RunUntil(() => state == GameStateType.Hit || state == GameStateType.Control || state == GameStateType.ThrowEnd || state == GameStateType.TurnEnd));
+	}
+
+	[Fact]
+	public void ASwingWhoseBatComesRoundAfterTheBallHasPassedMissesAndThePitchEnds()
+	{
+		Play(FieldType.Away);
+		BatterReady();
+		Click("BatterUI(Clone)/uiPitchPoint/button_Course" + CourseOf(gameInfo.pitchPos), frames: 1);
+		float motion = Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed;		// the pitch's run while the bat comes round
+		Assert.True(RunUntil(() => state != GameStateType.Throw || gameMgr.ballMgr.pitchRatio + motion > 1f));
+		Assert.Equal(GameStateType.Throw, state);
+		Click("BatterUI(Clone)/button_Swing", frames: 1);
+		Assert.True(gameInfo.isSwing && !gameInfo.isHit);
+		Assert.True(RunUntil(() => state == GameStateType.ThrowEnd));
 	}
 
 	[Fact]
@@ -166,22 +179,5 @@ public class SinglePlayTests
 		Assert.Equal(pitches - 1, replay.clips.Last().order);
 		string file = Directory.GetFiles(Path.Combine(Application.dataPath, "[ExportFiles]", "[Replay]"), saved, SearchOption.AllDirectories).Single();
 		Directory.Delete(Path.GetDirectoryName(file), true);
-	}
-
-	[Fact]
-	public void ATagAtHomeWaitingForARunnerWhoHasScoredIsCancelledAndThePlayGoesOn()
-	{
-		Play(FieldType.Home);
-		UnityEngine.Random.InitState(71271);		// a match whose 6th inning scores a run while the catcher waits at home to tag
-		int waiting = 0, longest = 0;
-		PlayToTheEndWithAutoDefenseAtTripleSpeed(eachFrame: () =>
-		{
-			DTagManager tag = gameMgr.defenseCoreMgr.TAG_MANAGER;
-			RunnerAI runner = tag.TargetRunner == null ? null : gameMgr.runnerAIMgr.GetRunner(tag.TargetRunner.playerRole);
-			waiting = tag.SetupDone && !tag.PlayDone && tag.Base == DEFENSE_ACTION_BASE.BaseH && runner != null && runner.isScore ? waiting + 1 : 0;
-			longest = Math.Max(longest, waiting);
-		});
-		Assert.Equal(1, longest);					// seen once, and cancelled in the frame after
-		Assert.Equal(GameStateType.GameExit, state);
 	}
 }

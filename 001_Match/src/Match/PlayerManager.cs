@@ -197,7 +197,9 @@ namespace Match
 			// 하이라이트가 정한 타구 (gameForce): 헛스윙이면 못 맞추고, 강제 타구면 맞추고 그 각도와 힘으로 친다
 			GameForceSystem.HitForce force = gameMgr.gameForce.isActive ? gameMgr.gameForce.hitForce : null;
 			bool forceHit = null != force && force.isForceHit && !force.isHitMiss;
-			gameInfo.isHit = !gameInfo.isHitByPitch && (null == force || !force.isHitMiss)
+			// 공이 지나간 뒤에 배트가 돌아오는 늦은 스윙(투구 끝 뒤의 접점)은 맞추지 못한다
+			bool inTime = gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed <= 1f;
+			gameInfo.isHit = !gameInfo.isHitByPitch && (null == force || !force.isHitMiss) && inTime
 				&& (forceHit || aiPlayerFunc.CheckBoxInside(gameInfo.pitchPos, hitIndicatorPos) && !aiPlayerFunc.CalcAIContactMiss());
 			if (gameInfo.isHit)
 				CalcHitBall(hitIndicatorPos);
