@@ -24,10 +24,11 @@ public class MatchTests : IClassFixture<MatchTests.PlayedMatch>
 			Application.LogCallback onLog = (message, stack, type) => { if (message.StartsWith("[CRASH]")) crashes.Add(message); };
 			Application.logMessageReceived += onLog;
 			GameData.OnMatchMode(null, GameMode.None);		// no mode gave a match (an earlier test's may be left): the scene's test data
-			Random.InitState(4);
 			GameSetting.UpdateSetting(SettingType.Ingame_Speed_3X, true);		// the user's triple speed: a third of the frames
 			Object.DontDestroyOnLoad(new GameObject("g_AppManager", typeof(g_AppManager)));		// as the start creates it
 			SceneManager.LoadScene("GamePlayScene");
+			Host.RunFrames(1);
+			Random.InitState(5);		// after the scene's start: its AppData, made there when no earlier test made it, draws a BGM from Random
 
 			int throwEnd = Animator.StringToHash("DEFENDER.PITCHER.P_THROW.P_throw_end");
 			GameStateType last = GameStateType.None;
