@@ -19,6 +19,8 @@ namespace Match
 
 		public Player batter { get { return gameMgr.attackTeam.curBatter; } }		//!< the batter up (also before he comes to the plate)
 		public Player pitcher { get { return gameMgr.defenseTeam.pitcher; } }
+		//!< 스윙한 공이 배트에 닿는 투구 비율 (스윙 때 비율 + 스윙 모션 시간)
+		private float contactRatio { get { return gameMgr.gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameMgr.gameInfo.ballSpeed; } }
 
 		public PlayerManager(GameManager gameMgr)
 		{
@@ -198,7 +200,7 @@ namespace Match
 			GameForceSystem.HitForce force = gameMgr.gameForce.isActive ? gameMgr.gameForce.hitForce : null;
 			bool forceHit = null != force && force.isForceHit && !force.isHitMiss;
 			// 공이 지나간 뒤에 배트가 돌아오는 늦은 스윙(투구 끝 뒤의 접점)은 맞추지 못한다
-			bool inTime = gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed <= 1f;
+			bool inTime = contactRatio <= 1f;
 			gameInfo.isHit = !gameInfo.isHitByPitch && (null == force || !force.isHitMiss) && inTime
 				&& (forceHit || aiPlayerFunc.CheckBoxInside(gameInfo.pitchPos, hitIndicatorPos) && !aiPlayerFunc.CalcAIContactMiss());
 			if (gameInfo.isHit)
@@ -221,7 +223,7 @@ namespace Match
 			GameInfo gameInfo = gameMgr.gameInfo;
 			Player curBatter = batter;
 			if (null != gameMgr.ballMgr && null != gameMgr.ballMgr.splineBall)
-				gameInfo.hitPos = gameMgr.ballMgr.splineBall.FindPosition(gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed);
+				gameInfo.hitPos = gameMgr.ballMgr.splineBall.FindPosition(contactRatio);
 
 			float hitTiming = Mathf.Clamp(gameInfo.hitPos.z, DefaultCommonTBL.GetData(DefaultCommonData.Distance_Pull_Foul_Max), DefaultCommonTBL.GetData(DefaultCommonData.Distance_Push_Foul_Max));
 			float ratioX = Mathf.Clamp((gameInfo.pitchPos.x - hitIndicatorPos.x) / (DefaultBatterTBL.GetData(DefaultBatterData.RandZoneWidth) * 0.5f), -1f, 1f);
@@ -308,7 +310,7 @@ namespace Match
 			GameInfo gameInfo = gameMgr.gameInfo;
 			if (!gameInfo.isHit || gameMgr.GetGameState() != GameStateType.Throw || null == gameMgr.ballMgr)
 				return;
-			if (gameMgr.ballMgr.pitchRatio >= gameInfo.hitRatio + Singleton<GameGlobal>.Inst.hitMotionTime / gameInfo.ballSpeed)
+			if (gameMgr.ballMgr.pitchRatio >= contactRatio)
 				gameMgr.OnAnimatorEvent(AnimatorEventType.Hit, batter);
 		}
 
