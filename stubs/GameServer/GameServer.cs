@@ -158,7 +158,7 @@ namespace GameServerStandIn
 			{
 				ReplyFile reply = LoadReply(name);
 				if (name == "E_NETOWRKMATCH_MATCH_ENTER")
-					match.OnRoom(reply.payload);
+					match.OnRoom(reply.payload, reply.room);
 				Send(stream, id, Body(name, reply), name, reply.result);
 			}
 			else

@@ -43,8 +43,9 @@ namespace GameServerStandIn
 			this.server = server;
 		}
 
-		/// <summary>The room the server announced: the user's field (0 away, 1 home), the rule's innings (1, 4, 9; 0 tie-break), the two users.</summary>
-		public void OnRoom(byte[] enter)
+		/// <summary>The room the server announced, in the layout of its mode (the reply file's <c>room</c> line): the user's field
+		/// (0 away, 1 home), the rule's innings (1, 4, 9; 0 tie-break), the two users.</summary>
+		public void OnRoom(byte[] enter, string layout)
 		{
 			lock (sync)
 			{

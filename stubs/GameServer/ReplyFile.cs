@@ -12,7 +12,8 @@ namespace GameServerStandIn
 	/// <c>f32</c>, <c>f64</c>, <c>str TEXT</c> (uint16 character count + UTF-16LE), <c>stra TEXT</c> (uint16 byte count + ASCII).
 	/// Blank lines and lines starting with # are skipped. <c>result N</c> sets the return code of an A_ reply (default 0 = OK);
 	/// <c>push NAME</c> sends the packet NAME (payload NAME.txt) right after this one; <c>then NAME FILE</c>: once this one is sent,
-	/// the reply or push NAME comes from FILE.txt (the server's state moved on).
+	/// the reply or push NAME comes from FILE.txt (the server's state moved on); <c>room LAYOUT</c>: a match room's layout, of the
+	/// mode whose reader takes it (the match-server role reads the room by it; default <c>quick</c>).
 	/// </summary>
 	public class ReplyFile
 	{
@@ -20,6 +21,7 @@ namespace GameServerStandIn
 		public byte[] payload = new byte[0];
 		public readonly List<string> pushes = new List<string>();
 		public readonly Dictionary<string, string> thens = new Dictionary<string, string>();
+		public string room = "quick";
 
 		/// <summary>Zero bytes enough that every count a handler reads is 0 (reading further gives 0 as well).</summary>
 		public const int ZERO_PAYLOAD = 1024;
@@ -55,6 +57,7 @@ namespace GameServerStandIn
 					{
 						case "result": reply.result = ushort.Parse(num, ci); break;
 						case "push": reply.pushes.Add(num); break;
+						case "room": reply.room = num; break;
 						case "then": string[] then = num.Split((char[])null, StringSplitOptions.RemoveEmptyEntries); reply.thens[then[0]] = then[1]; break;
 						case "byte": w.Write(byte.Parse(num, ci)); break;
 						case "bool": w.Write((byte)(num == "1" || num.Equals("true", StringComparison.OrdinalIgnoreCase) ? 1 : 0)); break;
