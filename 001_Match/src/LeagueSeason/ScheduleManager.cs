@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace LeagueSeason
@@ -21,6 +23,7 @@ namespace LeagueSeason
 			postSeason = new PostSeason();
 			teamRanking = new TeamRankingEx();
 			scheduleMaker = new ScheduleMaker();
+			posPointCalculator = new PosPointCalculator();
 			playType = Match.PlayType.Play;
 			playTypeBegin = Match.PlayType.Play;
 			playStyle = Match.PlayStyle.All;
@@ -142,13 +145,99 @@ namespace LeagueSeason
 			teamRanking.ApplyRanking();
 		}
 
+		//!< 시즌 기록으로 선수 수상 (1위) : 포지션별 골든글러브 (규정 기록, 수상 포인트), 타격/투수 부문 1위, 최고 타자/투수 (경기 포인트 합)와 시즌 MVP.
 		public bool RefreshAwardPlayers(bool isForce)
 		{
 			if (!isValid)
 				return false;
 			if (isForce)
 				teamRanking.ApplyRanking();
+
+			playerAwardMgr.Clear();
+			PlayerPosRanking posRanking = new PlayerPosRanking(posPointCalculator, 0);
+			posRanking.Init(teamMgr);
+			posRanking.RefreshPlayerPosRanking(true, true);
+			Dictionary<PlayerAwardType, PlayerPoint> golden = new Dictionary<PlayerAwardType, PlayerPoint>();
+			foreach (PlayerPosInfo info in posRanking.posInfos)
+			{
+				if (0 == info.players.Count || Match.PlayerPosition.CP < info.position)
+					continue;
+				// 투수(선발, 중계, 마무리)는 하나의 골든글러브 : 포인트가 높은 쪽
+				PlayerAwardType type = (Match.PlayerPosition.DH == info.position) ? PlayerAwardType.Golden_DH
+					: (Match.PlayerPosition.SP <= info.position) ? PlayerAwardType.Golden_P : (PlayerAwardType)info.position;
+				PlayerPoint held;
+				if (!golden.TryGetValue(type, out held) || held.point < info.players[0].point)
+					golden[type] = info.players[0];
+			}
+			foreach (KeyValuePair<PlayerAwardType, PlayerPoint> pair in golden)
+				playerAwardMgr.Add(new PlayerAwardInfo(pair.Key, pair.Value.record, 1, pair.Value.point));
+
+			List<BatterRecord> batters = new List<BatterRecord>();
+			List<PitcherRecord> pitchers = new List<PitcherRecord>();
+			foreach (Team team in teamMgr.teams)
+			{
+				batters.AddRange(team.recordInfo.batterRecords);
+				pitchers.AddRange(team.recordInfo.pitcherRecords);
+			}
+			AddRecordLeader(PlayerAwardType.Batter_AVG, batters, UnitEnum.PlayerRecord.B_AVG, true);
+			AddRecordLeader(PlayerAwardType.Batter_Hits, batters, UnitEnum.PlayerRecord.B_HIT, false);
+			AddRecordLeader(PlayerAwardType.Batter_Homerun, batters, UnitEnum.PlayerRecord.B_Homerun, false);
+			AddRecordLeader(PlayerAwardType.Batter_Steal, batters, UnitEnum.PlayerRecord.B_StealSuccess, false);
+			AddRecordLeader(PlayerAwardType.Batter_RBI, batters, UnitEnum.PlayerRecord.B_RBI, false);
+			AddRecordLeader(PlayerAwardType.Batter_Runs, batters, UnitEnum.PlayerRecord.B_Runs, false);
+			AddRecordLeader(PlayerAwardType.Batter_OBP, batters, UnitEnum.PlayerRecord.B_OBP, true);
+			AddRecordLeader(PlayerAwardType.Batter_SLG, batters, UnitEnum.PlayerRecord.B_SLG, true);
+			AddRecordLeader(PlayerAwardType.Pitcher_Win, pitchers, UnitEnum.PlayerRecord.P_Win, false);
+			AddRecordLeader(PlayerAwardType.Pitcher_Save, pitchers, UnitEnum.PlayerRecord.P_Save, false);
+			AddRecordLeader(PlayerAwardType.Pitcher_WHIP, pitchers, UnitEnum.PlayerRecord.P_WHIP, true, false);
+			AddRecordLeader(PlayerAwardType.Pitcher_Innings, pitchers, UnitEnum.PlayerRecord.P_Outs, false);
+			AddRecordLeader(PlayerAwardType.Pitcher_SO, pitchers, UnitEnum.PlayerRecord.P_PStrikeOut, false);
+			AddRecordLeader(PlayerAwardType.Pitcher_ERA, pitchers, UnitEnum.PlayerRecord.P_ERA, true, false);
+			AddRecordLeader(PlayerAwardType.Pitcher_Hold, pitchers, UnitEnum.PlayerRecord.P_Hold, false);
+
+			PlayerPoint bestBatter = GetBestPlayer(batters, posPointCalculator.GetGamePlayPoint);
+			PlayerPoint bestPitcher = GetBestPlayer(pitchers, posPointCalculator.GetGamePlayPoint);
+			if (null != bestBatter)
+				playerAwardMgr.Add(new PlayerAwardInfo(PlayerAwardType.Best_Batter, bestBatter.record, 1, bestBatter.point));
+			if (null != bestPitcher)
+				playerAwardMgr.Add(new PlayerAwardInfo(PlayerAwardType.Best_Pitcher, bestPitcher.record, 1, bestPitcher.point));
+			PlayerPoint mvp = (null == bestPitcher || (null != bestBatter && bestPitcher.point <= bestBatter.point)) ? bestBatter : bestPitcher;
+			if (null != mvp)
+				playerAwardMgr.Add(new PlayerAwardInfo(PlayerAwardType.Season_MVP, mvp.record, 1, mvp.point));
 			return true;
+		}
+
+		//!< 부문 1위 (isDescending 이면 높은 기록, 아니면 낮은 기록). 많을수록 좋은 기록이 아무도 없으면(0) 수상자가 없다.
+		void AddRecordLeader<T>(PlayerAwardType type, List<T> records, UnitEnum.PlayerRecord recType, bool isRegulation, bool isDescending = true) where T : IRecord
+		{
+			IRecord leader = null;
+			float best = 0;
+			foreach (T record in records)
+			{
+				Team team = teamMgr.FindTeam(record.teamTID);
+				if (isRegulation && (null == team || !Utility.IsRegulation(record, team.gameCount)))
+					continue;
+				float value = Manage.Record.Utility.GetRecordValue(recType, record);
+				if (null == leader || (isDescending ? best < value : value < best))
+				{
+					leader = record;
+					best = value;
+				}
+			}
+			if (null != leader && (!isDescending || 0 < best))
+				playerAwardMgr.Add(new PlayerAwardInfo(type, leader, 1));
+		}
+
+		static PlayerPoint GetBestPlayer<T>(List<T> records, Func<T, int> getPoint) where T : IRecord
+		{
+			PlayerPoint best = null;
+			foreach (T record in records)
+			{
+				int point = getPoint(record);
+				if (null == best || best.point < point)
+					best = new PlayerPoint(record, point);
+			}
+			return best;
 		}
 
 		//////////////////////////////////////////////////////////////////////////
@@ -239,7 +328,7 @@ namespace LeagueSeason
 							break;
 						matchDataMgr.SetModuleType(Match.PlayModuleType.None);
 						Utility.ApplySimulation(matchDataMgr);
-						if (!playing.ApplyMatchResult(matchDataMgr, isPennantRace, posPointCalculator))
+						if (!playing.ApplyMatchResult(matchDataMgr, false, posPointCalculator))	// 라운드의 MVP 는 유저 경기의 것
 							break;
 					}
 					break;
