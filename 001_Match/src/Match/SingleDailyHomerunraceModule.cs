@@ -45,6 +45,11 @@ namespace Match
         #region Core System
         protected override void OnEnterMatchInfo()
         {
+            playerMgr.CreatePitcher();
+            playerMgr.CreateDefender();
+            playerMgr.CreateBatter();
+            dCoreManager.SetupDefensePlayer();
+            Module.gameMgr.RefreshPlayerStatus();
             Module.gameMgr.SetGameState(GameStateType.Ready2Hit);
         }
 
