@@ -73,7 +73,7 @@ public class SingleDailyHomerunraceModuleUI : Match.ModuleUI
     {
         foreach (var pair in sceneUI.defenseTeam.defender )
         {
-            if ( pair.Value.position == PlayerPosition.SP || pair.Value.position == PlayerPosition.C )
+            if ( pair.Key == PlayerPosition.P || pair.Key == PlayerPosition.C )
                 continue;
 
             pair.Value.SetActive(false);
