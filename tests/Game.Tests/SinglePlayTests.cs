@@ -51,7 +51,7 @@ public class SinglePlayTests
 	}
 
 	//-- the course (PitchCourse, 3x3 over the zone) whose cell holds the point, and whether the point is in the zone
-	static int CourseOf(Vector2 p)
+	internal static int CourseOf(Vector2 p)
 	{
 		Rect zone = MatchUtility.strikeZoneSize;
 		int col = Mathf.Clamp((int)((p.x - zone.xMin) / (zone.width / 3f)), 0, 2);
