@@ -144,6 +144,8 @@ public class TopBarMenuTests : IDisposable
 		Click(pack.GetComponentsInChildren<Button>().Single(b => b.name == "button_ItemUse"), frames: 1);
 		Assert.True(RunUntil(() => MainUI.IsActiveUI(UI.CardPackOpenUI)));
 		Assert.Equal(3, MainUI.GetUI<CardPackOpenUI>(UI.CardPackOpenUI).GetComponentsInChildren<PlayerCard_Large>().Length);	// E_CARDPACK_OPEN.txt's
+		Assert.Equal("PLAYER_20180101", Text("goCardRoots0/PlayerCard_Large(Clone)/cards1/unit_Player/playerName/txtName"));	// the first card's player,
+		Assert.Equal("73", Text("goCardRoots0/PlayerCard_Large(Clone)/cards1/text_Overall"));								// on the detail card of its card kind
 		Assert.Null(Singleton<ItemManager>.Inst.GetItemByUID(5002));
 	}
 

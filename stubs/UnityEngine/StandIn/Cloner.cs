@@ -231,7 +231,7 @@ namespace UnityEngine.StandIn
 
 		/// <summary>The shape a prefab gives its serialized fields, from its <c>.prefab</c> file; FIELD is a field of the prefab's
 		/// scripts, or OUTER/FIELD a field of the object that the field OUTER holds (of each element alike):
-		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each), <c>FIELD +CLASS</c> each blank object of the field
+		/// <c>FIELD[N]</c> an array or list of N elements (a blank one each, also where the field's initializer left empty slots), <c>FIELD +CLASS</c> each blank object of the field
 		/// also carries CLASS (its fields filled alike; a PATH that no field names is a child made there, carrying CLASS), <c>FIELD = A,B,C</c> the values of a field of numbers, enums or strings (an array or list with commas;
 		/// a number or enum field of an array's elements: one each, in turn),
 		/// <c>FIELD = OTHER</c> for a field of an object: the object that the field OTHER holds (its component of FIELD's type; OTHER/N the Nth element of an array), <c>FIELD = null</c> one the prefab leaves empty.</summary>
@@ -290,7 +290,7 @@ namespace UnityEngine.StandIn
 					else f.SetValue(target, Parse(element == null && type != typeof(string) ? shape.Next(key, text) : text, type, element, isList));
 					continue;
 				}
-				if (f.GetValue(target) != null && !(shape.size.ContainsKey(key) && f.GetValue(target) is IList current && current.Count == 0)) continue;
+				if (f.GetValue(target) != null && !(shape.size.ContainsKey(key) && f.GetValue(target) is IList current && current.Cast<object>().All(e => e == null))) continue;
 				if (element != null)
 				{
 					bool blanks = typeof(Object).IsAssignableFrom(element) || IsPlainSerializable(element);
