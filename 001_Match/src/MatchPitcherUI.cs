@@ -20,6 +20,14 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	private PitchType			pitchType = PitchType.Max;	//!< 고른 구종 (Max : 투수의 첫 구종).
 
 	/// <summary>
+	/// 처음 보일 때 (유저 팀이 수비, 투수가 마운드에) : 투수 정보.
+	/// </summary>
+	void Start()
+	{
+		MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).Set_PitcherControlUI_Player(Match.Instance.defenseTeam.pitcher);
+	}
+
+	/// <summary>
 	/// 유저가 조작하는 팀이 defenseTeam 이고 조작 상태일 때만 보임.
 	/// </summary>
 	bool IsControlState(GameStateType state)
@@ -95,6 +103,11 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	public void OnEnter(GameStateType state)
 	{
 		SetActive(IsControlState(state));
+
+		if (GameStateType.ChangePlayer == state && Match.Instance.defenseTeam.isControl && E_PLAYER_POSITION.ePP_P == Match.Instance.defenseTeam.changePlayerRole)
+		{	// 투수 교체 : 새 투수 정보.
+			MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).Set_PitcherControlUI_Player(Match.Instance.defenseTeam.pitcher);
+		}
 
 		if (isActive && GameStateType.Ready2Hit == state)
 		{	// 새 투구 : 숨겼던 것을 다시 보임.
