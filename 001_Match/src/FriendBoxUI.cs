@@ -170,7 +170,7 @@ public class FriendBoxUI : UIBase
 
 	public void OnClickGiftRecvAll()
 	{
-		List<Friend> list = FindFriends(f => Friend.State.RecvReward == f.state || Friend.State.RecvGift == f.state);
+		List<Friend> list = FindFriends(f => 2 == f.recvRewardState);
 		if (0 < list.Count)
 			GProtocol.OnSend_R_FRIEND_GIFT_RECV_REWARD_ALL(list);
 	}

@@ -32,7 +32,7 @@ public class FriendItemUI : MonoBehaviour
 
 		UIUtil.SetText(text_Name, friend.accountName);
 		UIUtil.SetActive(button_GiftSend, null != myFriend && 2 == myFriend.sendGiftState);
-		UIUtil.SetActive(button_GiftRecv, null != myFriend && (Friend.State.RecvReward == myFriend.state || Friend.State.RecvGift == myFriend.state));
+		UIUtil.SetActive(button_GiftRecv, null != myFriend && 2 == myFriend.recvRewardState);
 		UIUtil.SetActive(button_Remove, null != myFriend);
 		UIUtil.SetActive(button_Confirm, isRecv);
 		UIUtil.SetActive(button_Deny, isRecv);
