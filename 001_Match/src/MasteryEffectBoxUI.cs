@@ -17,7 +17,7 @@ public class MasteryEffectBoxUI : UIBase
 	#endregion Serialize
 
 	private GameObjectPool	goPool;
-	private Mastery.Type	page		= Mastery.Type.MyClub;		//!< 초기화할 페이지.
+	private Mastery.Type	page		= Mastery.Type.MyClub;		//!< 초기화할 페이지 (고른 페이지).
 
 	private static User.MasteryManager masteryMgr { get { return UserInfo.Inst.masteryMgr; } }
 
@@ -71,6 +71,16 @@ public class MasteryEffectBoxUI : UIBase
 	}
 
 	#region Event
+	/// <summary>
+	/// (이벤트) 페이지 버튼 클릭됨 : 박스가 포인트를 보이는 페이지 (Mastery.Type) 를 초기화할 페이지로.
+	/// </summary>
+	public void OnClickPage(int type)
+	{
+		Mastery.InfoCacheData info = masteryMgr.infoCacheData;
+		if (null != info && (int)Mastery.Type.None < type && type < info.arr_masteryPoint.Length)
+			page = (Mastery.Type)type;
+	}
+
 	/// <summary>
 	/// (이벤트) 페이지 초기화 버튼 클릭됨.
 	/// </summary>
