@@ -263,7 +263,7 @@ public class MyClubSceneProtocol : IProtocol
 		Debug.LogFormat("[ MyClub ] RECV Packet Ax >> {0} !!", type.ToString());
 		switch (type)
 		{
-			// 대전 : 매치 서버의 경기방에 들어왔다
+			// 대전 : 매치 서버의 경기방에 들어왔다, 경기의 결과
 			case PROTOCOL_TYPE_AX.A_USER_JOIN:
 				if (Check(GProtocol.OnRecv_A_USER_JOIN(reader)))
 					MyClubVersusMatchMakingUI.OnJoin();
@@ -272,6 +272,12 @@ public class MyClubSceneProtocol : IProtocol
 				GProtocol.OnRecv_E_NETOWRKMATCH_MATCH_ENTER_MYCLUB(reader);
 				if (null != Current<MyClubVersusScene>())
 					Current<MyClubVersusScene>().OnMatchEnter();
+				break;
+			case PROTOCOL_TYPE_AX.E_MATCH_GAME_RESULT:
+				MyClubVersusMatchResult matchResult;
+				GProtocol.OnRecv_E_MATCH_GAME_RESULT_MYCLUB(reader, out matchResult);
+				if (null != Current<MyClubVersusScene>())
+					Current<MyClubVersusScene>().OnMatchResult(matchResult);
 				break;
 
 			default:

@@ -4,7 +4,7 @@ using MyClub;
 /// <summary>
 /// class   : MyClubVersusScene
 /// summary : 마이클럽 대전 (랭크). VS_Home : 로비 정보 (액션, 하이라이트) 를 받아 보여주고, 대전 신청 (큐 -> 매치 서버) 과
-///           배치 고사를 시작한다. VS_Ending : 경기가 끝난 뒤 (배치 고사면 그 결과를 보내고) 로비로.
+///           배치 고사를 시작한다. VS_Ending : 경기가 끝난 뒤 (배치 고사면 그 결과를 보내고, 매치 서버의 경기면 그 결과를 보여주고) 로비로.
 /// </summary>
 public class MyClubVersusScene : MyClubSubScene
 {
@@ -36,6 +36,8 @@ public class MyClubVersusScene : MyClubSubScene
 
 		if (MyClubScene.Type.VS_Ending == sceneType && placementMatch.IsPlacementMatch())
 			Net.GProtocol.OnSend_R_VERSUS_PLACEMENT_MATCH_END(placementMatch.matchInfo.versusType);
+		else if (MyClubScene.Type.VS_Ending == sceneType && Match.PlayModuleType.NetPlay == versus.matchDataMgr.moduleType)
+			Net.GProtocol.OnSend_N_MATCH_STATUS(Match.MatchStatus.Exit);		// the match server's result comes back (OnMatchResult)
 		else
 			RequestLobbyInfo(VersusType.Action);
 	}
@@ -128,6 +130,15 @@ public class MyClubVersusScene : MyClubSubScene
 		GameLoadingPageUI.Open();
 		AppScene.Load(SceneType.GamePlayScene);
 		AppSound.StopBGMSound();
+	}
+
+	/// <summary>
+	/// 매치 서버에서 한 경기의 결과 : 점수와 포인트를 보여주고, 확인하면 대전 홈으로
+	/// </summary>
+	public void OnMatchResult(Net.MyClubVersusMatchResult result)
+	{
+		if (null != subSceneUI)
+			subSceneUI.ApplyResult(versus.matchDataMgr, result, () => scene.ChangeSubScene(MyClubScene.Type.VS_Home));
 	}
 
 	/// <summary>

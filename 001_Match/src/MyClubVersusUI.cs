@@ -13,11 +13,23 @@ public class MyClubVersusUI : UIBase
 	[SerializeField] Text	txtAction;		//!< 액션 순위와 전적.
 	[SerializeField] Text	txtHighlight;	//!< 하이라이트 순위와 전적.
 	[SerializeField] Text	txtRecent;		//!< 최근 경기.
+	[SerializeField] GameObject	go_Result;	//!< 경기 결과 (점수판, 확인 버튼).
+	[SerializeField] Text	txtResult;		//!< 경기 결과의 포인트와 보상.
+
+	MatchResultUI uiMatchResult;
+	Action onClickResultOk;
 
 	public Action<VersusType> onClickJoin;
 	public Action<VersusType> onClickRecord;
 	public Action onClickGrade;
 	public Action onClickUserRank;
+
+	public override void Init()
+	{
+		base.Init();
+		UIUtil.SetActive(go_Result, false);
+		UIUtil.SetActive(txtResult, false);
+	}
 
 	public void Apply(MyClubManager myClubMgr)
 	{
@@ -39,6 +51,32 @@ public class MyClubVersusUI : UIBase
 			}
 		}
 		UIUtil.SetText(txtRecent, sb.ToString());
+	}
+
+	/// <summary>
+	/// 매치 서버에서 한 경기의 결과 : 두 팀의 점수, 포인트 (이전 -> 최종, 결과 / 연승) 와 보상. 확인 (onOk) 까지 보여준다.
+	/// </summary>
+	public void ApplyResult(Match.DataManager dataMgr, Net.MyClubVersusMatchResult result, Action onOk)
+	{
+		if (null == uiMatchResult && null != go_Result)
+			uiMatchResult = MakeUI<MatchResultUI>(go_Result, new UIResc(9004), true);
+		if (null != uiMatchResult)
+			uiMatchResult.SetResult(dataMgr);
+		UIUtil.SetText(txtResult, string.Format("{0} -> {1} (+{2} +{3}) {4} {5} {6}", result.prevPoint, result.totalPoint, result.resultPoint,
+			result.successPoint, result.resultReward, result.extraReward, result.recordReward));
+		onClickResultOk = onOk;
+		UIUtil.SetActive(go_Result, true);
+		UIUtil.SetActive(txtResult, true);
+	}
+
+	/// <summary>
+	/// (버튼) 경기 결과 확인.
+	/// </summary>
+	public void OnClickResultOk()
+	{
+		UIUtil.SetActive(go_Result, false);
+		UIUtil.SetActive(txtResult, false);
+		if (null != onClickResultOk) onClickResultOk();
 	}
 
 	//-- 순위 (포인트), 승-무-패, 배치 고사 중이면 그 경기 수

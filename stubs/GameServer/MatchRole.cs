@@ -58,7 +58,7 @@ namespace GameServerStandIn
 					case 0: startInning = 10; finishInning = 10; break;
 					default: startInning = 9; finishInning = 9; break;
 				}
-				int p = 22;
+				int p = 22;		// the quick room's and My Club's ("myclub": its emblems and recent record where the quick room has its record and match) alike
 				int away = BitConverter.ToInt32(enter, p);
 				p += 4 + 2 + BitConverter.ToUInt16(enter, p + 4) * 2 + 4 * 6 + 3 + 8;
 				int home = BitConverter.ToInt32(enter, p);
@@ -247,7 +247,8 @@ namespace GameServerStandIn
 			return halfOver && (score[0] != score[1] || inning >= limit);
 		}
 
-		//-- E_MATCH_GAME_RESULT: the last inning, each half's runs; the players' lists and records are empty (counts 0)
+		//-- E_MATCH_GAME_RESULT: the last inning, each half's runs; the players' lists and records are empty (counts 0); then the rest
+		//   of the mode's result (My Club's points, rewards, money) from the replies' E_MATCH_GAME_RESULT.txt, else zeros
 		byte[] Result()
 		{
 			return Bytes(w =>
@@ -256,7 +257,8 @@ namespace GameServerStandIn
 				w.Write((byte)half); w.Write((byte)inning); w.Write((byte)0);
 				w.Write((short)halfRuns.Count);
 				foreach (int[] h in halfRuns) { w.Write((byte)h[0]); w.Write((byte)h[1]); w.Write((short)h[2]); }
-				w.Write(new byte[ReplyFile.ZERO_PAYLOAD]);
+				w.Write(new byte[8 + 12 + 1]);		// the players' lists, changes and records, the win, lose and save pitchers, the situations
+				w.Write(server.LoadReply("E_MATCH_GAME_RESULT").payload);
 			});
 		}
 
