@@ -8,6 +8,7 @@ public class ChampionshipCustomLineupBoxUI : UIBase
 	public enum Page
 	{
 		Management,		//!< 라인업 편성
+		Formation,		//!< 포메이션 편성 (수비 위치 교체)
 		Detail,			//!< 선수 상세
 		Max
 	}
@@ -88,8 +89,18 @@ public class ChampionshipCustomLineupBoxUI : UIBase
 	[SerializeField] private GameObject[]	go_Pages = null;			//!< 페이지별 (Page 순서)
 	[SerializeField] private GameObject		go_ManageView = null;		//!< 로스터 관리 부분
 	[SerializeField] private Button			button_Close = null;
+	[SerializeField] private GameObject		go_LineupRoot = null;		//!< 라인업 선수 목록
+	[SerializeField] private GameObject		go_ItemPrefab = null;		//!< 목록 한 줄 (My Club 팀 박스의 줄)
 
 	private SetInfo info;
+	private GameObjectPool pool;
+	private PlayerBase picked;		//!< 먼저 고른 선수
+
+	public override void Init()
+	{
+		base.Init();
+		pool = MyClubListItemUI.MakePool(this, go_ItemPrefab);
+	}
 
 	public override bool Shuts()
 	{
@@ -107,12 +118,13 @@ public class ChampionshipCustomLineupBoxUI : UIBase
 			button_Close.onClick.AddListener(() => SetActive(false));
 		}
 
+		picked = null;
 		ChangePage(setInfo.activePage);
 		UIUtil.SetActive(go_ManageView, setInfo.isManageView);
 		Refresh();
 	}
 
-	//-- the team's name, overall and player count
+	//-- the team's name, overall and player count, and a row for each lineup player (by position)
 	public void Refresh()
 	{
 		if (null == info)
@@ -123,7 +135,27 @@ public class ChampionshipCustomLineupBoxUI : UIBase
 		List<PlayerBase> players = (null == info.teamRoster) ? null : info.teamRoster.GetMainRosterPlayers();
 		UIUtil.SetText(text_Overall, (null == players) ? "0" : Manage.Utility.GetAVGOverall(players).ToString());
 		UIUtil.SetText(text_PlayerCount, (null == players) ? "0" : players.Count.ToString());
+		if (null != players)
+			players.Sort(Manage.Utility.CompareByPosition);
+		MyClubListItemUI.Fill(pool, go_LineupRoot, players, MyClubListItemUI.CardText, OnPick);
 	}
+
+	//-- the open box shows the roster again (after a swap's reply)
+	public static void RefreshOpen()
+	{
+		ChampionshipCustomLineupBoxUI ui = MainUI.GetUI<ChampionshipCustomLineupBoxUI>(UI.ChampionshipCustomLineupBoxUI);
+		if (null != ui)
+			ui.Refresh();
+	}
+
+	//-- a row picked: the second one swaps with the first (players; positions on the formation page)
+	private void OnPick(PlayerBase player)
+	{
+		picked = MyClubListItemUI.Pick(picked, player, (Page.Formation == info.activePage) ? OnSwapPosition : OnSwapPlayer);
+	}
+
+	public void OnClickManagement()	{ ChangePage(Page.Management); }
+	public void OnClickFormation()	{ ChangePage(Page.Formation); }
 
 	public void ChangePage(Page page)
 	{

@@ -54,7 +54,7 @@ public class ChampionshipOfficialRewardInfoBoxUI : UIBase
 		}
 		if (null != this.unitItemUI_MyReward)
 		{
-			this.unitItemUI_MyReward.Apply(40000001, 99999999L);
+			this.unitItemUI_MyReward.Apply(setInfo.itemTID, setInfo.itemCount);
 		}
 	}
 
@@ -91,5 +91,7 @@ public class ChampionshipOfficialRewardInfoBoxUI : UIBase
 
 	public class SetInfo
 	{
+		public int itemTID = 40000001;
+		public long itemCount = 99999999L;
 	}
 }

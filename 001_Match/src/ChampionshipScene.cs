@@ -109,7 +109,7 @@ public class ChampionshipScene : MonoBehaviour, IScene
 	/// </summary>
 	public void OnDetailReward()
 	{
-		ChampionshipOfficialRewardInfoBoxUI.Open(new ChampionshipOfficialRewardInfoBoxUI.SetInfo());
+		ChampionshipOfficialRewardInfoBoxUI.Open(new ChampionshipOfficialRewardInfoBoxUI.SetInfo() { itemCount = champMgr.customMode.totalGold });
 	}
 
 	/// <summary>

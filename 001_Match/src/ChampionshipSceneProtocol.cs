@@ -538,6 +538,7 @@ public class ChampionshipSceneProtocol : IProtocol
         if (result.isOK)
         {
             LineupChangeUI.Close(true);
+            ChampionshipCustomLineupBoxUI.RefreshOpen();
             return;
         }
         else
@@ -583,6 +584,7 @@ public class ChampionshipSceneProtocol : IProtocol
         if (result.isOK)
         {
             LineupChangeUI.Close(true);
+            ChampionshipCustomLineupBoxUI.RefreshOpen();
         }
         else
         {

@@ -42,6 +42,16 @@ public class MyClubListItemUI : MonoBehaviour
 	}
 
 	/// <summary>
+	/// 선수 줄을 고름 : 먼저 고른 선수가 있으면 두 선수를 바꾸자고 하고 (swap) 비움, 없으면 이 선수를 고른 선수로 돌려줌.
+	/// </summary>
+	public static PlayerBase Pick(PlayerBase picked, PlayerBase player, Action<int, RosterType, int, RosterType> swap)
+	{
+		if (null != picked && picked != player)
+			swap(picked.cardUID, (RosterType)picked.rosterNO, player.cardUID, (RosterType)player.rosterNO);
+		return (null == picked) ? player : null;
+	}
+
+	/// <summary>
 	/// 카드 한 줄 : 포지션 (라인업), 이름, 오버롤, 컨디션.
 	/// </summary>
 	public static string CardText(PlayerBase player)

@@ -190,15 +190,7 @@ public class LineupBoxUI : UIBase
 	/// </summary>
 	private void OnPick(PlayerBase player)
 	{
-		PlayerBase first = picked;
-		picked = (null == first) ? player : null;
-		if (null != first && first != player)
-		{
-			if (Page.Formation == currPage)
-				SwapPosition(first.cardUID, (RosterType)first.rosterNO, player.cardUID, (RosterType)player.rosterNO);
-			else
-				SwapPlayer(first.cardUID, (RosterType)first.rosterNO, player.cardUID, (RosterType)player.rosterNO);
-		}
+		picked = MyClubListItemUI.Pick(picked, player, (Page.Formation == currPage) ? SwapPosition : SwapPlayer);
 		Refresh();
 	}
 
