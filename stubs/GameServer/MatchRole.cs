@@ -44,13 +44,14 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>The room the server announced, in the layout of its mode (the reply file's <c>room</c> line): the user's field
-		/// (0 away, 1 home), the rule's innings (1, 4, 9; 0 tie-break), the two users.</summary>
+		/// (0 away, 1 home; the championship's room has none: its user is the away seed that E_MATCH_MATCHING_CHAMP names), the
+		/// rule's innings (1, 4, 9; 0 tie-break), the two users.</summary>
 		public void OnRoom(byte[] enter, string layout)
 		{
 			lock (sync)
 			{
 				waiting = 0;		// a new match, started by the user's first N_PLAYER_STATUS
-				userField = enter[0];
+				userField = layout == "champ" ? 0 : enter[0];
 				switch (enter[2])
 				{
 					case 9: startInning = 1; finishInning = 9; break;
@@ -58,7 +59,7 @@ namespace GameServerStandIn
 					case 0: startInning = 10; finishInning = 10; break;
 					default: startInning = 9; finishInning = 9; break;
 				}
-				int p = 22;		// the quick room's and My Club's ("myclub": its emblems and recent record where the quick room has its record and match) alike
+				int p = 22;		// the quick room's, My Club's ("myclub": its emblems and recent record where the quick room has its record and match) and the championship's ("champ": its uniform's transform and extra values) alike
 				int away = BitConverter.ToInt32(enter, p);
 				p += 4 + 2 + BitConverter.ToUInt16(enter, p + 4) * 2 + 4 * 6 + 3 + 8;
 				int home = BitConverter.ToInt32(enter, p);
