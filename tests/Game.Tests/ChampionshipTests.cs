@@ -18,6 +18,7 @@ public class ChampionshipTests : IDisposable
 {
 	readonly string dir = Path.Combine(Path.GetTempPath(), "champ-tests-" + Guid.NewGuid().ToString("N"));
 	readonly GameServer game, champ;
+	GameServer match;
 	ChampionshipManager champMgr { get { return Singleton<ChampionshipManager>.Inst; } }
 
 	public ChampionshipTests()
@@ -41,7 +42,7 @@ public class ChampionshipTests : IDisposable
 
 	public void Dispose()
 	{
-		EndServers(dir, new[] { SERVER_TYPE.GSERVER, SERVER_TYPE.CHAMPSERVER }, game, champ);
+		EndServers(dir, new[] { SERVER_TYPE.GSERVER, SERVER_TYPE.CHAMPSERVER, SERVER_TYPE.ASERVER }, game, champ, match);
 	}
 
 	ChampionshipSubScene.Type SubScene()
@@ -112,6 +113,36 @@ public class ChampionshipTests : IDisposable
 
 		champ.Push("E_CHAMP_TOURNAMENT_END");
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomResult));
+	}
+
+	[Fact]
+	public void TheRoundsMatchLoadsBothTeamsThroughTheChampionshipsReaderAndItsResultShowsTheScoreThenTheRoom()
+	{
+		CopyReplies(StandInFolder("replies-champ-match"), Path.Combine(dir, "replies-champ-match"));
+		match = StartServer(Path.Combine(dir, "replies-champ-match"));
+		File.WriteAllText(Path.Combine(dir, "replies-champ", "E_MATCH_MATCHING_CHAMP.txt"), "u32 7001\ni32 1\ni32 2\nstra 127.0.0.1\nu16 " + match.port + "\n");
+		JoinTheFirstRoom();
+		champ.Push("E_CHAMP_TOURNAMENT_START");
+		Assert.True(RunUntil(() => champMgr.customMode.isPlaying));
+		Click("button_MatchStart", frames: 0);
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomMatchStart, 10f));			// the match server's room
+		Click("button_Start", frames: 0);
+		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.GamePlayScene && Match.Instance.gameMgr?.GetGameState() == Match.GameStateType.MatchInfo, 20f));
+		Match.TeamInfo club = GameData.matchDataMgr.teamMgr.GetTeam(FieldType.Away), host = GameData.matchDataMgr.teamMgr.GetTeam(FieldType.Home);
+		Assert.True(club.myTeam);
+		Assert.Contains(club.players, p => p.cardUID == 20180126);										// the club's lineup (A_MYCLUB_INFO)
+		Assert.Equal(20, host.players.Count());
+
+		// the match's end as the engine reports it: the round's result tells the match server it left, whose result is read
+		Match.Instance.gameMgr.gameInterface.OnGameEnd(Match.GameMode.EventMatch, Match.GameSubMode.EventMatch_Custom, Match.PlayModuleType.NetPlay);
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomMatchResult && Singleton<UserInfo>.Inst.GetMoney(MoneyType.Gold) == 50500, 20f), string.Join("\n", Host.exceptions));
+		Assert.Contains(match.received, r => r.name == "N_MATCH_STATUS" && r.body[0] == (byte)Match.MatchStatus.Exit);
+		Assert.Equal("루키", Text("go_RootResult/go_Prefab(Clone)/text_AwayName"));
+		Assert.Equal("0", Text("go_RootResult/go_Prefab(Clone)/text_AwayScore"));
+		Assert.Equal("0", Text("go_RootResult/go_Prefab(Clone)/text_HomeScore"));
+		MessageBoxUI.Close(false);
+		Click("button_Ok", frames: 0);
+		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustompRoom));
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@
  * the game situation; the result gets experience, points and reward. Card experience, streak,
  * money and account experience are written to local state along the way. Every field is read in a
  * fixed order, so each read, even of a value that is then ignored, keeps the later reads aligned.
- * The loader is applied to the versus match data last, and only after that is the A server
+ * The loader is applied to the championship's match data last, and only after that is the A server
  * connection closed.
  */
 namespace Net
@@ -27,7 +27,7 @@ namespace Net
 			byte lastInning		= reader.ReadByte();
 			byte lastOut		= reader.ReadByte();
 
-			var matchData = myClubMgr.versus.matchDataMgr;
+			var matchData = champMgr.customMode.matchMgr;
 			var matchGameLoader	= new Match.GameLoader();
 			matchGameLoader.isNetMode	= true;
 			matchGameLoader.playType	= playType;
