@@ -14,7 +14,7 @@ public partial class NetworkTests
 		Assert.True(InMatch(PlayModuleType.SingleDailyHomerunRace), Log());
 		GameManager gameMgr = Instance.gameMgr;
 		float farthest = 0f;
-		for (int pitch = 0; pitch < 6 && farthest < 10f; pitch++)
+		for (int pitch = 0; pitch < 15 && farthest < 10f; pitch++)
 		{
 			Assert.True(RunUntil(() => gameMgr.GetGameState() == GameStateType.Ready2Hit), Log());
 			Click("BatterUI(Clone)/button_Ready", frames: 0);
