@@ -270,8 +270,8 @@ public class GamePlayScene : MonoBehaviour, IScene
                 MissionGuideUI.Active();
             }
         }
-        , Manage.Utility.GetString(910161)                  // 게임 종료
         , Manage.Utility.GetString(910162)                  // 패배 처리됩니다.\n\n정말 포기하시겠습니까?
+        , Manage.Utility.GetString(910161)                  // 게임 종료
         );
     }
     // 게임종료시.
