@@ -83,6 +83,19 @@ public class MatchTests : IClassFixture<MatchTests.PlayedMatch>
 	}
 
 	[Fact]
+	public void EachPlayersRecordsCarryTheTeamOfHisSideAndHisMainPosition()
+	{
+		foreach (Team team in new[] { match.gameMgr.awayTeam, match.gameMgr.homeTeam })
+			foreach (Player player in team.batters.Concat(team.pitchers).Where(p => p != null && p.recorder != null))
+			{
+				Assert.Equal(team.teamInfo.teamTID, player.recorder.batterRecord.teamTID);
+				Assert.Equal(team.teamInfo.teamTID, player.recorder.pitcherRecord.teamTID);
+				Assert.Equal((byte)player.playerBase.mainPosition, player.recorder.batterRecord.position);
+				Assert.Equal((byte)player.playerBase.mainPosition, player.recorder.pitcherRecord.position);
+			}
+	}
+
+	[Fact]
 	public void EachPitchIsReleasedByThePitchersThrowAnimationAndReachesTheCatcherOrTheBat()
 	{
 		Assert.True(match.pitches.Count > 100);

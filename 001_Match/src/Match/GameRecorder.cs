@@ -291,16 +291,21 @@ namespace Match
 				EnsureRecorder(player);
 		}
 
-		//-- Desc : gives the player a recorder and puts his records in his team record
+		//-- Desc : gives the player a recorder (under the team of the side that fields him, with his main position) and puts his records in his team record
 		private void EnsureRecorder(Player player)
 		{
 			if (player == null) return;
+			TeamData data = player.isHomeTeam ? homeTeam : awayTeam;
 			if (player.recorder == null)
 			{
 				int uID = player.playerBase == null ? 0 : player.playerBase.cardUID;
-				player.recorder = new PlayerRecorder(uID, player.cardTID, player.teamTID);
+				player.recorder = new PlayerRecorder(uID, player.cardTID, data == null ? player.teamTID : data.record.teamTID);
+				if (player.playerBase != null)
+				{
+					player.recorder.batterRecord.SetBaseInfo((int)player.playerBase.mainPosition);
+					player.recorder.pitcherRecord.SetBaseInfo((int)player.playerBase.mainPosition);
+				}
 			}
-			TeamData data = player.isHomeTeam ? homeTeam : awayTeam;
 			if (data == null) return;
 			if (!data.record.batterRecords.Contains(player.recorder.batterRecord)) data.record.InsertBatterRecord(player.recorder.batterRecord);
 			if (!data.record.pitcherRecords.Contains(player.recorder.pitcherRecord)) data.record.InsertPitcherRecord(player.recorder.pitcherRecord);
