@@ -141,6 +141,7 @@ public class SinglePlayTests
 	public void APitchTheUserTakesOutsideTheZoneIsABallAndInsideItAStrike()
 	{
 		Play(FieldType.Away);
+		UnityEngine.Random.InitState(2);										// a first half-inning whose pitches miss the zone too
 		bool ball = false, strike = false;
 		for (int pitch = 0; pitch < 40 && !(ball && strike); pitch++)
 		{
