@@ -159,6 +159,25 @@ public class SinglePlayTests
 	}
 
 	[Fact]
+	public void TheAIsStarterTiredPastHisPitchLimitIsRelievedAtTheNextBatterByTheTeamsFirstReliever()
+	{
+		Play(FieldType.Away);													// the AI's team (201801, built from the Quick Match table) in the field
+		BatterReady();
+		Team ai = gameMgr.defenseTeam;
+		Player starter = ai.pitcher;
+		Assert.Equal(20180101, starter.cardTID);								// its starter slot (0)
+		for (int pitch = 0; pitch < 100; pitch++)								// a long game's pitches: past his pitch limit (80), tired
+			starter.IncPitchCount();
+		for (int pitch = 0; pitch < 10 && ai.pitcher == starter; pitch++)		// the user's batter takes the pitches until the next one comes up
+		{
+			RunUntil(() => state != GameStateType.Throw);
+			BatterReady();
+		}
+		Assert.Equal(20180106, ai.pitcher.cardTID);								// the first reliever (slot 5)
+		Assert.Same(ai.pitchers[5], ai.pitcher);
+	}
+
+	[Fact]
 	public void AGameTheUserPlaysToItsEndLeavesAReplayOfItsPitchesThatLoadReadsBack()
 	{
 		GameSetting.UpdateSetting(SettingType.PlayOptionAutoDefense, true);		// the fielders throw by themselves
