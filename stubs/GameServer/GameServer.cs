@@ -132,6 +132,8 @@ namespace GameServerStandIn
 				return;
 			}
 			ReplyFile reply = LoadReply(replyName);
+			if (r.name.EndsWith("_INGAME_PLAYER_CHANGE"))
+				reply.payload = r.body;		// the change the client asked for, in its request's layout (side, count, out / in cards)
 			Send(stream, replyId, Body(replyName, reply), replyName, reply.result);
 
 			foreach (string push in reply.pushes)
