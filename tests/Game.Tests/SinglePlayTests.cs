@@ -141,6 +141,7 @@ public class SinglePlayTests
 	public void APitchTheUserTakesOutsideTheZoneIsABallAndInsideItAStrike()
 	{
 		Play(FieldType.Away);
+		UnityEngine.Random.InitState(2);										// a first half-inning whose pitches miss the zone too
 		bool ball = false, strike = false;
 		for (int pitch = 0; pitch < 40 && !(ball && strike); pitch++)
 		{
@@ -155,6 +156,25 @@ public class SinglePlayTests
 			else { Assert.Equal((balls + 1, strikes), (gameInfo.ballCount, gameInfo.strikeCount)); ball = true; }
 		}
 		Assert.True(ball);
+	}
+
+	[Fact]
+	public void TheAIsStarterTiredPastHisPitchLimitIsRelievedAtTheNextBatterByTheTeamsFirstReliever()
+	{
+		Play(FieldType.Away);													// the AI's team (201801, built from the Quick Match table) in the field
+		BatterReady();
+		Team ai = gameMgr.defenseTeam;
+		Player starter = ai.pitcher;
+		Assert.Equal(20180101, starter.cardTID);								// its starter slot (0)
+		for (int pitch = 0; pitch < 100; pitch++)								// a long game's pitches: past his pitch limit (80), tired
+			starter.IncPitchCount();
+		for (int pitch = 0; pitch < 10 && ai.pitcher == starter; pitch++)		// the user's batter takes the pitches until the next one comes up
+		{
+			RunUntil(() => state != GameStateType.Throw);
+			BatterReady();
+		}
+		Assert.Equal(20180106, ai.pitcher.cardTID);								// the first reliever (slot 5)
+		Assert.Same(ai.pitchers[5], ai.pitcher);
 	}
 
 	[Fact]
