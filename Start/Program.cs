@@ -49,7 +49,7 @@ public static class Program
 			case "frames": Host.RunFrames(int.Parse(word[1])); break;
 			case "wait": Host.RunFor(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); Host.RunFrames(1); break;
-			case "click": ((IPointerClickHandler)Find<Selectable>(word[1], word.Length > 2 ? int.Parse(word[2]) : 1, c => c is IPointerClickHandler)).OnPointerClick(new PointerEventData(EventSystem.current)); Host.RunFrames(1); break;
+			case "click": Host.Click((IPointerClickHandler)Find<Selectable>(word[1], word.Length > 2 ? int.Parse(word[2]) : 1, c => c is IPointerClickHandler)); Host.RunFrames(1); break;
 			case "type": Find<InputField>(word[1]).text = word.Length > 2 ? word[2] : ""; Host.RunFrames(1); break;
 			case "dump": foreach (GameObject root in Host.Roots()) Dump(root.transform, 0); break;
 			case "quit": Host.quitRequested = true; break;

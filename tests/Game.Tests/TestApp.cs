@@ -9,7 +9,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using Net;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
@@ -122,10 +121,10 @@ static class TestApp
 		Click(nth == 0 ? buttons.Single() : buttons[nth - 1], frames);
 	}
 
-	//-- a button clicked as a pointer does, then the frames given run
+	//-- a button clicked as the host clicks (a touch on it), then the frames given run
 	public static void Click(Button button, int frames = 2)
 	{
-		button.OnPointerClick(new PointerEventData(EventSystem.current));
+		Host.Click(button);
 		Host.RunFrames(frames);
 	}
 

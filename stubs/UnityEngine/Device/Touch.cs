@@ -1,4 +1,4 @@
-// Unity engine stand-in: UnityEngine.Touch, TouchPhase, DeviceOrientation and Gyroscope; the desktop player has no touch screen or gyroscope (plain replacement; the engine is not rebuilt here).
+// Unity engine stand-in: UnityEngine.Touch, TouchPhase, DeviceOrientation and Gyroscope; the host's click is the one touch; there is no gyroscope (plain replacement; the engine is not rebuilt here).
 namespace UnityEngine
 {
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }

@@ -42,6 +42,9 @@ namespace UnityEngine.StandIn
 		static MonoBehaviour[] behaviours;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+		internal static Vector2 touchPoint;
+		internal static TouchPhase? touchPhase;
+		internal static GameObject touched;
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		internal static float time, unscaledTime, deltaTime, unscaledDeltaTime, timeScale = 1f, levelLoadTime;
 		internal static int frameCount;
@@ -54,7 +57,7 @@ namespace UnityEngine.StandIn
 				foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 				objects.RemoveAll(o => o.destroyed);
 			}
-			objects.Clear(); delayedDestroy.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); keysDown.Clear(); keysUp.Clear(); exceptions.Clear();
+			objects.Clear(); delayedDestroy.Clear(); pendingDestroy.Clear(); pendingLoads.Clear(); keysDown.Clear(); keysUp.Clear(); touchPhase = null; touched = null; exceptions.Clear();
 			time = unscaledTime = deltaTime = unscaledDeltaTime = levelLoadTime = 0f; timeScale = 1f; frameCount = 0;
 			quitRequested = false;
 			SceneManager.active = new Scene("");
@@ -68,6 +71,18 @@ namespace UnityEngine.StandIn
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
 		internal static bool IsKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		internal static bool IsKeyUp(KeyCode key) { return keysUp.Contains(key); }
+		/// <summary>A click as a phone's touch at the target's screen point (its rect's centre; an overlay canvas's world points are screen points):
+		/// the finger down in one frame, run now (the mouse button down there), then the target's OnPointerClick, raised as the event system
+		/// raises it when the finger lifts, in the next frame.</summary>
+		public static void Click(EventSystems.IPointerClickHandler target)
+		{
+			RectTransform rect = (RectTransform)((Component)target).transform;
+			touchPoint = rect.TransformPoint(rect.rect.center);
+			touchPhase = TouchPhase.Began;
+			touched = rect.gameObject;
+			RunFrames(1);
+			target.OnPointerClick(new EventSystems.PointerEventData(EventSystems.EventSystem.current));
+		}
 
 		//---------------------------------------------------------------- frames
 		public static void RunFrames(int count) { for (int i = 0; i < count && !quitRequested; i++) Frame(frameStep); }
@@ -124,6 +139,7 @@ namespace UnityEngine.StandIn
 			keysUp.Clear();
 			keysUp.UnionWith(keysDown);
 			keysDown.Clear();
+			touchPhase = touchPhase == TouchPhase.Began ? TouchPhase.Ended : (TouchPhase?)null;
 		}
 
 		/// <summary>Ends the run as a phone's player does when the user leaves the app: every behaviour hears OnApplicationPause(true),
