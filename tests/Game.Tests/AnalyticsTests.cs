@@ -191,10 +191,10 @@ public class AnalyticsTests : IDisposable
 		Assert.Empty(Host.exceptions);
 	}
 
-	[Fact]
-	public void TheGamesScreensAreRecordedAsItsScenesChangeAndTheHostsQuitSendsTheClose()
+	//-- the game started as the start starts it (the resource files given beside the SDK's config) up to the login scene
+	void StartTheGame(params string[] files)
 	{
-		foreach (string file in new[] { "UI/In_Common/MainUI.prefab", "server_config.json" })		// the UI root carries the SDK's UGUI part
+		foreach (string file in files.Append("UI/In_Common/MainUI.prefab").Append("server_config.json"))		// the UI root carries the SDK's UGUI part
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Host.resourcesPath, file)));
 			File.Copy(Path.Combine(savedResources, file), Path.Combine(Host.resourcesPath, file));
@@ -206,6 +206,12 @@ public class AnalyticsTests : IDisposable
 		SceneManager.LoadScene("LogoScene");
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "LoginScene", 15));
 		Host.RunFor(2f);
+	}
+
+	[Fact]
+	public void TheGamesScreensAreRecordedAsItsScenesChangeAndTheHostsQuitSendsTheClose()
+	{
+		StartTheGame();
 
 		Host.ApplicationQuit();
 		string flow = Assert.Single(Got("session-close")).Unpacked;
@@ -214,5 +220,17 @@ public class AnalyticsTests : IDisposable
 		Assert.Equal((int)ActionType.ACTION_SCREEN_SESSION_QUIT, Codes(flow).Last());
 		Assert.Empty(Host.exceptions);
 		UnityEngine.Object.DestroyImmediate(UIManager.uiMainMgr.gameObject);		// the screens close while the SDK's object lives (EndApp)
+	}
+
+	[Fact]
+	public void AClickOnTheGamesButtonComesToTheSdkAsATapWithTheButtonsObjectId()
+	{
+		StartTheGame("UI/Login/LoginSceneUI.prefab");
+		TestApp.Click("button_Guest/button_Object");		// a touch on it, down in one frame and up in the next
+
+		Host.ApplicationQuit();
+		string tap = Assert.Single(Assert.Single(Got("session-close")).Unpacked.Split('\n'), l => l.Contains("\"t\":" + (int)ActionType.ACTION_INTERACTION_TAP + ","));
+		Assert.Contains("\"o\":\"BUTTON::button_Object::button_Guest::LoginScene::", tap);
+		UnityEngine.Object.DestroyImmediate(UIManager.uiMainMgr.gameObject);
 	}
 }

@@ -147,6 +147,7 @@ namespace RaldaVo
 										handler.selectObjectId = info.objectId;
 
 										UHLog.Log("Hit Object = {0} / Type = {1} / Id = {2}", hitObject.name, info.objectType, info.objectId);
+										break;
 									}
 									else{
 										handler.selectObjectId = "";

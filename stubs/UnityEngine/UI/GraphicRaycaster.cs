@@ -5,7 +5,8 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
 	// Finds the raycast-target graphics under its object whose rect holds the pointer, topmost (drawn last) first.
-	// Overlay canvases put screen points and world points in the same space.
+	// Overlay canvases put screen points and world points in the same space. The placeholders' rects are not laid out and overlap:
+	// at the host's touch, the object touched (the clicked one) is in front.
 	[RequireComponent(typeof(Canvas))]
 	public class GraphicRaycaster : BaseRaycaster
 	{
@@ -13,6 +14,9 @@ namespace UnityEngine.UI
 
 		public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
 		{
+			GameObject touched = StandIn.Host.touched;
+			if (touched != null && touched.activeInHierarchy && touched.transform.IsChildOf(transform) && eventData.position == StandIn.Host.touchPoint)
+				resultAppendList.Add(new RaycastResult { gameObject = touched, module = this });
 			List<Graphic> hits = new List<Graphic>();
 			foreach (Graphic g in GetComponentsInChildren<Graphic>())
 			{
