@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Match;
 
 /// <summary>
-/// 구장 전광판 : 스타디움 오브젝트에 붙는 전광판 (이닝, 점수, 안타, 볼/스트라이크/아웃, 타자 이름).
+/// 구장 전광판 : 스타디움 오브젝트에 붙는 전광판 (이닝, 점수, 안타, 볼/스트라이크/아웃, 타자와 투수 이름).
 /// The display prefab comes from StadiumData.display.displayPath; it shows the state of the match on every state.
 /// </summary>
 public class StadiumDisplay : UIBase, IGameStateUI
@@ -17,6 +17,7 @@ public class StadiumDisplay : UIBase, IGameStateUI
 	[SerializeField] Text strikeCountText;
 	[SerializeField] Text outCountText;
 	[SerializeField] Text batterNameText;		//!< the batter at bat
+	[SerializeField] Text pitcherNameText;		//!< the pitcher on the mound
 
 	void Refresh()
 	{
@@ -37,6 +38,8 @@ public class StadiumDisplay : UIBase, IGameStateUI
 		Match.Team attackTeam = gameMgr.attackTeam;
 		Match.Player batter = (null == attackTeam) ? null : attackTeam.curBatter;
 		SetText(batterNameText, (null == batter) ? string.Empty : batter.name);
+		Match.Player pitcher = (null == gameMgr.defenseTeam) ? null : gameMgr.defenseTeam.pitcher;
+		SetText(pitcherNameText, (null == pitcher) ? string.Empty : pitcher.name);
 	}
 
 	static void SetText(Text text, string value)
