@@ -156,6 +156,7 @@ public class GamePlaySceneProtocol : IProtocol
     {
         if (Match.GameKeeper.OnRecv_INGAME_PLAYER_CHANGE(reader).isOK)
         {
+            gameMgr.gameInfo.isMyPause = false;
             gameMgr.gameInterface.OnPause(false);
             gameMgr.SetGameState(Match.GameStateType.ChangePlayer, true);
         }

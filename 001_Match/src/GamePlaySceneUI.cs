@@ -20,6 +20,7 @@ public class GamePlaySceneUI : UIManager, Match.IGameStateUI
         StadiumDisplay,     // 경기장.
         StadiumTime,        // 경기장.
         StadiumHR,          // 경기장.
+        PlayerChange,       // 선수교체
         Max
     };
     // game state.
@@ -77,6 +78,7 @@ public class GamePlaySceneUI : UIManager, Match.IGameStateUI
     public MatchDefenderUI      uiDefenderCtrl  { get { return At<MatchDefenderUI>((int)UI_OLD.DefenderControl); } }
 
     public MatchRunnerUI        uiRunnerCtrl    { get { return At<MatchRunnerUI>((int)UI_OLD.RunnerControl); } }
+    public MatchPlayerChangeUI  uiPlayerChange  { get { return At<MatchPlayerChangeUI>((int)UI_OLD.PlayerChange); } }
 
     //---------------------------------------------------------------
 
@@ -236,6 +238,17 @@ public class GamePlaySceneUI : UIManager, Match.IGameStateUI
             gameStateUI.Add(uiCastType);
 
             uiBases[(int)UI_OLD.DefenderControl] = uiCastType;
+        }
+    }
+
+    public void ActivePlayerChangeUI()
+    {
+        MatchPlayerChangeUI uiCastType = Active<MatchPlayerChangeUI>((int)UI_OLD.PlayerChange
+            , new UIResc("GamePlay", "", "PlayerChangeUI"), null, false, true);
+
+        if (uiCastType != null)
+        {
+            gameStateUI.Add(uiCastType);
         }
     }
 

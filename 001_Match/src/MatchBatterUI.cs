@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Match;
 
 /// <summary>
@@ -10,6 +11,8 @@ public class MatchBatterUI : UIBase, IGameStateUI
 	private StrikeZoneUI		uiStrikeZone;		//!< 스트라이크 존.
 	[SerializeField]
 	private PitchPointUI		uiPitchPoint;		//!< 예측 지점.
+	[SerializeField]
+	private Button				button_ChangePlayer;	//!< 작전 타임 (선수 교체 UI 가 있는 경기의 Ready2Hit, 상대가 부른 작전 타임 중).
 
 	public StrikeZoneUI		strikeZoneUI		{ get { return uiStrikeZone; } }
 	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
@@ -38,6 +41,8 @@ public class MatchBatterUI : UIBase, IGameStateUI
 			case GameStateType.ThrowStart:
 			case GameStateType.Throw:
 				return true;
+			case GameStateType.Pause:
+				return Match.Instance.gameInfo.isOtherPause && false == Match.Instance.gameInfo.isMyPause;
 		}
 
 		return false;
@@ -72,6 +77,14 @@ public class MatchBatterUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
+	/// 작전 타임 : 선수 교체 (MatchPlayerChangeUI).
+	/// </summary>
+	public void OnClickChangePlayer()
+	{
+		MatchPlayerChangeUI.CallTime();
+	}
+
+	/// <summary>
 	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
 	/// </summary>
 	public void OnCamChange(object[] args)
@@ -85,6 +98,7 @@ public class MatchBatterUI : UIBase, IGameStateUI
 	public void OnEnter(GameStateType state)
 	{
 		SetActive(IsControlState(state));
+		UIUtil.SetActive(button_ChangePlayer, (GameStateType.Ready2Hit == state || GameStateType.Pause == state) && null != MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiPlayerChange);
 	}
 
 	public void OnUpdate(GameStateType state)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Match;
 
 /// <summary>
@@ -12,6 +13,8 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	private PitchPointUI		uiPitchPoint;		//!< 투구 지점.
 	[SerializeField]
 	private PitcherControlUI	uiPitcherControl;	//!< 투수 정보.
+	[SerializeField]
+	private Button				button_ChangePlayer;	//!< 작전 타임 (선수 교체 UI 가 있는 경기의 Ready2Hit, 상대가 부른 작전 타임 중).
 
 	public StrikeZoneUI		strikeZoneUI		{ get { return uiStrikeZone; } }
 	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
@@ -51,6 +54,8 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 			case GameStateType.ThrowStart:
 			case GameStateType.Throw:
 				return true;
+			case GameStateType.Pause:
+				return Match.Instance.gameInfo.isOtherPause && false == Match.Instance.gameInfo.isMyPause;
 		}
 
 		return false;
@@ -82,6 +87,14 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
+	/// 작전 타임 : 선수 교체 (MatchPlayerChangeUI).
+	/// </summary>
+	public void OnClickChangePlayer()
+	{
+		MatchPlayerChangeUI.CallTime();
+	}
+
+	/// <summary>
 	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
 	/// </summary>
 	public void OnCamChange(object[] args)
@@ -103,6 +116,7 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	public void OnEnter(GameStateType state)
 	{
 		SetActive(IsControlState(state));
+		UIUtil.SetActive(button_ChangePlayer, (GameStateType.Ready2Hit == state || GameStateType.Pause == state) && null != MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiPlayerChange);
 
 		if (GameStateType.ChangePlayer == state && Match.Instance.defenseTeam.isControl && E_PLAYER_POSITION.ePP_P == Match.Instance.defenseTeam.changePlayerRole)
 		{	// 투수 교체 : 새 투수 정보.

@@ -35,6 +35,7 @@ public class SingleDailyExInningModuleUI : Match.ModuleUI
         sceneUI.ActiveRunnerControl();
         sceneUI.ActivePitcherControl();
         sceneUI.ActiveDefenderControl();
+        sceneUI.ActivePlayerChangeUI();
         sceneUI.ActiveDisplayUI();
         sceneUI.ActiveActionPlayUI();
 

@@ -37,6 +37,7 @@ public class SinglePlayModuleUI : Match.ModuleUI
         sceneUI.ActiveRunnerControl();
         sceneUI.ActivePitcherControl();
         sceneUI.ActiveDefenderControl();
+        sceneUI.ActivePlayerChangeUI();
         sceneUI.ActiveDisplayUI();
         sceneUI.ActiveActionPlayUI();
 

@@ -4,7 +4,8 @@
 // N_MATCH_PREPARE2THROW_*_COMPLETE it sends E_MATCH_THROW with their fields; the packets only a server makes (batter admission,
 // score, inning change, the result) come from a tally of what the reports say (ball count, outs, runs, batting order): no
 // baseball rules beyond that tally. Runners are not tracked (each new batter comes up with the bases given as empty).
-// Actions (N_MATCH_X) go to the room's other clients as E_MATCH_X; a pause, a player change and a ball count come back to all.
+// Actions (N_MATCH_X) go to the room's other clients as E_MATCH_X; a pause, a player change and a ball count come back to all,
+// and once no side holds a pause the match goes on.
 using Net;
 using System;
 using System.Collections.Generic;
@@ -37,6 +38,7 @@ namespace GameServerStandIn
 		byte result;
 		int playOuts, playRuns;
 		byte waiting;	// the status the match waits for (a report sent each frame counts once)
+		readonly bool[] paused = new bool[2];	// the sides (away, home) that called time
 
 		public MatchRole(GameServer server)
 		{
@@ -91,8 +93,11 @@ namespace GameServerStandIn
 						server.SendAll(r.name.Replace("N_", "E_"), Bytes(w => { w.Write((byte)outs); w.Write((byte)strikes); w.Write((byte)balls); w.Write(new byte[8]); }));
 						return true;
 					case "N_MATCH_PAUSE":
-						bool away = r.body[2] != 0, pause = r.body[1] != 0;
-						server.SendAll("E_MATCH_PAUSE", Bytes(w => { w.Write((byte)(away && pause ? 1 : 0)); w.Write((byte)(!away && pause ? 1 : 0)); w.Write(0); w.Write(0); }));
+						bool away = r.body[2] != 0, wasPaused = paused[0] || paused[1];
+						paused[away ? 0 : 1] = r.body[1] != 0;
+						server.SendAll("E_MATCH_PAUSE", Bytes(w => { w.Write((byte)(paused[1] ? 1 : 0)); w.Write((byte)(paused[0] ? 1 : 0)); w.Write(0); w.Write(0); }));	// home first, as the counts (Recv_E_MATCH_PAUSE reads the user's own flag first when he is home)
+						if (wasPaused && !paused[0] && !paused[1])
+							Resume(away);
 						return true;
 					case "N_MATCH_PLAYER_CHANGE":
 						server.SendAll("E_MATCH_PLAYER_CHANGE", Bytes(w => { w.Write((byte)0); w.Write(r.body); }));
@@ -115,6 +120,7 @@ namespace GameServerStandIn
 			if (waiting != 0 || status != Play)
 				return;
 			inning = startInning; half = 0; outs = strikes = balls = 0;
+			paused[0] = paused[1] = false;
 			Array.Clear(order, 0, 2); Array.Clear(score, 0, 2); Array.Clear(hits, 0, 2); Array.Clear(walks, 0, 2);
 			halfRuns.Clear();
 			Status(from, Start);
@@ -194,6 +200,15 @@ namespace GameServerStandIn
 			pitcher = batter = null;
 			thrown = false;
 			server.SendAll("E_MATCH_THROW", pitch);
+		}
+
+		//-- both sides back from their time-out: play on (E_MATCH_PLAYER_CHANGE 1: the clients put the players, changed or not, on the
+		//   field), from the step the pause held: the batter's admission, or the pitch not yet thrown
+		void Resume(bool away)
+		{
+			server.SendAll("E_MATCH_PLAYER_CHANGE", new byte[] { 1, (byte)(away ? 1 : 0) });
+			if (waiting == BatterAdmissionComplete) Admission();
+			else if (waiting == InPlayEnd && thrown) Prepare();
 		}
 
 		//-- the turn's tally: the count, the outs, the next batter; then the next pitch, batter, half or the end

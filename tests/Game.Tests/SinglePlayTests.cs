@@ -200,4 +200,38 @@ public class SinglePlayTests
 		string file = Directory.GetFiles(Path.Combine(Application.dataPath, "[ExportFiles]", "[Replay]"), saved, SearchOption.AllDirectories).Single();
 		Directory.Delete(Path.GetDirectoryName(file), true);
 	}
+
+	//-- the substitution screen's row (in the list under root) of the player
+	static Button Row(string root, int cardTID)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Button>().Single(b => b.isActiveAndEnabled && PathOf(b.transform).Contains(root + "/") && b.GetComponentInChildren<Text>().text.EndsWith("_" + cardTID));
+	}
+
+	[Fact]
+	public void TheUserCallsTimeAtBatAndABenchBatterPinchHitsForTheBatter()
+	{
+		Play(FieldType.Away);
+		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit && Active("BatterUI(Clone)/button_ChangePlayer") != null));
+		Team mine = gameMgr.attackTeam;
+		int batter = mine.curBatter.cardTID;
+		Click("BatterUI(Clone)/button_ChangePlayer", frames: 1);
+		Assert.Equal(GameStateType.Pause, state);
+		MatchPlayerChangeUI screen = UnityEngine.Object.FindObjectOfType<MatchPlayerChangeUI>();
+		Assert.True(screen.isActive);
+
+		// the batter picked twice: Change refuses (no position change at bat), the OK sends nothing and the screen stays
+		Click(Row("go_MainRoot", batter), 1);
+		Click(Row("go_MainRoot", batter), 1);
+		Click("PlayerChangeUI(Clone)/button_Ok", frames: 1);
+		Assert.True(screen.isActive && state == GameStateType.Pause && mine.curBatter.cardTID == batter);
+
+		// the batter out, a bench batter (20180220) in: he bats next
+		Click(Row("go_MainRoot", batter), 1);
+		Click(Row("go_SubRoot", 20180220), 1);
+		Click("PlayerChangeUI(Clone)/button_Ok", frames: 1);
+		Assert.False(screen.isActive);
+		Assert.Equal(GameStateType.ChangePlayer, state);
+		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit));
+		Assert.Equal(20180220, mine.curBatter.cardTID);
+	}
 }

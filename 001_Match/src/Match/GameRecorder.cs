@@ -316,7 +316,7 @@ namespace Match
 			if (team == null || team.batters == null) return;
 			foreach (Player batter in team.batters)
 			{
-				if (batter == null) continue;
+				if (batter == null || batter.batterPos == PlayerPosition.Max) continue;		// the bench has not played yet
 				EnsureRecorder(batter);
 				batter.recorder.SetRecord(BatterRecord.Type.Game, 1);
 			}
