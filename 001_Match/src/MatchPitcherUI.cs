@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Match;
 
 /// <summary>
@@ -12,6 +13,8 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	private PitchPointUI		uiPitchPoint;		//!< 투구 지점.
 	[SerializeField]
 	private PitcherControlUI	uiPitcherControl;	//!< 투수 정보.
+	[SerializeField]
+	private Button[]			button_Hold;		//!< 견제 (1 .. 3 루) : 주자가 있는 루만.
 
 	public StrikeZoneUI		strikeZoneUI		{ get { return uiStrikeZone; } }
 	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
@@ -82,6 +85,24 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
+	/// 고의 사구 (투구 전).
+	/// </summary>
+	public void OnClickIBB()
+	{
+		Match.Instance.gameInterface.OnIBBThrow();
+		OnPitch(null);
+	}
+
+	/// <summary>
+	/// 견제 (1 .. 3 : 그 루의 주자에게, 투구 전).
+	/// </summary>
+	public void OnClickHold(int onBase)
+	{
+		Match.Instance.gameInterface.OnHold((BaseType)onBase);
+		OnPitch(null);
+	}
+
+	/// <summary>
 	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
 	/// </summary>
 	public void OnCamChange(object[] args)
@@ -113,6 +134,11 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		{	// 새 투구 : 숨겼던 것을 다시 보임.
 			UIUtil.SetActive(uiPitchPoint, true);
 			UIUtil.SetActive(uiPitcherControl, true);
+		}
+
+		for (int i = 0; i < button_Hold.Length; i++)
+		{	// 견제 : 투구 전, 주자가 있는 루 (네트워크 게임은 남은 견제 수가 있을 때).
+			UIUtil.SetActive(button_Hold[i], isActive && GameStateType.Ready2Hit == state && null != Match.Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i) && 0 < Match.Instance.MatchInfo.remainHoldCount);
 		}
 	}
 

@@ -159,6 +159,22 @@ public class SinglePlayTests
 	}
 
 	[Fact]
+	public void TheUsersIntentionalWalkPutsTheBatterOnFirstWhoseRunnerThePitcherThenHolds()
+	{
+		Play(FieldType.Home);
+		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit && Active("PitcherUI(Clone)/uiPitchPoint/button_IBB") != null));
+		Assert.Null(Active("PitcherUI(Clone)/button_Hold0"));					// no runner to hold
+		Player batter = gameMgr.attackTeam.curBatter;
+		Click("PitcherUI(Clone)/uiPitchPoint/button_IBB", frames: 1);
+		Assert.True(RunUntil(() => Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B) == batter));
+		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit && Active("PitcherUI(Clone)/button_Hold0") != null));
+		Assert.Null(Active("PitcherUI(Clone)/button_Hold1"));
+		Click("PitcherUI(Clone)/button_Hold0", frames: 1);
+		Assert.Equal(BaseType.Base_1, gameInfo.holdBase);						// the throw to first (Hold; Control on the AI's runner stealing)
+		Assert.NotEqual(GameStateType.Ready2Hit, state);
+	}
+
+	[Fact]
 	public void TheAIsStarterTiredPastHisPitchLimitIsRelievedAtTheNextBatterByTheTeamsFirstReliever()
 	{
 		Play(FieldType.Away);													// the AI's team (201801, built from the Quick Match table) in the field
