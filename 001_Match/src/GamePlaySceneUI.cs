@@ -207,6 +207,7 @@ public class GamePlaySceneUI : UIManager, Match.IGameStateUI
                     uiBases[(int)UI_OLD.PitcherControl] = uiCastType;
 
                     gameInterface.AttachDelegate("OnPitch", uiCastType.OnPitch);
+                    gameInterface.AttachDelegate("OnRefreshFormShift", uiCastType.OnRefreshFormShift);
                     gameInterface.AttachDelegate("OnResizeStrikeZone", uiCastType.OnCamChange);
                 }
                 break;
@@ -221,6 +222,7 @@ public class GamePlaySceneUI : UIManager, Match.IGameStateUI
 
                     gameInterface.AttachDelegate("OnPitch", uiCastType_v2.OnPitch);
                     gameInterface.AttachDelegate("OnPitchRelease", uiCastType_v2.OnPitchRelease);
+                    gameInterface.AttachDelegate("OnRefreshFormShift", uiCastType_v2.OnRefreshFormShift);
                     gameInterface.AttachDelegate("OnResizeStrikeZone", uiCastType_v2.OnCamChange);
                 }
                 break;

@@ -15,6 +15,8 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	private PitcherControlUI	uiPitcherControl;	//!< 투수 정보.
 	[SerializeField]
 	private Button[]			button_Hold;		//!< 견제 (1 .. 3 루) : 주자가 있는 루만.
+	[SerializeField]
+	private Text				text_Formation;		//!< 쓰는 수비 포메이션 (DefenseFormation 그룹).
 
 	public StrikeZoneUI		strikeZoneUI		{ get { return uiStrikeZone; } }
 	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
@@ -103,6 +105,22 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
+	/// 수비 시프트 (TBL/DefenseFormation 의 그룹 1 .. 3, 투구 전).
+	/// </summary>
+	public void OnClickFormation(int formTID)
+	{
+		Match.Instance.gameInterface.OnSwitchDefenseFormation(formTID);
+	}
+
+	/// <summary>
+	/// (OnRefreshFormShift) 쓰는 수비 포메이션을 보임.
+	/// </summary>
+	public void OnRefreshFormShift(object[] args)
+	{
+		text_Formation.text = Match.Instance.gameMgr.defenseCoreMgr.CurrentFormationID.ToString();
+	}
+
+	/// <summary>
 	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
 	/// </summary>
 	public void OnCamChange(object[] args)
@@ -134,6 +152,7 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		{	// 새 투구 : 숨겼던 것을 다시 보임.
 			UIUtil.SetActive(uiPitchPoint, true);
 			UIUtil.SetActive(uiPitcherControl, true);
+			OnRefreshFormShift(null);
 		}
 
 		for (int i = 0; i < button_Hold.Length; i++)

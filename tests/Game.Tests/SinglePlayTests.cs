@@ -175,6 +175,17 @@ public class SinglePlayTests
 	}
 
 	[Fact]
+	public void TheUsersDefenseShiftTakesTheFormationAndShowsIt()
+	{
+		Play(FieldType.Home);
+		Assert.True(RunUntil(() => state == GameStateType.Ready2Hit && Active("PitcherUI(Clone)/uiPitchPoint/button_Formation2") != null));
+		Assert.Equal("1", Text("PitcherUI(Clone)/text_Formation"));				// the normal one, chosen by itself
+		Click("PitcherUI(Clone)/uiPitchPoint/button_Formation2", frames: 1);
+		Assert.Equal(2, gameMgr.defenseTeam.defenseForm.formationTID);
+		Assert.Equal("2", Text("PitcherUI(Clone)/text_Formation"));
+	}
+
+	[Fact]
 	public void TheAIsStarterTiredPastHisPitchLimitIsRelievedAtTheNextBatterByTheTeamsFirstReliever()
 	{
 		Play(FieldType.Away);													// the AI's team (201801, built from the Quick Match table) in the field
