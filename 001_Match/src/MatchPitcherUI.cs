@@ -129,11 +129,23 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
-	/// (OnPitch) 던지고 나면 투구 지점을 숨김.
+	/// (OnPitch) 던지고 나면 투구 지점을 숨김. 온라인 투구 시간 초과 (NetPlayModule 이 구종을 고르고 부름 : args 가 있음) 면 그 공을 던짐.
 	/// </summary>
 	public void OnPitch(object[] args)
 	{
 		UIUtil.SetActive(uiPitchPoint, false);
+		if (null != args)
+			PitchTimeOut();
+	}
+
+	/// <summary>
+	/// 투구 시간 초과 : NetPlayModule 이 고른 구종 (gameInfo.pitchTID) 을 투구 지점으로 던짐.
+	/// </summary>
+	protected void PitchTimeOut()
+	{
+		PitchType type = Match.Instance.defenseTeam.pitcher.playerAttribute.GetPitchTypeByID(Match.Instance.gameInfo.pitchTID);
+		Match.Instance.gameInterface.OnPitchStart();
+		Match.Instance.gameInterface.OnPitch(uiPitchPoint.point, type, PitchRelease.Normal, 1f, 1f);
 	}
 
 	//------------------------------------------------------------------------

@@ -6,10 +6,11 @@ using UnityEngine;
 public class MatchPitcherUI_v2 : MatchPitcherUI
 {
 	/// <summary>
-	/// (OnPitchRelease) 공을 놓으면 투수 컨트롤을 숨김.
+	/// (OnPitchRelease) 온라인 릴리스 시간 초과 (NetPlayModule 이 구종을 고르고 부름) : 투수 컨트롤을 숨기고 그 공을 던짐.
 	/// </summary>
 	public void OnPitchRelease(object[] args)
 	{
 		UIUtil.SetActive(pitcherControlUI, false);
+		PitchTimeOut();
 	}
 }

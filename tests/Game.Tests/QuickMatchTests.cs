@@ -116,8 +116,8 @@ public class QuickMatchTests : IDisposable
 		Assert.True(quickMatchMgr.isOpponentReady);
 	}
 
-	[Fact]
-	public void ARandomMatchPlaysItsFirstAtBatThroughTheMatchServer()
+	//-- the random match started: the user home in the room, fielding first
+	Match.GameManager StartRandomMatch()
 	{
 		JoinRandomQueue();
 		Singleton<UserInfo>.Inst.account.accountID = 10001;		// the user of the reply files, home in the room
@@ -125,7 +125,13 @@ public class QuickMatchTests : IDisposable
 		Assert.True(RunUntil(() => quickMatchMgr.isOpponentReady));
 		Click("button_Play");										// ready: the count down starts the match
 		Assert.True(RunUntil(() => AppScene.sceneType == SceneType.GamePlayScene && Match.Instance.gameMgr?.GetGameState() == Match.GameStateType.MatchInfo, 15f));
-		Match.GameManager gm = Match.Instance.gameMgr;
+		return Match.Instance.gameMgr;
+	}
+
+	[Fact]
+	public void ARandomMatchPlaysItsFirstAtBatThroughTheMatchServer()
+	{
+		Match.GameManager gm = StartRandomMatch();
 
 		// the room's other side does not play: this client runs its team and pitches once the match turns to watching
 		int pitchTID = 0;
@@ -145,6 +151,21 @@ public class QuickMatchTests : IDisposable
 		Assert.Contains(match.received, r => r.name == "N_MATCH_STATUS" && r.body[0] == (byte)Match.MatchStatus.TurnEndComplete);
 		Assert.Equal(Match.InningType.Top, gm.gameInfo.inningType);
 		Assert.Equal(1, gm.awayTeam.curBattingOrder);
+	}
+
+	[Fact]
+	public void TheUsersPitcherUntouchedPastTheActionTimeThrowsThePitchTheMatchChose()
+	{
+		Match.GameManager gm = StartRandomMatch();
+		// no click: after VsUser_ActionLimitTime (15 s) the pitcher UI throws the pitch NetPlayModule chose, before the 60 s turn to watching
+		for (int frame = 0; frame < 6000 && !Got(match, "N_MATCH_PREPARE2THROW_PITCHER_COMPLETE"); frame++)
+		{
+			Host.RunFrames(1);
+			if (frame % 20 == 0) System.Threading.Thread.Sleep(1);	// the match server's replies come in
+		}
+		Assert.Equal(Match.PlayModuleType.NetPlay, gm.curModuleType);
+		Assert.True(gm.homeTeam.isControl);
+		Assert.Equal(gm.gameInfo.pitchTID, BitConverter.ToInt32(match.received.First(r => r.name == "N_MATCH_PREPARE2THROW_PITCHER_COMPLETE").body, 0));
 	}
 
 	[Fact]
