@@ -15,6 +15,10 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	private PitcherControlUI	uiPitcherControl;	//!< 투수 정보.
 	[SerializeField]
 	private Button				button_ChangePlayer;	//!< 작전 타임 (선수 교체 UI 가 있는 경기의 Ready2Hit, 상대가 부른 작전 타임 중).
+	[SerializeField]
+	private Button[]			button_Hold;		//!< 견제 (1 .. 3 루) : 주자가 있는 루만.
+	[SerializeField]
+	private Text				text_Formation;		//!< 쓰는 수비 포메이션 (DefenseFormation 그룹).
 
 	public StrikeZoneUI		strikeZoneUI		{ get { return uiStrikeZone; } }
 	public PitchPointUI		pitchPointUI		{ get { return uiPitchPoint; } }
@@ -95,6 +99,40 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
+	/// 고의 사구 (투구 전).
+	/// </summary>
+	public void OnClickIBB()
+	{
+		Match.Instance.gameInterface.OnIBBThrow();
+		OnPitch(null);
+	}
+
+	/// <summary>
+	/// 견제 (1 .. 3 : 그 루의 주자에게, 투구 전).
+	/// </summary>
+	public void OnClickHold(int onBase)
+	{
+		Match.Instance.gameInterface.OnHold((BaseType)onBase);
+		OnPitch(null);
+	}
+
+	/// <summary>
+	/// 수비 시프트 (TBL/DefenseFormation 의 그룹 1 .. 3, 투구 전).
+	/// </summary>
+	public void OnClickFormation(int formTID)
+	{
+		Match.Instance.gameInterface.OnSwitchDefenseFormation(formTID);
+	}
+
+	/// <summary>
+	/// (OnRefreshFormShift) 쓰는 수비 포메이션을 보임.
+	/// </summary>
+	public void OnRefreshFormShift(object[] args)
+	{
+		text_Formation.text = Match.Instance.gameMgr.defenseCoreMgr.CurrentFormationID.ToString();
+	}
+
+	/// <summary>
 	/// (OnResizeStrikeZone) 카메라가 바뀌면 존을 다시 보임.
 	/// </summary>
 	public void OnCamChange(object[] args)
@@ -103,11 +141,23 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	}
 
 	/// <summary>
-	/// (OnPitch) 던지고 나면 투구 지점을 숨김.
+	/// (OnPitch) 던지고 나면 투구 지점을 숨김. 온라인 투구 시간 초과 (NetPlayModule 이 구종을 고르고 부름 : args 가 있음) 면 그 공을 던짐.
 	/// </summary>
 	public void OnPitch(object[] args)
 	{
 		UIUtil.SetActive(uiPitchPoint, false);
+		if (null != args)
+			PitchTimeOut();
+	}
+
+	/// <summary>
+	/// 투구 시간 초과 : NetPlayModule 이 고른 구종 (gameInfo.pitchTID) 을 투구 지점으로 던짐.
+	/// </summary>
+	protected void PitchTimeOut()
+	{
+		PitchType type = Match.Instance.defenseTeam.pitcher.playerAttribute.GetPitchTypeByID(Match.Instance.gameInfo.pitchTID);
+		Match.Instance.gameInterface.OnPitchStart();
+		Match.Instance.gameInterface.OnPitch(uiPitchPoint.point, type, PitchRelease.Normal, 1f, 1f);
 	}
 
 	//------------------------------------------------------------------------
@@ -127,6 +177,12 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		{	// 새 투구 : 숨겼던 것을 다시 보임.
 			UIUtil.SetActive(uiPitchPoint, true);
 			UIUtil.SetActive(uiPitcherControl, true);
+			OnRefreshFormShift(null);
+		}
+
+		for (int i = 0; i < button_Hold.Length; i++)
+		{	// 견제 : 투구 전, 주자가 있는 루 (네트워크 게임은 남은 견제 수가 있을 때).
+			UIUtil.SetActive(button_Hold[i], isActive && GameStateType.Ready2Hit == state && null != Match.Instance.GetPlayer(E_PLAYER_POSITION.ePP_RUNNER_1B + i) && 0 < Match.Instance.MatchInfo.remainHoldCount);
 		}
 	}
 
