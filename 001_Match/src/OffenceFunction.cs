@@ -311,13 +311,14 @@ public class OffenceFunction
             {
                 switch (runner.currState)
                 {
-                case runnerState.halfway: runner.SetRunnerState(runnerState.halfway_return); return;
+                case runnerState.halfway: runner.SetRunnerState(runnerState.halfway_return); SendChangeToBase(runner); return;
                 case runnerState.run:
                 case runnerState.movestop:
                     {
                         if (IsEnableRun2TargetBase(runnerPosition, targetBase, false))
                         {
                             runnerAIMgr.SetBaseRun(runnerPosition, targetBase, runner_reach.none);
+                            SendChangeToBase(runner);
                             return;
                         }
                     }
@@ -385,8 +386,16 @@ public class OffenceFunction
             if (passCondition1 && IsEnableRun2TargetBase(runnerPosition, targetBase, bOverrunCheck: runningRunner))
             {
                 runnerAIMgr.SetBaseRun(runnerPosition, targetBase, runner_reach.none);
+                SendChangeToBase(runner);
             }
         }
+    }
+
+    // 네트워크 게임 : 유저가 바꾼 주자의 목표루를 상대에게 보냄
+    void SendChangeToBase(RunnerAI runner)
+    {
+        if (gameMgr.isNetworkGame)
+            Instance.matchProtocol.OnSend_N_MATCH_ATTACKER_CHANGE_TOBASE(runner.player.playerRole, runner.runState, runner.currentBase);
     }
     #endregion
     #region 주루사 판단 AI
