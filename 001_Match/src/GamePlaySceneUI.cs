@@ -134,6 +134,8 @@ public class GamePlaySceneUI : UIManager, Match.IGameStateUI
         if (uiCastType != null)
         {
             gameStateUI.Add(uiCastType);
+
+            gameInterface.AttachDelegate("OnShowEmoticon", uiCastType.OnShowEmoticon);
         }
     }
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class OptionUI : UIBase
 {
 	/// <summary>
-	/// 버튼 순서의 설정 : 사운드, 진동, 경기 조작, 화면.
+	/// 버튼 순서의 설정 : 사운드, 진동, 경기 조작, 화면, 상대 이모티콘.
 	/// </summary>
 	private static readonly SettingType[] settings =
 	{
@@ -17,6 +17,7 @@ public class OptionUI : UIBase
 		SettingType.PB_ControlType, SettingType.Ingame_Speed_3X,
 		SettingType.GraphicQuality, SettingType.StadiumQuality, SettingType.NameCard, SettingType.PlaneShadowDrawing,
 		SettingType.Camera_Bloom, SettingType.Camera_ColorGrading, SettingType.Camera_DOF,
+		SettingType.EmoticonOnOff,
 	};
 
 	#region Serialize

@@ -13,7 +13,7 @@ using static TestApp;
 
 // Quick match through its scene and the clicks its prefabs wire, with the game server (and the match server) stand-ins
 // in-process on free ports, their reply folders copied
-public class QuickMatchTests : IDisposable
+public partial class QuickMatchTests : IDisposable
 {
 	readonly string dir = Path.Combine(Path.GetTempPath(), "quickmatch-tests-" + Guid.NewGuid().ToString("N"));
 	GameServer game, match;

@@ -11,7 +11,7 @@ using static TestApp;
 
 // A SinglePlay match from GamePlayScene: the user's team (201802) against the AI's (201801), played through the buttons
 // the module UIs' .prefab files wire
-public class SinglePlayTests
+public partial class SinglePlayTests
 {
 	static GameManager gameMgr { get { return Instance.gameMgr; } }
 	static GameInfo gameInfo { get { return Instance.gameInfo; } }
