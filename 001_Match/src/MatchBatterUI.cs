@@ -42,7 +42,7 @@ public class MatchBatterUI : UIBase, IGameStateUI
 			case GameStateType.Throw:
 				return true;
 			case GameStateType.Pause:
-				return Match.Instance.gameInfo.isOtherPause && false == Match.Instance.gameInfo.isMyPause;
+				return MatchPlayerChangeUI.isOtherTimeOnly;
 		}
 
 		return false;
@@ -98,7 +98,7 @@ public class MatchBatterUI : UIBase, IGameStateUI
 	public void OnEnter(GameStateType state)
 	{
 		SetActive(IsControlState(state));
-		UIUtil.SetActive(button_ChangePlayer, (GameStateType.Ready2Hit == state || GameStateType.Pause == state) && null != MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiPlayerChange);
+		MatchPlayerChangeUI.ShowCallTime(button_ChangePlayer, state);
 	}
 
 	public void OnUpdate(GameStateType state)

@@ -59,7 +59,7 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 			case GameStateType.Throw:
 				return true;
 			case GameStateType.Pause:
-				return Match.Instance.gameInfo.isOtherPause && false == Match.Instance.gameInfo.isMyPause;
+				return MatchPlayerChangeUI.isOtherTimeOnly;
 		}
 
 		return false;
@@ -166,7 +166,7 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 	public void OnEnter(GameStateType state)
 	{
 		SetActive(IsControlState(state));
-		UIUtil.SetActive(button_ChangePlayer, (GameStateType.Ready2Hit == state || GameStateType.Pause == state) && null != MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiPlayerChange);
+		MatchPlayerChangeUI.ShowCallTime(button_ChangePlayer, state);
 
 		if (GameStateType.ChangePlayer == state && Match.Instance.defenseTeam.isControl && E_PLAYER_POSITION.ePP_P == Match.Instance.defenseTeam.changePlayerRole)
 		{	// 투수 교체 : 새 투수 정보.

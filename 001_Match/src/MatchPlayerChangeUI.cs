@@ -35,6 +35,19 @@ public class MatchPlayerChangeUI : UIBase, IGameStateUI
 		}
 	}
 
+	/// <summary>
+	/// 상대만 부른 작전 타임 (네트워크 게임) : 타자, 투수 UI 가 보이며 작전 타임 버튼으로 함께 부름.
+	/// </summary>
+	public static bool isOtherTimeOnly { get { return Match.Instance.gameInfo.isOtherPause && false == Match.Instance.gameInfo.isMyPause; } }
+
+	/// <summary>
+	/// 타자, 투수 UI 의 작전 타임 버튼 : 교체 UI 가 있는 경기의 Ready2Hit 과 Pause 에서 보임.
+	/// </summary>
+	public static void ShowCallTime(Button button, GameStateType state)
+	{
+		UIUtil.SetActive(button, (GameStateType.Ready2Hit == state || GameStateType.Pause == state) && null != MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).uiPlayerChange);
+	}
+
 	public void Open()
 	{
 		SetActive(true);
