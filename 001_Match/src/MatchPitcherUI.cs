@@ -168,13 +168,9 @@ public class MatchPitcherUI : UIBase, IGameStateUI
 		SetActive(IsControlState(state));
 		MatchPlayerChangeUI.ShowCallTime(button_ChangePlayer, state);
 
-		if (GameStateType.ChangePlayer == state && Match.Instance.defenseTeam.isControl && E_PLAYER_POSITION.ePP_P == Match.Instance.defenseTeam.changePlayerRole)
-		{	// 투수 교체 : 새 투수 정보.
-			MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).Set_PitcherControlUI_Player(Match.Instance.defenseTeam.pitcher);
-		}
-
 		if (isActive && GameStateType.Ready2Hit == state)
-		{	// 새 투구 : 숨겼던 것을 다시 보임.
+		{	// 새 투구 : 숨겼던 것을 다시 보임, 마운드의 투수 정보 (교체된 투수).
+			MainUI.GetUI<GamePlaySceneUI>(UI.GamePlayScene).Set_PitcherControlUI_Player(Match.Instance.defenseTeam.pitcher);
 			UIUtil.SetActive(uiPitchPoint, true);
 			UIUtil.SetActive(uiPitcherControl, true);
 			OnRefreshFormShift(null);
