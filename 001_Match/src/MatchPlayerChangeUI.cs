@@ -67,7 +67,7 @@ public class MatchPlayerChangeUI : UIBase, IGameStateUI
 
 	static string GetRowText(PlayerChangeData data)
 	{
-		return string.Format("{0} {1}", data.position, data.player.name);
+		return string.Format("{0} {1}", Manage.Utility.GetPositionNameENG(data.position), data.player.name);
 	}
 
 	/// <summary>

@@ -252,7 +252,8 @@ public partial class SinglePlayTests
 		Click("PlayerChangeUI(Clone)/button_Ok", frames: 1);
 		Assert.True(screen.isActive && state == GameStateType.Pause && mine.curBatter.cardTID == batter);
 
-		// the batter out, a bench batter (20180220) in: he bats next
+		// the batter out, a bench batter (20180220, no position: "-") in: he bats next
+		Assert.Equal("- PLAYER_20180220", Row("go_SubRoot", 20180220).GetComponentInChildren<Text>().text);
 		Click(Row("go_MainRoot", batter), 1);
 		Click(Row("go_SubRoot", 20180220), 1);
 		Click("PlayerChangeUI(Clone)/button_Ok", frames: 1);
