@@ -18,7 +18,7 @@ namespace GameServerStandIn
 	{
 		// MatchStatus, MatchPlayerStatus and HitResult of the game (Match/Box_MatchFramework_Def.cs, Match/Box_Joystick.cs)
 		const byte Start = 3, IntroComplete = 7, BatterAdmissionComplete = 9, TurnEnd = 14, TurnEndComplete = 15, InPlayEnd = 18,
-			ScoreComplete = 20, ChangeInningComplete = 24, End = 26, Exit = 27;
+			ScoreComplete = 20, ChangePlayerComplete = 22, ChangeInningComplete = 24, End = 26, Exit = 27;
 		const byte Disconnect = 0, Play = 5;
 		const byte Strike = 1, Ball = 2, HitByPitch = 3, Balls = 4, StrikeOut = 5, FlyOut = 6, BuntOut = 7, SacrificeFly = 8, GroundDouble = 11, Homerun = 12;
 		const byte BaseH = 4;
@@ -38,6 +38,7 @@ namespace GameServerStandIn
 		byte result;
 		int playOuts, playRuns;
 		byte waiting;	// the status the match waits for (a report sent each frame counts once)
+		byte userStatus, held;	// the user's last status (Play, or View while watching); the step a time-out held
 		readonly bool[] paused = new bool[2];	// the sides (away, home) that called time
 
 		public MatchRole(GameServer server)
@@ -116,6 +117,7 @@ namespace GameServerStandIn
 		{
 			int homeID = userField == 1 ? userID : opponentID, awayID = userField == 1 ? opponentID : userID;
 			byte homeStatus = userField == 1 ? status : Disconnect, awayStatus = userField == 1 ? Disconnect : status;
+			userStatus = status;
 			server.Send(from, "E_PLAYER_STATUS", Bytes(w => { w.Write(homeID); w.Write(homeStatus); w.Write(awayID); w.Write(awayStatus); }));
 			if (waiting != 0 || status != Play)
 				return;
@@ -159,6 +161,7 @@ namespace GameServerStandIn
 				case ScoreComplete: Status(null, TurnEnd); break;
 				case TurnEndComplete: NextTurn(); break;
 				case ChangeInningComplete: Admission(); break;
+				case ChangePlayerComplete: PlayOn(); break;
 			}
 		}
 
@@ -203,10 +206,21 @@ namespace GameServerStandIn
 		}
 
 		//-- both sides back from their time-out: play on (E_MATCH_PLAYER_CHANGE 1: the clients put the players, changed or not, on the
-		//   field), from the step the pause held: the batter's admission, or the pitch not yet thrown
+		//   field; a watching client shows the change first, its ChangePlayer state, and reports it complete)
 		void Resume(bool away)
 		{
 			server.SendAll("E_MATCH_PLAYER_CHANGE", new byte[] { 1, (byte)(away ? 1 : 0) });
+			held = waiting;
+			if (userStatus > Play)
+				waiting = ChangePlayerComplete;
+			else
+				PlayOn();
+		}
+
+		//-- from the step the pause held: the batter's admission, or the pitch not yet thrown
+		void PlayOn()
+		{
+			waiting = held;
 			if (waiting == BatterAdmissionComplete) Admission();
 			else if (waiting == InPlayEnd && thrown) Prepare();
 		}
