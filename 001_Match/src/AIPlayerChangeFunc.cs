@@ -429,7 +429,7 @@ public class AIPlayerChangeFunc
                 }
             }
             // 条件に合った.
-            if (batter.isChangable)
+            if (batter != gameMgr.attackTeam.curBatter && batter.isChangable)
             {
                 return batter;
             }
@@ -512,6 +512,7 @@ public class AIPlayerChangeFunc
                 continue;
             }
             PlayerPosition pos = outRunner.batterPos;
+            outPlayer = outRunner;
             for (int cnt = 0; cnt < 6; ++cnt)
             {
                 changeRunner = gameMgr.attackTeam.batters[9 + cnt];
@@ -531,7 +532,7 @@ public class AIPlayerChangeFunc
                 else if(data.statType == 1)
                 {
                     // 走力.
-                    if (outRunner.playerAttribute.GetAttrib(PlayerAttributeType.R_Default_Speed) < changeRunner.playerAttribute.GetAttrib(PlayerAttributeType.R_Default_Speed))
+                    if (outRunner.playerAttribute.GetAttrib(PlayerAttributeType.R_Default_Speed) >= changeRunner.playerAttribute.GetAttrib(PlayerAttributeType.R_Default_Speed))
                     {
                         continue;
                     }
@@ -539,7 +540,7 @@ public class AIPlayerChangeFunc
                 }
             }
             // 条件に合った.
-            if (outRunner.isChangable)
+            if (outRunner != outPlayer && outRunner.isChangable)
             {
                 return outRunner;
             }
