@@ -587,7 +587,7 @@ public class AIPlayerFunction
             {
                 Result2 = Mathf.Lerp(AddedValue_BallPowerSpot, nValue_HitBallPowerSpotWidthIn * AddedValue_HitBallPowerSpotWidthIn, Mathf.Abs(ratioX) / RatioX);
             }
-            Result4 = Mathf.Lerp(AddedValue_BallPowerSpot, nValue_HitBallPowerSpotHeight * AddedValue_HitBallPowerSpotHeight, ratioY / RatioY);
+            Result4 = Mathf.Lerp(AddedValue_BallPowerSpot, nValue_HitBallPowerSpotHeight * AddedValue_HitBallPowerSpotHeight, Mathf.Abs(ratioY) / RatioY);
         }
         else
         {
@@ -600,7 +600,7 @@ public class AIPlayerFunction
                 Result2 = Mathf.Lerp(nValue_HitBallPowerSpotWidthIn * AddedValue_HitBallPowerSpotWidthIn, nValue_HitBallPowerNormalWidthIn * AddedValue_HitBallPowerNormalWidthIn, (Mathf.Abs(ratioX) - RatioX) / (1.0f - RatioX));
             }
 
-            Result4 = Mathf.Lerp(nValue_HitBallPowerSpotHeight * AddedValue_HitBallPowerSpotHeight, nValue_HitBallPowerNormalHeight * AddedValue_HitBallPowerNormalHeight, (ratioY - RatioY) / (1.0f - RatioY));
+            Result4 = Mathf.Lerp(nValue_HitBallPowerSpotHeight * AddedValue_HitBallPowerSpotHeight, nValue_HitBallPowerNormalHeight * AddedValue_HitBallPowerNormalHeight, (Mathf.Abs(ratioY) - RatioY) / (1.0f - RatioY));
         }
 
         float Result = Result2 * Result4;
@@ -1002,15 +1002,15 @@ public class AIPlayerFunction
         resHBP *= (1f + (CorrectionValue_HBPPitch_Limit * correction));
         resWild *= (1f + (CorrectionValue_PastPitch_Limit * correction));
 
-        float result = Random.Range(0f, 1f);
+        float chance = Random.Range(0f, 100f);
 
         float BaseCareless = resCareless;
         float BaseHBP = resHBP;
         float BaseWild = resWild;
         float totalBase = BaseCareless + BaseHBP + BaseWild;
 
-        result = Random.Range(0f, totalBase);
-        if (result < totalBase)
+        float result = Random.Range(0f, totalBase);
+        if (chance < totalBase)
         {
             if (result < BaseCareless)
                 return CarelessPitchType.CenterPitch;
