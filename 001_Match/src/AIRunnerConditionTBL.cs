@@ -56,8 +56,8 @@ public class AIRunnerConditionTBL : Singleton<AIRunnerConditionTBL>, ITable
             data.runnerSpeedMax = int.Parse(words[index++]);
             data.stealChance = int.Parse(words[index++]);
 
-            data.stealTryMin = float.Parse(words[index++]);
-            data.stealTryMax = float.Parse(words[index++]);
+            data.stealTryMin = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+            data.stealTryMax = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
             data.situationID = int.Parse(words[index++]);
 
             listData.Add(data);
