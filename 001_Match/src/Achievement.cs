@@ -270,7 +270,7 @@ public class Achievement : IMission
 					var lstT = lstRoot[i].lstBranch[j].lstItem;
 					if (lstT == null) continue;
 
-					var lstT2 = lstT.FindAll(lamda);
+					var lstT2 = lstT.FindAll(lamda ?? (a => true));
 					lst.AddRange(lstT2);
 				}
 			}
@@ -451,9 +451,12 @@ public class Achievement : IMission
                         }
                     }
                 } else {
-                    // The top-level Item already holds the step being worked on, so only its count
-                    // changes.
+                    // The top-level Item already holds the step being worked on, so its count
+                    // changes and it is locked when every step has been rewarded.
                     item.SetCount(lstItemPacket[i].clearCount);
+                    if (lstItemPacket[i].rewardStep >= Singleton<AchievementTBL>.Inst.GetMaxStep(lstItemPacket[i].achievementGroup)) {
+                        item.CompleteLock();
+                    }
                 }
             }
         }
