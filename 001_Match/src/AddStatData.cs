@@ -29,6 +29,7 @@ public class AddStatData
         if (addStat.statType == statType)
         {
             statValue = statValue + addStat.statValue;
+            return true;
         }
 
         Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
@@ -51,8 +52,7 @@ public class AddStatData
         
         addStat[(int)statType] = addStat[(int) statType] + statValue;
         
-        Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
-        return false;
+        return true;
     }
 
     public bool Apply(StatUnit stat)
@@ -71,8 +71,7 @@ public class AddStatData
         
         stat.Add(statType,statValue);
         
-        Debug.LogErrorFormat("[AddStat] {0},{1} is error", statType.ToString(), statValue);
-        return false;
+        return true;
     }
     
     public string ToString()
