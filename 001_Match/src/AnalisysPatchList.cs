@@ -38,6 +38,7 @@ public class AnalisysPatchList : AssetBundlePatchState
             yield break;
         }
         ReadServerConfig(www);
+        www.Dispose();
         yield return null;
 
         // Requested only after the server config has been read, one frame later.
@@ -49,6 +50,7 @@ public class AnalisysPatchList : AssetBundlePatchState
             yield break;
         }
         ReadPatchList(www);
+        www.Dispose();
 
         if (onFinish != null)
         {
