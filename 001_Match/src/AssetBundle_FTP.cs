@@ -123,23 +123,30 @@ public class AssetBundle_FTP : IAssetDownProtocol
 
         Stream ftpStream = respone.GetResponseStream();
 
-        Stream ftpFileStream = System.IO.File.Create(localPath);
-
-        byte[] buf = new byte[1024 * 10];
-        int read = 0;
-
-
-        yield return null;
-
-        while ((read = ftpStream.Read(buf, 0, buf.Length)) > 0)
+        Stream ftpFileStream = null;
+        try
         {
-            ftpFileStream.Write(buf, 0, read);
+            ftpFileStream = System.IO.File.Create(localPath);
+
+            byte[] buf = new byte[1024 * 10];
+            int read = 0;
+
 
             yield return null;
-        }
 
-        ftpFileStream.Close();
-        ftpStream.Close();
+            while ((read = ftpStream.Read(buf, 0, buf.Length)) > 0)
+            {
+                ftpFileStream.Write(buf, 0, read);
+
+                yield return null;
+            }
+        }
+        finally
+        {
+            if (ftpFileStream != null)
+                ftpFileStream.Close();
+            ftpStream.Close();
+        }
 
         Next();
     }
