@@ -41,7 +41,7 @@ public class BSplineMover : MonoBehaviour {
     {
         bActive = true;
         fAnimTime = 0.0f;
-        bComplete = true;
+        bComplete = false;
     }
 
     public void SetGroundMode( bool bGround )
