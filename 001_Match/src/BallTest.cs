@@ -258,7 +258,7 @@ public class BallTest : MonoBehaviour
 
         // The current drop over the drop at the final t grows this offset toward the full realDir
         // by the end; this local shadows the movement field.
-        Vector3 movement = flo / fall[(int)(t * 100.0f)] * realDir;
+        Vector3 movement = fall[(int)(t * 100.0f)] > 0 ? flo / fall[(int)(t * 100.0f)] * realDir : Vector3.zero;
         dir = dir + movement;
 
 
