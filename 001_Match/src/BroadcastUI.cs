@@ -117,7 +117,7 @@ public class BroadcastUI : UIBase
 
                     string cardKind = pdData.name;
                     // Two-digit year with an apostrophe, e.g. year 1998 gives "'98".
-                    string date = string.Format("'{0}", (pData.year % 100));
+                    string date = string.Format("'{0:00}", (pData.year % 100));
                     string name = pData.name;
 
                     // Arguments fill the table string in order: country, card kind, year, player
