@@ -59,7 +59,14 @@ public class CategoryTree<TCategoryBase> where TCategoryBase : class
         if (this.categoryBase == categoryBase)
             return this;
 
-        return subCategoryTreeList[0];
+        for (int i = 0; i < subCategoryTreeList.Count; ++i)
+        {
+            CategoryTree<TCategoryBase> found = subCategoryTreeList[i].FindCategoryBase(categoryBase);
+            if (found != null)
+                return found;
+        }
+
+        return null;
     }
 
     public TCategoryBase GetCategory(params int[] indices)
