@@ -49,7 +49,7 @@ namespace Challenge
         {
             get 
             {
-                return (0 <= this.tID);
+                return (0 < this.tID);
             }
         }
 
