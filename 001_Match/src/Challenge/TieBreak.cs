@@ -153,6 +153,8 @@ namespace Challenge
 
                 for (int i = 0; i < lst.Count; ++i)
                 {
+                    if (this.difficults.Length <= i)
+                        break;
                     this.difficults[i] = lst[i].difficults;
                 }
                 this.curDifficult = this.difficults[0];
