@@ -122,11 +122,10 @@ public class ChampionshipCustomEndResultBoxUI : UIBase
         if (null != ui)
         {
             ui.Apply(setInfo);
+            ui.SetActive(true);
         }
 
-        ui.SetActive(true);
-
-        return null;
+        return ui;
     }
 
     public static Championship.EndResult.SetInfo GetSetInfo()
