@@ -16,7 +16,7 @@ namespace Championship
 		public PlayState playState	{ get; protected set; }
 
 		public RoomSearchInfo roomSearchInfo{ get; private set; }
-		public RoomInfo roomInfo			{ get; private set; }
+		public RoomInfo roomInfo			{ get; protected set; }
 		public User userInfo				{ get; protected set; }
 		public Team teamInfo				{ get; private set; }
 		public Reward rewardInfo			{ get; private set; }

@@ -49,7 +49,7 @@ namespace Championship
 
 		public void Participate( RoomInfo roomInfo)
 		{
-			roomInfo	= this.roomInfo;
+			this.roomInfo	= roomInfo;
 		}
 		public string GetLineupConditionString()
 		{
@@ -96,7 +96,7 @@ namespace Championship
 		}
 		public string GetRecruitRemainTime( RoomInfo roomInfo )
 		{
-			return string.Format( "{0} 분", userInfo.preliminaryRecord.point);
+			return string.Format( "{0} 분", roomInfo.roundRemainSec / 60);
 		}
 	}
 }
