@@ -311,10 +311,8 @@ namespace Championship
 		}
 		private Int32 SortByUserMatch( RoundMatch lval, RoundMatch rval )
 		{
-			if (lval.isUserMatch)
-				return -1;
-			else if (rval.isUserMatch)
-				return 1;
+			if (lval.isUserMatch != rval.isUserMatch)
+				return lval.isUserMatch ? -1 : 1;
 
 			if (lval.matchNo < rval.matchNo)
 				return -1;
