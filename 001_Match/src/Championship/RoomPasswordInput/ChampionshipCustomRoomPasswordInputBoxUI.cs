@@ -36,10 +36,10 @@ public class ChampionshipCustomRoomPasswordInputBoxUI : UIBase{
         var ui = MainUI.ActiveUI<ChampionshipCustomRoomPasswordInputBoxUI>(UI.ChampionshipCustomRoomPasswordInputBoxUI, new UIResc("Championship", "Custom", "ChampionshipCustomRoomPasswordInputBoxUI"), 920, false, false);
         if (null != ui) {
             ui.Apply(setInfo);
+            ui.SetActive(true);
         }
 
-        ui.SetActive(true);
-        return null;
+        return ui;
     }
 
     public static Championship.RoomPasswordInput.SetInfo GetSetInfo()
