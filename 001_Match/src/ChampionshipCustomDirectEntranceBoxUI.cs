@@ -40,11 +40,10 @@ public class ChampionshipCustomDirectEntranceBoxUI : UIBase
         if (null != ui)
         {
             ui.Apply(setInfo);
+            ui.SetActive(true);
         }
 
-        ui.SetActive(true);
-
-        return null;
+        return ui;
     }
 
     public static void Close()
