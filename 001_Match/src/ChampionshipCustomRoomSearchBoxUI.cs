@@ -12,7 +12,7 @@ public class ChampionshipCustomRoomSearchBoxUI : UIBase
 			championshipCustomRoomSearchBoxUI.Apply(setInfo);
 			championshipCustomRoomSearchBoxUI.SetActive(true);
 		}
-		return null;
+		return championshipCustomRoomSearchBoxUI;
 	}
 
 	public static void Close()
