@@ -204,6 +204,8 @@ public class ChampionshipCustomScheduleBoxUI : UIBase
         public void Reset()
         {
             onLineupView = null;
+            onRuleView = null;
+            onRewardView = null;
         }
     }
 }
