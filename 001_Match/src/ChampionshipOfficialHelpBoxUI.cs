@@ -18,7 +18,7 @@ public class ChampionshipOfficialHelpBoxUI : UIBase
 			championshipOfficialHelpBoxUI.Apply(setInfo);
 		}
 		championshipOfficialHelpBoxUI.SetActive(true);
-		return null;
+		return championshipOfficialHelpBoxUI;
 	}
 
 	public static void Close()
