@@ -21,7 +21,7 @@ public class ChampionshipOfficialResultScene : ChampionshipSubScene, IScene
 	{
 		if (subSceneUI != null)
 		{
-			sceneUI.InactiveSubSceneUI<ChampionshipOfficialResultSceneUI>(ChampionshipSceneUI.UIType.CustomResult);
+			sceneUI.InactiveSubSceneUI<ChampionshipOfficialResultSceneUI>(ChampionshipSceneUI.UIType.OfficialResult);
 			subSceneUI = null;
 		}
 		base.Exit();
@@ -54,7 +54,7 @@ public class ChampionshipOfficialResultScene : ChampionshipSubScene, IScene
 
 	private bool Initialize()
 	{
-		subSceneUI = sceneUI.ActiveSubSceneUI<ChampionshipOfficialResultSceneUI>(ChampionshipSceneUI.UIType.OfficialMatchStart);
+		subSceneUI = sceneUI.ActiveSubSceneUI<ChampionshipOfficialResultSceneUI>(ChampionshipSceneUI.UIType.OfficialResult);
 		if (null != subSceneUI)
 		{
 			subSceneUI.Apply();
