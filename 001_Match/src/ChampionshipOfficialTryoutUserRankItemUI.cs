@@ -21,6 +21,8 @@ public class ChampionshipOfficialTryoutUserRankItemUI : UIBase
     {
         if (null == setInfo)
             return;
+
+        this.setInfo = setInfo;
     }
 
     public void OnClickLineup()
