@@ -67,7 +67,7 @@ public static class Config
     public static void OnPatchMode(bool value)
     {
         LOG("PatchMode : {0} > {1}", isPatchMode, value);
-        isPatchMode = false;
+        isPatchMode = value;
     }
 
     public static void OnWithoutDH(bool value)
@@ -95,6 +95,7 @@ public static class Config
         if (textAsset == null)
         {
             Debug.LogErrorFormat("[LOCAL RESOURCE] Error : Failed to server_config.json");
+            return null;
         }
 
         serverConfig = JsonLoader.Load<ServerConfig>(textAsset.text);
