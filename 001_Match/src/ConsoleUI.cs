@@ -214,12 +214,12 @@ public class ConsoleUI : UIBase
                 // The value is the text after the first '-', e.g. "cmd-250" gives 250. A '-' as
                 // the last character returns false and leaves the command queued.
                 int iIndex = strCommand.IndexOf('-');
-                if (iIndex >= (strCommand.Length - 1))
+                if (iIndex < 0 || iIndex >= (strCommand.Length - 1))
                     return false;
 
-                // Dequeue comes after parsing, so if int.Parse throws on non-numeric text the
+                // Dequeue comes after parsing, so if long.Parse throws on non-numeric text the
                 // command stays at the head.
-                value = int.Parse(strCommand.Substring(iIndex + 1));
+                value = long.Parse(strCommand.Substring(iIndex + 1));
                 instance.commandQueue.Dequeue();
 
                 return true;
@@ -269,7 +269,7 @@ public class ConsoleUI : UIBase
 
                     string token = strCommand.Substring(iStartIdx, (iEndIdx != -1 ? iEndIdx : strCommand.Length) - iStartIdx);
 
-                    values.Add(int.Parse(token));
+                    values.Add(long.Parse(token));
 
                     // Removing the consumed dash is what moves the next IndexOf on to the
                     // following argument.
