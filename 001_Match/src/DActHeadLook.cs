@@ -41,14 +41,13 @@ public class DActHeadLook : DAct {
 	}
 
 	/// <summary>
-	/// Disables both components, so both must be assigned here; a null one throws a
-	/// NullReferenceException.
+	/// Disables whichever of the two components is assigned; a null one is skipped.
 	/// </summary>
 	public void SetEnd()
 	{
 		End = true;
-		OldLookComponent.enabled = false;
-		LookComponent.enabled = false;
+		if(null != OldLookComponent) OldLookComponent.enabled = false;
+		if(null != LookComponent) LookComponent.enabled = false;
 	}
 
     /// <summary>
