@@ -137,11 +137,11 @@ public class DActManager
         // sideways by CatchPosAdjustX.
         if (fStartTime > (fTime - CatchReactionTime))
         {
-			player.AddActRotation (fStartTime, fStartTime + 0.01f, player.FootStepPos, vPos, false, false, false);
+			player.AddActRotation (fStartTime, 0.01f, player.FootStepPos, vPos, false, false, false);
 			player.AddActRotation (fStartTime + 0.01f, fTime, vPos, Vector3.zero, false, true, false);
 			// The sideways adjustment is mirrored for left-handed players: the sign of
 			// CatchPosAdjustX flips, so the shift lands on the other side.
-			vPos = PhysicsUtil.CalcAdjustXZPosition (vPos, !player.GetPlayer().isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX, 0f);
+			vPos = PhysicsUtil.CalcAdjustXZPosition (vPos, data == null ? 0f : (!player.GetPlayer().isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX), 0f);
 			player.AddActMove (fStartTime, fTime, player.FootStepPos, vPos, false);
             return fTime;
         }
@@ -244,10 +244,13 @@ public class DActManager
 				// The single-step move applies both X and Z catch adjustments in
 				// CalcAdjustXZPosition, and then applies the Z adjustment again through
 				// ExtendVector when it is non-zero.
-				vPos = PhysicsUtil.CalcAdjustXZPosition( vPos, !player.GetPlayer().isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX, data.CatchPosAdjustZ );
-				if(data.CatchPosAdjustZ != 0f)
+				if( data != null )
 				{
-					vPos = MatchUtility.ExtendVector(player.FootStepPos, vPos, data.CatchPosAdjustZ);
+					vPos = PhysicsUtil.CalcAdjustXZPosition( vPos, !player.GetPlayer().isLeftHand ? data.CatchPosAdjustX : -data.CatchPosAdjustX, data.CatchPosAdjustZ );
+					if(data.CatchPosAdjustZ != 0f)
+					{
+						vPos = MatchUtility.ExtendVector(player.FootStepPos, vPos, data.CatchPosAdjustZ);
+					}
 				}
 
 				player.AddActRotation( fStartTime, DDefine.Run_Rotate_Duration, player.FootStepPos, vPos, false, false, false );
@@ -258,7 +261,7 @@ public class DActManager
 				player.AddActAnimation( fStartTime, "Run", "RunType", DPlayerFunc.GetDirectionalRunType( player, DEFENSE_RUN_TYPE.Fast, vPos, Vector3.Normalize( Vector3.zero - player.FootStepPos ) ));
 				// Only RotateType 1 adds a turn here, and only for players other than the catcher.
 				// Types 0, 2 and others queue no final turn.
-				if( player.DefenseRole != E_PLAYER_POSITION.ePP_C )
+				if( player.DefenseRole != E_PLAYER_POSITION.ePP_C && data != null )
 				{
 					switch( data.RotateType )
 					{
@@ -462,7 +465,7 @@ public class DActManager
 		// When the throw time is already past, the throw state is entered directly. The offset
 		// coreManager.CurTime - Info.Time starts the clip as far in as the time already elapsed.
 		// This path reads MotionInfo.MotionName.
-		if( Info.Time < coreManager.CurTime )
+		if( Info.Time < coreManager.CurTime && Info.MotionInfo != null )
 		{
 			Info.Player.CrossFadeInFixedTime( "DEFENDER.DEFENSE.NEW_THROW." + Info.MotionInfo.MotionName, 0.1f, 0, coreManager.CurTime - Info.Time );
 		}
