@@ -48,6 +48,7 @@ public class DActRotation : DAct {
 
 		float fDeg = PhysicsUtil.GetAngleXZ(targetTransform.forward,end);
 		if(float.IsNaN(fDeg) || fDeg == 0.0f){
+			bExistMid = false;
 			SetRotate(qs,qe,fTime,fStart);
 			return;
 		}
@@ -205,6 +206,6 @@ public class DActRotation : DAct {
 	public void ReCalcCurTime( float CurTime )
 	{
 		StartTime -= CurTime;
-		fTargetTime -= CurTime;
+		if(!Reserve) fTargetTime -= CurTime;
 	}
 }
