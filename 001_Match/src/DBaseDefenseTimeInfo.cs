@@ -81,6 +81,8 @@ public class DBaseDefenseTimeInfo
 		Hold = false;
 		RunForTag = false;
 		ThrowTargetRunCatch = false;
+		PlayerOnRunningCatch = false;
+		RunCatchMoveVector = Vector3.zero;
 	}
 
 	public void SetReachTime(float fTime)
