@@ -484,6 +484,11 @@ public class DCoreManager
                 return;
             }
 
+            if (!HIT_CATCH_MANAGER.SetupDone || null == HIT_CATCH_MANAGER.CatchPlayer)
+            {
+                return;
+            }
+
             OnHitActionStart(true);
             TIME_EXPECT_MANAGER.ExpectTime(HIT_CATCH_MANAGER.CatchPlayer);
         }
@@ -1317,7 +1322,7 @@ public class DCoreManager
                 }
                 else
                 {
-                    float Dist = Vector3.Distance(Vector3.zero, HIT_CATCH_MANAGER.CatchPos);
+                    float Dist = Vector3.Distance(Match.MatchUtility.GetBasePos(DEFENSE_ACTION_BASE.Base2), HIT_CATCH_MANAGER.CatchPos);
                     if (Dist > DDefine.Long_Hit_Dist_From_Base2)
                     {
                         return HITBALL_CATCH_TYPE.EasyOutfieldFly_Long;
