@@ -756,7 +756,7 @@ public class DHitCatchFunc
 				rand = 0;
 			}
 
-			return candidates[0];
+			return candidates[rand];
 		}
 
 		return null;
