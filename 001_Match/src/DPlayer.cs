@@ -565,7 +565,7 @@ public class DPlayer : MonoBehaviour
                 case D_ACT_TYPE.HeadLook:
                     {
                         DActHeadLook ST = ActList[i] as DActHeadLook;
-                        if (ST != null)
+                        if (ST != null && null != Ball)
                         {
                             ST.Update(fTime, Ball.GetPosition());
                         }
