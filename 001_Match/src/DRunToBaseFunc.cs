@@ -126,6 +126,8 @@ public class DRunToBaseManager
         Info.Base = TargetBase;
         Info.End_Pos = endPos;
         Info.MoveType = MoveType;
+
+        SetupDone = true;
     }
 
     public void Update() { }
