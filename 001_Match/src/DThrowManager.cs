@@ -105,6 +105,9 @@ public class DThrowManager
 			DefenseInfo.ActionStartTime - DefenseInfo.StartTime,
 			Vector3.Distance(targetPos, DefenseInfo.Player.FootStepPos) );
 
+		Info.throwWide = DefenseInfo.ThrowWide;
+		Info.throwBound = DefenseInfo.ThrowBound;
+
 		// This must follow CalcSpeed because it reads Info.RealReachTime, and it aims at
 		// Info.TargetPos as set above.
 		CalcDetail( Info.RealReachTime, DefenseInfo.Player.FootStepPos, targetPos,
