@@ -174,7 +174,7 @@ public class DTimeExpectManager
 
                         float motionTime = DThrowFunc.CalcThrowMotionTime(TimeExpectPerBase[4].Target, basePos, basePos2);
                         float throwTime = 0f;
-                        DThrowFunc.CalcThrowTime(TimeExpectPerBase[4].Target, basePos, basePos2, (int)DEFENSE_ACTION_BASE.BaseH, out throwTime, true);
+                        DThrowFunc.CalcThrowTime(TimeExpectPerBase[4].Target, basePos, basePos2, (int)DEFENSE_ACTION_BASE.Base1, out throwTime, true);
 
                         float ExpectTime2 = reachTimeFromNow + 0.25f + motionTime + throwTime;
                         if (ExpectTime2 < runnerRemainTime2)
@@ -707,7 +707,7 @@ public class DTimeExpectManager
                 {
                     TimeExpectPerBase[(int)VariItr].StartTime = thr;
                     TimeExpectPerBase[(int)VariItr].ActionStartTime = thr + thrTime;
-                    TimeExpectPerBase[(int)VariItr].SetReachTime(thr2 - StartTime);
+                    TimeExpectPerBase[(int)VariItr].SetReachTime(thr2 - thr);
                     TimeExpectPerBase[(int)VariItr].Target = BaseOwner;
                     TimeExpectPerBase[(int)VariItr].Type = DEFENSE_STATE_TYPE.Throw;
                 }
