@@ -325,7 +325,7 @@ public class DailyMission : IMission
     {
         if ( null != missionList && null != missionList )
         {
-            if ( rewardCount >= missionList.Count )
+            if ( rewardCount <= missionList.Count )
             {
                 for ( int count = 0; count < rewardCount; count++ )
                 {
