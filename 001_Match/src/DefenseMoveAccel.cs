@@ -22,7 +22,7 @@ public class DefenseMoveAccel : DefenseMove
 
 		m_AccelEndTime = StartTime + AccelTime;
 
-		if( m_AccelEndTime <= 0f )
+		if( m_AccelEndTime <= 0f || AccelTime <= 0f )
 		{
 			m_AccelEndPos = m_StartPos;
 		}
