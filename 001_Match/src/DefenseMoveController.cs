@@ -26,7 +26,7 @@ public class DefenseMoveController : MonoBehaviour {
 	public void Reset()
 	{
 		CurMove = null;
-		StopCoroutine("MoveFunction");
+		StopAllCoroutines();
 		enabled = false;
 		bHardReset = true;
 	}
