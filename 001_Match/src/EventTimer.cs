@@ -36,7 +36,9 @@ public partial class EventTimer : Singleton<EventTimer>
         if (actions == null || actions.Count < 1) return;
         for (int i = 0; i < actions.Count; i++)
         {
-            actions[i].Update();
+            Action current = actions[i];
+            current.Update();
+            if (i < actions.Count && actions[i] != current) --i;
         }
     }
 
