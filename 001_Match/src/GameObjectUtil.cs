@@ -170,7 +170,7 @@ public static class GameObjectUtil
 
         goChild.transform.SetParent(goParent.transform);
         goChild.transform.localPosition = Vector2.zero;
-        goChild.transform.localScale = Vector2.one;
+        goChild.transform.localScale = Vector3.one;
 
         if (goParent.layer != goChild.layer)
         {
