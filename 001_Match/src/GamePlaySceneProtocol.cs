@@ -121,6 +121,8 @@ public class GamePlaySceneProtocol : IProtocol
             }
             if(pingInsecurityLimitCount >= IngameCommonTBL.GetData(IngameCommonData.NetworkLaytency_CheckTime))
             {
+                pingInsecurityLimitCount = 0;
+                PingInsecurityWarningCount = 0;
                 MessageBoxUI.Open(MsgType.Ok, "네트워크가 불안정하여 메인으로 슝~");
             }
             else if (PingInsecurityWarningCount >= IngameCommonTBL.GetData(IngameCommonData.NetworkLaytency_CheckTime))
