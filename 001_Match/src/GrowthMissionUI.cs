@@ -107,6 +107,8 @@ public class GrowthMissionUI : MissionUI
             {
                 uiScrollRect.RemoveAll();
             }
+
+            lstItem.Clear();
         }
 
         // 基本情報からUI表示初期化
@@ -311,7 +313,7 @@ public class GrowthMissionUI : MissionUI
             {
                 lastPos = lstItem.Count;
             }
-            float pos = (float)lastPos / (float)lstItem.Count;
+            float pos = (0 < lstItem.Count) ? ((float)lastPos / (float)lstItem.Count) : 0f;
             uiScrollRect.scrollRect.horizontalNormalizedPosition = pos;
         }
 
