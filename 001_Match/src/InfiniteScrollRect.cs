@@ -347,14 +347,14 @@ public class InfiniteScrollRect : ScrollRect
     /// </summary>
     protected float NewItemAtStart()
     {
-        // No item is moved to the front unless firstIndex is at least contentConstraintCount. A
-        // negative totalCount removes this limit, as well as the end limit in NewItemAtEnd.
-        if (totalCount >= 0 && firstIndex - contentConstraintCount < 0)
+        // No item is moved to the front once firstIndex reaches 0. A negative totalCount removes
+        // this limit, as well as the end limit in NewItemAtEnd.
+        if (totalCount >= 0 && firstIndex <= 0)
         {
             return 0;
         }
         float size = 0;
-        if (0 < content.childCount)
+        for (int i = 0; i < contentConstraintCount && 0 < content.childCount && (totalCount < 0 || firstIndex > 0); i++)
         {
             firstIndex -= 1;
             lastIndex -= 1;
@@ -387,7 +387,7 @@ public class InfiniteScrollRect : ScrollRect
             return 0;
         }
         float size = 0;
-        if (0 < content.childCount)
+        for (int i = 0; i < contentConstraintCount && 0 < content.childCount && (totalCount < 0 || lastIndex < totalCount); i++)
         {
             var item = content.GetChild(0).GetComponent<RectTransform>();
             item.SetAsLastSibling();
@@ -398,7 +398,7 @@ public class InfiniteScrollRect : ScrollRect
 
             firstIndex += 1;
             lastIndex += 1;
-            if (lastIndex >= totalCount)
+            if (totalCount >= 0 && lastIndex >= totalCount)
             {
                 onEndScroll.Invoke();
             }
