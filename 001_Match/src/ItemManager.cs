@@ -58,7 +58,7 @@ public class ItemManager : Singleton<ItemManager>
     public void AddCount(int itemUID, int itemCount) {
         int loop = count;
         for(int i=0; i<loop; ++i){
-            if (itemList[i].itemTID == itemUID) {
+            if (itemList[i].itemUID == itemUID) {
                 itemList[i].AddCount(itemCount);
                 break;
             }
