@@ -173,7 +173,7 @@ public class Joystick_dev_dev
             switch (t.phase)
             {
             case TouchPhase.Began:
-                if(IsContain(t.position))
+                if(!isDragStart && IsContain(t.position))
                 {
                     isDragStart = true;
                     if(isDragable)
@@ -183,6 +183,7 @@ public class Joystick_dev_dev
                     }
                     else
                     {
+                        inputData.fingerID = t.fingerId;
                         inputData.deltaPosition = Vector2.zero;
                         inputData.controllerDir	= StickDirections.None;
                     }
@@ -240,8 +241,8 @@ public class Joystick_dev_dev
 	
 	StickDirections GetCurrDirection()
 	{
-		float angle = Vector2Angle(Vector2.zero,inputData.controlPoint);
-		float distance = Vector2.Distance(Vector2.zero,inputData.controlPoint);
+		float angle = Vector2Angle(centerPosition,inputData.controlPoint);
+		float distance = Vector2.Distance(centerPosition,inputData.controlPoint);
 		if(distance > controlRect.width*0.05f)
 		{
 		
