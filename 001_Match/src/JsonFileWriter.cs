@@ -20,9 +20,10 @@ public class JsonFileWriter
                     dir.Create();
                 }
 
-                var sr = new StreamWriter(string.Format("{0}/{1}", path, fileName), false);
-                sr.WriteLine(json);
-                sr.Close();
+                using (var sr = new StreamWriter(string.Format("{0}/{1}", path, fileName), false))
+                {
+                    sr.WriteLine(json);
+                }
             }
             catch (Exception)
             {
