@@ -202,6 +202,8 @@ public class LeagueSceneProtocol : IProtocol
         {
             scene.ChangeSubScene(LeagueSubScene.Type.Load, false);
         }
+        else
+            MessageBoxUI.Open(MsgType.Ok, result.GetMessage());
     }
 
     public void OnSend_R_LEAGUE_END()
