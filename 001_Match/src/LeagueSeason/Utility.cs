@@ -60,8 +60,8 @@ namespace LeagueSeason
 
         /// <summary>
         /// Runs a full match simulation on the shared Instance in the order initialize, load, play,
-        /// destroy. Any exception is logged and not rethrown, so the method returns true either
-        /// way.
+        /// destroy. Destroy always runs; any exception is logged and not rethrown, and the method
+        /// then returns false.
         /// </summary>
         static public bool ApplySimulation(DataManager matchMgr)
         {
@@ -70,11 +70,15 @@ namespace LeagueSeason
                 Instance.Initialize(matchMgr, null, true);
                 Instance.Loading();
                 Instance.matchSimulator.Play();
-                Instance.Destroy();
             }
             catch (Exception e)
             {
                 Debug.LogError(e.ToString());
+                return false;
+            }
+            finally
+            {
+                Instance.Destroy();
             }
 
             return true;
