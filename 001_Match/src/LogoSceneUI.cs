@@ -38,6 +38,15 @@ public class LogoSceneUI : UIManager
 		uiCamera.clearFlags						= CameraClearFlags.Depth;
 		listClip.Clear();
 
+		if( null != renderTexture )
+		{
+			videoPlayer.targetTexture		= null;
+			imageLogo.texture				= null;
+			renderTexture.Release();
+			Destroy( renderTexture );
+			renderTexture					= null;
+		}
+
 		base.Clear();
 	}
 

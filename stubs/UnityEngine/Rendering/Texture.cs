@@ -53,5 +53,8 @@ namespace UnityEngine
 
 		public RenderTexture() : this(256, 256, 24) { }
 		public RenderTexture(int width, int height, int depth) { w = width; h = height; }
+
+		// Frees the texture's memory on the device; nothing is held here.
+		public void Release() { }
 	}
 }
