@@ -247,6 +247,11 @@ namespace Lorrotix.DB
                 {
                     RollbackTran();
                 }
+
+                if (null != this.onReadFunc)
+                {
+                    this.onReadFunc.Invoke(key, new DataBaseReader(null));
+                }
             }
         }
 
@@ -297,6 +302,11 @@ namespace Lorrotix.DB
                 if (this.isUseTran)
                 {
                     RollbackTran();
+                }
+
+                if (null != this.onReadFunc)
+                {
+                    this.onReadFunc.Invoke(key, new DataBaseReader(null));
                 }
             }
 
