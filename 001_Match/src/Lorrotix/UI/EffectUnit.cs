@@ -110,9 +110,11 @@ namespace Lorrotix.UI
 					ApplyGradient( target, isOn );
 					break;
 				default:
-					ApplyShadow( target, false );
-					ApplyOutline( target, false );
-					ApplyGradient( target, false );
+					if( isOn ) {
+						ApplyShadow( target, false );
+						ApplyOutline( target, false );
+						ApplyGradient( target, false );
+					}
 					break;
 			}
 		}
@@ -123,7 +125,7 @@ namespace Lorrotix.UI
 				return;
 			}
 
-			if( TextEffect.Shadow != mEffect ) {
+			if( isOn && TextEffect.Shadow != mEffect ) {
 				return;
 			}
 
@@ -155,7 +157,7 @@ namespace Lorrotix.UI
 				return;
 			}
 
-			if( TextEffect.Outline != mEffect ) {
+			if( isOn && TextEffect.Outline != mEffect ) {
 				return;
 			}
 
@@ -186,7 +188,7 @@ namespace Lorrotix.UI
 				return;
 			}
 
-			if( TextEffect.Gradient != mEffect ) {
+			if( isOn && TextEffect.Gradient != mEffect ) {
 				return;
 			}
 
