@@ -32,17 +32,20 @@ public class MainMenuBannerUI : UIBase
 	public void Apply()
 	{
 		int nBannerCount	= Singleton<BannerManager>.Inst.Count;
-		if ( 1 < nBannerCount  && null != paginationPool && null != paginationGroup ) 
+		if ( null != paginationPool && null != paginationGroup ) 
 		{
 			paginationPool.Remove(paginationGroup);
+		}
 
-			lstPageItems.Clear();
+		lstPageItems.Clear();
+		if ( 1 < nBannerCount  && null != paginationPool && null != paginationGroup ) 
+		{
 			for( int i = 0; i < nBannerCount; i++ )
 			{
 				UnitPaginationUI pageUnit	= paginationPool.AddChild<UnitPaginationUI>(paginationGroup);
 				if ( null != pageUnit ) 
 				{
-					pageUnit.SetSelect(false);
+					pageUnit.SetSelect(i == 0);
 					lstPageItems.Add(pageUnit);
 				}
 			}
