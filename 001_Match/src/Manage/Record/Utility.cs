@@ -184,6 +184,7 @@ namespace Manage.Record
                 case UnitEnum.PlayerRecord.B_OBP:
                 case UnitEnum.PlayerRecord.B_SLG:
                 case UnitEnum.PlayerRecord.B_OPS:
+                case UnitEnum.PlayerRecord.B_Error:
                     return true;
                 case UnitEnum.PlayerRecord.B_StealSuccess:
                     return false;
