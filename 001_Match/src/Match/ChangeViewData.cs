@@ -27,11 +27,16 @@ namespace Match
         /// <returns></returns>
         public static int SortDefense(ChangeViewData left, ChangeViewData right)
         {
-            if (left.inPlayer.playerRole == E_PLAYER_POSITION.ePP_P)
-                return -1;
-            if (left.changeType == ChangeType.PlayerChange)
-                return -1;
-            return 1;
+            return DefenseRank(left).CompareTo(DefenseRank(right));
+        }
+
+        private static int DefenseRank(ChangeViewData data)
+        {
+            if (data.inPlayer.playerRole == E_PLAYER_POSITION.ePP_P)
+                return 0;
+            if (data.changeType == ChangeType.PlayerChange)
+                return 1;
+            return 2;
         }
 
         /// <summary>
@@ -44,9 +49,9 @@ namespace Match
         public static int SortAttack(ChangeViewData left, ChangeViewData right)
         {
 
-            if (left.inPlayer.playerRole == E_PLAYER_POSITION.ePP_BATTER)
-                return -1;
-            return 1;
+            int leftRank = left.inPlayer.playerRole == E_PLAYER_POSITION.ePP_BATTER ? 0 : 1;
+            int rightRank = right.inPlayer.playerRole == E_PLAYER_POSITION.ePP_BATTER ? 0 : 1;
+            return leftRank.CompareTo(rightRank);
         }
 
         public enum ChangeType
