@@ -349,7 +349,7 @@ namespace Match
                         else if( listData[i].Param == 1 && count > 0 )
                             analysisList.Add(listData[i].FileName);
 
-                        if( cardTID == listData[i].Param )
+                        if( listData[i].Param > 1 && cardTID == listData[i].Param )
                             analysisList.Add(listData[i].FileName);                        
 
 
