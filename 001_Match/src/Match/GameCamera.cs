@@ -533,8 +533,8 @@ namespace Match
             }
             
             ActiveCamera(curViewCamera);
-            // For End this is End's enum offset from AutoPlayCamera_01, not the list index.
-            curViewCameraNO = (int)(curViewCamera) - (int)CameraType.AutoPlayCamera_01;
+            // For End this is the last list index rather than End's enum offset.
+            curViewCameraNO = (curViewCamera == CameraType.AutoPlayCamera_End) ? cameraSetter.autoCamCount - 1 : (int)(curViewCamera) - (int)CameraType.AutoPlayCamera_01;
 
             PlayerPrefs.SetInt("ViewCameraNumber", (int)curViewCamera);
         }
