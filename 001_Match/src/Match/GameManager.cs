@@ -1601,7 +1601,7 @@ namespace Match
                     } break;
                 case GameStateType.Pause:
                     {
-                        if(!gameInfo.isMyPause)
+                        if(gameInfo.isMyPause)
                         {
                             gameInfo.isMyPause = false;
                             matchProtocol.OnSend_N_MATCH_PAUSE(false, awayTeam.isMyTeam, false);
