@@ -39,6 +39,9 @@ namespace Match
 
 		public void Destroy()
 		{
+			if(null != sndEffect) sndEffect.Destroy();
+			if(null != sndCheer) sndCheer.Destroy();
+			if(null != sndCommentary) sndCommentary.Destroy();
 			sndEffect = null;
 			sndCheer = null;
 			sndCommentary = null;
