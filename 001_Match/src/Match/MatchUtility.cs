@@ -1482,13 +1482,13 @@ namespace Match
             float PitchRadius = 0f;
 
             // Each axis distance from the centre is normalised so the zone edge is 1, with x
-            // measured from 0 because the zone is centred there, and the smaller of the two is
+            // measured from 0 because the zone is centred there, and the larger of the two is
             // used. Example with the default zone: (0.1375, 0.72) gives 0.5 across and 0 up, so
-            // nHalf is 0 and the base radius is the centre value.
+            // nHalf is 0.5 and the base radius is halfway between the centre and border values.
             float nHalfWidth = Mathf.Abs(pitchPos.x) / (strikeZoneSize.width * 0.5f);
             float nHalfHeight = Mathf.Abs(pitchPos.y - strikeZoneCenter.y) / (strikeZoneSize.height * 0.5f);
 
-            float nHalf = (nHalfWidth < nHalfHeight) ? nHalfWidth : nHalfHeight;
+            float nHalf = (nHalfWidth > nHalfHeight) ? nHalfWidth : nHalfHeight;
 
             // Inside the zone, the radius moves linearly from the centre value to the border
             // value. Beyond it, only the fractional part is kept and flipped, so 1.3 becomes 0.7
