@@ -414,7 +414,7 @@ namespace Match
         /// <param name="uniformTID"></param>
         public bool Initialize(GameObject goPlayer, E_PLAYER_POSITION ePosition, bool bLeft, int uniformTID = 0)
         {
-            if (null == goPlayer || playerRole == E_PLAYER_POSITION.TOTAL) return false;
+            if (null == goPlayer || ePosition == E_PLAYER_POSITION.TOTAL) return false;
 
             isLeftHand = bLeft;
 
