@@ -21,8 +21,8 @@ namespace Match
 
         public bool isValid { get { return this.player == null ? false : true; } }
         public int cardTID { get { return this.player == null ? 0 : this.player.cardTID; } }
-        public PlayerPosition position { get { return this.lineupData == null || !this.lineupData.IsPitcherPosition() ? this.lineupData.batter_pos : this.lineupData.pitcher_pos; } }
-        public int slotIndex { get { return this.lineupData == null || !this.lineupData.IsPitcherPosition() ? this.lineupData.batter_idx : this.lineupData.pitcher_idx; } }
+        public PlayerPosition position { get { return this.lineupData == null ? PlayerPosition.Max : !this.lineupData.IsPitcherPosition() ? this.lineupData.batter_pos : this.lineupData.pitcher_pos; } }
+        public int slotIndex { get { return this.lineupData == null ? -1 : !this.lineupData.IsPitcherPosition() ? this.lineupData.batter_idx : this.lineupData.pitcher_idx; } }
         public void Set(Player player)
         {
             if (player == null)
