@@ -12,9 +12,10 @@ namespace Match
 	{
 		public			RescAsyncLoader(MonoBehaviour gc)	{ gcLoad = gc; }
 		public MonoBehaviour	gcLoad{ get; private set; }
+		private Coroutine		coLoad;
 
-		public override bool	Loading()					{ gcLoad.StartCoroutine(LoadAsync()); return true; }
-		public override void	Break()						{ gcLoad.StopCoroutine(LoadAsync()); base.Break(); }
+		public override bool	Loading()					{ coLoad = gcLoad.StartCoroutine(LoadAsync()); return true; }
+		public override void	Break()						{ if (null != coLoad) { gcLoad.StopCoroutine(coLoad); coLoad = null; } base.Break(); }
 
 		/// <summary>
 		/// 리소스 비동기 로딩 처리..
