@@ -426,7 +426,7 @@ namespace Match
 					Module.gameMgr.gameForce.hitForce.isForceHit	= true;
 					Module.gameMgr.gameForce.hitForce.LRValue		= UnityEngine.Random.Range(LRvalueMin, LRvalueMax);
 					Module.gameMgr.gameForce.hitForce.LHValue		= UnityEngine.Random.Range(LHvalueMin, LHvalueMax);
-					Module.gameMgr.gameForce.hitForce.hitForce		= Mathf.Lerp(LRForce, CenterForce, Mathf.Abs(Module.gameMgr.gameForce.hitForce.LRValue / 44.0f));
+					Module.gameMgr.gameForce.hitForce.hitForce		= Mathf.Lerp(CenterForce, LRForce, Mathf.Abs(Module.gameMgr.gameForce.hitForce.LRValue / 44.0f));
 				}
 				break;
 
