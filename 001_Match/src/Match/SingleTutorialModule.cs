@@ -67,7 +67,7 @@ namespace Match
 
 		protected override void OnExitGameEnd()
 		{
-			base.OnEnterGameEnd();
+			base.OnExitGameEnd();
 		}
 	}
 }
