@@ -110,7 +110,7 @@ namespace Match
         {
             for (int i = 0; i < players.Length; i++)
             {
-                if (players[i].cardTID == cardTID)
+                if (players[i] != null && players[i].cardTID == cardTID)
                 {
                     return players[i];
                 }
