@@ -116,7 +116,7 @@ public class MessageBoxUI : UIBase
             }
         }
 
-        if (0 <= nCash)
+        if (0 < nCash)
         {
             for (int i = 0; i < this.uiIcons.Length; ++i)
             {
@@ -130,7 +130,7 @@ public class MessageBoxUI : UIBase
             }
         }
 
-        if (0 <= nGold)
+        if (0 < nGold)
         {
             for (int i = 0; i < this.uiIcons.Length; ++i)
             {
@@ -144,7 +144,7 @@ public class MessageBoxUI : UIBase
             }
         }
 
-        if (0 <= nMileage)
+        if (0 < nMileage)
         {
             for (int i = 0; i < this.uiIcons.Length; ++i)
             {
@@ -402,6 +402,8 @@ public class MessageBoxUI : UIBase
     {
         if (null == main)
             return;
+
+        main.CancelInvoke("DelayShow");
 
         if (isForce)
             main.SetActive(false);
