@@ -72,6 +72,8 @@ namespace Mission
             if ( IsSame( tID ) == false )
                 return false;
 
+            this.isReceiveReward = isReceiveReward;
+
             if ( maxCount <= count )
             {
                 // Clear
