@@ -75,6 +75,9 @@ public class MissionManager : Singleton<MissionManager>
     }
     public Mission.GrowthBase GetGrowthDoing( int seasonTID )
     {
+        if ( null == growthMission )
+            return null;
+
         return growthMission.GetDoingMission( seasonTID );
     }
 }
