@@ -181,7 +181,7 @@ public class MyClubManager : Singleton<MyClubManager>
         teamStaff.ApplyStaff(type, uID, expireTime);
 
         if (type == MyClubStaffConstData.Type.Farm)
-            teamStaff.ApplyFarmBuff(roster.GetMainRosterPlayers());
+            teamStaff.ApplyFarmBuff(roster.GetSubRosterPlayers());
     }
     public void ClearStorageCoach()
     {
@@ -189,7 +189,7 @@ public class MyClubManager : Singleton<MyClubManager>
             return;
 
         teamStaff.farm.Reset();
-        teamStaff.ClearFarm(roster.GetMainRosterPlayers());
+        teamStaff.ClearFarm(roster.GetSubRosterPlayers());
     }
     public void ClearTrainingCoach()
     {
