@@ -64,6 +64,7 @@ namespace MyClub
             this.cardKindTID    = cardKindTID;
 
             data            = PlayerMyClubTBL.GetData(cardTID);
+            expData         = PlayerExpTBL.GetData(data.expTID);
         }
 
         public void SetStaffExpUp(double rate)
