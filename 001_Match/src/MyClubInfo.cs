@@ -49,14 +49,12 @@ public class MyClubInfo
 
         for ( int i = 0; i < attribute.maxCount; ++i )
         {
-            if ( lst.Count <= i )
-            {
-                attribute.Build( i, 0 );
-            }
-            else
-            {
-                attribute.Build( lst[i].slotIdx, lst[i].tID );
-            }
+            attribute.Build( i, 0 );
+        }
+
+        for ( int i = 0; i < lst.Count && i < attribute.maxCount; ++i )
+        {
+            attribute.Build( lst[i].slotIdx, lst[i].tID );
         }
     }
 
