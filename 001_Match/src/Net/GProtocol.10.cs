@@ -74,7 +74,12 @@ namespace Net
             writer.Serialize((byte)timeTID);
             writer.Serialize((byte)sellType);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_REGIST);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -127,7 +132,12 @@ namespace Net
 
             writer.Serialize(tradeNo);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_REGIST_CANCEL);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -164,7 +174,12 @@ namespace Net
 
             writer.Serialize(tradeNo);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_GOODS_INFO);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -280,7 +295,12 @@ namespace Net
                 PACKET_ENCRYPT_TYPE.pET_NONE
             );
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_BID_LIST);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -367,7 +387,12 @@ namespace Net
             writer.Serialize(TradeNo);
             writer.Serialize(BidPrice);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_BID);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -416,7 +441,12 @@ namespace Net
             writer.Serialize(tradeNo);
             writer.Serialize(price);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_BUYOUT);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -469,7 +499,12 @@ namespace Net
 
             writer.Serialize(tradeNo);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_RECV_SELLER);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -527,7 +562,12 @@ namespace Net
 
             writer.Serialize(tradeNo);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_RECV_BIDDER);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -586,7 +626,12 @@ namespace Net
 
             writer.Serialize(weekAgo);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_RECV_HOT_ISSUE_PLAYER);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -635,7 +680,12 @@ namespace Net
                 PACKET_ENCRYPT_TYPE.pET_NONE
             );
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_HISTORY_BUY);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -681,7 +731,12 @@ namespace Net
                 PACKET_ENCRYPT_TYPE.pET_NONE
             );
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_AUCTION_HISTORY_REGIST);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -807,7 +862,12 @@ namespace Net
 
             writer.Serialize(btType);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_VERSUS_LOBBY_INFO);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -1071,7 +1131,12 @@ namespace Net
             writer.Serialize(versusType);
             writer.Serialize(page);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_VERSUS_RECORD_MATCH_HISTORY);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -1152,7 +1217,12 @@ namespace Net
 
             writer.Serialize(btType);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_VERSUS_RECORD_TEAM);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -1187,7 +1257,12 @@ namespace Net
 
             writer.Serialize(btType);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_VERSUS_RECORD_PLAYER);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
 
@@ -1226,7 +1301,12 @@ namespace Net
 
             writer.Serialize(btType);
 
-            if (!writer.SendPacketEx()) return Result.Failed;
+            if (!writer.SendPacketEx())
+            {
+                Packet.Unlock(PROTOCOL_TYPE.R_VERSUS_RECORD_TOTAL);
+                WaitingUI.Active(false);
+                return Result.Failed;
+            }
             return Result.OK;
         }
     }
