@@ -275,8 +275,8 @@ namespace Net
 				Match.xTeamRecentRecord data = new Match.xTeamRecentRecord();
 				data.awayTeamTID = awayTeamTID;
 				data.homeTeamTID = homeTeamTID;
-				data.awayScore = oppoTeamTotalScore;
-				data.homeScore = teamTotalScore;
+				data.awayScore = homeAway == 0 ? oppoTeamTotalScore : teamTotalScore;
+				data.homeScore = homeAway == 0 ? teamTotalScore : oppoTeamTotalScore;
 				data.state = resultType;
 				data.date = time;
 				lst.Add(data);
