@@ -543,7 +543,16 @@ namespace Net
             int userTeamTID = seasonMgr.userTeamTID;
 
             //send AI's match-info
-            clt.Serialize((byte)(matchPlay.roundMatches.Count - 1));
+            int aiMatchCount = 0;
+            foreach (LeagueSeason.MatchPlay item in matchPlay.roundMatches)
+            {
+                if (!item.matchResult.isValid)
+                    break;
+                if (item.matchInfo.awayTeamID == userTeamTID || item.matchInfo.homeTeamID == userTeamTID)
+                    continue;
+                aiMatchCount++;
+            }
+            clt.Serialize((byte)aiMatchCount);
             foreach (LeagueSeason.MatchPlay item in matchPlay.roundMatches)
             {
                 // An invalid match result ends the loop, so no later entries are written.
@@ -784,13 +793,17 @@ namespace Net
         /// </summary>
         public static Result OnSend_R_SEASON_POSTSEASON_INFO()
         {
-            Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
+            if (!Packet.Lock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO))
+                return Result.Locked;
 
             //네트워크 대기..
             WaitingUI.Active(true);
 
             PacketWriter clt = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
-            return clt.SendPacketEx() ? Result.OK : Result.Failed;
+            if (clt.SendPacketEx()) return Result.OK;
+            Packet.Unlock(PROTOCOL_TYPE.R_SEASON_POSTSEASON_INFO);
+            WaitingUI.Active(false);
+            return Result.Failed;
         }
 
         //로비에서 포스트시즌 정보 요청
@@ -966,7 +979,8 @@ namespace Net
             PacketWriter clt = netMgr.PacketEx(PROTOCOL_TYPE.R_SEASON_POSTSEASON_SIMULATION);
             // Each result is written with home before away: round byte, team IDs, scores as
             // ushort, then pitcher UIDs.
-            clt.Serialize((byte)results.Count);
+            int endedCount = results.FindIndex(r => !r.isMatchEnd);
+            clt.Serialize((byte)(endedCount < 0 ? results.Count : endedCount));
             foreach (LeagueSeason.MatchInfo item in results)
             {
                 if (!item.isMatchEnd)
