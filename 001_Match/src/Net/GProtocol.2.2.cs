@@ -251,7 +251,7 @@ namespace Net
                 {
                     int team_PitcherTeamTID = reader.ReadInt32();
                     Team team_Pitcher = tMgr.FindTeam(team_PitcherTeamTID);
-                    if (team_Pitcher == null) continue;
+                    if (team_Pitcher == null) { for (int j = 0; j < 18; j++) reader.ReadInt32(); continue; }
                     TeamTotalRecord team_PitcherRecord = team_Pitcher.recordInfo.totalRecord;
                     if (team_PitcherRecord == null) return new Result(0, 1002);
                     for (int j = 0; j < 18; j++)
@@ -267,7 +267,7 @@ namespace Net
                 {
                     int team_BatterTeamTID = reader.ReadInt32();
                     Team team_Batter = tMgr.FindTeam(team_BatterTeamTID);
-                    if (team_Batter == null) continue;
+                    if (team_Batter == null) { for (int j = 0; j < 18; j++) reader.ReadInt32(); continue; }
                     TeamTotalRecord team_BatterRecord = team_Batter.recordInfo.totalRecord;
                     if (team_BatterRecord == null) return new Result(0, 1004);
                     for (int j = 0; j < 18; j++)
@@ -286,7 +286,7 @@ namespace Net
                     int itemUID_Pitcher = reader.ReadInt32();
                     Team team_Pitcher = null;
                     PlayerBase player_Pitcher = seasonMgr.teamMgr.FindPlayerInTeam(itemUID_Pitcher, out team_Pitcher);
-					if (team_Pitcher == null) break; // 대항 유저의 기록은 이벤트에서 처리
+					if (team_Pitcher == null) { for (int j = 0; j < 18; j++) reader.ReadInt16(); continue; } // 대항 유저의 기록은 이벤트에서 처리
                     // When a team is found without its player, the method returns Result(0, 1006).
                     if (player_Pitcher == null) return new Result(0, 1006);
                     PitcherRecord record = new PitcherRecord(player_Pitcher.cardUID, player_Pitcher.cardTID, team_Pitcher.teamTID);
@@ -306,7 +306,7 @@ namespace Net
                     int itemUID_Batter = reader.ReadInt32();
                     Team team_Batter = null;
                     PlayerBase player_Batter = seasonMgr.teamMgr.FindPlayerInTeam(itemUID_Batter, out team_Batter);
-					if (team_Batter == null) break; // 대항 유저의 기록은 이벤트에서 처리
+					if (team_Batter == null) { for (int j = 0; j < 18; j++) reader.ReadInt16(); continue; } // 대항 유저의 기록은 이벤트에서 처리
                     if (player_Batter == null) return new Result(0, 1008);
                     BatterRecord record = new BatterRecord(player_Batter.cardUID, player_Batter.cardTID, team_Batter.teamTID);
                     record.SetBaseInfo((int)player_Batter.mainPosition);
