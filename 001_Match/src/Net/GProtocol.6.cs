@@ -61,9 +61,9 @@ namespace Net
 
                 // LeagueInfo update.
                 LeagueSeason.ScheduleManager schMgr = leagueMgr.scheduleMgr;
-                // The schedule is advanced to the reported series type, with seasonType as the
+                // The schedule is advanced to the reported series type, with round as the
                 // second argument, before the outcome is recorded on the next line.
-                schMgr.Next((LeagueSeason.SeriesType)seriesType, seasonType, true);
+                schMgr.Next((LeagueSeason.SeriesType)seriesType, round, true);
                 // The third argument is true only when homeResult is above zero. For example,
                 // homeResult 1 passes true and homeResult 0 passes false, while awayResult and
                 // round are passed through unchanged.
@@ -72,7 +72,7 @@ namespace Net
                 // anything reacting to the state change sees the new schedule.
                 leagueMgr.OnMatchState(LeagueSeason.MatchState.Result);
 
-                Debug.LogFormat("#Network : League PR MatchEnd {0} {0}", seasonType, seriesType);
+                Debug.LogFormat("#Network : League PR MatchEnd {0} {1}", seasonType, seriesType);
             }
 
             return re;
@@ -1133,7 +1133,7 @@ namespace Net
 
                 leagueMgr.OnMatchState(LeagueSeason.MatchState.Result);
 
-                Debug.LogFormat("#Network : League PR MatchEnd {0} {0}", round, playSeriesType);
+                Debug.LogFormat("#Network : League PR MatchEnd {0} {1}", round, playSeriesType);
             }
 
             return re;
