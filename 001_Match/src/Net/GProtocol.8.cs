@@ -316,11 +316,14 @@ namespace Net {
                 int missionCount = reader.ReadByte();
 
                 // At most one SetMoney call runs, and the branch is chosen by the first positive
-                // add count in the order checked. When both counts are zero, no balance changes.
+                // add count in the order checked. When all counts are zero, no balance changes.
                 if (cleanupAddCount > 0) {
                     Singleton<UserInfo>.Inst.SetMoney(MoneyType.Gold, gold);
                 }
                 else if (resetGoldAddCount > 0) {
+                    Singleton<UserInfo>.Inst.SetMoney(MoneyType.Gold, gold);
+                }
+                else if (resetCashAddCount > 0) {
                     Singleton<UserInfo>.Inst.SetMoney(MoneyType.Cash, cash);
                 }
 
@@ -478,6 +481,7 @@ namespace Net {
                 return Result.Locked;
             }
             if (serialize == null || serialize.lstAchievementInfo == null) {
+                Packet.Unlock(PROTOCOL_TYPE.R_MISSION_ACHIEVEMENT_REWARD);
                 return Result.Failed;
             }
 
@@ -585,7 +589,7 @@ namespace Net {
             // PlayerDetailStat value from 0 up to Max, in enum order.
             int trainingUsableDayOfWeek = reader.ReadInt32();
             byte trainingSelectedIndex = reader.ReadByte();
-            if (newCard.IsValidMyClubInfo) {
+            if (newCard.IsValidMyClubInfo == false) {
                 newCard.MyClubInfoInit();
             }
             newCard.myClubInfo.training.Build(trainingUsableDayOfWeek, trainingSelectedIndex);
