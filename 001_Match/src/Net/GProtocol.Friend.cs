@@ -784,6 +784,8 @@ namespace Net
 			var writer = netMgr.PacketEx (PROTOCOL_TYPE.R_FRIEND_GIFT_SEND);
 
 			if (lstFriend == null || lstFriend.Count <= 0) {
+				Packet.Unlock (PROTOCOL_TYPE.R_FRIEND_GIFT_SEND);
+				WaitingUI.Active(false);
 				return Result.OK;
 			}
 
@@ -852,6 +854,8 @@ namespace Net
 			var writer = netMgr.PacketEx (PROTOCOL_TYPE.R_FRIEND_GIFT_RECV_REWARD);
 
 			if (lstFriend == null || lstFriend.Count <= 0) {
+				Packet.Unlock (PROTOCOL_TYPE.R_FRIEND_GIFT_RECV_REWARD);
+				WaitingUI.Active(false);
 				return Result.OK;
 			}
 
