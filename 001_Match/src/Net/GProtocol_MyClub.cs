@@ -60,7 +60,11 @@ namespace Net
 			// through the receive handler.
 			bool isOK = packet.SendPacketEx(false);
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_PATCH_EQUIP);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -148,7 +152,11 @@ namespace Net
 			// The request carries nothing but its protocol type.
 			bool isOK = packet.SendPacketEx(false);
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_PATCH_UNEQUIP);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -209,7 +217,11 @@ namespace Net
 
 			bool isOK = packet.SendPacketEx(false);
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_UNIFORM_EQUIP);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -289,7 +301,11 @@ namespace Net
 
 			bool isOK = packet.SendPacketEx(false);
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_UNIFORM_UNEQUIP);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -347,7 +363,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_COMBINATE_INFO);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -414,7 +434,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_COMBINATE);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -482,7 +506,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_COMBINATE_RETRY);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -541,7 +569,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_COMBINATE_RECRUIT);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -635,7 +667,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_SCOUT_INFO);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -703,7 +739,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_SCOUT_SLOTEXTEND);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
@@ -767,7 +807,11 @@ namespace Net
 			bool isOK = packet.SendPacketEx(false);
 
 			if (isOK == false)
+			{
+				Packet.Unlock(PROTOCOL_TYPE.R_MYCLUB_SCOUT_RECRUIT);
+				WaitingUI.Active(false);
 				return Result.Failed;
+			}
 
 			return Result.OK;
 		}
