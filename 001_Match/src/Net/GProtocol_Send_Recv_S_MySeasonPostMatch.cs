@@ -217,7 +217,7 @@ namespace Net
 				scheduleMgr.Next( (SeriesType)seriesType, (int)gameNum );
 				scheduleMgr.Result( (int)result );
 				seasonMgr.OnMatchState(MatchState.Result);
-				Debug.LogFormat( "#Network : League PR MatchEnd {0} {0}", gameNum, seriesType );
+				Debug.LogFormat( "#Network : League PR MatchEnd {0} {1}", gameNum, seriesType );
 			}
 			return netResult;
 		}
