@@ -396,7 +396,7 @@ namespace Net
 #region Local PlayData apply
 
             quickMatchMgr.MyTeamField = (FieldType)fiieldType;
-            quickMatchMgr.matchStatus = (MatchStatus)inningStatus;
+            quickMatchMgr.matchStatus = (MatchStatus)matchStatus;
             
             quickMatchMgr.StadiumTID = stadiumTID;
             quickMatchMgr.SetWeatherTypeByWeatherTID( weatherTID );
