@@ -94,7 +94,7 @@ public class OffenceCatchState
             {
                 // バック開始.
                 runnerAIMgr.SetReturnBase(runner);
-                return;
+                continue;
             }
 
             if (bSuccess)
