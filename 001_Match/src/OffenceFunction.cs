@@ -1126,7 +1126,7 @@ public class OffenceFunction
 
     public float CalcExpectedDefenseTime(BaseType targetBase)
     {
-        return gameMgr.defenseCoreMgr.TIME_EXPECT_MANAGER.GetExpectTimeFromNow((int)targetBase + 1, false);
+        return gameMgr.defenseCoreMgr.TIME_EXPECT_MANAGER.GetExpectTimeFromNow((int)targetBase, false);
     }
 
     public Vector3 CalcHalfwayPosition(RunnerAI runner)
