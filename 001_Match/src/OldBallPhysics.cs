@@ -214,8 +214,8 @@ public class OldBallPhysics : MonoBehaviour {
 		float fAbsDegree = Mathf.Abs ( fLHDegree );
 
 		// Fence and web hits measure the angle from the vertical surface, so 10 degrees becomes 80
-		// for band selection.
-		if ( bFense ) fAbsDegree = 90.0f - fAbsDegree;
+		// for band selection and interpolation.
+		if ( bFense ) fLHDegree = fAbsDegree = 90.0f - fAbsDegree;
 
 		// The band is chosen by the absolute angle, while the interpolation uses the signed angle;
 		// Mathf.Lerp clamps its factor to 0..1. Example: 20 degrees falls in the second band, t =
