@@ -227,7 +227,7 @@ public class PhysicsUtil
 		float fStart = qStart.eulerAngles.y;
 		float fEnd = qEnd.eulerAngles.y;
 
-		return Mathf.Abs( fStart - fEnd);
+		return Mathf.Abs( Mathf.DeltaAngle( fStart, fEnd));
 	}
 
 	public static Vector3 CalcMidRotPosition( Quaternion qStart, Quaternion qEnd, bool bLeft)

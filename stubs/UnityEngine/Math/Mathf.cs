@@ -57,6 +57,17 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
+		// The shortest signed difference from current to target, in degrees (-180 .. 180].
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = (target - current) % 360f;
+			if (delta > 180f)
+				delta -= 360f;
+			else if (delta <= -180f)
+				delta += 360f;
+			return delta;
+		}
+
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta)
