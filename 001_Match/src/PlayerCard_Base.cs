@@ -121,7 +121,10 @@ public class PlayerCard_Base : UIBase, IPointerDownHandler, IPointerUpHandler, I
         CancelInvoke("OnLongPress");
         LongTouchUI.Inactive();
 
-        onClickCard.Invoke(playerBase);
+        if (!mLongPress)
+        {
+            onClickCard.Invoke(playerBase);
+        }
     }
 
     // タッチしている状態で範囲外に行った場合
@@ -159,6 +162,7 @@ public class PlayerCard_Base : UIBase, IPointerDownHandler, IPointerUpHandler, I
         CancelInvoke("OnLongPress");
         LongTouchUI.Inactive();
 
+        mLongPress = true;
         onLongPress.Invoke(playerBase);
     }
 
