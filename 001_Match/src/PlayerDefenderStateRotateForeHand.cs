@@ -14,7 +14,7 @@ public class PlayerDefenderStateRotateForeHand : PlayerStateMachineBase
         Vector3 newDir;
 
         // 利き腕方向に向く
-        if (m_Player.isLeftHand)
+        if (m_Player != null && m_Player.isLeftHand)
             newDir = PhysicsUtil.RotateVectorToAngle(dir, -90.0f);
         else
             newDir = PhysicsUtil.RotateVectorToAngle(dir, 90.0f);    
