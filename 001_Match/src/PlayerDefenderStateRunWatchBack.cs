@@ -10,6 +10,9 @@ public class PlayerDefenderStateRunWatchBack : PlayerStateMachineBase
 
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
+        if (m_Player == null || null == m_Player.dPlayer)
+            return;
+
         //// 戻っている途中なので、起動時はfalseにする
         m_Player.dPlayer.SetParameterBool("RunWatchFront", false);
     }
