@@ -19,8 +19,8 @@ public class PlayerPartsBuilder
     public ResourceCacheManager resourceMgr;
 
     /// <summary>
-    /// State for the current Apply call. Reset nulls all of it, and Equip reads player and
-    /// targetModel, so both must be set before any Equip call.
+    /// State for the current Apply call. Reset nulls all of it, and Equip reads playerData and
+    /// targetModel, so both must be set before any Equip call. player may be null.
     /// </summary>
     Player player;
     PlayerData playerData;
@@ -419,9 +419,9 @@ public class PlayerPartsBuilder
         }
 
         // The back name is the player's name unless the uniform list entry for the player's
-        // uniform turns back names off. A missing entry keeps the name.
-        string displayName = player.name;
-        UniformListData uniformList = UniformListTBL.GetData_TeamPartsTID(player.uniformTID);
+        // uniform turns back names off. A missing entry keeps the name. Without a player it is empty.
+        string displayName = player != null ? player.name : string.Empty;
+        UniformListData uniformList = player != null ? UniformListTBL.GetData_TeamPartsTID(player.uniformTID) : null;
 
         if (uniformList != null && !uniformList.useBackName)
         {
@@ -433,9 +433,9 @@ public class PlayerPartsBuilder
         GameObject go = resourceMgr.buildMgr.BuildPartsItem(
             targetModel,
             TID,
-            player.playerBase.playerData.race,
-            player.playerBase.playerData.skin,
-            type == partsType.body ? player.playerBase.playerData.backNO : -1, displayName);    // 背ネームの場合は背番号を表示する
+            playerData.race,
+            playerData.skin,
+            type == partsType.body ? playerData.backNO : -1, displayName);    // 背ネームの場合は背番号を表示する
 
         if (null != go)
         {
