@@ -166,6 +166,7 @@ public class PlayerPartsData
             TID = _src.TID;
 
         scaleTID = _src.scaleTID;
+        specialMotionPath = _src.specialMotionPath;
         specialMotion = _src.specialMotion;
 
         type_arm = _src.type_arm;
