@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class PlayerScaleDataItem
@@ -72,9 +73,9 @@ public class PlayerScaleTBL : Singleton<PlayerScaleTBL>, ITable
                 data.boneData[j] = new PlayerScaleDataItem();
 
                 data.boneData[j].name = buffer[i++];
-                data.boneData[j].position = new Vector3(float.Parse(buffer[i++]), float.Parse(buffer[i++]), float.Parse(buffer[i++]));
-                data.boneData[j].rotation = new Vector3(float.Parse(buffer[i++]), float.Parse(buffer[i++]), float.Parse(buffer[i++]));
-                data.boneData[j].scale = new Vector3(float.Parse(buffer[i++]), float.Parse(buffer[i++]), float.Parse(buffer[i++]));
+                data.boneData[j].position = new Vector3(float.Parse(buffer[i++], CultureInfo.InvariantCulture), float.Parse(buffer[i++], CultureInfo.InvariantCulture), float.Parse(buffer[i++], CultureInfo.InvariantCulture));
+                data.boneData[j].rotation = new Vector3(float.Parse(buffer[i++], CultureInfo.InvariantCulture), float.Parse(buffer[i++], CultureInfo.InvariantCulture), float.Parse(buffer[i++], CultureInfo.InvariantCulture));
+                data.boneData[j].scale = new Vector3(float.Parse(buffer[i++], CultureInfo.InvariantCulture), float.Parse(buffer[i++], CultureInfo.InvariantCulture), float.Parse(buffer[i++], CultureInfo.InvariantCulture));
             }
 
             dicData.Add(data.TID, data);
