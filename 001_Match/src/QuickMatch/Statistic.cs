@@ -79,7 +79,7 @@ namespace QuickMatch
 		}
 		public Data RemoveAt( int index )
 		{
-			Data removeData = Get( index );
+			Data removeData = GetAt( index );
 			statistics.RemoveAt( index );
 
 			return removeData;
