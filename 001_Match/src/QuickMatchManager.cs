@@ -217,12 +217,12 @@ public class QuickMatchManager : Singleton<QuickMatchManager>
                 matchDataMgr.setInfo.endInning = setData.endInning;
             }
 
-            if(matchDataMgr.gameLoader != null)
+            if(setData != null && matchDataMgr.gameLoader != null)
             {
                 matchDataMgr.gameLoader.playInning = setData.startInning;
             }
 
-            prevInning = setData.startInning;
+            if (setData != null) prevInning = setData.startInning;
         }
     }
 
@@ -254,7 +254,7 @@ public class QuickMatchManager : Singleton<QuickMatchManager>
 
     public void SetTimeTypeByTimeTID(int timeTID)
     {
-        QuickMatchTimeOptionData data = QuickMatchTimeOptionTBL.GetData(timeTID);
+        QuickMatchTimeOptionData data = QuickMatchTimeOptionTBL.GetDataByTimeTID(timeTID);
 
         if (data == null)
         {
@@ -396,7 +396,7 @@ public class QuickMatchManager : Singleton<QuickMatchManager>
         Match.TeamInfo teamInfo = matchDataMgr.teamMgr.GetTeam(team.fieldType);
         
         // 팀이 변경되면 선발투수도 초기화 하자.
-        if (teamInfo != null)
+        if (teamInfo != null && (teamTID <= 0 || TeamListTBL.GetData(teamTID) != null))
         {
             teamInfo.teamTID = teamTID;
 
