@@ -332,7 +332,7 @@ public class QuickMatchPrepareUI : UIBase
                     {
                         if (qmState != QuickMatch.State.Friend_ChangeLineup)
                         {
-                            qmState = QuickMatch.State.Random;
+                            qmState = qmState == QuickMatch.State.Friend_MatchStart ? QuickMatch.State.Friend : QuickMatch.State.Random;
 
 							onDestroyMatch ? .Invoke();
                         }
