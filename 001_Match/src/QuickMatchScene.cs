@@ -278,7 +278,7 @@ public class QuickMatchScene : MonoBehaviour, IScene
 			matchDataLoader.isWithDH            = matchDataMgr.setInfo.isWithDH;
 			matchDataLoader.isTieBreaking       = (quickMatchMgr.PlayRuleType == PlayRuleType.TieBreaking);
 
-			int pitchCount                      = UnityEngine.Random.Range(playTypeData.minPitchCount, playTypeData.maxPitchCount + 1);
+			int pitchCount                      = (playTypeData != null ? UnityEngine.Random.Range(playTypeData.minPitchCount, playTypeData.maxPitchCount + 1) : 0);
 
 			// EDIT MatchData
 			// Make Team Load Data
@@ -310,7 +310,7 @@ public class QuickMatchScene : MonoBehaviour, IScene
 				}
 
 				// Add TeamLoadData
-				Match.xTeamLoadData teamLoadData    = (field == FieldType.Away ? matchDataLoader.homeTeamData : matchDataLoader.awayTeamData);
+				Match.xTeamLoadData teamLoadData    = (field == FieldType.Away ? matchDataLoader.awayTeamData : matchDataLoader.homeTeamData);
 				matchDataLoader.MakeTeamLoadData(ref team, ref teamLoadData, field);
 			}
 
