@@ -99,7 +99,12 @@ public class QuickMatchStatisticsTBL : Singleton<QuickMatchStatisticsTBL>, ITabl
     }
     public void SetDisplayIndex()
     {
-        displayIndex = new int[displayMaxCount];
+        int size = displayMaxCount;
+        foreach (int key in dicData.Keys)
+        {
+            if (key + 1 > size) { size = key + 1; }
+        }
+        displayIndex = new int[size];
         // index 순서로 저장
         foreach( KeyValuePair<int, QuickMatchStatisticsData> i in dicData )
         {
