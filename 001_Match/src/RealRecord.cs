@@ -158,6 +158,8 @@ public class RealRecord : IRecord
 		objRecord.cardTID = cardTID;
 		objRecord.teamTID = teamTID;
 		objRecord.year = year;
+		objRecord.position = position;
+		objRecord.order = order;
 		for (int i = 0; i < record.Length; i++) {
 			objRecord.record[i] = record[i];
 		}
