@@ -89,4 +89,35 @@ public class RenderTextureManager : MonoBehaviour
 
 		return dataList[text];
 	}
+
+	/// <summary>
+	/// 生成したテクスチャを破棄
+	/// </summary>
+	private void OnDestroy()
+	{
+		if(dataList == null)
+		{
+			return;
+		}
+
+		if(targetCamera != null)
+		{
+			targetCamera.targetTexture = null;
+		}
+
+		foreach(RenderTexture tex in dataList.Values)
+		{
+			if(tex == null)
+			{
+				continue;
+			}
+			if(RenderTexture.active == tex)
+			{
+				RenderTexture.active = null;
+			}
+			tex.Release();
+			Destroy(tex);
+		}
+		dataList.Clear();
+	}
 }
