@@ -217,7 +217,10 @@ namespace Replay
             for (int i = 0; i < this.runnerList.Length; ++i)
             {
                 if (data.runnerList[i].isValid == false)
+                {
+                    this.runnerList[i].Reset();
                     continue;
+                }
                 this.runnerList[i].Set(data.runnerList[i]);
             }
         }
@@ -348,6 +351,7 @@ namespace Replay
 
             this.endBase = data.endBase;
 
+            this.baserunList.Clear();
             foreach (var iter in data.baserunList)
             {
                 BaseRun newBaserun = new BaseRun();
