@@ -106,6 +106,9 @@ namespace Replay
             this.uniformTID = data.uniformTID;
             this.patchTID = data.patchTID;
             this.emblemTID = data.emblemTID;
+            this.coachTID = (data.coachTID == null) ? null : (int[])data.coachTID.Clone();
+            this.masteryTID = (data.masteryTID == null) ? null : (int[])data.masteryTID.Clone();
+            this.masteryLv = (data.masteryLv == null) ? null : (int[])data.masteryLv.Clone();
 
             this.batter.Clear();
             this.pitcher.Clear();
