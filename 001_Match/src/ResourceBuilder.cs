@@ -181,6 +181,7 @@ public class ResourceBuilder
 
 			if(null == render)
 			{
+				GameObject.Destroy(clone);
 				return null;
 			}
 
@@ -251,6 +252,7 @@ public class ResourceBuilder
 
         if(null == render)
         {
+            GameObject.Destroy(item);
             return null;
         }
 
@@ -326,12 +328,12 @@ public class ResourceBuilder
 
 			if(null == mRnd)
 			{
-				return null;
+				continue;
 			}
 
 			if(mRnd.sharedMaterials == null)
 			{
-				return null;
+				continue;
 			}
 
 			Material[]	shareMaterial = mRnd.sharedMaterials;
