@@ -246,7 +246,7 @@ public static class RosterFactory
             if (player == null)
             {
                 roster.Cleanup();
-                continue;
+                return;
             }
 
             Manage.Utility.SetPlayerBaseCondition(ref player, playerData.conditionTID);
