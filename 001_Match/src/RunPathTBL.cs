@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class RunPathData
 {
@@ -74,16 +75,16 @@ public class RunPathTBL : Singleton<RunPathTBL>, ITable
             data.type = (runPathType)int.Parse(buffer[index++]);
             data.stdBase = int.Parse(buffer[index++]);
             data.sectionStartBase = int.Parse(buffer[index++]);
-            data.startPos = new Vector3(float.Parse(buffer[index++]), float.Parse(buffer[index++]), float.Parse(buffer[index++]));
-            data.endPos = new Vector3(float.Parse(buffer[index++]), float.Parse(buffer[index++]), float.Parse(buffer[index++]));
-            data.curveAngleMin = float.Parse(buffer[index++]);
-            data.curveDistMin = float.Parse(buffer[index++]);
-            data.linearAngleMin = float.Parse(buffer[index++]);
-            data.linearDistMin = float.Parse(buffer[index++]);
-            data.curveAngleMax = float.Parse(buffer[index++]);
-            data.curveDistMax = float.Parse(buffer[index++]);
-            data.linearAngleMax = float.Parse(buffer[index++]);
-            data.linearDistMax = float.Parse(buffer[index++]);
+            data.startPos = new Vector3(float.Parse(buffer[index++], CultureInfo.InvariantCulture), float.Parse(buffer[index++], CultureInfo.InvariantCulture), float.Parse(buffer[index++], CultureInfo.InvariantCulture));
+            data.endPos = new Vector3(float.Parse(buffer[index++], CultureInfo.InvariantCulture), float.Parse(buffer[index++], CultureInfo.InvariantCulture), float.Parse(buffer[index++], CultureInfo.InvariantCulture));
+            data.curveAngleMin = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.curveDistMin = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.linearAngleMin = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.linearDistMin = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.curveAngleMax = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.curveDistMax = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.linearAngleMax = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
+            data.linearDistMax = float.Parse(buffer[index++], CultureInfo.InvariantCulture);
 
             Dictionary<int, List<RunPathData>> hashTypeTBL = null;
             if (hashData.ContainsKey(data.type) == false)
