@@ -362,6 +362,7 @@ public class RunnerAIMove_Curve : RunnerAIMove
 		if ( null == this.forecastPath ) return;
 
 		// Roles not listed keep the current Gizmos colour.
+		if ( null != this.player )
 		switch ( this.player.playerRole )
 		{
 			case E_PLAYER_POSITION.ePP_RUNNER_1B:	Gizmos.color = Color.blue;		break;
