@@ -1,5 +1,5 @@
 /*
- * Each frame, while TargetTransform is set, moves the attached object under the target by copying
+ * Each frame, while On is true and TargetTransform is set, moves the attached object under the target by copying
  * the target's x and z and holding a fixed height.
  */
 using Match;
@@ -41,7 +41,7 @@ public class ShadowFollow : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (null != TargetTransform && null != base.gameObject)
+        if (On && null != TargetTransform && null != base.gameObject)
         {
             // The height is pinned to 0.005 whatever the target's height, so the object follows
             // only the target's ground position.
