@@ -24,7 +24,7 @@ public class SingleDailyExInningModuleUI : Match.ModuleUI
 
     public override PlayModuleType GetModuleType()
     {
-        return PlayModuleType.SingleWeeklyExInning;
+        return PlayModuleType.SingleDailyExInning;
     }
 
     public override bool Initialize()
