@@ -95,7 +95,7 @@ public class SoundList
             data.adjustVolume = int.Parse(buffer[index++]);
             data.loop = (int.Parse(buffer[index++]) == 1) ? true : false;
 
-            dicData.Add(data.soundKey, data);
+            dicData[data.soundKey] = data;
         }
 
         tr.Close();
