@@ -158,7 +158,8 @@ public class Spline {
             fRatioZ = (m_OrigPoints[N + 2].z - m_OrigPoints[N + 1].z) / (m_OrigPoints[N + 1].z - m_OrigPoints[N].z) - 1.0f;
             res.z = m_OrigPoints[N].z + fDt * (m_OrigPoints[N + 1].z - m_OrigPoints[N].z) * (1.0f - fRatioZ * 0.5f * (1.0f-fDt));
 
-            fRatioZ = (m_OrigPoints[N + 2].y - m_OrigPoints[N + 1].y) / (m_OrigPoints[N + 1].y - m_OrigPoints[N].y) - 1.0f;
+            float fDenY = m_OrigPoints[N + 1].y - m_OrigPoints[N].y;
+            fRatioZ = (fDenY != 0.0f) ? (m_OrigPoints[N + 2].y - m_OrigPoints[N + 1].y) / fDenY - 1.0f : 0.0f;
             res.y = m_OrigPoints[N].y + fDt * (m_OrigPoints[N + 1].y - m_OrigPoints[N].y) * (1.0f - fRatioZ * 0.5f * (1.0f-fDt));
         }
 
@@ -225,7 +226,8 @@ public class Spline {
             fRatioZ = (m_OrigPoints[N + 2].z - m_OrigPoints[N + 1].z) / (m_OrigPoints[N + 1].z - m_OrigPoints[N].z) - 1.0f;
             res.z = m_OrigPoints[N].z + fDt * (m_OrigPoints[N + 1].z - m_OrigPoints[N].z) * (1.0f - fRatioZ * 0.5f * (1.0f-fDt));
 
-            fRatioZ = (m_OrigPoints[N + 2].y - m_OrigPoints[N + 1].y) / (m_OrigPoints[N + 1].y - m_OrigPoints[N].y) - 1.0f;
+            float fDenY = m_OrigPoints[N + 1].y - m_OrigPoints[N].y;
+            fRatioZ = (fDenY != 0.0f) ? (m_OrigPoints[N + 2].y - m_OrigPoints[N + 1].y) / fDenY - 1.0f : 0.0f;
             res.y = m_OrigPoints[N].y + fDt * (m_OrigPoints[N + 1].y - m_OrigPoints[N].y) * (1.0f - fRatioZ * 0.5f * (1.0f-fDt));
         }
 
