@@ -51,7 +51,7 @@ public class StadiumEmissionTBL : Singleton<StadiumEmissionTBL>, ITable
 
 			data.emission = new List<EmissionData>[12];
 
-			if (!this.IsDuplicate(data)) { return false; }
+			if (!this.IsDuplicate(data)) { tr.Close(); return false; }
 
 			for (int i = 0; i < 12; i++) {
 				int count = int.Parse(row[index++]);
