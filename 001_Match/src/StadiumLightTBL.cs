@@ -197,6 +197,7 @@ public class StadiumLightTBL : Singleton<StadiumLightTBL>, ITable
 
 			foreach (StadiumLightData data in this.listData) {
 				if (data.stadiumTID == sd.stadiumTID && data.option == sd.option && data.weather == sd.weather && data.time == sd.time) {
+					tr.Close();
 					return false;
 				}
 			}
