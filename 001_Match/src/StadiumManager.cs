@@ -53,6 +53,8 @@ public class StadiumManager
 	/// </summary>
 	public bool currCastShadow;
 	public bool currRecieveShadowMound;
+	// True from a stadium build until the next SetRenderShadow call.
+	private bool renderShadowPending;
 
 	//stadiumtool 에서 이용
 	public int devTID;
@@ -157,8 +159,8 @@ public class StadiumManager
 			case GameSetting.QUALITY.LOW:
 				{
 					// Low quality turns all casting and receiving off, and does so only when a
-					// stored flag is still on.
-					if (currCastShadow || currRecieveShadowMound)
+					// stored flag is still on or the stadium was just built.
+					if (renderShadowPending || currCastShadow || currRecieveShadowMound)
 						SetRenderShadow(false, false, false);
 				}
 				break;
@@ -174,6 +176,7 @@ public class StadiumManager
 	{
 		currCastShadow = _castShadow;
 		currRecieveShadowMound = _receiveShadowMound;
+		renderShadowPending = false;
 		foreach (var pair in hashObject)
 		{
 			if (null != pair.Value)
@@ -383,6 +386,7 @@ public class StadiumManager
 		{
 			return;
 		}
+		renderShadowPending = true;
 
 		if (null != stadiumObject)
 		{
