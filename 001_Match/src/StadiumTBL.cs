@@ -85,6 +85,7 @@ public class StadiumTBL : Singleton<StadiumTBL>, ITable
 	public void Destroy()
 	{
 		this.dicData.Clear();
+		this.listData.Clear();
 	}
 
 	/// <summary> </summary>
