@@ -79,7 +79,8 @@ public class TSoundManager<ESound> where ESound : struct, IComparable, IConverti
         else obj = new GameObject(eSound.ToString());
 
         if(null != obj) {
-            AudioSource audio = obj.AddComponent<AudioSource>();
+            AudioSource audio = obj.GetComponent<AudioSource>();
+            if(null == audio) audio = obj.AddComponent<AudioSource>();
             audio.playOnAwake = false;
             if(null != clip) {
                 audio.clip = clip;
@@ -88,7 +89,7 @@ public class TSoundManager<ESound> where ESound : struct, IComparable, IConverti
 
             Attach(obj, goRoot);
         }
-        sounds.Add(eSound, new SoundInfo(obj, volume));
+        sounds[eSound] = new SoundInfo(obj, volume);
     }
     
     /// <summary> [제거] 사운드 제거 </summary>
@@ -100,7 +101,10 @@ public class TSoundManager<ESound> where ESound : struct, IComparable, IConverti
         if(false == sounds.ContainsKey(eSound))
             return;
 
+        SoundInfo removed = sounds[eSound];
         sounds.Remove(eSound);
+        if(null != removed && null != removed.sound)
+            UnityEngine.Object.Destroy(removed.sound);
     }
     
     /// <summary> 사운드 붙이기</summary>
@@ -309,8 +313,8 @@ public class TSoundManager<ESound> where ESound : struct, IComparable, IConverti
             return;
 
         foreach(KeyValuePair<ESound, SoundInfo> it in sounds){
-            it.Value.audio.Stop();
-            fading.FadeOut(it.Value.audio, 0f, fadeTime);
+            if(0f < fadeTime) fading.FadeOut(it.Value.audio, 0f, fadeTime);
+            else it.Value.audio.Stop();
         }
     }
     
