@@ -67,8 +67,8 @@ public class StatUnit
             if (i < pitchStats.Length)
             {
                 pitchStats[i].pitchTID = statUnit.pitchStats[i].pitchTID;
-                pitchStats[i].stats[0] = statUnit.pitchStats[i].movement;
-                pitchStats[i].stats[1] = statUnit.pitchStats[i].velocity;
+                pitchStats[i].stats[0] += statUnit.pitchStats[i].movement;
+                pitchStats[i].stats[1] += statUnit.pitchStats[i].velocity;
             }
         }
 
@@ -290,15 +290,14 @@ public class StatUnit
             {
                 continue;
             }
-            sum += pitchStats[i].movement;
-            sum += pitchStats[i].velocity;
+            sum += pitchStats[i].stats[(int)type];
             count++;
         }
         if (count == 0)
         {
             return 0;
         }
-        return Manage.Utility.RoundToInt(sum / count);
+        return Manage.Utility.RoundToInt(sum / (float)count);
     }
 
     /// <summary>
@@ -628,6 +627,9 @@ public class PlayerObject
 	public void InitShadow()
 	{
 		isUseShadowUpdate = false;
+
+		if (null == footStep)
+			return;
 
 		Vector3 pos = footStep.transform.position;
 
