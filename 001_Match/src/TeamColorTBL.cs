@@ -55,9 +55,9 @@ public class TeamColorTBL : Singleton<TeamColorTBL>, ITable
 			int index = 0;
 			data.nColorTID = int.Parse(row[index++]);
 			data.szColorName = row[index++];
-			data.color = new Color(float.Parse(row[index++]),		// R
-									float.Parse(row[index++]),		// G
-									float.Parse(row[index++]),		// B
+			data.color = new Color(float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture),		// R
+									float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture),		// G
+									float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture),		// B
 									1.0f);      // A
 
             this.dicData.Add(data.nColorTID, data);
