@@ -81,6 +81,9 @@ public class TeamGroupTBL : Singleton<TeamGroupTBL>, ITable
 	{
 		this.dicData.Add(data.teamGroupNo, data);
 		this.lstData.Add(data);
+		if (!this.lstLeagueIDs.Contains(data.teamDivision)) {
+			this.lstLeagueIDs.Add(data.teamDivision);
+		}
 	}
 
 	/// <summary> teamGroup TID 로 검색 </summary>
