@@ -39,7 +39,7 @@ public class TileUVAnimator : MonoBehaviour {
 	void UpdateTileLine(){
 		int frame = (int)(Time.timeSinceLevelLoad * fps) % (tile_x * tile_y);
 		if (frame != currIndex) {
-			float y = (float)frame/tile_y;
+			float y = (float)(frame + 1)/tile_y;
 
 			Vector2 offset = new Vector2(1, 1.0f - y);
 			currIndex = frame;
@@ -53,7 +53,7 @@ public class TileUVAnimator : MonoBehaviour {
 			int x = frame % tile_x;
 			int y = frame / tile_x;
 
-			Vector2 offset = new Vector2(x * texScale_dst.x, 1.0f - y * texScale_dst.y);
+			Vector2 offset = new Vector2(x * texScale_dst.x, 1.0f - (y + 1) * texScale_dst.y);
 			currIndex = frame;
 			render.material.SetTextureOffset ("_MainTex", offset); 
 		}		
