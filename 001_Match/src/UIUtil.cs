@@ -410,6 +410,7 @@ public static class UIUtil
         evt.AddListener(call);
         entry.callback = evt;
 
+        trigger.triggers.RemoveAll(e => e.eventID == type);
         trigger.triggers.Add(entry);
 
 
