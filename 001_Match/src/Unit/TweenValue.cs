@@ -31,7 +31,7 @@ namespace Unit
 			if(!isPlaying)
 				return;
 
-			deltaValue	+= Time.deltaTime / Time.timeScale * timeValue;
+			deltaValue	+= Time.unscaledDeltaTime * timeValue;
 			deltaValue	= Mathf.Min(deltaValue, 1.0f);
 
 			float current	= Mathf.Lerp(startValue, endValue, deltaValue);
