@@ -280,6 +280,7 @@ namespace Unit
 			{
 				this.limitScrollUI.scrollSnap.StartingScreen = defaultIndex;
 				this.limitScrollUI.scrollSnap.Initialize();
+				this.limitScrollUI.scrollSnap.OnSelectionPageChangedEvent.RemoveListener(this.OnPageChangedInLimitedScroll);
 				this.limitScrollUI.scrollSnap.OnSelectionPageChangedEvent.AddListener(this.OnPageChangedInLimitedScroll);
 				this.limitScrollUI.scrollSnap.UpdateLayout();
 				this.limitScrollUI.scrollSnap.GoToScreen(defaultIndex);
@@ -300,7 +301,7 @@ namespace Unit
 
 			if ( null == this.prevItemUI )
 			{
-				if ( null != this.lstScrollItem[index] )
+				if ( null != this.lstScrollItem[index] && this.lstScrollItem[index].state != UnitFluidScrollItemUI.State.Disable )
 				{
 					this.lstScrollItem[index].SetState(UnitFluidScrollItemUI.State.Selected);
 					this.lstScrollItem[index].ApplyColor();
