@@ -123,6 +123,7 @@ namespace Unit
 			onChangeItem.Invoke(currentItemIndex);
 
 			// AutoScroll
+			CancelInvoke("NextScreen");
 			if (isAnimation == true)
 			{
 				Invoke("NextScreen", animationTime);
@@ -143,7 +144,7 @@ namespace Unit
 
 		private void NextScreen()
 		{
-			if (uiLoopScroll.IsLastItem())
+			if (null != uiLoopScroll && uiLoopScroll.IsLastItem())
 			{
 				uiLoopScroll.ForceUpdateNextItem();
 			}
