@@ -67,7 +67,7 @@ namespace Unit
 
 			if (isYear)
 			{
-				strName = string.Format("'{0} {1}", year % 100, name);
+				strName = string.Format("'{0:D2} {1}", year % 100, name);
 			}
 
 			UIUtil.SetText(playerName.txtName, strName);
@@ -80,7 +80,7 @@ namespace Unit
 				return;
 			}
 
-			string strYear = isFull ? year.ToString() : string.Format("{0}'", year % 100);
+			string strYear = isFull ? year.ToString() : string.Format("{0:00}'", year % 100);
 			UIUtil.SetText(playerName.txtYear, strYear);
 		}
 
