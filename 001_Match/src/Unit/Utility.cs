@@ -56,7 +56,7 @@ namespace Unit
                 case GameSituationType.TP: return Manage.Utility.GetString(900366);
                 case GameSituationType.CHANGE_IN: return Manage.Utility.GetString(900372);
                 case GameSituationType.CHANGE_OUT: return Manage.Utility.GetString(900371);
-                case GameSituationType.HR: return Manage.Utility.GetString(900368);
+                case GameSituationType.HR: return Manage.Utility.GetString(900106);
                 case GameSituationType.OOB: return Manage.Utility.GetString(900383);
                 default:    return "-";
             }
