@@ -104,7 +104,7 @@ public class UserPlayPattern
     public void AddHotColdCount(bool isPitcher, bool isLeft, PitchCourse course, int hotColdCount, bool isOut)
     {
         var locationHotCold = GetHotColdData(isPitcher, isLeft);
-        if (locationHotCold.count.Length < (int)course)
+        if (locationHotCold.count.Length <= (int)course)
             return;
 
         if (!isOut)
