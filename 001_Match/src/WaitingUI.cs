@@ -80,7 +80,7 @@ public class WaitingUI : UIBase
         {
             if (value == true)
                 activeCount++;
-            else
+            else if (0 < activeCount)
                 activeCount--;
         }
         else
@@ -96,7 +96,7 @@ public class WaitingUI : UIBase
         {
             activeTimer = 0.0f;
         }
-        base.SetActive(value);
+        base.SetActive(0 < activeCount);
     }
 
     void LOG(string format, params object[] args)
