@@ -23,13 +23,13 @@ namespace com.lanralin.crypt
             if (key == null || key == "" || iv == null || iv == "")
             {
                 rijndael.GenerateKey();
-                rijndael.IV = GetKey();
+                rijndael.GenerateIV();
             }
             else
             {
                 byte[] bKey = System.Text.Encoding.ASCII.GetBytes(key);
                 rijndael.Key = bKey;
-                rijndael.IV = bKey;
+                rijndael.IV = System.Text.Encoding.ASCII.GetBytes(iv);
             }
         }
 
@@ -98,7 +98,7 @@ namespace com.lanralin.crypt
                 bText = new byte[0];
                 decryptor = rijndael.CreateDecryptor();
 
-                byte[] bEncryptedText = Convert.FromBase64String(text);
+                byte[] bEncryptedText = hex2Byte(text);
                 bText = decryptor.TransformFinalBlock(bEncryptedText, 0, bEncryptedText.Length);
             }
             catch
