@@ -172,9 +172,10 @@ namespace MelraRia
 
 				UHLog.Log ("======== VERSIONCODE ========");
 				string packageName = currentActivity.Call<string> ("getPackageName");
-				AndroidJavaObject PManager = currentActivity.Call<AndroidJavaObject> ("getPackageManager");
-				AndroidJavaObject PackInfo = PManager.Call<AndroidJavaObject> ("getPackageInfo", packageName, 0);
-				int version = PackInfo.Get <int>("versionCode");
+				int version;
+				using (AndroidJavaObject PManager = currentActivity.Call<AndroidJavaObject> ("getPackageManager"))
+				using (AndroidJavaObject PackInfo = PManager.Call<AndroidJavaObject> ("getPackageInfo", packageName, 0))
+					version = PackInfo.Get <int>("versionCode");
 				UHLog.Log ("VERSIONCODE = " + version);
 				return version ;
 			}
