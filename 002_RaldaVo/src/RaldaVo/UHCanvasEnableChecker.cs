@@ -51,7 +51,8 @@ namespace RaldaVo
 					rectTransform = GetComponent<RectTransform>();
 				
 				worldCorners = new Vector3[4];
-				rectTransform.GetWorldCorners (worldCorners);
+				if(rectTransform != null)
+					rectTransform.GetWorldCorners (worldCorners);
 
 				if(rectTransform == null)
 				{
