@@ -157,6 +157,9 @@ namespace RaldaVo
 	    {
 	        yield return new WaitForSeconds(0.5f);
 
+	        for (int i = 0; i < 20 && !System.IO.File.Exists(android_fileName); i++)
+	            yield return new WaitForSeconds(0.5f);
+
 	        if (System.IO.File.Exists(android_fileName))
 	        {
 	            System.IO.File.Move(android_fileName, mName);
