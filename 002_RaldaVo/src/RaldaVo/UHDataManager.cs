@@ -249,7 +249,8 @@ namespace RaldaVo
                                         using (AndroidJavaObject batteryStatus = activityObject.Call<AndroidJavaObject>("registerReceiver", null, intentFilter))
                                         {
                                             level = batteryStatus.Call<int>("getIntExtra", "level", -1);
-                                            isCharging = batteryStatus.Call<bool>("getBooleanExtra", "isCharging", false);
+                                            int status = batteryStatus.Call<int>("getIntExtra", "status", -1);
+                                            isCharging = status == 2 || status == 5;
                                         }
                                     }
                                 }
