@@ -62,7 +62,7 @@ namespace RaldaVo
                 if (CheckExsistFile(FilePath.CURRENT_REQUEST_FILE_NAME))
                 {
                     currentSessionReq = (SessionCloseReqBackup)BinaryDeserialize<SessionCloseReqBackup>(FilePath.CURRENT_REQUEST_FILE_PATH);
-                    if (currentSessionReq.request != null)
+                    if (currentSessionReq != null && currentSessionReq.request != null)
                     {
                         AddBackupRequest(currentSessionReq);
                     }
@@ -126,7 +126,7 @@ namespace RaldaVo
         }
 
         public void RemoveLastTabAction(){
-            int index = 0;
+            int index = -1;
             for (int i = this.mActionData.Count - 1; i >= 0; i--)
             {
                 if(this.mActionData[i].type == 8192){
@@ -135,7 +135,8 @@ namespace RaldaVo
                 }
             }
 
-            RemoveActionData(index, false);
+            if (index >= 0)
+                RemoveActionData(index, false);
         }
 
         public void RemoveActionData(int index,bool needSave = true)
@@ -293,7 +294,7 @@ namespace RaldaVo
 
                 UHLog.Log("[WriteActionFlow] {0} / {1}", startIndex, endIndex);
 
-                for (int i = startIndex; i < endIndex; i++)
+                for (int i = startIndex; i <= endIndex; i++)
                 {
                     writeList.Add(fList[i]);
                 }
