@@ -109,7 +109,7 @@ namespace RaldaVo {
 
 			// A received reply goes to SetResponse without the error flag, so it is always parsed
 			// as a normal response.
-			IDisposable disposable = ObservableWWW.Post(url, Encoding.ASCII.GetBytes(jsonStr), headers).Subscribe(
+			IDisposable disposable = ObservableWWW.Post(url, Encoding.UTF8.GetBytes(jsonStr), headers).Subscribe(
 				result =>{
 					SetResponse<T>(result, dele, req.RequestType);
 				},
@@ -268,6 +268,7 @@ namespace RaldaVo {
 				UHLog.Log (www.downloadHandler.text);
 				SetResponse<T>(www.downloadHandler.text, dele, requestType);
 			}
+			www.Dispose ();
 
 			yield return null;
 		}
@@ -293,7 +294,7 @@ namespace RaldaVo {
 				resendCount = 0;
 
 				if (isError) {
-					UHResponse res = new UHResponse ();
+					UHResponse res = (UHResponse)Activator.CreateInstance (typeof(T));
 					res.status = "FAIL";
 					res.serverTime = 0;
 					UHDataManager.Get.SetResponse (res);
