@@ -134,6 +134,7 @@ namespace RaldaVo {
 		/// </summary>
 		private static int resend_ReqCount = 0;
 		private static int resend_ResCount = 0;
+		private static bool resend_HasFailure = false;
 
 		public static void Request_Resend() {
 			// The try covers only building the delegate and starting the coroutine. Exceptions
@@ -149,16 +150,22 @@ namespace RaldaVo {
 
 		/// <summary>
 		/// Replies are counted whatever their status. With 3 backups, the request count is 3; after
-		/// the third reply both counters equal 3, so they reset and the queue is cleared. Session
-		/// info is saved after every reply.
+		/// the third reply both counters equal 3, so they reset and the queue is cleared if every
+		/// reply was "OK". Session info is saved after every reply.
 		/// </summary>
 		public static SessionCloseRes Response_SessionCloseResend(UHResponse res) {
 			resend_ResCount++;
+			if (res == null || res.status != "OK") {
+				resend_HasFailure = true;
+			}
 
 			if (resend_ReqCount == resend_ResCount) {
 				resend_ReqCount = 0;
 				resend_ResCount = 0;
-				UHGameDataSO.Get.ClearQueue ();
+				if (!resend_HasFailure) {
+					UHGameDataSO.Get.ClearQueue ();
+				}
+				resend_HasFailure = false;
 			}
 
 			UHMainManager.Get.SessionMgr.SaveFileSessionInfo ();
