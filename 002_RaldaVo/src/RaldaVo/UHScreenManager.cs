@@ -181,7 +181,7 @@ namespace RaldaVo
                         if (!UHDataManager.Get.hasScreenInfo(sceneName))
                         {
                             UHLog.Log("SetScreenData / isDevServer /  Call CaptureScreenShot");
-                            mono.StartCoroutine(CaptureScreenShot(s, sceneName, 0.2f));
+                            UHMainManager.Get.StartCoroutine(CaptureScreenShot(s, sceneName, 0.2f));
                         }
                     }
 					this.mScreenInfo = s;
@@ -207,9 +207,9 @@ namespace RaldaVo
                 UHLog.Log("######################################");
                 lastSetScreenTime = Time.time;
 
-                string viewname = customName != "" ? customName : mObject.name;
+                string viewname = !string.IsNullOrEmpty(customName) ? customName : mObject.name;
 
-                viewname = setScreenName != "" ? setScreenName : mObject.name;
+                viewname = setScreenName != "" ? setScreenName : viewname;
 
                 UHLog.Log("1 lastScreenName : {0}  /  setScreenName : {1}", lastScreenName, setScreenName);
 
@@ -274,8 +274,9 @@ namespace RaldaVo
                     UHLog.Log("######################################");
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                UHLog.Log(e + "");
             }
         }
 
@@ -285,9 +286,9 @@ namespace RaldaVo
         {
             try
             {
-                string viewname = customName != "" ? customName : mObject.name;
+                string viewname = !string.IsNullOrEmpty(customName) ? customName : mObject.name;
 
-                viewname = setScreenName != "" ? setScreenName : mObject.name;
+                viewname = setScreenName != "" ? setScreenName : viewname;
                 UHLog.Log("SetScreenData : {0} / {1}", viewname, 1);
 
                 if (UHDataManager.Get == null)
