@@ -791,8 +791,9 @@ namespace RaldaVo
                 data.afString = ActionFlowString;
                 return data;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                UHLog.LogError("[Resend] GetSessionCloseReq_IOS : " + e.ToString());
                 return null;
             }
             
