@@ -80,7 +80,7 @@ namespace RaldaVo
             {
                 if (currentType == SETSCREEN_TYPE.HIDE)
                 {
-                    if (manager.lastSetScreenInfo.Count > 0)
+                    if (manager.lastSetScreenInfo.Count > 1)
                     {
                         KeyValuePair<string, string> log1 = manager.lastSetScreenInfo.Dequeue();
                         KeyValuePair<string, string> log2 = manager.lastSetScreenInfo.Dequeue();
