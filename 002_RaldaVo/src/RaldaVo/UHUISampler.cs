@@ -77,6 +77,7 @@ namespace RaldaVo
 		{
 			UHLog.Log("UHUISampler : ShotRaycast : canvasDic = {0}", canvasDic.Count);
 			IDictionaryEnumerator ie = canvasDic.GetEnumerator();
+			bool buttonFound = false;
 
 			while(ie.MoveNext())
 			{
@@ -145,12 +146,14 @@ namespace RaldaVo
 										info.rect = rect;
 
 										handler.selectObjectId = info.objectId;
+										buttonFound = true;
 
 										UHLog.Log("Hit Object = {0} / Type = {1} / Id = {2}", hitObject.name, info.objectType, info.objectId);
 										break;
 									}
 									else{
-										handler.selectObjectId = "";
+										if(!buttonFound)
+											handler.selectObjectId = "";
 										UHLog.Log("Non Hit Button");
 									}
 								}
