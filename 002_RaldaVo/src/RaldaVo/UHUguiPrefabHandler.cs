@@ -50,7 +50,7 @@ namespace RaldaVo
 			UI_OBJECT_TYPE objectType = UHUtil.GetObjectType (gameObject);
 			info.objectType = objectType.ToString();
 
-			string listener = "";
+			string listener = UI_OBJECT_TYPE.NONE.ToString();
 			string parentName;
 
 			if (objectType.Equals(UI_OBJECT_TYPE.BUTTON)) {
