@@ -34,7 +34,7 @@ public class AIDefenseConstTBL : Singleton<AIDefenseConstTBL>, ITable
         {
             for (int i = 0; i < words.Length; ++i)
             {
-                if (!AddData(i, float.Parse(words[i])))
+                if (!AddData(i, float.Parse(words[i], System.Globalization.CultureInfo.InvariantCulture)))
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (AIDefenseConstantsType)i);
                     continue;

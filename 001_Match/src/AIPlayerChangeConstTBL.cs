@@ -85,7 +85,7 @@ public class AIPlayerChangeConstTBL : Singleton<AIPlayerChangeConstTBL>, ITable
             data.homerun = int.Parse(words[index++]);
 
             data.BSD = int.Parse(words[index++]);
-            data.stamina = float.Parse(words[index++]);
+            data.stamina = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
             data.inningRuns = int.Parse(words[index++]);
             data.runs = int.Parse(words[index++]);
             data.outs = int.Parse(words[index++]);

@@ -33,7 +33,7 @@ public class AddPitcherTBL : Singleton<AddPitcherTBL>, ITable
 
         string[] words;
         while (reader.ReadLine(out words))
-            data.Add(float.Parse(words[0]));
+            data.Add(float.Parse(words[0], System.Globalization.CultureInfo.InvariantCulture));
 
         reader.Close();
 

@@ -70,11 +70,11 @@ namespace Match
 				bool front = int.Parse(words[index++]) == 1;
 				data.dataName = words[index++];
 				data.count = int.Parse(words[index++]);
-				data.inTime = float.Parse(words[index++]);
-				data.outTime = float.Parse(words[index++]);
-				data.minSpeed = float.Parse(words[index++]);
-				data.maxSpeed = float.Parse(words[index++]);
-				data.throwSpeedRatio = float.Parse(words[index++]);
+				data.inTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+				data.outTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+				data.minSpeed = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+				data.maxSpeed = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+				data.throwSpeedRatio = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 				if (data.count <= 0 || words.Length < index + data.count * 6)
 				{
@@ -86,11 +86,11 @@ namespace Match
 
 				data.SPMax = new Vector3[data.count];
 				for (int i = 0; i < data.count; ++i)
-					data.SPMax[i] = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
+					data.SPMax[i] = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
 
 				data.SPMin = new Vector3[data.count];
 				for (int i = 0; i < data.count; ++i)
-					data.SPMin[i] = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
+					data.SPMin[i] = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
 
 				(front ? this.dicFront : this.dicBack).Add(data.TID, data);
 			}

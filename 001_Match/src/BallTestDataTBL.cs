@@ -52,15 +52,15 @@ public class BallTestDataTBL
             // Each row must hold a name followed by nine numbers in this order; a short row or an
             // unparsable number throws and stops the load before Close.
             data.name = input[idx++];
-            data.beginX = float.Parse(input[idx++]);
-            data.beginY = float.Parse(input[idx++]);
-            data.beginZ = float.Parse(input[idx++]);
-            data.endX = float.Parse(input[idx++]);
-            data.endY = float.Parse(input[idx++]);
-            data.endZ = float.Parse(input[idx++]);
-            data.moveX = float.Parse(input[idx++]);
-            data.moveY = float.Parse(input[idx++]);
-            data.angle = float.Parse(input[idx++]);
+            data.beginX = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.beginY = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.beginZ = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.endX = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.endY = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.endZ = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.moveX = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.moveY = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
+            data.angle = float.Parse(input[idx++], System.Globalization.CultureInfo.InvariantCulture);
 
             dicData.Add(index++, data);
         }

@@ -45,17 +45,17 @@ public class CameraDataTBL : Singleton<CameraDataTBL>, ITable
 			data.action = (CameraActionType)int.Parse(words[index++]);
 			data.type = (CameraType)int.Parse(words[index++]);
 			data.level = (CameraLevel)int.Parse(words[index++]);
-			data.position = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
-			data.rotation = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
-			data.fov = float.Parse(words[index++]);
-			data.near = float.Parse(words[index++]);
-			data.far = float.Parse(words[index++]);
+			data.position = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
+			data.rotation = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
+			data.fov = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.near = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.far = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.activeName = int.Parse(words[index++]) == 1;
 			data.activeCatcherArm = int.Parse(words[index++]) == 1;
 			string clip = words[index++];
 			data.animationClip = (clip == "-" || clip == "0") ? string.Empty : clip;
-			data.offset = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
-			data.damping = float.Parse(words[index++]);
+			data.offset = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
+			data.damping = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 			this.listData.Add(data);
 		}

@@ -41,7 +41,7 @@ public class CorrectionStatVSTBL : Singleton<CorrectionStatVSTBL>, ITable
 
         string[] words;
         while (reader.ReadLine(out words))
-            dicData.Add(int.Parse(words[0]), float.Parse(words[1]));
+            dicData.Add(int.Parse(words[0]), float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
 
         reader.Close();
         return true;

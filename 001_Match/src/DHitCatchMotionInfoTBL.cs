@@ -63,19 +63,19 @@ public class DHitCatchMotionInfoTBL : Singleton<DHitCatchMotionInfoTBL>, ITable
 			DHitCatchMotionInfo data = new DHitCatchMotionInfo();
 			data.ID = int.Parse(words[index++]);
 			data.ParameterValue = int.Parse(words[index++]);
-			data.MotionTime = float.Parse(words[index++]);
-			data.DelayTime = float.Parse(words[index++]);
-			data.CommonEndMotionTime = float.Parse(words[index++]);
+			data.MotionTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.DelayTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.CommonEndMotionTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.MoveType = int.Parse(words[index++]);
 			data.RotateType = int.Parse(words[index++]);
 			data.DelayRotateType = int.Parse(words[index++]);
 			data.HasEndMotion = int.Parse(words[index++]);
 			data.RunMotion = int.Parse(words[index++]);
-			data.CatchPosAdjustX = float.Parse(words[index++]);
-			data.CatchPosAdjustZ = float.Parse(words[index++]);
-			data.ActStartPosAdjustX = float.Parse(words[index++]);
-			data.ActStartPosAdjustZ = float.Parse(words[index++]);
-			data.ActStartAdjustDist = float.Parse(words[index++]);
+			data.CatchPosAdjustX = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.CatchPosAdjustZ = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.ActStartPosAdjustX = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.ActStartPosAdjustZ = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.ActStartAdjustDist = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 			this.dicData.Add(data.ID, data);
 		}

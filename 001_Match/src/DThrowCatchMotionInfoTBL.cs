@@ -50,8 +50,8 @@ public class DThrowCatchMotionInfoTBL : Singleton<DThrowCatchMotionInfoTBL>, ITa
 			DThrowCatchMotionInfo data = new DThrowCatchMotionInfo();
 			data.ID = int.Parse(words[index++]);
 			data.ParameterValue = int.Parse(words[index++]);
-			data.MotionTime = float.Parse(words[index++]);
-			data.DelayTime = float.Parse(words[index++]);
+			data.MotionTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.DelayTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.OriginalDelayMotion = int.Parse(words[index++]) == 1;
 
 			this.dicData.Add(data.ID, data);

@@ -51,7 +51,7 @@ public class DThrowMotionInfoTBL : Singleton<DThrowMotionInfoTBL>, ITable
 			data.ID = int.Parse(words[index++]);
 			data.ParameterValue = int.Parse(words[index++]);
 			data.MotionName = words[index++];
-			data.MotionTime = float.Parse(words[index++]);
+			data.MotionTime = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 			data.RotateType = int.Parse(words[index++]);
 
 			this.dicData.Add(data.ID, data);

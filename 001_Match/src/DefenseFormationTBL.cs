@@ -57,7 +57,7 @@ public class DefenseFormationTBL : Singleton<DefenseFormationTBL>, ITable
 			data.groupTID = int.Parse(words[index++]);
 			for (int i = 0; i < data.position.Length; ++i)
 			{
-				data.position[i] = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
+				data.position[i] = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
 			}
 
 			this.listData.Add(data);

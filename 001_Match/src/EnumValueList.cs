@@ -52,7 +52,7 @@ public class EnumValueList
 				Clear();
 				return false;
 			}
-			data[id] = float.Parse(words[1]);
+			data[id] = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
 			loaded[id] = true;
 			rowCount++;
 		}

@@ -51,12 +51,12 @@ public class HighlightDefenseTBL : Singleton<HighlightDefenseTBL>, ITable
 			int index = 0;
 			HighlightDefenseData data = new HighlightDefenseData();
 			data.TID = int.Parse(words[index++]);
-			data.HitForceMin = float.Parse(words[index++]);
-			data.HitForceMax = float.Parse(words[index++]);
-			data.LRValueMin = float.Parse(words[index++]);
-			data.LRValueMax = float.Parse(words[index++]);
-			data.LHValueMin = float.Parse(words[index++]);
-			data.LHValueMax = float.Parse(words[index++]);
+			data.HitForceMin = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.HitForceMax = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.LRValueMin = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.LRValueMax = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.LHValueMin = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
+			data.LHValueMax = float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 			this.listData.Add(data);
 		}

@@ -47,7 +47,7 @@ public class LevelValueList
 
 			float[] values = new float[levelCount];
 			for (int lv = 0; lv < levelCount; lv++)
-				values[lv] = (i < buffer.Length) ? float.Parse(buffer[i++]) : values[lv - 1];
+				values[lv] = (i < buffer.Length) ? float.Parse(buffer[i++], System.Globalization.CultureInfo.InvariantCulture) : values[lv - 1];
 
 			dicData.Add(id, values);
 		}

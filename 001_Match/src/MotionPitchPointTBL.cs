@@ -47,8 +47,8 @@ public class MotionPitchPointTBL : Singleton<MotionPitchPointTBL>, ITable
 			int index = 0;
 			MotionPitchPointData data = new MotionPitchPointData();
 			data.motionName = words[index++];
-			data.point1 = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
-			data.point2 = new Vector3(float.Parse(words[index++]), float.Parse(words[index++]), float.Parse(words[index++]));
+			data.point1 = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
+			data.point2 = new Vector3(float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[index++], System.Globalization.CultureInfo.InvariantCulture));
 
 			this.dicData.Add(data.motionName, data);
 		}

@@ -84,7 +84,7 @@ public class PartsMaterialTBL : Singleton<PartsMaterialTBL>, ITable
             data.values = new float[buffer.Length - i];
             for (int v = 0; v < data.values.Length; v++)
             {
-                data.values[v] = float.Parse(buffer[i++]);
+                data.values[v] = float.Parse(buffer[i++], System.Globalization.CultureInfo.InvariantCulture);
             }
 
             List<PartsMaterialData> list = null;

@@ -32,7 +32,7 @@ public class RunnerMotionConstTBL : Singleton<RunnerMotionConstTBL>, ITable
         {
             for (int i = 0; i < buffer.Length; i++)
             {
-                if (AddData(i, float.Parse(buffer[i])) == false)
+                if (AddData(i, float.Parse(buffer[i], System.Globalization.CultureInfo.InvariantCulture)) == false)
                 {
                     Debug.LogErrorFormat("[TBL] {0} : data({1}) add failed!", ToString(), (RunnerMotionConstType)i);
                 }

@@ -30,7 +30,7 @@ public class StadiumConfigTBL : Singleton<StadiumConfigTBL>, ITable
         string[] buffer;
         while (tr.ReadLine(out buffer))
         {
-            listConfig.Add(float.Parse(buffer[0]));
+            listConfig.Add(float.Parse(buffer[0], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         tr.Close();

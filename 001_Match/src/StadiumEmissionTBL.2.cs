@@ -60,11 +60,11 @@ public class StadiumEmissionTBL : Singleton<StadiumEmissionTBL>, ITable
 					EmissionData e = new EmissionData();
 					e.objectName = row[index++];
 					e.material = row[index++];
-					e.intensity = float.Parse(row[index++]);
-					e.useColor = float.Parse(row[index++]);
+					e.intensity = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+					e.useColor = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 					e.color1 = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
 					e.color2 = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
-					e.animSpeed = float.Parse(row[index++]);
+					e.animSpeed = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 					data.emission[i].Add(e);
 				}
 			}

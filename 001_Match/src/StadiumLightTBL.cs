@@ -205,48 +205,48 @@ public class StadiumLightTBL : Singleton<StadiumLightTBL>, ITable
 			for (int i = 0; i < 12; i++) {
 				// direction
 				StadiumLight_Direction direction = new StadiumLight_Direction();
-				direction.rotation = new Vector3(float.Parse(row[index++]), float.Parse(row[index++]), float.Parse(row[index++]));
+				direction.rotation = new Vector3(float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture));
 				direction.color = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
-				direction.intensity = float.Parse(row[index++]);
-				direction.indirectMultiplier = float.Parse(row[index++]);
+				direction.intensity = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+				direction.indirectMultiplier = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				direction.shadow = (LightShadows)int.Parse(row[index++]);
-				direction.shadowStrength = float.Parse(row[index++]);
+				direction.shadowStrength = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				direction.isActive = 1 == int.Parse(row[index++]);
 
 				// point
 				StadiumLight_Point_Spot poi = new StadiumLight_Point_Spot();
-				poi.position = new Vector3(float.Parse(row[index++]), float.Parse(row[index++]), float.Parse(row[index++]));
+				poi.position = new Vector3(float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture));
 				poi.color = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
-				poi.range = float.Parse(row[index++]);
-				poi.intensity = float.Parse(row[index++]);
-				poi.indirectMultiplier = float.Parse(row[index++]);
+				poi.range = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+				poi.intensity = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+				poi.indirectMultiplier = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				poi.shadow = (LightShadows)int.Parse(row[index++]);
-				poi.shadowStrength = float.Parse(row[index++]);
+				poi.shadowStrength = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				poi.isActive = 1 == int.Parse(row[index++]);
 
 				// spot
 				StadiumLight_Point_Spot spot = new StadiumLight_Point_Spot();
-				spot.position = new Vector3(float.Parse(row[index++]), float.Parse(row[index++]), float.Parse(row[index++]));
+				spot.position = new Vector3(float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture), float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture));
 				spot.color = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
-				spot.range = float.Parse(row[index++]);
-				spot.spotAngle = float.Parse(row[index++]);
-				spot.intensity = float.Parse(row[index++]);
-				spot.indirectMultiplier = float.Parse(row[index++]);
+				spot.range = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+				spot.spotAngle = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+				spot.intensity = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+				spot.indirectMultiplier = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				spot.shadow = (LightShadows)int.Parse(row[index++]);
-				spot.shadowStrength = float.Parse(row[index++]);
+				spot.shadowStrength = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				spot.isActive = 1 == int.Parse(row[index++]);
 
 				// reflection
 				StadiumLight_Reflection reflection = new StadiumLight_Reflection();
 				reflection.cubeTex = row[index++];
-				reflection.intensity = float.Parse(row[index++]);
+				reflection.intensity = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 
 				// scene
 				StadiumLight_Scene scene = new StadiumLight_Scene();
 				scene.dayTex = row[index++];
 				scene.nightTex = row[index++];
 				scene.tintColor = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
-				scene.rotation = float.Parse(row[index++]);
+				scene.rotation = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				scene.ambientColor = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
 
 				sd.direction[i] = direction;

@@ -108,7 +108,7 @@ public class StadiumMaterialTBL : Singleton<StadiumMaterialTBL>, ITable
 			data.shader = row[index++];
 			for (int i = 0; i < 7; i++) { data.textures[i] = row[index++]; }
 			for (int i = 0; i < 7; i++) { data.colors[i] = int.Parse(row[index++]); }
-			for (int i = 0; i < 18; i++) { data.values[i] = float.Parse(row[index++]); }
+			for (int i = 0; i < 18; i++) { data.values[i] = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture); }
 			this.listData.Add(data);
 		}
 		tr.Close();

@@ -110,10 +110,10 @@ public class StadiumTBL : Singleton<StadiumTBL>, ITable
 			data.resource = row[index++];							// 4
 			data.icon = row[index++];								// 5
 			data.info.seatCount = int.Parse(row[index++]);			// 6
-			data.info.penceL = float.Parse(row[index++]);			// 7
-			data.info.penceC = float.Parse(row[index++]);			// 8
-			data.info.penceR = float.Parse(row[index++]);			// 9
-			data.info.length = float.Parse(row[index++]);			// 10
+			data.info.penceL = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);			// 7
+			data.info.penceC = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);			// 8
+			data.info.penceR = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);			// 9
+			data.info.length = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);			// 10
 			data.info.home = int.Parse(row[index++]);				// 11
 			data.info.szInitial = row[index++];                     // 12
 			data.isUsed = int.Parse(row[index++]) == 1;				// 13
