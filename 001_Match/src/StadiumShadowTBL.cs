@@ -95,7 +95,7 @@ public class StadiumShadowTBL : Singleton<StadiumShadowTBL>, ITable
 	/// <summary> </summary>
 	public void Destroy()
 	{
-
+		this.listData.Clear();
 	}
 
 	/// <summary> </summary>
@@ -117,7 +117,7 @@ public class StadiumShadowTBL : Singleton<StadiumShadowTBL>, ITable
 			for (int i = 0; i < 12; i++) {
 				sd.property[i].mesh_objectName = row[index++];
 				sd.property[i].mesh_color = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
-				sd.property[i].mesh_height = float.Parse(row[index++]);
+				sd.property[i].mesh_height = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
 				sd.property[i].mesh_isActive = 1 == int.Parse(row[index++]);
 				sd.property[i].mesh_lightShadow = (LightShadows)int.Parse(row[index++]);
 				sd.property[i].projector_color = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
