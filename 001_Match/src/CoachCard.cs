@@ -22,7 +22,7 @@ public class CoachCard : UIBase
         MyClubHeadCoachCardResouceData resouce = MyClubHeadCoachCardResouceTBL.GetData(headCoachKind.grade);
         if (resouce == null) return;
 
-        UIUtil.SetText(text_Name, string.Format("'{0} {1}", headCoachKind.year % 100, headCoachKind.name));
+        UIUtil.SetText(text_Name, string.Format("'{0:00} {1}", headCoachKind.year % 100, headCoachKind.name));
         UIUtil.SetText(text_Position, 900078);
         SetTeamUI(headCoachKind.teamTID);
         SetGradeIcon(resouce.cardGradeIcon);
