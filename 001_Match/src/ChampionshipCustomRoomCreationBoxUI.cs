@@ -41,8 +41,8 @@ public class ChampionshipCustomRoomCreationBoxUI : UIBase {
         var ui = MainUI.ActiveUI< ChampionshipCustomRoomCreationBoxUI >(UI.ChampionshipCustomRoomCreationBoxUI, new UIResc(2002), 920, false, false );
         if (null != ui) {
             ui.Apply(setInfo);
+            ui.SetActive(true);
         }
-        ui.SetActive(true);
         return ui;
     }
 

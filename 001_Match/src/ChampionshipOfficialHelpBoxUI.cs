@@ -16,8 +16,8 @@ public class ChampionshipOfficialHelpBoxUI : UIBase
 		if (null != championshipOfficialHelpBoxUI)
 		{
 			championshipOfficialHelpBoxUI.Apply(setInfo);
+			championshipOfficialHelpBoxUI.SetActive(true);
 		}
-		championshipOfficialHelpBoxUI.SetActive(true);
 		return championshipOfficialHelpBoxUI;
 	}
 
