@@ -678,7 +678,7 @@ public class QuickMatchSceneUI : UIManager
 
 	public void OnDestroyMatch()
 	{
-		quickMatchMgr.state = State.Random;
+		quickMatchMgr.state = quickMatchMgr.PlayMode == Mode.vsFriend ? State.Friend : State.Random;
 		sceneProtocol.OnSend_R_MATCHROOM_DESTROY();
 		quickMatchPrepareUI.RefreshActiveUI();
 	}
