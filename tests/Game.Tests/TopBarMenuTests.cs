@@ -165,6 +165,22 @@ public class TopBarMenuTests : IDisposable
 	}
 
 	[Fact]
+	public void TheGrowthTabShowsItsSeasonsAfterOtherTabs()
+	{
+		Click("button_Mission", frames: 1);
+		MissionBoxUI box = MainUI.GetUI<MissionBoxUI>(UI.MissionBoxUI);
+		for (int visit = 0; visit < 4; visit++)
+		{
+			Click("button_TabGrowth", frames: 1);
+			Click("button_TabDaily", frames: 1);
+		}
+		Click("button_TabGrowth", frames: 1);
+
+		// TBL/MissionGrowGroup's two seasons, each visit's anew: no "next" (shown past six tabs)
+		Assert.False(box.GetComponentsInChildren<Transform>(true).Single(t => t.name == "sprite_Next").gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void AMasterySkillLevelledUpShowsItsNewLevel()
 	{
 		Click("go_UserInfo", frames: 1);
