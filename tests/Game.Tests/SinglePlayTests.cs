@@ -186,6 +186,17 @@ public partial class SinglePlayTests
 	}
 
 	[Fact]
+	public void TheAIsFailedReleaseIsACarelessPitchOnlyByItsChance()
+	{
+		Play(FieldType.Away);													// the AI's team in the field
+		BatterReady();
+		gameMgr.gameInfo.pitchPos = new Vector2(0f, 0.1f);						// low: the wild pitch's weight counts too
+		CarelessPitchType[] results = Enumerable.Range(0, 200).Select(i => gameMgr.aiPlayerFunc.CalcCarelessPitch()).ToArray();
+		Assert.Contains(CarelessPitchType.Max, results);						// mostly none: the tables' weights are percents
+		Assert.Contains(results, r => r != CarelessPitchType.Max);
+	}
+
+	[Fact]
 	public void TheAIsStarterTiredPastHisPitchLimitIsRelievedAtTheNextBatterByTheTeamsFirstReliever()
 	{
 		Play(FieldType.Away);													// the AI's team (201801, built from the Quick Match table) in the field
