@@ -1,106 +1,105 @@
-using UnityEngine;
 using System.Collections.Generic;
+using UnityEngine;
 
-
-public class EmissionData
+//============================================================================
+// <filename="StadiumEmissionTBL.cs">
+// <summary> 경기장 emission 값 사용 테이블 </summary>
+//============================================================================
+public class StadiumEmissionTBL : Singleton<StadiumEmissionTBL>, ITable
 {
-    public string objectName;
-    public string material; // 머터리얼 자체 이름
-    public float intensity;
-    public float useColor;
-    public Color32 color1;
-    public Color32 color2;
-    public float animSpeed;
+	private List<StadiumEmissionData> listData;
 
-    public EmissionData()
-    {
-        objectName = string.Empty;
-        material = string.Empty;
-    }
+	/// <summary> </summary>
+	public StadiumEmissionTBL()
+	{
+		this.listData = new List<StadiumEmissionData>();
+	}
 
-    public void Set(EmissionData data)
-    {
-        objectName = data.objectName;
-        material = data.material;
-        intensity = data.intensity;
-        useColor = data.useColor;
-        color1 = data.color1;
-        color2 = data.color2;
-        animSpeed = data.animSpeed;
-    }
-}
+	/// <summary> </summary>
+	public override string ToString()
+	{
+		return string.Format("StadiumEmissionTBL({0})", this.listData.Count);
+	}
 
-public class StadiumEmissionData
-{ 
-    public int stadiumTID;
-    public GameSetting.GraphicQuality option;
-    public WeatherType weather;
-    public TimeType time;
+	/// <summary> </summary>
+	public bool Initialize()
+	{
+		return this.LoadData("TBL", "StadiumEmission");
+	}
 
-    public int objectCount; // 설정되어 있는 오브젝트들의 갯수
-    public List<EmissionData>[] emission; // 0에는 모두 같은 설정값이 들어가 있음//
+	/// <summary> </summary>
+	public void Destroy()
+	{
+		this.listData.Clear();
+	}
 
-    public StadiumEmissionData()
-    {
-        emission = new List<EmissionData>[(int)Match.InningType.Max];
-        for ( int i = 0; i < (int)Match.InningType.Max; i ++ )
-        {
-            emission[i] = new List<EmissionData>();
-        }
-    }
+	/// <summary> </summary>
+	private bool LoadData(string path, string file)
+	{
+		TableReader tr = new TableReader();
+		if (!tr.Open(path, file)) {
+			return false;
+		}
+		string[] row;
+		while (tr.ReadLine(out row)) {
+			int index = 0;
+			StadiumEmissionData data = new StadiumEmissionData();
+			data.stadiumTID = int.Parse(row[index++]);
+			data.option = (GameSetting.GraphicQuality)int.Parse(row[index++]);
+			data.weather = (WeatherType)int.Parse(row[index++]);
+			data.time = (TimeType)int.Parse(row[index++]);
 
-    public EmissionData Find(int inning, string objectName, string materialName)
-    {
-        foreach ( EmissionData data in emission[inning] )
-        {
-            if ( objectName.Equals(data.objectName) && materialName.Equals(data.material) )
-            {
-                return data;
-            }
-        }
-        return null;
-    }
+			data.emission = new List<EmissionData>[12];
 
-    public void Set(int inning, string objectName, string materialName, EmissionData data)
-    {
-        EmissionData find = Find(inning, objectName, materialName);
-        if ( find != null )
-        {
-            find.Set(data);
-        }
-    }
+			if (!this.IsDuplicate(data)) { tr.Close(); return false; }
 
-    public void Set(StadiumEmissionData data, bool IsInit = true)
-    {
-        if (IsInit)
-        {
-            stadiumTID = data.stadiumTID;
-            option = data.option;
-            weather = data.weather;
-            time = data.time;
-        }
-        for (int i = 0; i < (int)Match.InningType.Max; i++)
-        {
-            emission[i].Clear();
+			for (int i = 0; i < 12; i++) {
+				int count = int.Parse(row[index++]);
+				data.emission[i] = new List<EmissionData>();
+				for (int j = 0; j < count; j++) {
+					EmissionData e = new EmissionData();
+					e.objectName = row[index++];
+					e.material = row[index++];
+					e.intensity = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+					e.useColor = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+					e.color1 = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
+					e.color2 = new Color32(byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]), byte.Parse(row[index++]));
+					e.animSpeed = float.Parse(row[index++], System.Globalization.CultureInfo.InvariantCulture);
+					data.emission[i].Add(e);
+				}
+			}
 
-            foreach (EmissionData src in data.emission[i])
-            {
-                EmissionData tgt = new EmissionData();
-                tgt.Set(src);
-                emission[i].Add(tgt);
-            }
-        }
-    }
+			this.listData.Add(data);
+		}
+		tr.Close();
 
-    public void Set(List<EmissionData> list, int inning)
-    {
-        emission[inning].Clear();
-        
-        foreach (EmissionData src in list)
-        {
-            EmissionData tgt = new EmissionData();
-            tgt.Set(src);
-            emission[inning].Add(tgt);
-        }
-    }
+		return true;
+	}
+
+	/// <summary> 중복 검사 </summary>
+	private bool IsDuplicate(StadiumEmissionData data)
+	{
+		foreach (StadiumEmissionData e in this.listData) {
+			if (e.stadiumTID == data.stadiumTID && e.option == data.option && e.weather == data.weather && e.time == data.time) {
+				return false;
+			}
+		}
+		return true;
+	}
+
+	public static List<StadiumEmissionData> GetDicData()
+	{
+		return Singleton<StadiumEmissionTBL>.Inst.listData;
+	}
+
+	public static StadiumEmissionData GetData(int stadiumID, GameSetting.GraphicQuality option, WeatherType weather, TimeType daynight)
+	{
+		foreach (StadiumEmissionData e in Singleton<StadiumEmissionTBL>.Inst.listData) {
+			if (e.stadiumTID == stadiumID && e.option == option && e.weather == weather && e.time == daynight) {
+				return e;
+			}
+		}
+		Debug.LogErrorFormat("[TBL] {0} : data({1}) is not exists!", Singleton<StadiumEmissionTBL>.Inst.ToString(), stadiumID);
+		return null;
+	}
 }
