@@ -1,5 +1,5 @@
 // Stand-in for third-party namespaces that the game only imports: each file below says `using X;` but uses no type of X, so X only has to exist.
-// Battlehub.RTHandles (Net/GProtocol.3.cs), Cysharp.Text (Match/Box_Joystick.cs), NaughtyAttributes and Coffee.UIEffects (LeagueLineupCardItemUI.cs),
+// Battlehub.RTHandles (Net/GProtocol.ChampionshipRoom.cs), Cysharp.Text (Match/Box_Joystick.cs), NaughtyAttributes and Coffee.UIEffects (LeagueLineupCardItemUI.cs),
 // Coffee.UIEffects.UITransitionEffectParam (League/LeagueResultBoxUI.cs), SRDebugger (ItemManager.cs), Soomla.Store (gameGlobal.cs),
 // Utage (OffenceCatchState.cs), UnityEngine.Assertions (Match/DCoreFunc.cs), Sqlite (Net/GProtocol_MyClub.cs, Net/GProtocol_MyClubAuction.cs),
 // ClientCommon (AlarmBox/Box_Alarm.cs, Match/Box_MatchFramework_Def.cs …), UDT and InGameCamera (Match/Box_Joystick.cs, Match/Box_MatchFramework_Def.cs),
@@ -9,15 +9,15 @@
 // Teldetec.Framework.State and Teldetec.Memory (QuickMatchScene.cs, QuickMatchSceneManager.cs, QuickMatchSubScene.cs),
 // Classes, Classes.Misc and Ngi (QuickMatchSceneUI.cs), Cs (League/AutoPlayer.cs, League/Auto/Config.cs), Opc.Zaldelin (LeagueSeason/TeamRecordInfo.cs, MainMenu/RankerEx.cs),
 // Communication.ReceivePacket (League/LeagueResultBoxUI.cs, LeagueResultSceneUI.cs), AssetBundles (ChallengeManager.cs, League/Box_League.cs, League/GameMvpPointType.cs, Mission/GrowthState.cs),
-// Global, Lightbox and Browser (Net/GProtocol.6.cs), Constants (Net/GProtocol.8.cs), XmlData and XmlData.Message (Championship/*Mode.cs, League/AutoPlayer.cs, League/FameInfo.cs).
-// SceneEvent, Network, Network.MyClub, Data.MyClub, Externals.UserhabitPlugin (MyClub/MyClubManager.cs, MyClub/Training.cs), PacketType (Net/GProtocol.11.cs),
-// Packet_Home, Packet_RealTime, Packet_QuickMatch (Net/GProtocol__Class_00.cs), DataTable and SimpleDebugLog (Net/GProtocol.4.cs), Line_DelayedInitializer (DailyMission.cs),
+// Global, Lightbox and Browser (Net/GProtocol.LeagueHrDerbyPostseason.cs), Constants (Net/GProtocol.MissionMyClubInfo.cs), XmlData and XmlData.Message (Championship/*Mode.cs, League/AutoPlayer.cs, League/FameInfo.cs).
+// SceneEvent, Network, Network.MyClub, Data.MyClub, Externals.UserhabitPlugin (MyClub/MyClubManager.cs, MyClub/Training.cs), PacketType (Net/GProtocol.VersusQueueHighlight.cs),
+// Packet_Home, Packet_RealTime, Packet_QuickMatch (Net/GProtocol.NetworkMatchRoom.cs), DataTable and SimpleDebugLog (Net/GProtocol.ChampionshipTournament.cs), Line_DelayedInitializer (DailyMission.cs),
 // Message and UnitHolder (ChampionshipCustomMemberItemUI.cs, Championship/RoomPasswordInput/*.cs), SK.Steam (ChampionshipOfficialMatchStartScene.cs).
 // PlayData (DPlayerFunc.cs, DRunToBaseFunc.cs, DTagFunc.cs, DThrowFunc.cs).
 // Game (ChampionshipCustom*Scene*.cs), Game.Match (Manage/Record/Utility.cs), GameDBData (Match/Team.cs), KneadCamera (Match/GameCamera.cs),
-// GameCommon (Net/GProtocol.4.cs), Lorrotix.UI.TweenUIEffect (GoodCardFX.cs), GarraRix.Control (PhysicsUtil.cs).
+// GameCommon (Net/GProtocol.ChampionshipTournament.cs), Lorrotix.UI.TweenUIEffect (GoodCardFX.cs), GarraRix.Control (PhysicsUtil.cs).
 // The game's own namespaces below are imported the same way, with no type of them used:
-// Net.Db (Net/GProtocol.6.cs), Net.Threading and Manage.Listener/.Notification/.Account/.Security/.Web/.FBInvite/.Tips (Net/GProtocol_MyClub*.cs),
+// Net.Db (Net/GProtocol.LeagueHrDerbyPostseason.cs), Net.Threading and Manage.Listener/.Notification/.Account/.Security/.Web/.FBInvite/.Tips (Net/GProtocol_MyClub*.cs),
 // Manage.Local (RosterFactory.cs, League/AutoPlayer.cs, League/FameInfo.cs, League/Auto/Config.cs, ChampionshipCustom*Scene*.cs), Manage.Localize (ChampionshipCustomRoom*.cs, Championship/RoomPasswordInput/…BoxUI.cs),
 // Manage.Data (Match/MatchUtility.cs, Net/MyClubVersus.cs), Manage.Setting (Match/MatchUtility.cs), Manage.Etc (League/FameInfo.cs),
 // Manage.Communication (League/AutoPlayer.cs), Manage.Progress (QuickMatchPrepareTeamUI.cs). (Manage.Emblem is a real namespace: Manage/Emblem/Utility.cs.)
