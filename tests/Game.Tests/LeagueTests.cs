@@ -11,7 +11,7 @@ using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
 using static TestApp;
 
-// The league (J10) with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies), and the
+// The league with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies), and the
 // season's schedule maker
 public class LeagueTests : IDisposable
 {

@@ -7,7 +7,7 @@ using Microsoft.Data.Sqlite;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The local database (J22): opened at the start, it keeps the records of the user's players after a My Club season match
+// The local database: opened at the start, it keeps the records of the user's players after a My Club season match
 public class LocalDataBaseTests
 {
 	[Fact]

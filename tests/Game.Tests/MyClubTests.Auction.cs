@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static TestApp;
 
-// The club's auction (J12) from the club's home, against the stand-in's reply files: the search, a bid, a listing, a pushed result
+// The club's auction from the club's home, against the stand-in's reply files: the search, a bid, a listing, a pushed result
 public partial class MyClubTests
 {
 	static Button[] Buttons(string path)

@@ -4,7 +4,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static TestApp;
 
-// A placement match of the club's highlight versus (J7): the simulator carries the match to its key at-bats, the field plays them
+// A placement match of the club's highlight versus: the simulator carries the match to its key at-bats, the field plays them
 public partial class MyClubTests
 {
 	[Fact]

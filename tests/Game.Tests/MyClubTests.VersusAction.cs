@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using Xunit;
 using static TestApp;
 
-// The club's action versus match (J11) on the match server (a second instance with replies-match-myclub): the room loads the
+// The club's action versus match on the match server (a second instance with replies-match-myclub): the room loads the
 // match with the club's lineup, and at its end the match server's result is read and shown, then the versus screen
 public partial class MyClubTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 using GameServer = StandIn::GameServerStandIn.GameServer;
 using static TestApp;
 
-// My Club (J11) with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies): the club's
+// My Club with the server stand-in in-process on a free port and its replies (stubs/GameServer/replies): the club's
 // creation, a season match to the game's end path and back, the versus queue to the match server (a second instance)
 public partial class MyClubTests : IDisposable
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using LeagueSeason;
 using Xunit;
 
-// The league's and My Club season's player points (J10, J11): a game's MVP by the schedule manager's calculator, and the
+// The league's and My Club season's player points: a game's MVP by the schedule manager's calculator, and the
 // season's award players that R_SEASON_REWARD sends (GatherAwardPlayers(…, 1))
 public class SeasonAwardTests
 {
