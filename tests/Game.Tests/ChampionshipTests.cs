@@ -105,11 +105,18 @@ public class ChampionshipTests : IDisposable
 			new object[] { new object[] { Match.GameMode.EventMatch, Match.GameSubMode.EventMatch_Custom, Match.PlayModuleType.NetPlay } });
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomMatchResult));
 
+		var logged = new System.Collections.Generic.List<string>();
+		Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) logged.Add(message); };
+		Application.logMessageReceived += onLog;												// the reader's faults, which the network loop logs
 		champ.Push("E_CHAMP_TOURNAMENT_UPDATE");												// the next round starts meanwhile
+		champ.Push("E_CHAMP_TOURNAMENT_UPDATE");												// and is updated again: its start is kept once
 		MessageBoxUI.Close(false);
 		Click("button_Ok", frames: 0);
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustompRoom && champMgr.customMode.curRoundNo == 2
 			&& champMgr.customMode.roomInfo.isLoadComplete));
+
+		Application.logMessageReceived -= onLog;
+		Assert.Empty(logged);
 
 		champ.Push("E_CHAMP_TOURNAMENT_END");
 		Assert.True(RunUntil(() => SubScene() == ChampionshipSubScene.Type.CustomResult));

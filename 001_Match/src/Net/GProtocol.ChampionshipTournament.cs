@@ -266,7 +266,7 @@ namespace Net
             champMgr.customMode.schedule.Sort();
 
             double roundStartTime = reader.ReadDouble();
-            champMgr.customMode.roomInfo.roundStartTimes.Add(champMgr.customMode.roomInfo.roundNo, System.DateTime.FromOADate(roundStartTime));
+            champMgr.customMode.roomInfo.roundStartTimes[champMgr.customMode.roomInfo.roundNo] = System.DateTime.FromOADate(roundStartTime);
             return Result.OK;
         }
         #endregion
@@ -321,7 +321,7 @@ namespace Net
             champMgr.customMode.schedule.Sort();
 
             double roundStartTime = reader.ReadDouble();
-            champMgr.customMode.roomInfo.roundStartTimes.Add(beforeRoundNo, System.DateTime.FromOADate(roundStartTime));
+            champMgr.customMode.roomInfo.roundStartTimes[beforeRoundNo] = System.DateTime.FromOADate(roundStartTime);
 
             return Result.OK;
         }
