@@ -789,10 +789,10 @@ namespace Net
 
             Utility.OnActiveHeadCoach(awayHeadCoachTid, ref dataLoader.awayTeamData.players);
             Utility.OnActiveEquip(awayTranUniformTID, ref dataLoader.awayTeamData.players);
-            Utility.OnActiveEquip(awayTranUniformSecond, ref dataLoader.awayTeamData.players);
+            Utility.OnActiveEquip(awayTranUniformEffectTID, ref dataLoader.awayTeamData.players);
             Utility.OnActiveHeadCoach(homeHeadCoachTid, ref dataLoader.homeTeamData.players);
             Utility.OnActiveEquip(homeTranUniformTID, ref dataLoader.homeTeamData.players);
-            Utility.OnActiveEquip(homeTranUniformSecond, ref dataLoader.homeTeamData.players);
+            Utility.OnActiveEquip(homeTranUniformEffectTID, ref dataLoader.homeTeamData.players);
 
             if (dataLoader.ApplyMatchData(dataMgr))
                 dataMgr.ApplyGameLoader(gameLoader);
