@@ -72,9 +72,11 @@ public class TopBarMenuTests : IDisposable
 		MailInvenBoxUI box = MainUI.GetUI<MailInvenBoxUI>(UI.MailInvenBoxUI);
 		Assert.True(RunUntil(() => Items<MailItemUI>(box).Length == 2));
 		Assert.Equal(new[] { 1001, 1002 }, Items<MailItemUI>(box).Select(i => i.mail.mailUID));
+		Singleton<UserInfo>.Inst.SetMoney(MoneyType.MyClubTeamSP, 300);
 
 		Click(Items<MailItemUI>(box)[0].GetComponentsInChildren<Button>().Single(b => b.name == "button_Recv"), frames: 1);
 		Assert.True(RunUntil(() => TopBar("text_Gold") == "51,000"));
+		Assert.Equal(300, Singleton<UserInfo>.Inst.GetMoney(MoneyType.MyClubTeamSP));		// the reply carries no team SP
 		Assert.Equal(1002, Items<MailItemUI>(box).Single().mail.mailUID);
 	}
 

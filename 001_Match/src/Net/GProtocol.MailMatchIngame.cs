@@ -102,13 +102,12 @@ namespace Net
                 long mileage = reader.ReadInt64();
                 int sp = reader.ReadInt32();
                 long tp = reader.ReadInt64();
-                // teamSP is always 0 here, so MyClubTeamSP is set to zero on every successful
-                // claim.
-                int teamSP = 0;
+                // Team SP keeps the user's balance, as the reply does not carry it.
+                int teamSP = (int)userInfo.GetMoney(MoneyType.MyClubTeamSP);
                 int challengePoint = reader.ReadInt32();
 
-                // These calls replace the user's balances with the values from the reply. They do
-                // not add to the old balances.
+                // These calls replace the user's balances with the values from the reply (team SP
+                // with its own). They do not add to the old balances.
                 userInfo.SetMoney(MoneyType.Gold, gold);
                 userInfo.SetMoney(MoneyType.Cash, cash);
                 userInfo.SetMoney(MoneyType.Mileage, mileage);
