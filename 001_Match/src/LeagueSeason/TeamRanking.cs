@@ -180,9 +180,9 @@ namespace LeagueSeason
 				{
 					curRank  = rankNum;
 					prevRank = teamRank.prevRanking;
-					
-					teamRank.ApplyPrevRanking(curRank);
 				}
+				
+				teamRank.ApplyPrevRanking(curRank);
 			}
 			
 			//------------------------------------------------
@@ -206,9 +206,10 @@ namespace LeagueSeason
 				{
 					curRank  = rankNum;
 					prevRank = teamRank.ranking;
-					
-					teamRank.ApplyTeamRanking(topRankTeam, curRank);
 				}
+				
+				teamRank.ApplyTeamRanking(curRank);
+				teamRank.ApplyGameBehind(topRankTeam);
 			}
 			
 			return true;
