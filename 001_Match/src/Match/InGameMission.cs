@@ -418,11 +418,11 @@ namespace Match
 					return;
 
 				ClearCount();
-				for( runnerIndex runnerIdx = runnerIndex.Runner1B; runnerIdx < runnerIndex.Total; ++runnerIdx )
+				for( int i = 0; i < gMgr.attackTeam.batters.Length; i++ )
 				{
-					RunnerAI runner = gMgr.runnerAIMgr.GetRunner( runnerIdx );
-					if( runner != null )
-						AddCount( runner.player.batterRec.GetRecord( BatterRecord.Type.StealSuccess ) );
+					Player batter = gMgr.attackTeam.batters[i];
+					if( batter != null )
+						AddCount( batter.batterRec.GetRecord( BatterRecord.Type.StealSuccess ) );
 				}
 			}
 
@@ -727,10 +727,11 @@ namespace Match
 					if( gMgr.runnerAIMgr.GetBaseRunnerState() == BaseRunnerState.BaseFull )
 						exValue = 1;
 				}
-				else
+				else if( gMgr.gameInfo.outCount == 3 )
 				{
-					if( gMgr.gameInfo.inningScore == 0 && gMgr.gameInfo.outCount == 3 )
+					if( gMgr.gameInfo.inningScore == 0 )
 						AddCount( 1 );
+					exValue = -1;
 				}
 			}
 
@@ -744,10 +745,11 @@ namespace Match
 					if( gMgr.runnerAIMgr.GetBaseRunnerState() == BaseRunnerState.BaseFull && gMgr.gameInfo.outCount == 0 )
 						exValue = 1;
 				}
-				else
+				else if( gMgr.gameInfo.outCount == 3 )
 				{
-					if( gMgr.gameInfo.inningScore == 0 && gMgr.gameInfo.outCount == 3 )
+					if( gMgr.gameInfo.inningScore == 0 )
 						AddCount( 1 );
+					exValue = -1;
 				}
 			}
 
@@ -761,10 +763,11 @@ namespace Match
 					if( gMgr.runnerAIMgr.GetBaseRunnerState() == BaseRunnerState.BaseFull && gMgr.gameInfo.outCount == 2 )
 						exValue = 1;
 				}
-				else
+				else if( gMgr.gameInfo.outCount == 3 )
 				{
-					if( gMgr.gameInfo.inningScore == 0 && gMgr.gameInfo.outCount == 3 )
+					if( gMgr.gameInfo.inningScore == 0 )
 						AddCount( 1 );
+					exValue = -1;
 				}
 			}
 
@@ -784,7 +787,7 @@ namespace Match
 							continue;
 						if( (i == 0 && gMgr.gameInfo.stealInfo.steal1Bto2B) || (i == 1 && gMgr.gameInfo.stealInfo.steal2Bto3B) || (i == 2 && gMgr.gameInfo.stealInfo.steal3BtoHome) )
 						{
-							if( gMgr.gameInfo.outCount < 3 || runner.player.aiRunner.isOut )
+							if( runner.player.aiRunner.isOut )
 								AddCount( 1 );
 						}
 					}
