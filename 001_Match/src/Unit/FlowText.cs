@@ -260,10 +260,10 @@ namespace Unit
 			switch(mDir) 
 			{
 			case FlowDir.Up:
-				vecTarget.y += -rtTarget.rect.height;
+				vecTarget.y += rtTarget.rect.height;
 				break;
 			case FlowDir.Down:
-				vecTarget.y += rtTarget.rect.height;
+				vecTarget.y += -rtTarget.rect.height;
 				break;
 			case FlowDir.Left:
 				vecTarget.x += -rtTarget.rect.width;
