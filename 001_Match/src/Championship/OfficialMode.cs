@@ -88,10 +88,20 @@ namespace Championship
 		}
 		public string GetRecordString( RoomInfo roomInfo )
 		{
+			if( userInfo == null || userInfo.preliminaryRecord == null )
+			{
+				return "null" ;
+			}
+
 			return string.Format( "{0}승 {1}무 {2}패", userInfo.preliminaryRecord.winCount, userInfo.preliminaryRecord.drawCount, userInfo.preliminaryRecord.loseCount);
 		}
 		public string GetPreliminaryPointString( RoomInfo roomInfo )
 		{
+			if( userInfo == null || userInfo.preliminaryRecord == null )
+			{
+				return "null" ;
+			}
+
 			return string.Format( "{0} Point", userInfo.preliminaryRecord.point);
 		}
 		public string GetRecruitRemainTime( RoomInfo roomInfo )
