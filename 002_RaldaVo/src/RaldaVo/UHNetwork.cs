@@ -318,11 +318,12 @@ namespace RaldaVo {
 
 
 		/// <summary>
-		/// Session open and close formats take host, api_key, deviceId and uuid, and the list and
-		/// upload formats take host and api_key. The remaining types return their format constant
-		/// unformatted and leave jsonStr unchanged. If req is not the subclass matching type, the
-		/// "as" cast gives null and the GetJsonString call throws. An unknown type returns an empty
-		/// URL.
+		/// Session open and close formats (and the upload by session) take host, api_key, deviceId
+		/// and uuid, the referrer tracking host, api_key and deviceId, and the list, download and
+		/// upload formats host and api_key. The scroll-view upload and the link types return their
+		/// format constant unformatted. The types without a request JSON leave jsonStr unchanged.
+		/// If req is not the subclass matching type, the "as" cast gives null and the GetJsonString
+		/// call throws. An unknown type returns an empty URL.
 		/// </summary>
 		public string MakeURL(REQEST_TYPE type, UHRequest req, ref string jsonStr){
 
@@ -358,19 +359,19 @@ namespace RaldaVo {
 				jsonStr = req_send_oimg.GetJsonString ();
 				return url;
 			case REQEST_TYPE.SCREENSHOT_DOWNLOAD:
-				url = UHNetCommon.URLFormat_Screenshot_Download;
+				url = string.Format(UHNetCommon.URLFormat_Screenshot_Download, host, api_key);
 				return url;
 			case REQEST_TYPE.APPICON_UPLOAD:
-				url = UHNetCommon.URLFormat_Screenshot_Upload;
+				url = string.Format(UHNetCommon.URLFormat_AppIcon_Upload, host, api_key);
 				return url;
 			case REQEST_TYPE.SCREENSHOT_UPLOAD_BY_SESSION:
-				url = UHNetCommon.URLFormat_Screenshot_Upload_bySession;
+				url = string.Format(UHNetCommon.URLFormat_Screenshot_Upload_bySession, host, api_key, deviceId, uuid);
 				return url;
 			case REQEST_TYPE.SCREENSHOT_UPLOAD_BY_SCROLLVIEW:
 				url = UHNetCommon.URLFormat_Screenshot_Upload_byScrollView;
 				return url;
 			case REQEST_TYPE.REFERRER_TRACKING:
-				url = UHNetCommon.URLFormat_Referrer_Tracking;
+				url = string.Format(UHNetCommon.URLFormat_Referrer_Tracking, host, api_key, deviceId);
 				return url;
 			case REQEST_TYPE.LINK_FORWARDING:
 				url = UHNetCommon.URLFormat_Link_Forwarding;
