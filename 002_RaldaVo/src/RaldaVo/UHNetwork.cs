@@ -4,7 +4,7 @@
  * on UHMainManager. Every send path first calls init to refresh the API key, device id and session
  * id from UHDataManager, then MakeURL to choose the host and fill the URL format and JSON string.
  * Post and SetResponse share the singleton's lastUrl, lastForm and resendCount: a network error
- * reposts the last form up to four more times, and after that the caller gets a FAIL response.
+ * reposts the failed form up to four more times, and after that the caller gets a FAIL response.
  * Every reply is stored through UHDataManager.SetResponse before the caller's delegate runs.
  * StartServiceCorutine instead hands the data to native Android or iOS code together with a timer.
  */
@@ -54,8 +54,8 @@ namespace RaldaVo {
 		private string deviceId;
 		private string uuid;
 		/// <summary>
-		/// lastUrl and lastForm hold whatever the most recent Post call sent; SetResponse reposts
-		/// exactly these on a network error.
+		/// lastUrl and lastForm hold what the Post whose reply came last sent; SetResponse, called
+		/// right after, reposts exactly these on a network error.
 		/// </summary>
 		private string lastUrl;
 		private WWWForm lastForm;
@@ -251,13 +251,13 @@ namespace RaldaVo {
 			float delay = requestType == REQEST_TYPE.OBJECT_INFO_UPLOAD ? 0.2f : 1.0f;
 			yield return new WaitForSeconds (delay);
 
-			lastUrl = url;
-			lastForm = form;
-
 			UnityWebRequest www = UnityWebRequest.Post(url, form);
 			// A buffer handler is needed so that downloadHandler.text holds the reply body.
 			www.downloadHandler = new DownloadHandlerBuffer ();
 			yield return www.SendWebRequest ();
+
+			lastUrl = url;
+			lastForm = form;
 
 			bool isError = false;
 			isError = www.isNetworkError;
